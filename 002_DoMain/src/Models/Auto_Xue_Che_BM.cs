@@ -1,0 +1,69 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace DoMain.Models
+{
+    /// <summary>
+    /// Registration record linked by Price_ID and Teacher_ID. State holds an integer status code,
+    /// and the record is keyed by Bao_Min_ID.
+    /// </summary>
+    public class Auto_Xue_Che_BM
+    {
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        [Key]
+        public int Bao_Min_ID { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public int Price_ID { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public DateTime Create_Time { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public int User_ID { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public string User_Name { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public string Tel { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public string QQ { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public int State { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public int Teacher_ID { get; set; }
+
+        /// <summary>
+        /// Auto_Xue_Che_BM
+        /// </summary>		
+        public string Remake { get; set; }
+
+    }
+}

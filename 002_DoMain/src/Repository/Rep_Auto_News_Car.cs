@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using DoMain.DB_Context;
+using DoMain.Models;
+using System.Data;
+using System.Data.Entity;
+using DoMain.IRepository;
+namespace DoMain.Repository
+{
+    /// <summary>
+    /// Repository for the rows that link a news article to car models; every method saves through
+    /// the one context held below.
+    /// </summary>
+    public class Rep_Auto_News_Car : IRep_Auto_News_Car
+    {
+        /// <summary>
+        /// One context per repository instance, so entities attached by one call stay tracked for
+        /// later calls on the same instance.
+        /// </summary>
+        Soltato_DB objDB = new Soltato_DB();
+        #region IRep_Auto_News_Car 成员
+
+        /// <summary>
+        /// Deletes the first link row of each given news ID and returns true only if at least one
+        /// row was removed.
+        /// </summary>
+        public bool Dele_All(string[] cars_ID)
+        {
+            for (int i = 0; i < cars_ID.Length; i++)
+            {
+                // Empty strings and "on" are skipped, as the value an unvalued HTML checkbox
+                // posts; any other non-numeric string makes Convert.ToInt32 throw.
+                if (cars_ID[i] != "" && cars_ID[i] != "on")
+                {
+                    int id = Convert.ToInt32(cars_ID[i]);
+                    // Only the first matching link is taken, so a news item linked to several cars
+                    // loses just one row per call.
+                    var auto_news_car = objDB.Auto_News_Cars.Where(c => c.News_ID == id).FirstOrDefault();
+                    if (auto_news_car != null)
+                    {
+                        // Adding and then setting the state to Deleted makes SaveChanges issue a
+                        // DELETE for the row.
+                        objDB.Auto_News_Cars.Add(auto_news_car);
+                        objDB.Entry(auto_news_car).State = EntityState.Deleted;
+
+                    }
+                }
+            }
+            // With no matching rows nothing is pending, SaveChanges returns 0 and the result is
+            // false.
+            if (objDB.SaveChanges() > 0)
+            {
+                return true;
+            }
+            else
+                return false;
+        }
+
+        /// <summary>
+        /// Inserts every link in one SaveChanges; an empty list returns false.
+        /// </summary>
+        public bool Add(List<Auto_News_Car> list)
+        {
+            foreach (Auto_News_Car item in list)
+            {
+                objDB.Auto_News_Cars.Add(item);
+                objDB.Entry(item).State = EntityState.Added;
+            }
+            if (objDB.SaveChanges() > 0)
+            {
+                return true;
+            }
+            else
+                return false;
+        }
+
+        /// <summary>
+        /// Marks every item Modified so all its columns are written; an empty list returns false.
+        /// </summary>
+        public bool update(List<Auto_News_Car> list)
+        {
+            foreach (Auto_News_Car item in list)
+            {
+                objDB.Auto_News_Cars.Add(item);
+                objDB.Entry(item).State = EntityState.Modified;
+            }
+            if (objDB.SaveChanges() > 0)
+            {
+                return true;
+            }
+            else
+                return false;
+        }
+
+        /// <summary>
+        /// Returns the car IDs joined by commas with a trailing comma, e.g. cars 3 and 7 give
+        /// "3,7,"; no links give "".
+        /// </summary>
+        public string Get_Car_ID(int news_ID)
+        {
+            StringBuilder sb = new StringBuilder();
+            List<Auto_News_Car> list = objDB.Auto_News_Cars.Where(c => c.News_ID == news_ID).ToList();
+            foreach (var item in list)
+            {
+                sb.Append(item.Car_ID.ToString() + ",");
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Removes all links of one news item; false when it had none.
+        /// </summary>
+        public bool Dele_News_Car(int news_ID)
+        {
+            List<Auto_News_Car> list = objDB.Auto_News_Cars.Where(c => c.News_ID == news_ID).ToList();
+            foreach (var item in list)
+            {
+                objDB.Auto_News_Cars.Add(item);
+                objDB.Entry(item).State = EntityState.Deleted;
+            }
+            if (objDB.SaveChanges() > 0)
+            {
+                return true;
+            }
+            else
+                return false;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using System.Data.SqlClient;
+using System.Web.Security;
+using DoMain.Repository;
+using IException;
+
+namespace SeldaNor.Areas.Passport.Controllers
+{
+    public class LoginController : Controller
+    {
+        // GET: /Passport/Login/
+        [Error]
+        public ActionResult Index()
+        {
+            // 清除登陆信息
+            Session.Remove("d_user_name");
+            // Removing these session keys signs the user out. Later reads of d_User_ID get null,
+            // which Convert.ToInt32 turns into 0.
+            Session.Remove("d_pass_word");
+            Session.Remove("d_User_ID");
+            return View();
+        }
+
+
+    }
+}
