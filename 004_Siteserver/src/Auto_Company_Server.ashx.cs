@@ -7,7 +7,7 @@ using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Text.RegularExpressions;
 
 namespace Siteserver

@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Siteserver
 {

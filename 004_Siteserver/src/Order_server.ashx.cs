@@ -3,7 +3,7 @@ using System.Web;
 using System.Security.Cryptography;
 using DoMain.Models;
 using DoMain.IRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using DoMain;
 

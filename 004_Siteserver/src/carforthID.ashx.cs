@@ -3,7 +3,9 @@ namespace Siteserver
     using DoMain.IRepository;
     using DoMain.Models;
     using DoMain.Repository;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Injection;
+    using Unity.Resolution;
     using System;
     using System.Text.RegularExpressions;
     using System.Web;

@@ -8,7 +8,7 @@ namespace Siteserver
 
     public class Sev_2car : IHttpHandler
     {
-        private Microsoft.Practices.Unity.IUnityContainer my_container = new Microsoft.Practices.Unity.UnityContainer();
+        private Unity.IUnityContainer my_container = new Unity.UnityContainer();
 
         public bool IsReusable
         {

@@ -3,7 +3,7 @@ using System.Web.SessionState;
 using DoMain.Repository;
 using DoMain.IRepository;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace Serverces
 {
     /// <summary>

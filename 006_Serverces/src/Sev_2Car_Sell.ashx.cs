@@ -2,7 +2,8 @@ using System;
 using System.Web;
 using System.Web.SessionState;
 
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;

@@ -3,7 +3,7 @@ using System.Web;
 using DoMain.Repository;
 using DoMain.IRepository;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Web.SessionState;
 namespace Serverces
 {

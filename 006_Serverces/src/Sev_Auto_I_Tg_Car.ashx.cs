@@ -4,7 +4,7 @@ using System.Web.SessionState;
 using DoMain.Repository;
 using DoMain.IRepository;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace Serverces
 {
     /// <summary>

@@ -1,7 +1,7 @@
 using System.Web;
 using System.Web.SessionState;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using DoMain.Repository;
 namespace Serverces

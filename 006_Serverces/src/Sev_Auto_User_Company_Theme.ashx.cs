@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.SessionState;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Models;
 namespace Serverces
 {

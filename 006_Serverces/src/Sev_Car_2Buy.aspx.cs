@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DoMain.IRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using System.Web.SessionState;
 using DoMain.Models;

@@ -4,7 +4,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DoMain.IRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using DoMain.Models;
 

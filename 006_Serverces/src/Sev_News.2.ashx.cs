@@ -6,8 +6,7 @@ using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
 using System.Drawing;
-using Microsoft.Practices.Unity;
-using DomainRoute;
+using Unity;
 using System.Collections.Generic;
 namespace Serverces
 {

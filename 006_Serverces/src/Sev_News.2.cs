@@ -4,21 +4,16 @@ using System.Web.Mvc;
 using System.Web.SessionState;
 using System.Text;
 using System.Web.UI;
-using DomainRoute;
-using Dic;
-using Dic.Mapping;
-using Config;
 using DoMain.Repository;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.DB_Context;
-using Bll;
 using System.IO;
 using System.Net;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace Serverces
 {
     public partial class Sev_News : IHttpHandler, IRequiresSessionState

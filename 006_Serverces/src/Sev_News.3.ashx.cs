@@ -8,7 +8,7 @@ using System.Data.SqlTypes;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Text;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.DB_Context;
 namespace Serverces
 {
@@ -17,7 +17,7 @@ namespace Serverces
         //爱卡汽车
         public void xcarGetDatacontentpage1(string Url)
         {
-            Microsoft.Practices.Unity.IUnityContainer container = new Microsoft.Practices.Unity.UnityContainer();
+            Unity.IUnityContainer container = new Unity.UnityContainer();
             DoMain.Models.Auto_Sys_Config Config = DbSessionFactory.Get_Config();
             container.RegisterType<DoMain.IRepository.IRep_Tools, DoMain.Repository.Rep_Tools>();
             var rep_tools = container.Resolve<DoMain.Repository.Rep_Tools>();
@@ -173,7 +173,7 @@ namespace Serverces
 
         public void pcautoGetDatacontent(string Url)
         {
-            Microsoft.Practices.Unity.IUnityContainer container = new Microsoft.Practices.Unity.UnityContainer();
+            Unity.IUnityContainer container = new Unity.UnityContainer();
             DoMain.Models.Auto_Sys_Config Config = DbSessionFactory.Get_Config();
             container.RegisterType<DoMain.IRepository.IRep_Tools, DoMain.Repository.Rep_Tools>();
             var rep_tools = container.Resolve<DoMain.Repository.Rep_Tools>();
@@ -331,7 +331,7 @@ namespace Serverces
 
         public void ifengGetDatacontent(string Url)
         {
-            Microsoft.Practices.Unity.IUnityContainer container = new Microsoft.Practices.Unity.UnityContainer();
+            Unity.IUnityContainer container = new Unity.UnityContainer();
             DoMain.Models.Auto_Sys_Config Config = DbSessionFactory.Get_Config();
             container.RegisterType<DoMain.IRepository.IRep_Tools, DoMain.Repository.Rep_Tools>();
             var rep_tools = container.Resolve<DoMain.Repository.Rep_Tools>();

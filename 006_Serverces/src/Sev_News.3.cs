@@ -2,7 +2,7 @@ using DoMain.DB_Context;
 using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.IO;
 using System.Net;

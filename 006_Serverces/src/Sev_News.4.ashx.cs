@@ -7,7 +7,7 @@ using DoMain.DB_Context;
 using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace Serverces
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Web;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;

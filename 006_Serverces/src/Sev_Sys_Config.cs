@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.SessionState;
 using System.Web.Routing;
 using System.Web.Mvc;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;

@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 using DoMain.Repository;
 using DoMain.Models;
 using DoMain.IRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Serverces
 {

@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.SessionState;
 using DoMain.IRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 
 namespace Serverces

@@ -12,7 +12,7 @@ using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Serverces
 {

@@ -3,7 +3,7 @@ using System.Web;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace UserServerce
 {
     public class Sev_Auto_Car_Tg_BM : IHttpHandler, System.Web.SessionState.IRequiresSessionState

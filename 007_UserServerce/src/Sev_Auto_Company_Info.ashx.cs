@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Web;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;

@@ -5,7 +5,7 @@ using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
 using System.IO;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace UserServerce
 {
     public class Sev_Auto_Company_Worker : IHttpHandler, System.Web.SessionState.IRequiresSessionState

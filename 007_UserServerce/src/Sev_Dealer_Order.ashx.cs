@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using DoMain.IRepository;
 using Model = DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Web.SessionState;
 using System.Data.SqlTypes;
 using System.Web.Util;

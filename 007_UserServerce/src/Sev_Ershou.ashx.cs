@@ -10,7 +10,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using System.Text;
 using System.Web.SessionState;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.IO;
 using System.Net;
 

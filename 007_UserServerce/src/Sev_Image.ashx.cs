@@ -8,7 +8,7 @@ using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
 using System.IO;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace UserServerce
 {

@@ -4,7 +4,7 @@ using System.Web;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace UserServerce
 {
     public class Sev_Sms : IHttpHandler, System.Web.SessionState.IRequiresSessionState

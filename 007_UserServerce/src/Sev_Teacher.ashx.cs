@@ -5,7 +5,7 @@ using DoMain.Models;
 using DoMain.IRepository;
 
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 namespace UserServerce

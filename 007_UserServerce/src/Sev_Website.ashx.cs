@@ -4,7 +4,7 @@ using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
 using System.IO;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace UserServerce
 {
     public class Sev_Website : IHttpHandler, System.Web.SessionState.IRequiresSessionState

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.SessionState;
-using DoMain.Tool;
 using DoMain.Repository;
 using DoMain.Models;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using DoMain.Common;
 using System.Text.RegularExpressions;
 using DoMain.Models;
 using DoMain.Repository;

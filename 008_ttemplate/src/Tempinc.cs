@@ -6,9 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text.RegularExpressions;
-using DotNet.Common;
-using ttemplate.Data;
-using ttemplate.DBUtility;
 
 namespace ttemplate
 {

@@ -115,5 +115,7 @@ namespace DoMain.DB_Context
         public DbSet<Auto_News_Car> Auto_News_Cars { get; set; }
         public DbSet<Auto_News_Company> Auto_News_Companys { get; set; }
         public DbSet<Auto_News_Main> Auto_News_Mains { get; set; }
+        public DbSet<Auto_zulin_price> Auto_zulin_prices { get; set; }
+        public DbSet<Auto_ip> auto_ips { get; set; }
     }
 }

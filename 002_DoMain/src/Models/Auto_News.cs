@@ -40,5 +40,10 @@ namespace DoMain.Models
         /// join.
         /// </summary>
         public int News_Class_Pid { get; set; }
+        /// <summary>
+        /// 专区 Auto_News_Postion 编号，0 为不在专区
+        /// </summary>
+        public int Postion_ID { get; set; }
+        public string News_Class_Name { get; set; }
     }
 }

@@ -12,6 +12,10 @@ namespace DoMain.Models
         [Key]
         public int ID { get; set; }
         public string Site_Domain { get; set; }
+        /// <summary>
+        /// 手机版域名
+        /// </summary>
+        public string mSite_Domain { get; set; }
         public string Site_Name { get; set; }
         public string Site_Title { get; set; }
         public string Site_Key_Words { get; set; }

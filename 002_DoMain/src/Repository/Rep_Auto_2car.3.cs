@@ -14,7 +14,7 @@ namespace DoMain.Repository
         public bool Add(Auto_2car entity)
         {
             objDB.Auto_2cars.Add(entity);
-            objDB.Entry<Auto_2car>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Auto_2car>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0) { return true; }
             return false;
         }
@@ -30,7 +30,7 @@ namespace DoMain.Repository
                     int id = Convert.ToInt32(str_ID[i]);
                     entity = objDB.Auto_2cars.First(c => c.ID== id);
                     objDB.Auto_2cars.Add(entity);
-                    objDB.Entry<Auto_2car>(entity).State = System.Data.EntityState.Deleted;
+                    objDB.Entry<Auto_2car>(entity).State = System.Data.Entity.EntityState.Deleted;
                 }
                 
             }
@@ -64,7 +64,7 @@ namespace DoMain.Repository
             ef_2car.Title = entity.Title;
 
             objDB.Auto_2cars.Add(ef_2car);
-            objDB.Entry<Auto_2car>(ef_2car).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_2car>(ef_2car).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0) { return true; }
             return false;
         }
@@ -75,7 +75,7 @@ namespace DoMain.Repository
             Auto_2car ef_2car = objDB.Auto_2cars.First(C => C.ID == entity.ID);
             ef_2car.Html_Path = entity.Html_Path;
             objDB.Auto_2cars.Add(ef_2car);
-            objDB.Entry<Auto_2car>(ef_2car).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_2car>(ef_2car).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0) { return true; }
             return false;
         }
@@ -245,7 +245,7 @@ namespace DoMain.Repository
                     entity = objDB.Auto_2cars.First(C => C.ID == ed);
                     entity.Create_Date = DateTime.Now.ToLocalTime();
                     objDB.Auto_2cars.Add(entity);
-                    objDB.Entry<Auto_2car>(entity).State = System.Data.EntityState.Modified;
+                    objDB.Entry<Auto_2car>(entity).State = System.Data.Entity.EntityState.Modified;
                 }
             }
             if (objDB.SaveChanges() > 0) { return true; }
@@ -259,7 +259,7 @@ namespace DoMain.Repository
             if (entity.If_Company_Top) { entity.If_Company_Top = false; }
             else { entity.If_Company_Top = true; }
             objDB.Auto_2cars.Add(entity);
-            objDB.Entry<Auto_2car>(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_2car>(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0) { return true; }
             return false;
         }
@@ -271,7 +271,7 @@ namespace DoMain.Repository
             if (entity.If_ok) { entity.If_ok = false; }
             else { entity.If_ok = true; }
             objDB.Auto_2cars.Add(entity);
-            objDB.Entry<Auto_2car>(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_2car>(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0) { return true; }
             return false;
         }
@@ -361,6 +361,12 @@ namespace DoMain.Repository
             return result.Count();        
         }
 
+        //获取车商已审核的二手车数量
+        public int get_count_by_company_ID(int company_ID)
+        {
+            return objDB.Auto_2cars.Count(c => c.User_ID == company_ID && c.If_ok == true);
+        }
+
         //获取二手车详细资料
         public Auto_2car Get_Entity(int ID)
         {
@@ -375,7 +381,7 @@ namespace DoMain.Repository
             ef_2car.Pin_Gu_Price = car.Pin_Gu_Price;
             ef_2car.Pin_Gu_State = car.Pin_Gu_State;
             objDB.Auto_2cars.Add(ef_2car);
-            objDB.Entry<Auto_2car>(ef_2car).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_2car>(ef_2car).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0) { return true; }
             return false;        
         }
@@ -394,7 +400,7 @@ namespace DoMain.Repository
             ef_2car.If_Top = car.If_Top;
             ef_2car.End_Time = car.End_Time;
             objDB.Auto_2cars.Add(ef_2car);
-            objDB.Entry<Auto_2car>(ef_2car).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_2car>(ef_2car).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0) { return true; }
             return false;        
         }
@@ -411,7 +417,7 @@ namespace DoMain.Repository
                     entity = objDB.Auto_2cars.First(c => c.ID == id);
                     entity.If_Post = post;
                     objDB.Auto_2cars.Add(entity);
-                    objDB.Entry<Auto_2car>(entity).State = System.Data.EntityState.Modified;
+                    objDB.Entry<Auto_2car>(entity).State = System.Data.Entity.EntityState.Modified;
                 }
 
             }

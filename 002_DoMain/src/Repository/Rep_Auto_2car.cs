@@ -1,9 +1,7 @@
 using DoMain.IRepository;
 using DoMain.Models;
 using System;
-using DoMain.Utilities;
 using System.Web.Mvc;
-using DoMain.Models.Edition1;
 
 namespace DoMain.Repository
 {

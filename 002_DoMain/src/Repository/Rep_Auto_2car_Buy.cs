@@ -24,7 +24,7 @@ namespace DoMain.Repository
         public bool Add(Auto_2car_Buy buy)
         {
             objDB.Auto_2car_Buys.Add(buy);
-            objDB.Entry(buy).State = System.Data.EntityState.Added;
+            objDB.Entry(buy).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -58,7 +58,7 @@ namespace DoMain.Repository
                     // nothing deleted.
                     var model = objDB.Auto_2car_Buys.First(ID => ID.Buy_ID == id);
                     objDB.Auto_2car_Buys.Add(model);
-                    objDB.Entry(model).State = System.Data.EntityState.Deleted;
+                    objDB.Entry(model).State = System.Data.Entity.EntityState.Deleted;
                 }
             }
             if (objDB.SaveChanges() > 0)
@@ -95,7 +95,7 @@ namespace DoMain.Repository
             model.Title = buy.Title;
             
             objDB.Auto_2car_Buys.Add(model);
-            objDB.Entry(model).State = System.Data.EntityState.Modified;
+            objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -223,7 +223,7 @@ namespace DoMain.Repository
                     int id = Convert.ToInt32(buy_ID[i]);
                     var model = objDB.Auto_2car_Buys.First(ID => ID.Buy_ID == id);
                     model.If_Post = post;
-                    objDB.Entry(model).State = System.Data.EntityState.Modified;
+                    objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
                     objDB.Auto_2car_Buys.Add(model);
                 }
             }

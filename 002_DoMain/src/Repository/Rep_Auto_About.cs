@@ -25,7 +25,7 @@ namespace DoMain.Repository
                 // The entity was loaded by this context, so after Add the state is set straight to
                 // Modified to make SaveChanges issue an update rather than an insert.
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 // SaveChanges reports how many rows were written; zero means nothing was saved and
                 // the method goes on to return false.
                 if (objDB.SaveChanges() > 0)
@@ -37,7 +37,7 @@ namespace DoMain.Repository
             {
                 a.Page_Advertising = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -47,7 +47,7 @@ namespace DoMain.Repository
             {
                 a.Page_Contact = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -57,7 +57,7 @@ namespace DoMain.Repository
             {
                 a.Page_Certificates = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -67,7 +67,7 @@ namespace DoMain.Repository
             {
                 a.Page_Copyright = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -77,7 +77,7 @@ namespace DoMain.Repository
             {
                 a.Page_Huoban = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -87,7 +87,7 @@ namespace DoMain.Repository
             {
                 a.Page_Jobs = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -97,7 +97,7 @@ namespace DoMain.Repository
             {
                 a.Page_Joinus = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -107,7 +107,7 @@ namespace DoMain.Repository
             {
                 a.Page_Payment = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -117,7 +117,7 @@ namespace DoMain.Repository
             {
                 a.Page_SiteMaps = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -127,7 +127,7 @@ namespace DoMain.Repository
             {
                 a.Page_Terms = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -137,7 +137,7 @@ namespace DoMain.Repository
             {
                 a.Page_Service = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -147,7 +147,7 @@ namespace DoMain.Repository
             {
                 a.Page_BM_huodong = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -157,7 +157,7 @@ namespace DoMain.Repository
             {
                 a.Page_BM_tishi = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -167,7 +167,7 @@ namespace DoMain.Repository
             {
                 a.Page_BM_wenti = str;
                 objDB.Auto_Abouts.Add(a);
-                objDB.Entry(a).State = System.Data.EntityState.Modified;
+                objDB.Entry(a).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;

@@ -67,7 +67,7 @@ namespace DoMain.Repository
             objDB.Auto_Advertising.Add(i);
             // Setting the state to Modified after Add keeps the tracked row as an update rather
             // than an insert.
-            objDB.Entry(i).State = System.Data.EntityState.Modified;
+            objDB.Entry(i).State = System.Data.Entity.EntityState.Modified;
             return objDB.SaveChanges();
         }
 

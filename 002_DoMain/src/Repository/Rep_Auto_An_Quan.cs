@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using System.Data.Entity;
 
 namespace DoMain.Repository
 {
@@ -62,7 +63,7 @@ namespace DoMain.Repository
             // First throws when no row has this Car_ID.
             Auto_An_Quan model = objDB.Auto_AnQuans.Where(c => c.Car_ID == id).First();
             objDB.Auto_AnQuans.Add(model);
-            objDB.Entry(model).State = System.Data.EntityState.Deleted;
+            objDB.Entry(model).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

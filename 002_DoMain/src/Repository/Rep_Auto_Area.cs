@@ -176,7 +176,7 @@ namespace DoMain.Repository
             model.City_ID = entity.City_ID;
             model.If_Show = entity.If_Show;
             model.Rank = entity.Rank;
-            this.objDB.Entry(model).State = System.Data.EntityState.Modified;
+            this.objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
             return objDB.SaveChanges();
         }
 
@@ -192,7 +192,7 @@ namespace DoMain.Repository
                 Auto_Area model = objDB.Auto_Areas.FirstOrDefault(c=>c.Area_ID== Area_ID);
                 model.Rank = Rank;
                 objDB.Auto_Areas.Add(model);
-                objDB.Entry(model).State = System.Data.EntityState.Modified;
+                objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
             }
             // All rank changes are saved in one SaveChanges call. The method returns false when no
             // rows are affected, which includes an empty id array.

@@ -18,7 +18,7 @@ namespace DoMain.Repository
         {
             bool result = false;
             objDB.Auto_BianSuXiangs.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -46,7 +46,7 @@ namespace DoMain.Repository
         {
             // First throws InvalidOperationException when no record has this car ID.
             Auto_Bian_Su_Xiang entity = objDB.Auto_BianSuXiangs.Where(c => c.Car_ID == id).First();
-            objDB.Entry(entity).State = System.Data.EntityState.Deleted;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

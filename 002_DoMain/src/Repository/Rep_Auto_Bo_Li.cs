@@ -22,7 +22,7 @@ namespace DoMain.Repository
         {
             bool result = false;
             objDB.Auto_BoLis.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             // SaveChanges returns the number of rows written, so the result is true only when at
             // least one row was stored.
             if (objDB.SaveChanges() > 0)
@@ -56,7 +56,7 @@ namespace DoMain.Repository
             // First throws InvalidOperationException when no record has this car ID. Only the
             // first matching record is deleted.
             Auto_Bo_Li entity = objDB.Auto_BoLis.Where(c => c.Car_ID == id).First();
-            objDB.Entry(entity).State = System.Data.EntityState.Deleted;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

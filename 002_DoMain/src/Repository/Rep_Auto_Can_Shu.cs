@@ -113,7 +113,7 @@ namespace DoMain.Repository
             // values.
             Auto_Can_Shu ss = objDB.Auto_CanShus.Where(c => c.Car_ID == canshu.Car_ID).FirstOrDefault();
             ss.车型名称 = canshu.车型名称;
-            objDB.Entry<Auto_Can_Shu>(ss).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Can_Shu>(ss).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -486,7 +486,7 @@ namespace DoMain.Repository
                         {
                             ss.If_Make = false;
                             objDB.Auto_CanShus.Add(ss);
-                            objDB.Entry<Auto_Can_Shu>(ss).State = System.Data.EntityState.Modified;
+                            objDB.Entry<Auto_Can_Shu>(ss).State = System.Data.Entity.EntityState.Modified;
                         }
                     }
                 }
@@ -508,7 +508,7 @@ namespace DoMain.Repository
                         {
                             ss.If_Make = true;
                             objDB.Auto_CanShus.Add(ss);
-                            objDB.Entry<Auto_Can_Shu>(ss).State = System.Data.EntityState.Modified;
+                            objDB.Entry<Auto_Can_Shu>(ss).State = System.Data.Entity.EntityState.Modified;
                         }
                     }
                 }

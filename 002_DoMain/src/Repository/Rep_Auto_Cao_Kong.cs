@@ -19,7 +19,7 @@ namespace DoMain.Repository
         {
             bool returnValue = false;
             objDB.Auto_CaoKongs.Add(entity);
-            objDB.Entry<Auto_Cao_Kong>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Auto_Cao_Kong>(entity).State = System.Data.Entity.EntityState.Added;
             // Returns true as soon as a row is saved; otherwise returnValue, which stays false.
             if (objDB.SaveChanges() > 0) { return true; }
 
@@ -47,7 +47,7 @@ namespace DoMain.Repository
             Auto_Cao_Kong caokong = objDB.Auto_CaoKongs.Where(c => c.Car_ID == id).First();
             objDB.Auto_CaoKongs.Add(caokong);
             // Deleted state causes SaveChanges to delete the row.
-            objDB.Entry<Auto_Cao_Kong>(caokong).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Auto_Cao_Kong>(caokong).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0) { return true; }
 
             return false;

@@ -11,9 +11,8 @@ using System.Web.Mvc;
 
 namespace DoMain.Repository
 {
-   public class Rep_Auto_Car_Brand : IRep_Auto_Car_Brand
+   public partial class Rep_Auto_Car_Brand : IRep_Auto_Car_Brand
     {
-        private Soltato_DB objDB = new Soltato_DB();
         /// <summary>
         /// 搜索车型
         /// </summary>

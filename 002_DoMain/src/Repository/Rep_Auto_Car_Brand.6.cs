@@ -145,7 +145,7 @@ namespace DoMain.Repository
             foreach (Auto_Car_Brand model in list)
             {
                 objDB.Auto_Car_Brands.Add(model);
-                objDB.Entry(model).State=System.Data.EntityState.Added;
+                objDB.Entry(model).State=System.Data.Entity.EntityState.Added;
             }
             if(objDB.SaveChanges()>0){
                 return true;

@@ -147,7 +147,7 @@ namespace DoMain.Repository
                 // Add attaches the entity as Added; switching the state to Modified makes
                 // SaveChanges issue an update instead of an insert.
                 objDB.Auto_Car_Brands.Add(brand);
-                objDB.Entry(brand).State = System.Data.EntityState.Modified;
+                objDB.Entry(brand).State = System.Data.Entity.EntityState.Modified;
             }
             // Returns true only when at least one row was written.
             if (objDB.SaveChanges() > 0)
@@ -169,7 +169,7 @@ namespace DoMain.Repository
             var brand = objDB.Auto_Car_Brands.Where(c => c.Brand_ID == brand_ID).FirstOrDefault();
             // Each call adds exactly one view.
             brand.Views = brand.Views + 1;
-            objDB.Entry(brand).State = System.Data.EntityState.Modified;
+            objDB.Entry(brand).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

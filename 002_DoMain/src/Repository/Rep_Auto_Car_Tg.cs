@@ -33,7 +33,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Car_Tg t)
         {
             objDB.Auto_Car_Tgs.Add(t);
-            objDB.Entry(t).State = System.Data.EntityState.Added;
+            objDB.Entry(t).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0) 
             {
                 return true;
@@ -120,7 +120,7 @@ namespace DoMain.Repository
             objDB.Auto_Car_Tgs.Add(query);
             // Marking the entity Modified causes all of its columns to be written, not only the
             // ones that changed.
-            objDB.Entry(query).State = System.Data.EntityState.Modified;
+            objDB.Entry(query).State = System.Data.Entity.EntityState.Modified;
             // Returns false only when SaveChanges reports zero affected rows; database errors
             // surface as exceptions.
             if (objDB.SaveChanges() > 0) 
@@ -143,7 +143,7 @@ namespace DoMain.Repository
             // A missing ID leaves query null, so the calls below throw instead of returning false.
             var query = objDB.Auto_Car_Tgs.FirstOrDefault(ID => ID.Tg_ID == Tg_ID);
             objDB.Auto_Car_Tgs.Add(query);
-            objDB.Entry(query).State = System.Data.EntityState.Deleted;
+            objDB.Entry(query).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

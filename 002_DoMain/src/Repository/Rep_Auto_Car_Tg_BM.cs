@@ -26,7 +26,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Car_Tg_BM entity)
         {
             objDB.Auto_Car_Tg_BMs.Add(entity);
-            objDB.Entry<Auto_Car_Tg_BM>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Auto_Car_Tg_BM>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -46,7 +46,7 @@ namespace DoMain.Repository
             Auto_Car_Tg_BM c = objDB.Auto_Car_Tg_BMs.Where(ID => ID.Bao_Min_ID == Tg_bm_ID).FirstOrDefault();
             c.State = state;
             objDB.Auto_Car_Tg_BMs.Add(c);
-            objDB.Entry<Auto_Car_Tg_BM>(c).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Car_Tg_BM>(c).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -63,7 +63,7 @@ namespace DoMain.Repository
         {
             Auto_Car_Tg_BM c = objDB.Auto_Car_Tg_BMs.Where(ID => ID.Bao_Min_ID == bm_ID).FirstOrDefault();
             objDB.Auto_Car_Tg_BMs.Add(c);
-            objDB.Entry<Auto_Car_Tg_BM>(c).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Auto_Car_Tg_BM>(c).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -849,7 +849,7 @@ namespace DoMain.Repository
             c.Remark = bm.Remark;
             c.Work_ID = bm.Work_ID;
             objDB.Auto_Car_Tg_BMs.Add(c);
-            objDB.Entry<Auto_Car_Tg_BM>(c).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Car_Tg_BM>(c).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -869,7 +869,7 @@ namespace DoMain.Repository
           Auto_Car_Tg_BM bm=objDB.Auto_Car_Tg_BMs.First(C=>C.Bao_Min_ID==Bao_Min_ID);
           bm.If_Make = true;
           objDB.Auto_Car_Tg_BMs.Add(bm);
-          objDB.Entry<Auto_Car_Tg_BM>(bm).State = System.Data.EntityState.Modified;
+          objDB.Entry<Auto_Car_Tg_BM>(bm).State = System.Data.Entity.EntityState.Modified;
           if (objDB.SaveChanges() > 0)
           {
               return true;

@@ -19,7 +19,7 @@ namespace DoMain.Repository
         {
             objDB.Auto_CheLuns.Add(entity);
             // Explicit Added state ensures an insert on save.
-            objDB.Entry<Auto_Che_Lun>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Auto_Che_Lun>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0) { return true; }
 
             return false;
@@ -45,7 +45,7 @@ namespace DoMain.Repository
             // Throws when no wheel record exists for this id.
             Auto_Che_Lun luntai = objDB.Auto_CheLuns.Where(c => c.Car_ID == id).First();
             objDB.Auto_CheLuns.Add(luntai);
-            objDB.Entry<Auto_Che_Lun>(luntai).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Auto_Che_Lun>(luntai).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0) { return true; }
 
             return false;

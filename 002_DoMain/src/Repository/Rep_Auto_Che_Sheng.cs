@@ -14,7 +14,7 @@ namespace DoMain.Repository
         public bool Add(Models.Auto_Che_Sheng entity)
         {
             objDB.Auto_CheShengs.Add(entity);
-            objDB.Entry<Models.Auto_Che_Sheng>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Models.Auto_Che_Sheng>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -75,7 +75,7 @@ namespace DoMain.Repository
             // Throws when no body row exists for this car.
             var modele = objDB.Auto_CheShengs.First(c => c.Car_ID == id);
             objDB.Auto_CheShengs.Add(modele);
-            objDB.Entry<Models.Auto_Che_Sheng>(modele).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Models.Auto_Che_Sheng>(modele).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

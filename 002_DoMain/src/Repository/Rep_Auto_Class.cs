@@ -18,7 +18,7 @@ namespace DoMain.Repository
         public int Add(Auto_Class entity)
         {
             objDB.Auto_Classs.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             return objDB.SaveChanges();
         } 
         #endregion
@@ -41,7 +41,7 @@ namespace DoMain.Repository
                     // The row was loaded through this context and is already tracked. Setting the
                     // state to Modified then marks every column for update, not just Rank.
                     objDB.Auto_Classs.Add(rowid);
-                    objDB.Entry(rowid).State = System.Data.EntityState.Modified;
+                    objDB.Entry(rowid).State = System.Data.Entity.EntityState.Modified;
 
                 }
             }
@@ -76,7 +76,7 @@ namespace DoMain.Repository
                     rowid.Item_Name = class_name[i];
                     rowid.Value = class_value[i];
                     objDB.Auto_Classs.Add(rowid);
-                    objDB.Entry(rowid).State = System.Data.EntityState.Modified;
+                    objDB.Entry(rowid).State = System.Data.Entity.EntityState.Modified;
 
                 }
             }
@@ -139,7 +139,7 @@ namespace DoMain.Repository
             // fail. Children of the deleted row are not touched here.
             Auto_Class entity = objDB.Auto_Classs.FirstOrDefault(ID => ID.Class_ID == class_ID);
             objDB.Auto_Classs.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Deleted;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Deleted;
             return objDB.SaveChanges();
         }
         
@@ -155,7 +155,7 @@ namespace DoMain.Repository
             data.Pid = entity.Pid;
             data.Rank = entity.Rank;
             data.Value = entity.Value;
-            objDB.Entry(data).State = System.Data.EntityState.Modified;
+            objDB.Entry(data).State = System.Data.Entity.EntityState.Modified;
             return objDB.SaveChanges();
            
         }

@@ -20,7 +20,7 @@ namespace DoMain.Repository
             this.objDB.Auto_Company_HRs.Add(hr);
             // The entity is already Added after the Add call. Setting the state again keeps it
             // Added whatever the caller attached.
-            this.objDB.Entry(hr).State = System.Data.EntityState.Added;
+            this.objDB.Entry(hr).State = System.Data.Entity.EntityState.Added;
             // SaveChanges returns the number of rows written, so false means nothing reached the
             // database.
             if (this.objDB.SaveChanges() > 0)
@@ -44,7 +44,7 @@ namespace DoMain.Repository
             entity.Hr_No = hr.Hr_No;
             entity.Hr_Work = hr.Hr_Work;
             entity.Hr_Year = hr.Hr_Year;
-            this.objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            this.objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (this.objDB.SaveChanges() > 0)
             {
                 return true;
@@ -266,7 +266,7 @@ namespace DoMain.Repository
             // First throws when the ID does not exist, so a missing posting raises an exception
             // instead of returning false.
             Auto_Company_HR hr = this.objDB.Auto_Company_HRs.First(C => C.Hr_ID == ID);
-            this.objDB.Entry(hr).State = System.Data.EntityState.Deleted;
+            this.objDB.Entry(hr).State = System.Data.Entity.EntityState.Deleted;
             if (this.objDB.SaveChanges() > 0)
             {
                 return true;
@@ -297,7 +297,7 @@ namespace DoMain.Repository
                     Auto_Company_HR model = this.objDB.Auto_Company_HRs.First(C => C.Hr_ID == ID);
                     model.Create_Time = System.DateTime.Now.ToLocalTime();
                     this.objDB.Auto_Company_HRs.Add(model);
-                    this.objDB.Entry(model).State = System.Data.EntityState.Modified;
+                    this.objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
                 }
             }
             // All changes are saved in one call. It returns true if at least one row changed.
@@ -318,7 +318,7 @@ namespace DoMain.Repository
             info_Company.Hr_Email = info.Hr_Email;
             info_Company.Hr_Person = info.Hr_Person;
             this.objDB.Auto_Company_Infos.Add(info_Company);
-            this.objDB.Entry(info_Company).State = System.Data.EntityState.Modified;
+            this.objDB.Entry(info_Company).State = System.Data.Entity.EntityState.Modified;
             if (this.objDB.SaveChanges() > 0)
             {
                 return true;

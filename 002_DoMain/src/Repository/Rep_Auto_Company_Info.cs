@@ -29,7 +29,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Company_Info entity)
         {
            objDB.Auto_Company_Infos.Add(entity);
-          objDB.Entry<Auto_Company_Info>(entity).State = System.Data.EntityState.Added;
+          objDB.Entry<Auto_Company_Info>(entity).State = System.Data.Entity.EntityState.Added;
           if (objDB.SaveChanges() > 0)
           {
               return true;
@@ -360,7 +360,7 @@ namespace DoMain.Repository
             Auto_Company_Info entity = objDB.Auto_Company_Infos.Where(c => c.User_ID == company_ID).FirstOrDefault();
             entity.Message_Count -= 1;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry<Auto_Company_Info>(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Company_Info>(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -383,7 +383,7 @@ namespace DoMain.Repository
             int abc = random.Next(5);
             entity.Views += abc;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
 
             ///记录每日浏览量
             DateTime time = DateTime.Now.ToLocalTime().Date;
@@ -392,7 +392,7 @@ namespace DoMain.Repository
             {
                 entity2.Views += abc;
                 objDB.Auto_Company_Views.Add(entity2);
-                objDB.Entry(entity2).State = System.Data.EntityState.Modified;
+                objDB.Entry(entity2).State = System.Data.Entity.EntityState.Modified;
 
                 if (objDB.SaveChanges() > 0)
                 {
@@ -410,7 +410,7 @@ namespace DoMain.Repository
                 entity3.Company_ID = company_ID;
                 entity3.Views = abc;
                 objDB.Auto_Company_Views.Add(entity3);
-                objDB.Entry(entity3).State = System.Data.EntityState.Added;
+                objDB.Entry(entity3).State = System.Data.Entity.EntityState.Added;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -432,7 +432,7 @@ namespace DoMain.Repository
             if (entity != null)
             {
                 objDB.Auto_Company_Infos.Add(entity);
-                objDB.Entry<Auto_Company_Info>(entity).State = System.Data.EntityState.Deleted;
+                objDB.Entry<Auto_Company_Info>(entity).State = System.Data.Entity.EntityState.Deleted;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -459,7 +459,7 @@ namespace DoMain.Repository
             entity.Wei_Bo = info.Wei_Bo;
             entity.Logo = info.Logo;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -527,7 +527,7 @@ namespace DoMain.Repository
             entity2.Tel_400_2 = entity.Tel_400_2;
 
             objDB.Auto_Company_Infos.Add(entity2);
-            objDB.Entry<Auto_Company_Info>(entity2).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Company_Info>(entity2).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -1017,7 +1017,7 @@ namespace DoMain.Repository
             var entity = objDB.Auto_Company_Infos.First(C => C.User_ID == info.User_ID);
             entity.Brand = info.Brand;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -1104,7 +1104,7 @@ namespace DoMain.Repository
           var entity = objDB.Auto_Company_Infos.First(C => C.User_ID == user_ID);
           entity.Car = car;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -1126,7 +1126,7 @@ namespace DoMain.Repository
             entity.Company_Memo = info.Company_Memo;
             entity.Company_Short_Name = info.Company_Short_Name;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -1149,7 +1149,7 @@ namespace DoMain.Repository
             entity.Shou_Hou_Tel = info.Shou_Hou_Tel;
             entity.Hr_Person = info.Hr_Person;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -1170,7 +1170,7 @@ namespace DoMain.Repository
             entity.Map_x = info.Map_x;
             entity.Map_y = info.Map_y;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -1192,7 +1192,7 @@ namespace DoMain.Repository
             entity.Pic_Url4 = info.Pic_Url4;
             entity.Pic_Url4_Path = info.Pic_Url4_Path;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -1213,7 +1213,7 @@ namespace DoMain.Repository
             var entity = objDB.Auto_Company_Infos.First(C => C.User_ID == user_ID);
             entity.User_Pic_Path = url;
             objDB.Auto_Company_Infos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

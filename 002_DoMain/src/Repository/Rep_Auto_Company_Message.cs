@@ -21,7 +21,7 @@ namespace DoMain.Repository
             // Attaching and marking Added saves this single object as a new row; true means at
             // least one row was written.
             objDB.Auto_Company_Messages.Add(message);
-            objDB.Entry<Auto_Company_Message>(message).State = System.Data.EntityState.Added;
+            objDB.Entry<Auto_Company_Message>(message).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -49,7 +49,7 @@ namespace DoMain.Repository
                     Auto_Company_Message model = objDB.Auto_Company_Messages.First(ID => ID.Message_ID == id);
 
                     objDB.Auto_Company_Messages.Add(model);
-                    objDB.Entry<Auto_Company_Message>(model).State = System.Data.EntityState.Deleted;
+                    objDB.Entry<Auto_Company_Message>(model).State = System.Data.Entity.EntityState.Deleted;
 
                 }
             }
@@ -673,7 +673,7 @@ namespace DoMain.Repository
             ch.Reply_Time = DateTime.Now.ToLocalTime();
             objDB.Auto_Company_Messages.Add(ch);
             // Marking the tracked row as Modified makes SaveChanges write all of its columns.
-            objDB.Entry<Auto_Company_Message>(ch).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Company_Message>(ch).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

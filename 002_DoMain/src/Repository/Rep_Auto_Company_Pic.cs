@@ -31,7 +31,7 @@ namespace DoMain.Repository
             // The entity is already tracked from the query; the explicit Modified state makes
             // SaveChanges write every mapped column.
             objDB.Auto_Company_Pics.Add(model);
-            objDB.Entry(model).State = System.Data.EntityState.Modified;
+            objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
             // Returns false when SaveChanges reports zero affected rows.
             if (objDB.SaveChanges() > 0)
             {
@@ -48,7 +48,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Company_Pic pic)
         {
             objDB.Auto_Company_Pics.Add(pic);
-            objDB.Entry(pic).State = System.Data.EntityState.Added;
+            objDB.Entry(pic).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

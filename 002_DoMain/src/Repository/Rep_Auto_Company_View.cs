@@ -30,7 +30,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Company_View views)
         {
             objDB.Auto_Company_Views.Add(views);
-            objDB.Entry(views).State = System.Data.EntityState.Added;
+            objDB.Entry(views).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -55,7 +55,7 @@ namespace DoMain.Repository
             aviewcount.Views += 1;
             objDB.Auto_Company_Views.Add(aviewcount);
             
-            objDB.Entry(aviewcount).State = System.Data.EntityState.Modified;
+            objDB.Entry(aviewcount).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -116,7 +116,7 @@ namespace DoMain.Repository
             // Only the day of the month is kept, so dates in two different months can share the
             // same number, for example the 5th of one month and the 5th of the next both give 5.
             // Rows are sorted by time beforehand so the chart follows date order.
-            var q1 = query.Select(c => new sq<int, int>(
+            var q1 = query.AsEnumerable().Select(c => new sq<int, int>(
                                             c.Create_Time.Day,
                                             c.Views
                 ));

@@ -18,7 +18,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Company_Worker worker)
         {
             objDB.Auto_Company_Workers.Add(worker);//添加
-            objDB.Entry<Auto_Company_Worker>(worker).State = System.Data.EntityState.Added; //插入
+            objDB.Entry<Auto_Company_Worker>(worker).State = System.Data.Entity.EntityState.Added; //插入
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -54,7 +54,7 @@ namespace DoMain.Repository
             work.Tel = worker.Tel;
             work.If_Good = worker.If_Good;
             work.Worker_Name = worker.Worker_Name;
-            objDB.Entry<Auto_Company_Worker>(work).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Company_Worker>(work).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -72,7 +72,7 @@ namespace DoMain.Repository
         public bool Dele(int work_ID)
         {
             var work = objDB.Auto_Company_Workers.First(C => C.Worker_ID == work_ID);
-            objDB.Entry<Auto_Company_Worker>(work).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Auto_Company_Worker>(work).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

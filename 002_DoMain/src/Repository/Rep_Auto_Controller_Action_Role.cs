@@ -23,7 +23,7 @@ namespace DoMain.Repository
                 Role.Is_Allowed = Is_Have_Role;
                 Role.Role_ID = User_ID;
                 objDB.Auto_Controller_Action_Roles.Add(Role);
-                objDB.Entry<Auto_Controller_Action_Role>(Role).State = System.Data.EntityState.Added;
+                objDB.Entry<Auto_Controller_Action_Role>(Role).State = System.Data.Entity.EntityState.Added;
             }
             if (objDB.SaveChanges() > 0)
             {
@@ -45,7 +45,7 @@ namespace DoMain.Repository
             foreach (var role in allrole)
             {
                 objDB.Auto_Controller_Action_Roles.Add(role);
-                objDB.Entry<Auto_Controller_Action_Role>(role).State = System.Data.EntityState.Deleted;
+                objDB.Entry<Auto_Controller_Action_Role>(role).State = System.Data.Entity.EntityState.Deleted;
             }
             if (objDB.SaveChanges() > 0)
             {
@@ -94,7 +94,7 @@ namespace DoMain.Repository
                 var Allrole = objDB.Auto_Controller_Action_Roles.First(c => c.Role_ID == User_ID && c.Controller_Action_ID == id);
                 Allrole.Is_Allowed = Is_Have_Role;
                 objDB.Auto_Controller_Action_Roles.Add(Allrole);
-                objDB.Entry<Auto_Controller_Action_Role>(Allrole).State = System.Data.EntityState.Modified;
+                objDB.Entry<Auto_Controller_Action_Role>(Allrole).State = System.Data.Entity.EntityState.Modified;
             }
             if (objDB.SaveChanges() > 0)
             {
@@ -135,7 +135,7 @@ namespace DoMain.Repository
                 role.Is_Allowed = true;
                 role.Role_ID = 1;
                 objDB.Auto_Controller_Action_Roles.Add(role);
-                objDB.Entry<Auto_Controller_Action_Role>(role).State = System.Data.EntityState.Added;
+                objDB.Entry<Auto_Controller_Action_Role>(role).State = System.Data.Entity.EntityState.Added;
             }
             if (objDB.SaveChanges() > 0)
             {

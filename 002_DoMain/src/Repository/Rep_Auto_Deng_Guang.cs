@@ -19,7 +19,7 @@ namespace DoMain.Repository
         {
             objDB.Auto_DengGuangs.Add(entity);
             // Forces the Added state so SaveChanges inserts the row.
-            objDB.Entry<Auto_Deng_Guang>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Auto_Deng_Guang>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0) { return true; }
 
             return false;
@@ -48,7 +48,7 @@ namespace DoMain.Repository
             objDB.Auto_DengGuangs.Add(dengguang);
             // Deleted state makes SaveChanges remove the row; returns true only if a row was
             // affected.
-            objDB.Entry<Auto_Deng_Guang>(dengguang).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Auto_Deng_Guang>(dengguang).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0) { return true; }
 
             return false;

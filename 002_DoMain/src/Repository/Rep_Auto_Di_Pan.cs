@@ -13,7 +13,7 @@ namespace DoMain.Repository
         public bool Add(Models.Auto_Di_Pan entity)
         {
             objDB.Auto_DiPans.Add(entity);
-            objDB.Entry<Models.Auto_Di_Pan>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Models.Auto_Di_Pan>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -26,7 +26,7 @@ namespace DoMain.Repository
             // than false.
             var modele = objDB.Auto_DiPans.First(c => c.Car_ID == id);
             objDB.Auto_DiPans.Add(modele);
-            objDB.Entry<Models.Auto_Di_Pan>(modele).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Models.Auto_Di_Pan>(modele).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

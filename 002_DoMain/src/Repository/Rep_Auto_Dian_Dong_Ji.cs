@@ -15,7 +15,7 @@ namespace DoMain.Repository
         {
             bool flag = false;
             objDB.Auto_Dian_Dong_Ji.Add(entity);
-            objDB.Entry<Auto_Dian_Dong_Ji>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Auto_Dian_Dong_Ji>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -36,7 +36,7 @@ namespace DoMain.Repository
         {
             var dongji = objDB.Auto_Dian_Dong_Ji.First(c => c.Car_ID == id);
             objDB.Auto_Dian_Dong_Ji.Add(dongji);
-            objDB.Entry<Auto_Dian_Dong_Ji>(dongji).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Auto_Dian_Dong_Ji>(dongji).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

@@ -28,7 +28,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Driver auto)
         {
             objDB.Auto_Drivers.Add(auto);
-            objDB.Entry(auto).State= System.Data.EntityState.Added;
+            objDB.Entry(auto).State= System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -51,7 +51,7 @@ namespace DoMain.Repository
                     int ids = Convert.ToInt32(ID[i]);
                     //给表，放到删除记录集合里  
                     Auto_Driver tm = objDB.Auto_Drivers.First(C => C.Driver_ID == ids);
-                    objDB.Entry(tm).State = System.Data.EntityState.Deleted;
+                    objDB.Entry(tm).State = System.Data.Entity.EntityState.Deleted;
                 }
             }
             if (objDB.SaveChanges() > 0)
@@ -413,7 +413,7 @@ namespace DoMain.Repository
             drivers.State = driver.State;//状态
             drivers.Worker_ID = driver.Worker_ID;//接待人员ID
             objDB.Auto_Drivers.Add(drivers);
-            objDB.Entry(drivers).State = System.Data.EntityState.Modified;
+            objDB.Entry(drivers).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -434,7 +434,7 @@ namespace DoMain.Repository
             Auto_Driver drivers = objDB.Auto_Drivers.First(C => C.Driver_ID == driver_ID);
             drivers.If_Make = true;//建档与否
             objDB.Auto_Drivers.Add(drivers);
-            objDB.Entry(drivers).State = System.Data.EntityState.Modified;
+            objDB.Entry(drivers).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Data;
+using System.Data.Entity;
 
 
 namespace DoMain.Repository
@@ -65,7 +66,7 @@ namespace DoMain.Repository
             var statu = objDB.Auto_DuoMeiTis.First(c => c.Car_ID == id);
             objDB.Auto_DuoMeiTis.Add(statu);
             // Marking Deleted after Add makes SaveChanges remove the row instead of inserting it.
-            objDB.Entry(statu).State = System.Data.EntityState.Deleted;
+            objDB.Entry(statu).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

@@ -20,7 +20,7 @@ namespace DoMain.Repository
         {
             objDB.Auto_FaDongJis.Add(entity);
             // Marks the entity as a new row explicitly, so SaveChanges issues an insert.
-            objDB.Entry<Auto_Fa_Dong_Ji>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Auto_Fa_Dong_Ji>(entity).State = System.Data.Entity.EntityState.Added;
             // Returns true when at least one row was written; a duplicate Car_ID makes SaveChanges
             // throw instead of returning false.
             if (objDB.SaveChanges() > 0) { return true; }
@@ -52,7 +52,7 @@ namespace DoMain.Repository
             Auto_Fa_Dong_Ji dongji = objDB.Auto_FaDongJis.Where(c => c.Car_ID == id).First();
             objDB.Auto_FaDongJis.Add(dongji);
             // Setting the state to Deleted turns the attached entity into a delete on save.
-            objDB.Entry<Auto_Fa_Dong_Ji>(dongji).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Auto_Fa_Dong_Ji>(dongji).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0) { return true; }
 
             return false;

@@ -5,7 +5,6 @@ using DoMain.Models;
 using DoMain.DB_Context;
 using System.Data;
 using System.Data.Entity;
-using Util;
 using DoMain.IRepository;
 using System.Web.Mvc;
 

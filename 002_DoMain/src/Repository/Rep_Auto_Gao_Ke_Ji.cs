@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Data;
+using System.Data.Entity;
  
 
 namespace DoMain.Repository
@@ -65,7 +66,7 @@ namespace DoMain.Repository
             // The entity is already tracked here; the following line switches it to Deleted so
             // SaveChanges issues a delete.
             objDB.Auto_GaoKeJis.Add(statu);
-            objDB.Entry(statu).State = System.Data.EntityState.Deleted;
+            objDB.Entry(statu).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

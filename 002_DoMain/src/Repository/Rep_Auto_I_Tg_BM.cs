@@ -23,7 +23,7 @@ namespace DoMain.Repository
                     int ID = Convert.ToInt32(str_ID[i]);
                     Auto_I_Tg_BM tg_BM = objDB.Auto_I_Tg_BMs.First(p => p.BM_ID == ID);
                     objDB.Auto_I_Tg_BMs.Add(tg_BM);
-                    objDB.Entry(tg_BM).State = System.Data.EntityState.Deleted;
+                    objDB.Entry(tg_BM).State = System.Data.Entity.EntityState.Deleted;
                 }
             }
             if (objDB.SaveChanges() > 0)
@@ -247,7 +247,7 @@ namespace DoMain.Repository
         public bool Add(Auto_I_Tg_BM Tg_BM)
         {
             objDB.Auto_I_Tg_BMs.Add(Tg_BM);
-            objDB.Entry(Tg_BM).State = System.Data.EntityState.Added;  //判断是添加实体状态
+            objDB.Entry(Tg_BM).State = System.Data.Entity.EntityState.Added;  //判断是添加实体状态
             if (objDB.SaveChanges() > 0)
             {
                 return true;

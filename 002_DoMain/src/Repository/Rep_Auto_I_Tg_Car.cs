@@ -21,7 +21,7 @@ namespace DoMain.Repository
         public bool Add(Auto_I_Tg_Car car)
         {
             objDB.Auto_I_Tg_Cars.Add(car);
-            objDB.Entry(car).State = System.Data.EntityState.Added;
+            objDB.Entry(car).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -45,7 +45,7 @@ namespace DoMain.Repository
             addcar.Rank = car.Rank;
 
             objDB.Auto_I_Tg_Cars.Add(addcar);
-            objDB.Entry(addcar).State = System.Data.EntityState.Modified;
+            objDB.Entry(addcar).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -158,7 +158,7 @@ namespace DoMain.Repository
             // returned.
             Auto_I_Tg_Car car = objDB.Auto_I_Tg_Cars.First(ID => ID.Tg_ID == Tg_ID);
             objDB.Auto_I_Tg_Cars.Add(car);
-            objDB.Entry(car).State = System.Data.EntityState.Deleted;
+            objDB.Entry(car).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -192,7 +192,7 @@ namespace DoMain.Repository
                     Auto_I_Tg_Car adincar  = objDB.Auto_I_Tg_Cars.First(ID => ID.Tg_ID == tg_ID);
                     adincar.Rank = istrue_c;
                     objDB.Auto_I_Tg_Cars.Add(adincar);
-                    objDB.Entry(adincar).State = System.Data.EntityState.Modified;
+                    objDB.Entry(adincar).State = System.Data.Entity.EntityState.Modified;
 
                     // Each entry is saved on its own, so earlier entries stay saved if a later one
                     // throws. The result is true when at least one save wrote a row.

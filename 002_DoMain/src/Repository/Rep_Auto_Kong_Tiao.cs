@@ -24,7 +24,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Kong_Tiao entity)
         {
             objDB.Auto_KongTiaos.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -64,7 +64,7 @@ namespace DoMain.Repository
         {
             // First throws InvalidOperationException when no record has this Car_ID.
             Auto_Kong_Tiao KT = objDB.Auto_KongTiaos.Where(c => c.Car_ID == id).First();
-            objDB.Entry(KT).State = System.Data.EntityState.Deleted;
+            objDB.Entry(KT).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

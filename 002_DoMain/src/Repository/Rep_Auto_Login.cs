@@ -19,7 +19,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Login entity)
         {
             objDB.Auto_Logins.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
                 return true;
             return false;
@@ -30,7 +30,7 @@ public bool Update_Active_Value(int Company_ID)
             user.Active_Value += 1;
             user.Last_Login_Time = DateTime.Now.ToLocalTime();
             objDB.Auto_Logins.Add(user);
-            objDB.Entry(user).State = System.Data.EntityState.Modified;
+            objDB.Entry(user).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
                 return true;
             return false;
@@ -41,7 +41,7 @@ public bool Update_Active_Value(int Company_ID)
             user.Active_Value = user.Active_Value -2;
             user.Last_Login_Time = DateTime.Now.ToLocalTime();
             objDB.Auto_Logins.Add(user);
-            objDB.Entry(user).State = System.Data.EntityState.Modified;
+            objDB.Entry(user).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
                 return true;
             return false;
@@ -57,7 +57,7 @@ public bool Update_Active_Value(int Company_ID)
            if (t != null)
            {
                objDB.Auto_Logins.Add(t);
-               objDB.Entry(t).State = System.Data.EntityState.Deleted;
+               objDB.Entry(t).State = System.Data.Entity.EntityState.Deleted;
                if (objDB.SaveChanges() > 0)
                    return true;
                return false;
@@ -430,7 +430,7 @@ public bool Update_Active_Value(int Company_ID)
             var te = objDB.Auto_Logins.FirstOrDefault(c => c.User_ID == user_ID);
             te.Count += 1;
             objDB.Auto_Logins.Add(te);
-            objDB.Entry(te).State = System.Data.EntityState.Modified;
+            objDB.Entry(te).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
                 return true;
             return false;
@@ -677,7 +677,7 @@ public bool Update_Active_Value(int Company_ID)
             Login.Pass_Word = entity.Pass_Word;
             Login.User_Type = entity.User_Type;
             objDB.Auto_Logins.Add(Login);
-            objDB.Entry(Login).State = System.Data.EntityState.Modified;
+            objDB.Entry(Login).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
                 return true;
             else
@@ -698,7 +698,7 @@ public bool Update_Active_Value(int Company_ID)
             var te = objDB.Auto_Logins.First(C=>C.User_ID==l.User_ID);
             te.Area_ID = l.Area_ID;
             objDB.Auto_Logins.Add(te);
-            objDB.Entry(te).State = System.Data.EntityState.Modified;
+            objDB.Entry(te).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
                 return true;
             return false;
@@ -717,7 +717,7 @@ public bool Update_Active_Value(int Company_ID)
             var per = objDB.Auto_Logins.First(C => C.User_ID == user_ID);
             per.Pass_Word = password;
             objDB.Auto_Logins.Add(per);
-            objDB.Entry(per).State = System.Data.EntityState.Modified;
+            objDB.Entry(per).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
                 return true;
             return false;          

@@ -14,7 +14,7 @@ namespace DoMain.Repository
         public bool Add(Models.Auto_Nei_Pei_Zhi entity)
         {
             objDB.Auto_NeiPeiZhis.Add(entity);
-            objDB.Entry<Models.Auto_Nei_Pei_Zhi>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Models.Auto_Nei_Pei_Zhi>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -46,7 +46,7 @@ namespace DoMain.Repository
             // First throws when no row has this Car_ID instead of returning false.
             var modele = objDB.Auto_NeiPeiZhis.First(c => c.Car_ID == id);
             objDB.Auto_NeiPeiZhis.Add(modele);
-            objDB.Entry<Models.Auto_Nei_Pei_Zhi>(modele).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Models.Auto_Nei_Pei_Zhi>(modele).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

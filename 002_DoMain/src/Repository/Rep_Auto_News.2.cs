@@ -5,6 +5,7 @@ using System.Text;
 using DoMain.IRepository;
 using DoMain.Models;
 using System.Data;
+using System.Data.Entity;
 
 namespace DoMain.Repository
 {

@@ -6,8 +6,6 @@ using System.Data.SqlClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DoMain.Models;
-using Common;
-using EntityFramework.Extensions;
 using System.Web;
 using DoMain.IRepository;
 #endregion
@@ -56,8 +54,7 @@ namespace DoMain.Repository
                    c.News_ID,
                    c.Pic_Path,
                    c.News_Class_Pid
-               })
-               .OrderByDescending(ID => ID.Create_Time);
+               });
                 // State 2 narrows the list to featured items. Any other state leaves the featured
                 // flag unfiltered.
                 if (state == 2)
@@ -84,7 +81,7 @@ namespace DoMain.Repository
                     query = query.Where(ID => ID.Item_Name_Chang.Contains(itemname));
                 }
                 // Items with no owning user are never listed.
-                query = query.Where(ID => ID.User_ID != 0);
+                query = query.Where(ID => ID.User_ID != 0).OrderByDescending(ID => ID.Create_Time);
                 // This total counts rows after every filter but before paging. It is written into
                 // every row as "count" and drives the page count.
                 int count = query.Count();

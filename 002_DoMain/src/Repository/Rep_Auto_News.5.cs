@@ -2,8 +2,6 @@ using System;
 using System.Web.Mvc;
 using System.Text;
 using DoMain;
-using DoMain.Db_Extend;
-using PetaPoco;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -202,7 +200,7 @@ namespace DoMain.Repository
             // Add followed by setting the state to Modified makes EF issue an UPDATE, not an
             // INSERT, for the already tracked row.
             objDB.Auto_Logins.Add(login);
-            objDB.Entry(login).State = System.Data.EntityState.Modified;
+            objDB.Entry(login).State = System.Data.Entity.EntityState.Modified;
             // True only if at least one row was written. A value that did not change can still be
             // saved, because the whole entity is marked as modified.
             if (objDB.SaveChanges() > 0)
@@ -226,7 +224,7 @@ namespace DoMain.Repository
             var login = objDB.Auto_Logins.Where(c => c.User_ID == company_ID).FirstOrDefault();
             login.Active_Value =login.Active_Value+ 2;
             objDB.Auto_Logins.Add(login);
-            objDB.Entry(login).State = System.Data.EntityState.Modified;
+            objDB.Entry(login).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -245,7 +243,7 @@ namespace DoMain.Repository
             var login = objDB.Auto_Logins.Where(c => c.User_ID == company_ID).FirstOrDefault();
             login.Active_Value = login.Active_Value - value;
             objDB.Auto_Logins.Add(login);
-            objDB.Entry(login).State = System.Data.EntityState.Modified;
+            objDB.Entry(login).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -263,7 +261,7 @@ namespace DoMain.Repository
             var login = objDB.Auto_Logins.Where(c => c.User_ID == company_ID).FirstOrDefault();
             login.Active_Value = login.Active_Value + value;
             objDB.Auto_Logins.Add(login);
-            objDB.Entry(login).State = System.Data.EntityState.Modified;
+            objDB.Entry(login).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

@@ -4,7 +4,6 @@ using System.Linq;
 using DoMain.DB_Context;
 using DoMain.Models;
 using System.Data.Entity;
-using Util;
 using DoMain.IRepository;
 
 namespace DoMain.Repository

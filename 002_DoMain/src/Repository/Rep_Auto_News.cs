@@ -7,10 +7,9 @@ using DoMain.Models;
 using DoMain.DB_Context;
 
 namespace DoMain.Repository {
-    public class Rep_Auto_News : IRep_Auto_News{
+    public partial class Rep_Auto_News : IRep_Auto_News{
 
        
-        private Soltato_DB objDB;
 
         public List<Auto_News> Sele_Special_List(int count,string zhuanti_ID)
         {     
@@ -28,7 +27,7 @@ namespace DoMain.Repository {
         public bool Add(DoMain.Models.Auto_News entity)
         {
             objDB.Auto_Newss.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -66,7 +65,7 @@ namespace DoMain.Repository {
             // Throws if no article has this ID.
             ni.Views = ni.Views+1;
             objDB.Auto_Newss.Add(ni);
-            objDB.Entry<DoMain.Models.Auto_News>(ni).State = System.Data.EntityState.Modified;
+            objDB.Entry<DoMain.Models.Auto_News>(ni).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -114,7 +113,7 @@ namespace DoMain.Repository {
                         }
                     }
                     objDB.Auto_Newss.Add(ni);
-                    objDB.Entry<DoMain.Models.Auto_News>(ni).State = System.Data.EntityState.Modified;
+                    objDB.Entry<DoMain.Models.Auto_News>(ni).State = System.Data.Entity.EntityState.Modified;
                 }
             }
             // All rank changes are saved in one call, so false means no row changed.

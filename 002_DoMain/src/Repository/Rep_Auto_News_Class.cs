@@ -4,6 +4,7 @@ using DoMain.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Entity;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
@@ -32,7 +33,7 @@ namespace DoMain.Repository
                     Auto_News_Class objAN = objDB.Auto_News_Classs.FirstOrDefault(rowid => rowid.News_Class_ID == ID);
                     objAN.Rank = Convert.ToInt32(rank[i]);
                     objDB.Auto_News_Classs.Add(objAN);
-                    objDB.Entry(objAN).State = System.Data.EntityState.Modified;
+                    objDB.Entry(objAN).State = System.Data.Entity.EntityState.Modified;
                 }
             }
             // All rank changes are saved together in one call. The method returns false when
@@ -114,7 +115,7 @@ namespace DoMain.Repository
         {
             objDB.Auto_News_Classs.Add(n);
             // The Added state makes SaveChanges insert the row. The store assigns News_Class_ID.
-            objDB.Entry(n).State = System.Data.EntityState.Added;
+            objDB.Entry(n).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -141,7 +142,7 @@ namespace DoMain.Repository
             objAN.Template_Type = n.Template_Type;
             objAN.Title = n.Title;
             objDB.Auto_News_Classs.Add(objAN);
-            objDB.Entry(objAN).State = System.Data.EntityState.Modified;
+            objDB.Entry(objAN).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

@@ -26,7 +26,7 @@ namespace DoMain.Repository
             foreach (var model in list)
             {
                 objDB.Auto_News_Companys.Add(model);
-                objDB.Entry(model).State = System.Data.EntityState.Added;
+                objDB.Entry(model).State = System.Data.Entity.EntityState.Added;
             }
             if (objDB.SaveChanges() > 0)
             {
@@ -52,12 +52,12 @@ namespace DoMain.Repository
                 foreach (var news in list)
                 {
                     objDB.Auto_News_Companys.Add(news);
-                    objDB.Entry(news).State = System.Data.EntityState.Deleted;
+                    objDB.Entry(news).State = System.Data.Entity.EntityState.Deleted;
                     // FirstOrDefault may return null here, and Add then throws if the news item is
                     // already gone.
                     var news_car = objDB.Auto_Newss.Where(c => c.News_ID == news.News_ID).FirstOrDefault();
                     objDB.Auto_Newss.Add(news_car);
-                    objDB.Entry(news_car).State = System.Data.EntityState.Deleted;
+                    objDB.Entry(news_car).State = System.Data.Entity.EntityState.Deleted;
                 }
                 if (objDB.SaveChanges() > 0)
                 {
@@ -87,7 +87,7 @@ namespace DoMain.Repository
             foreach (var model in list)
             {
                 objDB.Auto_News_Companys.Add(model);
-                objDB.Entry(model).State = System.Data.EntityState.Deleted;
+                objDB.Entry(model).State = System.Data.Entity.EntityState.Deleted;
             }
             if (objDB.SaveChanges() > 0)
             {
@@ -117,7 +117,7 @@ namespace DoMain.Repository
                 car.Company_ID = cars.Company_ID;
                 car.Create_Time = cars.Create_Time;
                 objDB.Auto_News_Companys.Add(car);
-                objDB.Entry(cars).State = System.Data.EntityState.Modified;
+                objDB.Entry(cars).State = System.Data.Entity.EntityState.Modified;
             }
             if (objDB.SaveChanges() > 0)
             {
@@ -162,7 +162,7 @@ namespace DoMain.Repository
             foreach (var model in list)
             {
                 objDB.Auto_News_Companys.Add(model);
-                objDB.Entry(model).State = System.Data.EntityState.Deleted;
+                objDB.Entry(model).State = System.Data.Entity.EntityState.Deleted;
             }
             if (objDB.SaveChanges() > 0)
             {
@@ -206,7 +206,7 @@ namespace DoMain.Repository
                     if (news_Company != null)
                     {
                         objDB.Auto_News_Companys.Add(news_Company);
-                        objDB.Entry(news_Company).State = System.Data.EntityState.Deleted;
+                        objDB.Entry(news_Company).State = System.Data.Entity.EntityState.Deleted;
                     }
                 }
             }

@@ -22,7 +22,7 @@ namespace DoMain.Repository
         public bool Add(Models.Auto_News_Main main)
         {
             objDB.Auto_News_Mains.Add(main);
-            objDB.Entry(main).State = System.Data.EntityState.Added;
+            objDB.Entry(main).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -54,7 +54,7 @@ namespace DoMain.Repository
                         // to Deleted marks it for removal, and every mark is saved together in the
                         // single SaveChanges below.
                         objDB.Auto_News_Mains.Add(entity);
-                        objDB.Entry(entity).State = System.Data.EntityState.Deleted;
+                        objDB.Entry(entity).State = System.Data.Entity.EntityState.Deleted;
                     }
                 }
             }
@@ -73,7 +73,7 @@ namespace DoMain.Repository
             Auto_News_Main entity = objDB.Auto_News_Mains.Where(c => c.News_ID == main.News_ID).FirstOrDefault();
             entity.News_Html = main.News_Html;
             objDB.Auto_News_Mains.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -87,7 +87,7 @@ namespace DoMain.Repository
             // below.
             Auto_News_Main entity = objDB.Auto_News_Mains.Where(c=>c.News_ID==news_ID).FirstOrDefault();
             objDB.Auto_News_Mains.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Deleted;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

@@ -37,7 +37,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Order auto)
         {
             objDB.Auto_Orders.Add(auto);
-            objDB.Entry(auto).State = System.Data.EntityState.Added;
+            objDB.Entry(auto).State = System.Data.Entity.EntityState.Added;
             // True only when at least one row was written.
             if (objDB.SaveChanges() > 0)
             {
@@ -58,7 +58,7 @@ namespace DoMain.Repository
             objDB.Auto_Orders.Add(xg_auto_order);
             // Setting Modified after Add turns the pending insert into an update of the row with
             // this key.
-            objDB.Entry(xg_auto_order).State = System.Data.EntityState.Modified;
+            objDB.Entry(xg_auto_order).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -277,7 +277,7 @@ namespace DoMain.Repository
                 {
                     int id = Convert.ToInt32(ID[i]);
                     var xg = objDB.Auto_Orders.Where(C => C.Order_ID == id).First();
-                    objDB.Entry(xg).State = System.Data.EntityState.Deleted;
+                    objDB.Entry(xg).State = System.Data.Entity.EntityState.Deleted;
                 }
             }
             if (objDB.SaveChanges() > 0)
@@ -434,7 +434,7 @@ namespace DoMain.Repository
             {
                 auto_List[i].Company_ID = 0;
                 objDB.Auto_Orders.Add(auto_List[i]);
-                objDB.Entry(auto_List[i]).State = System.Data.EntityState.Modified;
+                objDB.Entry(auto_List[i]).State = System.Data.Entity.EntityState.Modified;
                 // Each order is saved on its own. If one save fails, the method returns false, and
                 // orders freed before it stay freed. It returns true when no orders qualify.
                 if (objDB.SaveChanges() <= 0)
@@ -505,7 +505,7 @@ namespace DoMain.Repository
             Auto_Order model = objDB.Auto_Orders.Where(C => C.Order_ID == order_ID).First();
             model.If_Make = true;
             objDB.Auto_Orders.Add(model);
-            objDB.Entry(model).State = System.Data.EntityState.Modified;
+            objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -523,7 +523,7 @@ namespace DoMain.Repository
             model.State = order.State;
             model.Worker_ID = order.Worker_ID;
             objDB.Auto_Orders.Add(model);
-            objDB.Entry(model).State = System.Data.EntityState.Modified;
+            objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -983,7 +983,7 @@ namespace DoMain.Repository
                 // Add followed by setting Modified makes SaveChanges issue an update of the
                 // existing row rather than an insert.
                 objDB.Auto_Orders.Add(model);
-                objDB.Entry(model).State = System.Data.EntityState.Modified;
+                objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;

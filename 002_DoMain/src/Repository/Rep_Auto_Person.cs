@@ -5,7 +5,6 @@ using System.Data;
 using DoMain.Models;
 using DoMain.DB_Context;
 using System.Web.Mvc;
-using DoMain.Helpers;
 using System.Data.Entity;
 
 namespace DoMain.Repository
@@ -31,7 +30,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Person entity)
         {
             objDB.Auto_Persons.Add(entity);//添加
-            objDB.Entry<Auto_Person>(entity).State = System.Data.EntityState.Added; //插入
+            objDB.Entry<Auto_Person>(entity).State = System.Data.Entity.EntityState.Added; //插入
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -54,7 +53,7 @@ namespace DoMain.Repository
             if (person != null)
             {
                 objDB.Auto_Persons.Add(person);//添加
-                objDB.Entry<Auto_Person>(person).State = System.Data.EntityState.Deleted;
+                objDB.Entry<Auto_Person>(person).State = System.Data.Entity.EntityState.Deleted;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -74,7 +73,7 @@ namespace DoMain.Repository
             person.Email = entity.Email;
 
             objDB.Auto_Persons.Add(person);//添加
-            objDB.Entry<Auto_Person>(person).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Person>(person).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -135,7 +134,7 @@ namespace DoMain.Repository
                     Auto_Login login = objDB.Auto_Logins.FirstOrDefault(ID => ID.User_ID == userid);
                     login.If_Disable = false;
                     objDB.Auto_Logins.Add(login);//添加
-                    objDB.Entry<Auto_Login>(login).State = System.Data.EntityState.Modified;
+                    objDB.Entry<Auto_Login>(login).State = System.Data.Entity.EntityState.Modified;
                     // Saving a row whose flag already had the target value may write nothing,
                     // which ends the loop with false.
                     if (objDB.SaveChanges() <= 0)
@@ -160,7 +159,7 @@ namespace DoMain.Repository
                     Auto_Login login = objDB.Auto_Logins.FirstOrDefault(ID => ID.User_ID == userid);
                     login.If_Disable = true;
                     objDB.Auto_Logins.Add(login);//添加
-                    objDB.Entry<Auto_Login>(login).State = System.Data.EntityState.Modified;
+                    objDB.Entry<Auto_Login>(login).State = System.Data.Entity.EntityState.Modified;
                     if (objDB.SaveChanges() <= 0)
                     {
                         return false;
@@ -183,7 +182,7 @@ namespace DoMain.Repository
                     Auto_Login login = objDB.Auto_Logins.FirstOrDefault(ID => ID.User_ID == userid);
                     login.If_Check = true;
                     objDB.Auto_Logins.Add(login);//添加
-                    objDB.Entry<Auto_Login>(login).State = System.Data.EntityState.Modified;
+                    objDB.Entry<Auto_Login>(login).State = System.Data.Entity.EntityState.Modified;
                     if (objDB.SaveChanges() <= 0)
                     {
                         return false;
@@ -206,7 +205,7 @@ namespace DoMain.Repository
                     Auto_Login login = objDB.Auto_Logins.FirstOrDefault(ID => ID.User_ID == userid);
                     login.If_Check = false;
                     objDB.Auto_Logins.Add(login);//添加
-                    objDB.Entry<Auto_Login>(login).State = System.Data.EntityState.Modified;
+                    objDB.Entry<Auto_Login>(login).State = System.Data.Entity.EntityState.Modified;
                     if (objDB.SaveChanges() <= 0)
                     {
                         return false;
@@ -229,7 +228,7 @@ namespace DoMain.Repository
                     Auto_Login login = objDB.Auto_Logins.FirstOrDefault(ID => ID.User_ID == userid);
                     login.If_Post = false;
                     objDB.Auto_Logins.Add(login);//添加
-                    objDB.Entry<Auto_Login>(login).State = System.Data.EntityState.Modified;
+                    objDB.Entry<Auto_Login>(login).State = System.Data.Entity.EntityState.Modified;
                     if (objDB.SaveChanges() <= 0)
                     {
                         return false;
@@ -252,7 +251,7 @@ namespace DoMain.Repository
                     Auto_Login login = objDB.Auto_Logins.FirstOrDefault(ID => ID.User_ID == userid);
                     login.If_Post = true;
                     objDB.Auto_Logins.Add(login);//添加
-                    objDB.Entry<Auto_Login>(login).State = System.Data.EntityState.Modified;
+                    objDB.Entry<Auto_Login>(login).State = System.Data.Entity.EntityState.Modified;
                     if (objDB.SaveChanges() <= 0)
                     {
                         return false;
@@ -289,7 +288,7 @@ namespace DoMain.Repository
             persons.Email = person.Email;
             persons.Name = person.Name;
             objDB.Auto_Persons.Add(persons);//添加
-            objDB.Entry<Auto_Person>(persons).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Person>(persons).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -310,7 +309,7 @@ namespace DoMain.Repository
             var persons = objDB.Auto_Persons.First(C => C.User_ID == user_ID);
             persons.Tel = tel;
             objDB.Auto_Persons.Add(persons);//添加
-            objDB.Entry<Auto_Person>(persons).State = System.Data.EntityState.Modified;
+            objDB.Entry<Auto_Person>(persons).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

@@ -4,6 +4,7 @@ using DoMain.Models;
 using DoMain.DB_Context;
 using DoMain.IRepository;
 using System.Data;
+using System.Data.Entity;
 
 namespace DoMain.Repository
 {

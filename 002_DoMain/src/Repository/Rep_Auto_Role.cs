@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DoMain.Models;
 using System.Web.Mvc;
-using WebUI;
 using DoMain.IRepository;
 using System.Web.Security;
 using Newtonsoft.Json;
@@ -40,7 +39,7 @@ namespace DoMain.Repository
                 // One new permission row is added per controller action with no check for existing
                 // rows, so calling this again inserts duplicates for role 1.
                 objDB.Auto_Controller_Action_Roles.Add(dbarole);
-                objDB.Entry(dbarole).State = System.Data.EntityState.Added;
+                objDB.Entry(dbarole).State = System.Data.Entity.EntityState.Added;
             }
             // Returns false when there are no controller actions, because nothing is saved.
             if (objDB.SaveChanges() > 0)
@@ -60,7 +59,7 @@ namespace DoMain.Repository
         public bool Add(Auto_Role entity)
         {
             objDB.Auto_Roles.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -147,7 +146,7 @@ namespace DoMain.Repository
                 Auto_Role arole = objDB.Auto_Roles.Where(c => c.ID == role_ID).FirstOrDefault();
                 arole.Rank = rank;
                 objDB.Auto_Roles.Add(arole);
-                objDB.Entry(arole).State = System.Data.EntityState.Modified;
+                objDB.Entry(arole).State = System.Data.Entity.EntityState.Modified;
             }
             // All rank changes are saved in one SaveChanges call, so an exception on any element
             // leaves none of them written.
@@ -173,7 +172,7 @@ namespace DoMain.Repository
             arole.Name = entity.Name;
             arole.Rank = entity.Rank;
             objDB.Auto_Roles.Add(arole);
-            objDB.Entry(arole).State = System.Data.EntityState.Modified;
+            objDB.Entry(arole).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -263,7 +262,7 @@ namespace DoMain.Repository
             // An unknown role_ID gives null and the following lines throw.
             Auto_Role arole = objDB.Auto_Roles.Where(c => c.ID == role_ID).FirstOrDefault();
             objDB.Auto_Roles.Add(arole);
-            objDB.Entry(arole).State = System.Data.EntityState.Deleted;
+            objDB.Entry(arole).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

@@ -22,7 +22,7 @@ namespace DoMain.Repository
             objDB.Auto_Sends.Add(send);
             // Marks the entity explicitly as Added so SaveChanges inserts it; returns false only
             // when no row was written.
-            objDB.Entry(send).State = System.Data.EntityState.Added;
+            objDB.Entry(send).State = System.Data.Entity.EntityState.Added;
           
             if (objDB.SaveChanges() > 0)
             {

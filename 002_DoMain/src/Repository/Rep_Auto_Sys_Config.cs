@@ -101,7 +101,7 @@ namespace DoMain.Repository
                 // SaveChanges run an UPDATE of all columns instead of an INSERT. Dropping the
                 // state change would insert a second config row.
                 db.Auto_Sys_Configs.Add(entity);
-                db.Entry<Auto_Sys_Config>(entity).State = System.Data.EntityState.Modified;
+                db.Entry<Auto_Sys_Config>(entity).State = System.Data.Entity.EntityState.Modified;
 
                 return db.SaveChanges();
             }
@@ -126,7 +126,7 @@ namespace DoMain.Repository
                 entity.SMS_Type = config.SMS_Type;
 
                 db.Auto_Sys_Configs.Add(entity);
-                db.Entry<Auto_Sys_Config>(entity).State = System.Data.EntityState.Modified;
+                db.Entry<Auto_Sys_Config>(entity).State = System.Data.Entity.EntityState.Modified;
 
                 if (db.SaveChanges() > 0)
                 {
@@ -150,7 +150,7 @@ namespace DoMain.Repository
                 Auto_Sys_Config sys = DbSessionFactory.Get_Config();
                 sys.Site_ershou_Brand = config.Site_ershou_Brand;
                 db.Auto_Sys_Configs.Add(sys);
-                db.Entry<Auto_Sys_Config>(sys).State = System.Data.EntityState.Modified;
+                db.Entry<Auto_Sys_Config>(sys).State = System.Data.Entity.EntityState.Modified;
                 return db.SaveChanges();
             }
         }

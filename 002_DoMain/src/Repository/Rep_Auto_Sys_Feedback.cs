@@ -111,7 +111,7 @@ namespace DoMain.Repository
         {
             var model = objDB.Auto_Sys_Feedback.FirstOrDefault(ID => ID.ID == fbID);
             objDB.Auto_Sys_Feedback.Add(model);
-            objDB.Entry<Models.Auto_Sys_Feedback>(model).State = System.Data.EntityState.Deleted;
+            objDB.Entry<Models.Auto_Sys_Feedback>(model).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -122,7 +122,7 @@ namespace DoMain.Repository
         public bool Add(Models.Auto_Sys_Feedback entity)
         {
             objDB.Auto_Sys_Feedback.Add(entity);
-            objDB.Entry<Models.Auto_Sys_Feedback>(entity).State = System.Data.EntityState.Added;
+            objDB.Entry<Models.Auto_Sys_Feedback>(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

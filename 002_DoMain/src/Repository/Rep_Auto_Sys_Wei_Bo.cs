@@ -30,7 +30,7 @@ namespace DoMain.Repository
             
             objDB.Auto_Sys_Wei_Bos.Add(model);
             // Modified after Add keeps this an update of the existing row.
-            objDB.Entry(model).State = System.Data.EntityState.Modified;
+            objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

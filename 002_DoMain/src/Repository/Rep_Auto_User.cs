@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Data;
+using System.Data.Entity;
 
 using DoMain.IRepository;
 using DoMain.Models;

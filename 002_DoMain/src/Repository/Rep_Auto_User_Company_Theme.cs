@@ -25,7 +25,7 @@ namespace DoMain.Repository
         public bool Add(Auto_User_Company_Theme entity)
         {
             objDB.Auto_User_Company_Themes.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
 
@@ -63,7 +63,7 @@ namespace DoMain.Repository
                     var list = objDB.Auto_User_Company_Themes.FirstOrDefault(rowid => rowid.Theme_ID == ID);
                     list.Rank = Convert.ToInt32(rank[i]);
                     objDB.Auto_User_Company_Themes.Add(list);
-                    objDB.Entry(list).State = System.Data.EntityState.Modified;
+                    objDB.Entry(list).State = System.Data.Entity.EntityState.Modified;
                 }
             }
             // All rank changes go in one SaveChanges, so it returns false when nothing was
@@ -88,7 +88,7 @@ namespace DoMain.Repository
             list.Type = entity.Type;
             
             objDB.Auto_User_Company_Themes.Add(list);
-            objDB.Entry(list).State = System.Data.EntityState.Modified;
+            objDB.Entry(list).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
 
@@ -105,7 +105,7 @@ namespace DoMain.Repository
             // than returning false.
             var entity = objDB.Auto_User_Company_Themes.FirstOrDefault(ID => ID.Theme_ID == Theme_ID);
             objDB.Auto_User_Company_Themes.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Deleted;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
             {
 

@@ -6,6 +6,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.DB_Context;
 using System.Data;
+using System.Data.Entity;
 
 namespace DoMain.Repository
 {

@@ -31,7 +31,7 @@ namespace DoMain.Repository
         public bool Add(Models.Auto_Xue_Che_BM bm)
         {
             objDB.Auto_Xue_Che_BMs.Add(bm);
-            objDB.Entry(bm).State = System.Data.EntityState.Added;
+            objDB.Entry(bm).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -50,7 +50,7 @@ namespace DoMain.Repository
             if(bm!=null)
             {
                 objDB.Auto_Xue_Che_BMs.Add(bm);
-                objDB.Entry(bm).State = System.Data.EntityState.Deleted;
+                objDB.Entry(bm).State = System.Data.Entity.EntityState.Deleted;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;
@@ -74,7 +74,7 @@ namespace DoMain.Repository
                 {
                     Auto_Xue_Che_BM bm = objDB.Auto_Xue_Che_BMs.First(ID => ID.Price_ID == item.Price_ID);
                     objDB.Auto_Xue_Che_BMs.Add(bm);
-                    objDB.Entry(bm).State = System.Data.EntityState.Deleted;
+                    objDB.Entry(bm).State = System.Data.Entity.EntityState.Deleted;
                 }
                 if (objDB.SaveChanges() > 0)
                 {
@@ -343,7 +343,7 @@ namespace DoMain.Repository
             entity.Remake = b.Remake;
             entity.State = b.State;
             objDB.Auto_Xue_Che_BMs.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Modified;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
             if (objDB.SaveChanges() > 0)
             {
                 return true;

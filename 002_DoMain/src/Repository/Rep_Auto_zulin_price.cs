@@ -5,6 +5,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.DB_Context;
 using System.Data;
+using System.Data.Entity;
 
 namespace DoMain.Repository
 {
@@ -27,7 +28,7 @@ namespace DoMain.Repository
         public bool Add(Auto_zulin_price entity)
         {
             objDB.Auto_zulin_prices.Add(entity);
-            objDB.Entry(entity).State = System.Data.EntityState.Added;
+            objDB.Entry(entity).State = System.Data.Entity.EntityState.Added;
             if (objDB.SaveChanges() > 0)
             {
                 return true;
@@ -322,7 +323,7 @@ namespace DoMain.Repository
                     if (m != null)
                     {
                         objDB.Auto_zulin_prices.Add(m);
-                        objDB.Entry(m).State = System.Data.EntityState.Deleted;
+                        objDB.Entry(m).State = System.Data.Entity.EntityState.Deleted;
                     }
                 }
             }

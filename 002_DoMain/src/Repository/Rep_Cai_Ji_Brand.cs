@@ -24,7 +24,7 @@ namespace DoMain.Repository
                     Cai_Ji_Brand brand1 = context.Cai_Ji_Brands.Where(c => c.Brand_ID == item.Brand_ID).FirstOrDefault();
                     if (brand1 == null)
                     {
-                        context.Entry(item).State = System.Data.EntityState.Added;
+                        context.Entry(item).State = System.Data.Entity.EntityState.Added;
                         context.Cai_Ji_Brands.Add(item);
                     }
                     
@@ -52,7 +52,7 @@ namespace DoMain.Repository
                 // Attaching the entity and then setting its state to Modified makes the whole row
                 // be written back with If_execute set to true.
                 contx.Cai_Ji_Brands.Add(entry);
-                contx.Entry(entry).State = System.Data.EntityState.Modified;
+                contx.Entry(entry).State = System.Data.Entity.EntityState.Modified;
                 if (contx.SaveChanges() > 0)
                 {
                     return true;

@@ -23,7 +23,7 @@ namespace DoMain.Repository
                     {
                         // If every item already exists nothing is added, SaveChanges writes zero
                         // rows and the method returns false. An empty list gives the same result.
-                        objDB.Entry(item).State = System.Data.EntityState.Added;
+                        objDB.Entry(item).State = System.Data.Entity.EntityState.Added;
                         objDB.Cai_Ji_Cars.Add(item);
                     }
                 }
@@ -51,7 +51,7 @@ namespace DoMain.Repository
                 objDB.Cai_Ji_Cars.Add(entity);
                 // Setting Modified makes SaveChanges update the row instead of inserting the
                 // attached entity.
-                objDB.Entry(entity).State = System.Data.EntityState.Modified;
+                objDB.Entry(entity).State = System.Data.Entity.EntityState.Modified;
                 if (objDB.SaveChanges() > 0)
                 {
                     return true;

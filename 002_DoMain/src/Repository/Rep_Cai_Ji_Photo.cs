@@ -20,7 +20,7 @@ namespace DoMain.Repository
                     var model1 = (from c in objVWDB.Cai_Ji_Photos where c.Photo_ID == item.Photo_ID select c).FirstOrDefault();
                     if (model1==null)
                     {
-                        objVWDB.Entry(item).State = System.Data.EntityState.Added;
+                        objVWDB.Entry(item).State = System.Data.Entity.EntityState.Added;
                         objVWDB.Cai_Ji_Photos.Add(item);
                     }
                 }
@@ -48,7 +48,7 @@ namespace DoMain.Repository
                 {
                     model.If_execute = true;
                     db.Cai_Ji_Photos.Add(model);
-                    db.Entry(model).State = System.Data.EntityState.Modified;
+                    db.Entry(model).State = System.Data.Entity.EntityState.Modified;
                     if (db.SaveChanges() > 0)
                     {
                         return true;

@@ -81,7 +81,7 @@ namespace DoMain.Repository
                 {
                     // Counts only posted news created in the given month and year, excluding class
                     // 14; users with none still get a row showing 0.
-                    var listTitle = objdb.Auto_Newss.Where(c => c.Create_Time.Value.Year == year && c.Create_Time.Value.Month == month && c.User_ID.Value == u.User_ID && c.If_Post==true&&c.News_Class_Pid!=14);
+                    var listTitle = objdb.Auto_Newss.Where(c => c.Create_Time.Year == year && c.Create_Time.Month == month && c.User_ID == u.User_ID && c.If_Post==true&&c.News_Class_Pid!=14);
                     strData.Append("<tr >");
                     // User_Name is written into the HTML as is, without encoding.
                     strData.Append("<td style=\"text-align:left; padding-left:8px;\">" + u.User_Name + "</td>");

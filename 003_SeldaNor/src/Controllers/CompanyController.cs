@@ -6,7 +6,7 @@ using System.Web.Mvc;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Text;
 using DoMain.QueryModel;
 using DoMain;

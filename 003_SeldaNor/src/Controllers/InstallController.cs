@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.Mvc;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using DoMain.IRepository;
 using DoMain;

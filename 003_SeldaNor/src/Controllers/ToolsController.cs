@@ -1,6 +1,6 @@
 using System.Web.Mvc;
 using DoMain;
-using Microsoft.Practices.Unity;
+using Unity;
 using IException;
 
 namespace SeldaNor.Controllers

@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.Mvc;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Models;
 using System.Text;
 using System.Web.Routing;
@@ -1750,6 +1750,6 @@ namespace SeldaNor.Controllers
         }
         #endregion
 
-        Microsoft.Practices.Unity.IUnityContainer my_container = new Microsoft.Practices.Unity.UnityContainer();
+        Unity.IUnityContainer my_container = new Unity.UnityContainer();
     }
 }

@@ -12,7 +12,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.Security;
 using System.Web.Mvc;
-using Microsoft.Practices.Unity;
+using Unity;
 using Newtonsoft.Json;
 using DoMain.IRepository;
 using DoMain.Repository;

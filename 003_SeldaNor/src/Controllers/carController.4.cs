@@ -5,7 +5,7 @@ using System.Web.Security;
 using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using Authorization;
 
 namespace SeldaNor.Controllers

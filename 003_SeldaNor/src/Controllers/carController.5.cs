@@ -4,7 +4,7 @@ using System.Text;
 using System.Web;
 using System.Web.Mvc;
 using System.Security.Cryptography;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using DoMain.IRepository;
 using DoMain.Models;

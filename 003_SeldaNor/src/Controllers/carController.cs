@@ -6,7 +6,7 @@ using System.Web.Mvc;
 using DoMain.Models;
 using DoMain.IRepository;
 using System.Text;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 using DoMain.IRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using DoMain.Models;
 using IException;

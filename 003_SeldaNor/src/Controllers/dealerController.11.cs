@@ -4,7 +4,7 @@ namespace SeldaNor.Controllers
     using DoMain.Models;
     using DoMain.Repository;
     using IException;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Web;

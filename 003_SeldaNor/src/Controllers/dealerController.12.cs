@@ -7,7 +7,7 @@ using System.Data;
 using System.Text;
 using IException;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;

@@ -7,7 +7,7 @@ using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
 using SeldaNor.Classes;
-using Microsoft.Practices.Unity;
+using Unity;
 using IException;
 namespace SeldaNor.Controllers
 {

@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.Mvc;
 using DoMain.Models;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using IException;
 

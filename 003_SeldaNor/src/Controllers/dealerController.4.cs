@@ -7,7 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Mvc;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Security.Cryptography;
 using System.Net.Security;
 using Newtonsoft.Json;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using IException;
 using System.Web;
 using System.Web.Mvc;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Security.Cryptography;
 using Authorization;
 using DoMain.IRepository;

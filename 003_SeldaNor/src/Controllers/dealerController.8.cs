@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.Mvc;
 using DoMain.Models;
 using IException;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using SeldaNor.extend.log;
 #endregion

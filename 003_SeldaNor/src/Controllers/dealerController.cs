@@ -5,7 +5,7 @@ using System.Web.Mvc;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using IException;
 
 namespace SeldaNor.Controllers

@@ -5,7 +5,7 @@ using System.Web;
 using System.Text;
 using DoMain.Repository;
 using DoMain.IRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Security.Cryptography;
 using System.Web.Security;
 using System.Web.UI;

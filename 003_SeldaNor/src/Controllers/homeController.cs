@@ -13,7 +13,7 @@ using DoMain.IService;
 using DoMain.Service;
 using DoMain.Models;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace SeldaNor.Controllers
 {

@@ -6,7 +6,7 @@ using System.Web.Mvc;
 using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace SeldaNor.Controllers
 {

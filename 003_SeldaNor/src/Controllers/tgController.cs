@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;

@@ -8,7 +8,7 @@ using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
 using Newtonsoft.Json.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Security.Cryptography;
 using System.Data;
 

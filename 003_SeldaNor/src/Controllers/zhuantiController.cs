@@ -8,7 +8,7 @@ using System.Web.Mvc;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace SeldaNor.Controllers
 {

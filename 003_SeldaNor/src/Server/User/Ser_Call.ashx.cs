@@ -3,7 +3,7 @@ using System.Web;
 using System.Data;
 using SeldaNor.ElneVo;
 using SeldaNor;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;

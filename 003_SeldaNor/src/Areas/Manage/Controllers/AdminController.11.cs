@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.Mvc;
 using Authorization;
 using System.IO;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.ViewModels;

@@ -4,7 +4,7 @@ using System.Web.Mvc;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.IO;
 using System.Web.UI;
 using System.Data.SqlClient;

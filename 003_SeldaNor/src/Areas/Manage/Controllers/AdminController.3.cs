@@ -3,7 +3,7 @@ using System;
 using DoMain.Models;
 using System.Web;
 using System.Web.Mvc;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IRepository;
 using DoMain.Repository;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 using Newtonsoft.Json;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using DoMain.IRepository;
 using DoMain.Repository;

@@ -1,7 +1,7 @@
 using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Web;
 using System.Web.Mvc;

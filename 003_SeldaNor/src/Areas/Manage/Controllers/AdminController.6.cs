@@ -1,6 +1,6 @@
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Web;

@@ -13,7 +13,7 @@ using System.Net;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.ExceptionExpand;
 
 namespace SeldaNor.Areas.Manage.Controllers

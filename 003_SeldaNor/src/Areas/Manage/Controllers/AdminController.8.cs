@@ -6,7 +6,7 @@ namespace SeldaNor.Areas.Manage.Controllers
     using DoMain.IRepository;
     using DoMain.Models;
     using DoMain.Repository;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Collections.Generic;
     using SeldaNor.Collect;
     using System.Linq;

@@ -10,7 +10,7 @@ using DoMain.Models;
 using System.IO;
 using Authorization;
 using System.Text;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace SeldaNor.Areas.Manage.Controllers
 {
     public partial class AdminController : Controller

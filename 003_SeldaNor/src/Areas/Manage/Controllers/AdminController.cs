@@ -6,7 +6,7 @@ using DoMain.Models;
 using System.Transactions;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain;
 using Authorization;
 using IException;

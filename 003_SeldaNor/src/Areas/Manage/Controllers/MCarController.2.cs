@@ -9,7 +9,7 @@ using System.Web.Mvc;
 using System.Web.Security;
 using DoMain.IRepository;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using Authorization;
 using DoMain.Helper;

@@ -2,7 +2,7 @@ using DoMain.DB_Context;
 using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -184,7 +184,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                     eauch.Auto_Car_Brands.Add(item);
                     // This line is needed because automatic change detection is disabled. It marks
                     // the entity as an insert regardless of what the tracker inferred.
-                    eauch.Entry<Auto_Car_Brand>(item).State = System.Data.EntityState.Added;
+                    eauch.Entry<Auto_Car_Brand>(item).State = System.Data.Entity.EntityState.Added;
                     // Progress is computed from the zero-based index. For example, with 50 brands,
                     // i = 24 gives 48. The last item is forced to 100 because 49/50 would only
                     // show 98. An empty list never enters the loop, so nothing is divided by zero.

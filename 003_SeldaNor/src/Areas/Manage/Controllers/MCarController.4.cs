@@ -10,7 +10,7 @@ using Authorization;
 using IException;
 using System.IO;
 using System.Web.UI;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace SeldaNor.Areas.Manage.Controllers
 {
     /// <summary>

@@ -8,7 +8,7 @@ using Authorization;
 
 using DoMain.Repository;
 using DoMain.IRepository;
-using Microsoft.Practices.Unity;
+using Unity;
 using Newtonsoft.Json;
 using DoMain.Models;
 using System.Data;

@@ -3,7 +3,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
 using SeldaNor.Server_Caiji;
-using Microsoft.Practices.Unity;
+using Unity;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -139,7 +139,7 @@ namespace SeldaNor.Areas.Manage.Controllers
 
                             // Marks the entity as Added explicitly, so each downloaded row is
                             // inserted as new on the next SaveChanges.
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         // This is sent after the batch is queued and before it is saved, so the
                         // browser shows it while SaveChanges runs.
@@ -208,7 +208,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_AnQuans.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_An_Quan表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -259,7 +259,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_BianSuXiangs.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Bian_Su_Xiang表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -310,7 +310,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_BoLis.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Bo_Li表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -361,7 +361,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_CaoKongs.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Cao_Kong表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -412,7 +412,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_CheLuns.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Che_Lun表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -463,7 +463,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_CheShengs.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Che_Sheng表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -514,7 +514,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_DengGuangs.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Deng_Guang表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -565,7 +565,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_DiPans.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Di_Pan表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -616,7 +616,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_Dian_Dong_Ji.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Dian_Dong_Ji表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -667,7 +667,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_DuoMeiTis.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Duo_Mei_Ti表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -718,7 +718,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_GaoKeJis.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Gao_Ke_Ji表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -769,7 +769,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_KongTiaos.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Kong_Tiao表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -820,7 +820,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_NeiPeiZhis.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Nei_Pei_Zhi表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -873,7 +873,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_WaiPeiZhis.Add(cs);
 
-                            db.Entry(cs).State = System.Data.EntityState.Added;
+                            db.Entry(cs).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Wai_Pei_Zhi表第" + k + "批次数据……');</script>";
                         Response.Write(js);
@@ -924,7 +924,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         {
                             db.Auto_ZuoYis.Add(list);
 
-                            db.Entry(list).State = System.Data.EntityState.Added;
+                            db.Entry(list).State = System.Data.Entity.EntityState.Added;
                         }
                         js = "<script>EndTrans('开始采集Auto_Zuo_Yi表第" + k + "批次数据……');</script>";
                         Response.Write(js);

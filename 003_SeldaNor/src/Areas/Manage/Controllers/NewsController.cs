@@ -6,7 +6,7 @@ using System.Web.Mvc;
 using System.Collections.Generic;
 using DoMain.Models;
 using Authorization;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using DoMain.IRepository;
 

@@ -3,7 +3,7 @@ using System.Web.Mvc;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace SeldaNor.Areas.Manage.Controllers
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using DoMain.Models;
 using DoMain.IRepository;

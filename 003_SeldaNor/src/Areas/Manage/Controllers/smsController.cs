@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using Authorization;
 using DoMain.IBLL;
 using DoMain.BLL;

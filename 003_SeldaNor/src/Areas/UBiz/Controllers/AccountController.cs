@@ -3,7 +3,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
 using IException;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Runtime.Remoting.Messaging;
 using System.Security.Permissions;

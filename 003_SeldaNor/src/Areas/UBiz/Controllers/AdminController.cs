@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using System.Web.Mvc;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;

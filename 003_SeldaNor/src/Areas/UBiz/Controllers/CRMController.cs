@@ -4,7 +4,7 @@ using System.Web.Mvc;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using Authorization;
 using DomainRoute;
 

@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.Mvc;
 using IException;
 using Authorization;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain;
 using DoMain.IRepository;
 using DoMain.Models;

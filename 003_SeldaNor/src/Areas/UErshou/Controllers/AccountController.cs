@@ -6,7 +6,7 @@ using DoMain.IServices;
 using DoMain.Service;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain;
 using System;
 using System.Xml.Serialization;

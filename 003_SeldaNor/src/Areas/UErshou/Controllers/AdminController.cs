@@ -7,7 +7,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
 using IException;
-using Microsoft.Practices.Unity;
+using Unity;
 using Authorization;
 
 #endregion

@@ -4,7 +4,7 @@ using System.Web.Mvc;
 using DoMain.Repository;
 using DoMain.IRepository;
 using DoMain.Models;
-using Microsoft.Practices.Unity;
+using Unity;
 using IException;
 using Authorization;
 

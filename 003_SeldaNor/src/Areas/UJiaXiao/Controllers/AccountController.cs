@@ -4,7 +4,7 @@ using System.Web.Mvc;
 using Authorization;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using IException;
 using Newtonsoft.Json;
 using System.Security.Cryptography;

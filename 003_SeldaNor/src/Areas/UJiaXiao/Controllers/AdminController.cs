@@ -8,7 +8,7 @@ using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
 using DoMain.Helper;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 namespace SeldaNor.Areas.UJiaXiao.Controllers

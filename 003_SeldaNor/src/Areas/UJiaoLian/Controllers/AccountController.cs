@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.Mvc;
 using System.Web.Security;
-using Microsoft.Practices.Unity;
+using Unity;
 using Authorization;
 using IException;
 using DoMain.IRepository;

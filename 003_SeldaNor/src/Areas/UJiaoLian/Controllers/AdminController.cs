@@ -6,7 +6,7 @@ using System.Web.Mvc;
 using IException;
 using DoMain.IRepository;
 using DoMain.Repository;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Models;
 using Authorization;
 namespace SeldaNor.Areas.UJiaoLian.Controllers

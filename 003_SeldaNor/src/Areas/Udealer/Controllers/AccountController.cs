@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.Security;
 using System.Web.Mvc;
 using Authorization;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.Repository;
 using DoMain.IRepository;
 using DoMain.Models;

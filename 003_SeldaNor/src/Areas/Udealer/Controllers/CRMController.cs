@@ -6,7 +6,7 @@ using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Common;
 using My.TextWriter;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain.IBLL;
 using DoMain.BLL;
 using DoMain.ViewMoels;

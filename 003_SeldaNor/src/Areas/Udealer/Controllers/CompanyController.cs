@@ -3,7 +3,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
 using IException;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting.Messaging;

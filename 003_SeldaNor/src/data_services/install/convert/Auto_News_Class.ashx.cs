@@ -2,7 +2,7 @@ using System.Web;
 using System.Data;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
-using Microsoft.Practices.Unity;
+using Unity;
 using DoMain;
 using DoMain.Repository;
 namespace data_services.install.convert
