@@ -325,7 +325,7 @@ namespace DoMain.Repository
         /// </summary>
         public object Get_Cach(string cach_key)
         {
-            return HttpRuntime.Cache[cach_key];
+            return DataCache.GetCache(cach_key);
         }
 
         /// <summary>
@@ -333,12 +333,8 @@ namespace DoMain.Repository
         /// </summary>
         public bool Set_Cach(object o, string cach_key)
         {
-            if (o == null)
-            {
-                return false;
-            }
-            HttpRuntime.Cache.Insert(cach_key, o);
-            return true;
+            DataCache.SetCache(cach_key, o);
+            return o != null;
         }
 
         /// <summary>

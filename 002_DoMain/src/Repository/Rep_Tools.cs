@@ -235,15 +235,11 @@ namespace DoMain.Repository
         }
 
         /// <summary>
-        /// 过滤HTML标签（同Rep_Auto_Company_Message.StripHT）
+        /// 过滤HTML标签
         /// </summary>
         public string StripHT(string strHtml)
         {
-            if (strHtml == null)
-            {
-                return "";
-            }
-            return Regex.Replace(strHtml, "<.+?>", "").Replace("<", "").Replace(">", "").Replace("&nbsp;", "");
+            return new Rep_Auto_Company_Message().StripHT(strHtml);
         }
 
         /// <summary>
@@ -251,13 +247,7 @@ namespace DoMain.Repository
         /// </summary>
         public bool Dele(int brand_ID)
         {
-            Auto_Car_Brand brand = objDB.Auto_Car_Brands.FirstOrDefault(c => c.Brand_ID == brand_ID);
-            if (brand == null)
-            {
-                return false;
-            }
-            objDB.Entry<Auto_Car_Brand>(brand).State = EntityState.Deleted;
-            return objDB.SaveChanges() > 0;
+            return new Rep_Auto_Car_Brand().Dele(brand_ID);
         }
 
         /// <summary>
