@@ -1,0 +1,34 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Web;
+using SqlServerStandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DoMain.Tests
+{
+    /// <summary>Each test starts on a new stand-in database built from install/car2008.sql (EFCTP in App.config).</summary>
+    public abstract class StandInDatabase
+    {
+        static StandInDatabase()
+        {
+            // Mono's HttpRuntime (its cache holds the site configuration) swaps in the web configuration system,
+            // which outside a web host reads machine.config alone: the test's App.config is put back.
+            FieldInfo system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object appConfig = system.GetValue(null);
+            HttpRuntime.Cache.Remove("config");
+            system.SetValue(null, appConfig);
+        }
+
+        protected StandInDatabase()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            File.Delete(Path.Combine(dir, "stand-in.db"));
+            SqliteSchema.Create(Path.Combine(dir, "car2008.sql"), Path.Combine(dir, "stand-in.db"));
+            HttpRuntime.Cache.Remove("config");
+        }
+    }
+}
