@@ -1,5 +1,6 @@
 // SQL Server stand-in, command line: "patch <System.Data.SQLite.EF6.dll>" (run by the build) and
-// "create <car2008.sql> <database file>" (builds the SQLite database that stands in for SQL Server).
+// "create <car2008.sql> <database file>" (builds the SQLite database that stands in for SQL Server) and
+// "site <database file> <url>" (sets the site's address, Auto_Sys_Config.Site_Domain).
 using System;
 
 namespace SqlServerStandIn
@@ -18,7 +19,12 @@ namespace SqlServerStandIn
                 SqliteSchema.Create(args[1], args[2]);
                 return 0;
             }
-            Console.Error.WriteLine("usage: SqlServerStandIn.exe patch <System.Data.SQLite.EF6.dll> | create <car2008.sql> <database file>");
+            if (args.Length == 3 && args[0] == "site")
+            {
+                SqliteSchema.SetSiteDomain(args[1], args[2]);
+                return 0;
+            }
+            Console.Error.WriteLine("usage: SqlServerStandIn.exe patch <System.Data.SQLite.EF6.dll> | create <car2008.sql> <database file> | site <database file> <url>");
             return 1;
         }
     }

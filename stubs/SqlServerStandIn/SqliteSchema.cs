@@ -30,6 +30,18 @@ namespace SqlServerStandIn
             }
         }
 
+        // The start script points the program's own address (Auto_Sys_Config row 1) at the host on this machine.
+        public static void SetSiteDomain(string databasePath, string url)
+        {
+            using (var conn = new SQLiteConnection("Data Source=" + databasePath))
+            using (var cmd = new SQLiteCommand("UPDATE Auto_Sys_Config SET Site_Domain = @url, mSite_Domain = @url WHERE ID = 1", conn))
+            {
+                conn.Open();
+                cmd.Parameters.AddWithValue("@url", url);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
         static string ToSqlite(string sql)
         {
             sql = Regex.Replace(sql, @"^\s*SET IDENTITY_INSERT .*$", "", RegexOptions.Multiline | RegexOptions.IgnoreCase);

@@ -9,8 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Mvc;
 using DoMain.IRepository;
-using DoMain.IService;
-using DoMain.Service;
 using DoMain.Models;
 using DoMain.Repository;
 using Unity;
@@ -38,7 +36,7 @@ namespace SeldaNor.Controllers
            
 
             
-            System.Uri u = new System.Uri(Request.HttpContext.Request.Url.ToString());
+            System.Uri u = new System.Uri(Request.RequestContext.HttpContext.Request.Url.ToString());
             Auto_Sys_Config sc = new Auto_Sys_Config();
             sc = Rep_Auto_Sys_Config.Sele_Config();
 
@@ -122,7 +120,7 @@ namespace SeldaNor.Controllers
                             int all_count = 0;
 
 
-                            List<Auto_2car> list_2car = Rep_Auto_2car.Sele_Table_2car_Company_List(id.ToString(), ifp, order, ref  all_count, pages, 10);
+                            List<Auto_2car> list_2car = Rep_Auto_2car.Sele_Table_2car_Company_List(id.ToString(), ifp, order, out all_count, pages, 10);
 
                             string other = b[0].ToString() + "_" + b[1].ToString() + "_" + b[2].ToString();
 

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="MvcApplication.cs" Inherits="SeldaNor.MvcApplication" Language="C#" %>
