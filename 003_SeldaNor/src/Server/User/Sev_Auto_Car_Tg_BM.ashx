@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="UserServerce.Sev_Auto_Car_Tg_BM" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="UserServerce.Sev_Auto_Company_HR" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="UserServerce.Sev_Dealer_Price" %>
