@@ -189,7 +189,7 @@ namespace UserServerce
                         string id = my_2cat.ID.ToString();
                         my_2cat.Html_Path = "/html/ershou/" + DateTime.Now.Year.ToString() + "/" + DateTime.Now.Month.ToString() + "/" + id + ".html";
                         Rep_Auto_2car.Update_Html_Path(my_2cat);
-                        string ph = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\ershou\\" + DateTime.Now.Year.ToString() + "\\" + DateTime.Now.Month.ToString() + "\\";
+                        string ph = HttpContext.Current.Server.MapPath("/html/ershou/" + DateTime.Now.Year.ToString() + "/" + DateTime.Now.Month.ToString() + "/");
                         if (!System.IO.Directory.Exists(ph))
                         {
                             System.IO.Directory.CreateDirectory(ph);
@@ -362,7 +362,7 @@ namespace UserServerce
                             string id = my_2cat.ID.ToString();
                             my_2cat.Html_Path = "/html/ershou/" + DateTime.Now.Year.ToString() + "/" + DateTime.Now.Month.ToString() + "/" + id + ".html";
                             Rep_Auto_2car.Update_Html_Path(my_2cat);
-                            string ph = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\ershou\\" + DateTime.Now.Year.ToString() + "\\" + DateTime.Now.Month.ToString() + "\\";
+                            string ph = HttpContext.Current.Server.MapPath("/html/ershou/" + DateTime.Now.Year.ToString() + "/" + DateTime.Now.Month.ToString() + "/");
                             if (!System.IO.Directory.Exists(ph))
                             {
                                 System.IO.Directory.CreateDirectory(ph);
@@ -690,15 +690,15 @@ namespace UserServerce
                             {
 
                             }
-                            if (System.IO.Directory.Exists(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 2].ToString())))
+                            if (System.IO.Directory.Exists(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 3] + "/" + xx[xx.Length - 2].ToString())))
                             {
-                                System.IO.File.Delete(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 2].ToString() + "/" + xx[xx.Length - 1].ToString()));
+                                System.IO.File.Delete(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 3] + "/" + xx[xx.Length - 2].ToString() + "/" + xx[xx.Length - 1].ToString()));
                             }
                             else
                             {
-                                System.IO.Directory.CreateDirectory(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 2].ToString()));
+                                System.IO.Directory.CreateDirectory(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 3] + "/" + xx[xx.Length - 2].ToString()));
                             }
-                            StreamWriter s = System.IO.File.AppendText(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 2].ToString() + "/" + xx[xx.Length - 1].ToString()));
+                            StreamWriter s = System.IO.File.AppendText(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 3] + "/" + xx[xx.Length - 2].ToString() + "/" + xx[xx.Length - 1].ToString()));
                             s.WriteLine(strHTML);
                             s.Flush();
                             s.Close();
@@ -708,7 +708,7 @@ namespace UserServerce
                             string id = my_2cat.ID.ToString();
                             my_2cat.Html_Path = "/html/ershou/" + DateTime.Now.Year.ToString() + "/" + DateTime.Now.Month.ToString() + "/" + id + ".html";
                             Rep_Auto_2car.Dealer_Update(my_2cat);
-                            string ph = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\ershou\\" + DateTime.Now.Year.ToString() + "\\" + DateTime.Now.Month.ToString() + "\\";
+                            string ph = HttpContext.Current.Server.MapPath("/html/ershou/" + DateTime.Now.Year.ToString() + "/" + DateTime.Now.Month.ToString() + "/");
                             if (!System.IO.Directory.Exists(ph))
                             {
                                 System.IO.Directory.CreateDirectory(ph);
@@ -1007,8 +1007,8 @@ namespace UserServerce
                                 {
 
                                 }
-                                System.IO.File.Delete(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 2].ToString() + "/" + xx[xx.Length - 1].ToString()));
-                                StreamWriter s = System.IO.File.AppendText(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 2].ToString() + "/" + xx[xx.Length - 1].ToString()));
+                                System.IO.File.Delete(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 3] + "/" + xx[xx.Length - 2].ToString() + "/" + xx[xx.Length - 1].ToString()));
+                                StreamWriter s = System.IO.File.AppendText(HttpContext.Current.Server.MapPath("/html/ershou/" + xx[xx.Length - 3] + "/" + xx[xx.Length - 2].ToString() + "/" + xx[xx.Length - 1].ToString()));
                                 s.WriteLine(strHTML);
                                 s.Flush();
                                 s.Close();
@@ -1018,7 +1018,7 @@ namespace UserServerce
                                 string id = my_2cat.ID.ToString();
                                 my_2cat.Html_Path = "/html/ershou/" + DateTime.Now.Year.ToString() + "/" + DateTime.Now.Month.ToString() + "/" + id + ".html";
                                 Rep_Auto_2car.Dealer_Update(my_2cat);
-                                string ph = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\ershou\\" + DateTime.Now.Year.ToString() + "\\" + DateTime.Now.Month.ToString() + "\\";
+                                string ph = HttpContext.Current.Server.MapPath("/html/ershou/" + DateTime.Now.Year.ToString() + "/" + DateTime.Now.Month.ToString() + "/");
                                 if (!System.IO.Directory.Exists(ph))
                                 {
                                     System.IO.Directory.CreateDirectory(ph);

@@ -265,10 +265,9 @@ namespace UserServerce
                 {
                     int str_ID = Convert.ToInt32(context.Request["str_ID"].ToString());
                     int pageindex = Convert.ToInt32(context.Request["pageindex"]);
+                    Auto_Xue_Che_BM model_BM = _iBM.Get_Entity(str_ID);
                     if (_iBM.Dele(str_ID))
                     {
-                        Auto_Xue_Che_BM model_BM = _iBM.Get_Entity(str_ID);
-
                         if (_iPrice.Update_Count((int)model_BM.Price_ID))
                         {
                             context.Response.Write(_iBM.Sele_Admin_Dealer(pageindex, user_id));
