@@ -24,7 +24,7 @@ namespace ttemplate
 
 		public ADO()
 		{
-			if(System.Web.Configuration.WebConfigurationManager.ConnectionStrings["EFCTP"].ToString().IndexOf("Data Source")<=0)
+			if(System.Web.Configuration.WebConfigurationManager.ConnectionStrings["EFCTP"].ToString().IndexOf("Data Source")<0)
 			{
 				DoMain.Repository.Rep_EncryptPassword pass = new DoMain.Repository.Rep_EncryptPassword();
 				sqlcon = new SqlConnection(pass.DecryptDES(System.Web.Configuration.WebConfigurationManager.ConnectionStrings["EFCTP"].ToString(), "CHANGEME"));
@@ -42,7 +42,7 @@ namespace ttemplate
 		}
 		public ADO(string Xml,string UserID,string UserIP)
 		{
-			if(System.Web.Configuration.WebConfigurationManager.ConnectionStrings["EFCTP"].ToString().IndexOf("Data Source")<=0)
+			if(System.Web.Configuration.WebConfigurationManager.ConnectionStrings["EFCTP"].ToString().IndexOf("Data Source")<0)
 			{
 				DoMain.Repository.Rep_EncryptPassword pass = new DoMain.Repository.Rep_EncryptPassword();
 				sqlcon = new SqlConnection(pass.DecryptDES(System.Web.Configuration.WebConfigurationManager.ConnectionStrings["EFCTP"].ToString(), "CHANGEME"));

@@ -1,10 +1,9 @@
 // SQL Server stand-in: builds the SQLite database from the installer's T-SQL script (install/car2008.sql), batch by
-// batch on GO as the installer runs it, with what SQLite reads otherwise: identity keys to INTEGER PRIMARY KEY,
-// nvarchar(n|max) to text that compares without case, no [dbo]., no N'' prefix, no CLUSTERED, no IDENTITY_INSERT.
+// batch on GO as the installer runs it, each batch through TSql.Translate (identity keys to INTEGER PRIMARY KEY,
+// nvarchar(n|max) to text that compares without case, no [dbo]., no N'' prefix, no CLUSTERED, no IDENTITY_INSERT).
 using System;
 using System.Data.SQLite;
 using System.IO;
-using System.Text.RegularExpressions;
 
 namespace SqlServerStandIn
 {
@@ -19,7 +18,7 @@ namespace SqlServerStandIn
                 {
                     foreach (string batch in File.ReadAllText(scriptPath).Split(new[] { "GO" }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        string sql = ToSqlite(batch);
+                        string sql = TSql.Translate(batch);
                         if (sql.Trim().Length == 0)
                             continue;
                         using (var cmd = new SQLiteCommand(sql, conn, tx))
@@ -40,20 +39,6 @@ namespace SqlServerStandIn
                 cmd.Parameters.AddWithValue("@url", url);
                 cmd.ExecuteNonQuery();
             }
-        }
-
-        static string ToSqlite(string sql)
-        {
-            sql = Regex.Replace(sql, @"^\s*SET IDENTITY_INSERT .*$", "", RegexOptions.Multiline | RegexOptions.IgnoreCase);
-            sql = sql.Replace("[dbo].", "");
-            if (Regex.IsMatch(sql, @"\bint IDENTITY\(1,1\) NOT NULL"))
-            {
-                sql = Regex.Replace(sql, @"\bint IDENTITY\(1,1\) NOT NULL", "INTEGER PRIMARY KEY");
-                sql = Regex.Replace(sql, @",\s*CONSTRAINT \[\w+\] PRIMARY KEY CLUSTERED \([^)]*\)", "");
-            }
-            sql = sql.Replace(" PRIMARY KEY CLUSTERED ", " PRIMARY KEY ");
-            sql = Regex.Replace(sql, @"\bn?varchar\((max|\d+)\)", "nvarchar COLLATE NOCASE");
-            return Regex.Replace(sql, @"\bN'", "'");
         }
     }
 }

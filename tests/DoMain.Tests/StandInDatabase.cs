@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
 using System.Web;
@@ -10,7 +11,8 @@ using Xunit;
 
 namespace DoMain.Tests
 {
-    /// <summary>Each test starts on a new stand-in database built from install/car2008.sql (EFCTP in App.config).</summary>
+    /// <summary>Each test starts on a new stand-in database built from install/car2008.sql (EFCTP in App.config), which
+    /// Entity Framework and SqlClient (through the stand-in's TDS side) both reach.</summary>
     public abstract class StandInDatabase
     {
         static StandInDatabase()
@@ -21,6 +23,9 @@ namespace DoMain.Tests
             object appConfig = system.GetValue(null);
             HttpRuntime.Cache.Remove("config");
             system.SetValue(null, appConfig);
+            // The TDS side, for the code that opens SqlClient connections, at the address and login of EFCTP.
+            var efctp = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["EFCTP"].ConnectionString);
+            new TdsServer(AppDomain.CurrentDomain.BaseDirectory, int.Parse(efctp.DataSource.Split(',')[1]), efctp.UserID, efctp.Password).Start();
         }
 
         protected StandInDatabase()
