@@ -2,7 +2,7 @@
 // opens System.Data.SqlClient connections, without encryption and without MARS. A login checks the user and password
 // the server was started with; each database (Initial Catalog) is the SQLite file <data directory>/<catalog>.db that
 // Entity Framework uses too. SQL batches and RPC calls (sp_executesql with parameters) run through TSql.Translate;
-// results go back as int, bigint, bit, float, decimal, datetime, nvarchar and varbinary columns, SQLite's errors as
+// results go back as int, bigint, bit, float, decimal, datetime2, nvarchar and varbinary columns, SQLite's errors as
 // SQL Server errors (SqlException). BACKUP DATABASE ... TO DISK and RESTORE DATABASE ... FROM DISK copy the database
 // file to and from the file named; transactions (SqlTransaction) map to SQLite's.
 using System;
@@ -457,7 +457,7 @@ namespace SqlServerStandIn
                         case Kind.Bit: U8(0x68); U8(1); break;
                         case Kind.Float: U8(0x6D); U8(8); break;
                         case Kind.Decimal: U8(0x6A); U8(17); U8(38); U8(scales[i]); break;
-                        case Kind.DateTime: U8(0x6F); U8(8); break;
+                        case Kind.DateTime: U8(0x2A); U8(7); break;
                         case Kind.NVarChar: U8(0xE7); U16(0xFFFF); Bytes(Collation); break;
                         default: U8(0xA5); U16(0xFFFF); break;
                     }
@@ -532,14 +532,16 @@ namespace SqlServerStandIn
                         U32(bits[0]); U32(bits[1]); U32(bits[2]); U32(0);
                         return;
                     case Kind.DateTime:
+                        // datetime2(7): what SQLite holds may lie outside datetime's range (years before 1753)
                         if (isNull) { U8(0); return; }
                         DateTime t = value is DateTime ? (DateTime)value : DateTime.Parse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
-                        long ticks = (long)Math.Round(t.TimeOfDay.TotalMilliseconds * 0.3);
-                        int days = (t.Date - new DateTime(1900, 1, 1)).Days;
-                        if (ticks >= 25920000) { days++; ticks = 0; }
                         U8(8);
-                        U32(days);
-                        U32(ticks);
+                        long time = t.TimeOfDay.Ticks;
+                        U32(time);
+                        U8((int)(time >> 32));
+                        int days = (t.Date - DateTime.MinValue).Days;
+                        U16(days);
+                        U8(days >> 16);
                         return;
                     default:
                         if (isNull) { U64(-1); return; }

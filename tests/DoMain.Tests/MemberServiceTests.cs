@@ -17,15 +17,8 @@ namespace DoMain.Tests
     public class MemberServiceTests : StandInDatabase
     {
         const string Md5Of123456 = "E10ADC3949BA59ABBE56E057F20F883E";
-        readonly string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "webroot");
+        readonly string root = WebRoot;
         readonly SessionStateItemCollection session = new SessionStateItemCollection();
-
-        public MemberServiceTests()
-        {
-            // Server.MapPath maps into this folder, as the host maps into the web root.
-            AppDomain.CurrentDomain.SetData(".appPath", root + "/");
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
-        }
 
         /// <summary>Runs the handler on one request (query and form as the pages send them) in this test's session.</summary>
         string Send(IHttpHandler handler, string query, string form = "")

@@ -15,6 +15,9 @@ namespace DoMain.Tests
     /// Entity Framework and SqlClient (through the stand-in's TDS side) both reach.</summary>
     public abstract class StandInDatabase
     {
+        /// <summary>The web root of the requests that tests make (Server.MapPath maps into it, as the host maps into its own).</summary>
+        protected static readonly string WebRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "webroot");
+
         static StandInDatabase()
         {
             // Mono's HttpRuntime (its cache holds the site configuration) swaps in the web configuration system,
@@ -23,6 +26,8 @@ namespace DoMain.Tests
             object appConfig = system.GetValue(null);
             HttpRuntime.Cache.Remove("config");
             system.SetValue(null, appConfig);
+            AppDomain.CurrentDomain.SetData(".appPath", WebRoot + "/");
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
             // The TDS side, for the code that opens SqlClient connections, at the address and login of EFCTP.
             var efctp = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["EFCTP"].ConnectionString);
             new TdsServer(AppDomain.CurrentDomain.BaseDirectory, int.Parse(efctp.DataSource.Split(',')[1]), efctp.UserID, efctp.Password).Start();

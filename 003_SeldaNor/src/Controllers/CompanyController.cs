@@ -8,7 +8,6 @@ using DoMain.IRepository;
 using DoMain.Repository;
 using Unity;
 using System.Text;
-using DoMain.QueryModel;
 using DoMain;
 using System.Web.UI;
 

@@ -3,8 +3,6 @@ using System.Web;
 using System.Web.Mvc;
 using Unity;
 using DoMain.Models;
-using DoMain.IBLL;
-using DoMain.BLL;
 using DoMain.IRepository;
 using DoMain.Repository;
 namespace SeldaNor.Controllers

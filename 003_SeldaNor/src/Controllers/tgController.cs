@@ -204,7 +204,7 @@ namespace SeldaNor.Controllers
             //获取设置中的区域ID
             Auto_Sys_Wei_Bo Wei_Bo = Rep_Auto_Sys_Wei_Bo.Sele();
             //按品牌查询
-            List<Auto_I_Tg_Car> list = i_tg_car.Sele_By_Brand_ID(Convert.ToInt32(id));
+            Auto_I_Tg_Car list = i_tg_car.Sele_By_Brand_ID(Convert.ToInt32(id));
             //查询那个品牌汽车的独特销售主张
             Auto_Car_Brand item = REP_auto_tg_Car_Brand.Sele_Brand_Pid(Convert.ToInt32(id));
             // The parent brand supplies the leading part of the displayed name and the dealer

@@ -1265,3 +1265,13 @@ SET IDENTITY_INSERT [dbo].[Auto_Role] ON
 INSERT INTO [dbo].[Auto_Role] ([ID], [Name], [Rank], [If_Dele]) VALUES (1, N'超级管理员', 0, 0)
 SET IDENTITY_INSERT [dbo].[Auto_Role] OFF
 GO
+
+SET IDENTITY_INSERT [dbo].[Auto_About] ON
+INSERT INTO [dbo].[Auto_About] ([ID], [Page_About], [Page_Advertising], [Page_Contact], [Page_Certificates], [Page_Copyright], [Page_Huoban], [Page_Jobs], [Page_Joinus], [Page_Payment], [Page_SiteMaps], [Page_Terms], [Page_Service], [Page_BM_huodong], [Page_BM_tishi], [Page_BM_wenti]) VALUES (1, N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'')
+SET IDENTITY_INSERT [dbo].[Auto_About] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_Sys_Wei_Bo] ON
+INSERT INTO [dbo].[Auto_Sys_Wei_Bo] ([ID], [Wei_Hang_Qing], [Wei_Zi_Xun], [Guan_Zhu], [Disuss], [share], [share_right]) VALUES (1, N'', N'', N'', N'', N'', N'')
+SET IDENTITY_INSERT [dbo].[Auto_Sys_Wei_Bo] OFF
+GO
