@@ -228,8 +228,8 @@ namespace SeldaNor.Controllers
           
           int total = 0;
           // The page size is 20 and must match the mypage calls below. The total count of matching
-          // rows comes back through ref.
-          List<Auto_News> ex_news_c = rep_n.Sele_Table_Video_List(News_Class_ID, orderby,"","", ref total, PageIndex, 20);
+          // rows comes back through out.
+          List<Auto_News> ex_news_c = rep_n.Sele_Table_Video_List(News_Class_ID, orderby,"","", out total, PageIndex, 20);
           ViewData["total"] = total;
           string currentpage = "";
           // This keeps class and order but leaves out the page, for example "12_1" from "12_1_3".
@@ -554,7 +554,7 @@ namespace SeldaNor.Controllers
           }
           int total = 0;
           // The class filter is empty here; the results are filtered by brand and series only.
-          List<Auto_News> ex_news_c = rep_n.Sele_Table_Video_List("", orderby, brandedit, courtdedit, ref total, PageIndex, 20);
+          List<Auto_News> ex_news_c = rep_n.Sele_Table_Video_List("", orderby, brandedit, courtdedit, out total, PageIndex, 20);
           ViewData["total"] = total;
           string currentpage = "";
           // This holds brand, series and order without the page, for example "3_7_1".

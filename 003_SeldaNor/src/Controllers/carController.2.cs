@@ -24,7 +24,7 @@ namespace SeldaNor.Controllers
         /// </summary>
         /// <returns></returns>
         [OutputCache(CacheProfile = "Cache30min")]
-        public ActionResult OnlineQA(int id,int page)
+        public ActionResult OnlineQA(int id,int page = 1)
         {
             View_Mode_Index_OnlineQA View = new View_Mode_Index_OnlineQA();
             my_container.RegisterType<IRep_Auto_Company_Message, Rep_Auto_Company_Message>();
@@ -202,7 +202,7 @@ namespace SeldaNor.Controllers
             // messages at 20 per page gives 3 pages.
             ViewData["mypage"] =_public.mypage("/car/"+id+"/OnlineQA", "",View.Message_Count,page,20);
             this.Dispose();
-            return View(View);
+            return base.View(View);
         }
 
         [OutputCache(CacheProfile = "Cache30min")]
@@ -373,7 +373,7 @@ namespace SeldaNor.Controllers
             View.Auto_Company_Info_4s = _Company_Info.Sele_Auto_Company_Info_4S("0", 5, id.ToString());
             View.Auto_Company_Info_dealer = _Company_Info.Sele_Auto_Company_Info_4S("0", 6, id.ToString());
             this.Dispose();
-            return View(View);
+            return base.View(View);
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ namespace SeldaNor.Controllers
             View.Auto_News = _news.Sele_News_By_Types("video", 16, id.ToString());
             View.Site_Name=_config.Site_Name;
             this.Dispose();
-            return View(View);
+            return base.View(View);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Web.Mvc;
 using Unity;
 using DoMain.Repository;
 using DoMain.IRepository;
-using DoMain.Tool;
 using Newtonsoft.Json.Linq;
 using DoMain.Models;
 using SeldaNor;

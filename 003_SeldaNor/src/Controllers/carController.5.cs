@@ -18,7 +18,7 @@ namespace SeldaNor.Controllers
     /// Builds brand Q&amp;A pages, the question form and the price-quote form; each action
     /// registers and resolves its own repositories on the per-controller Unity container.
     /// </summary>
-    public class carController : Controller
+    public partial class carController : Controller
     {
         /// <summary>
         /// One container per controller instance, so registrations made inside an action never

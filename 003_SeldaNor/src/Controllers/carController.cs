@@ -148,7 +148,7 @@ namespace SeldaNor.Controllers
                             sbcartype.Append("<ul class=\"ul_table\" style=\"margin-left:9px;\"><li id=\"t1\" class=\"t f_b f_red\" style=\"line-height:44px;\">排量 " + item.Auto_Fa_Dong_Ji.Pai_Liang + ".0升 车款</li><li id=\"t2\" class=\"t\" >指导价</li><li id=\"t5\" class=\"t\" >变速器</li><li id=\"t6\" class=\"t\" >车身结构</li><li id=\"t7\" class=\"t\" style=\"line-height:44px; height:28px;\" ></li></ul> <ul class=\"ul_table\" style=\"margin-left:9px;\">");
                         }
                     }
-                    sbcartype.Append("<li id=\"c1\"><a target=\"_blank\" href=\"" + Url.Action("spec", "car", new { car_ID = id, cartype_ID = item.Car_ID }) + "\">" + item.车型名称 + "</a>");
+                    sbcartype.Append("<li id=\"c1\"><a target=\"_blank\" href=\"" + Url.Action("spec", "car", new { id = id, page = item.Car_ID }) + "\">" + item.车型名称 + "</a>");
                     var di_pan = _rep_Auto_Di_Pan.Get_Entity(item.Car_ID);
                     var wai_pei_zhi = _rep_Auto_Wai_Pei_Zhi.Get_Entity(item.Car_ID);
                     var zuo_yi = _rep_Auto_Zuo_Yi.Get_Entity(item.Car_ID);
@@ -206,7 +206,7 @@ namespace SeldaNor.Controllers
                             }
                         }
                     }
-                    sbcartype.Append("<li id=\"c1\">" + "<a target=\"_blank\" href=\"" + Url.Action("spec", "car", new { car_ID = id, cartype_ID = item.Car_ID }) + "\">" + item.车型名称 + "</a>");
+                    sbcartype.Append("<li id=\"c1\">" + "<a target=\"_blank\" href=\"" + Url.Action("spec", "car", new { id = id, page = item.Car_ID }) + "\">" + item.车型名称 + "</a>");
                     var di_pan = _rep_Auto_Di_Pan.Get_Entity(item.Car_ID);
                     var wai_pei_zhi = _rep_Auto_Wai_Pei_Zhi.Get_Entity(item.Car_ID);
                     var zuo_yi = _rep_Auto_Zuo_Yi.Get_Entity(item.Car_ID);

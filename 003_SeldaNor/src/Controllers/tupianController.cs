@@ -75,7 +75,7 @@ namespace SeldaNor.Controllers
 
             int total = 0;//总记录数
             //获取所有    tupian组图信息
-            List<Auto_News> News_list = IRep_Auto_News1.Sele_Table_photo_List(id, "", ref total, currentPage, 32);
+            List<Auto_News> News_list = IRep_Auto_News1.Sele_Table_photo_List(id, "", out total, currentPage, 32);
             DoMain.Models.View_Mode_Tupian_Index tupian_index = new View_Mode_Tupian_Index(News_Class_list, News_list);
             ViewData["mypage"] = "";
             string zinum = "0";  //选择导航产品子类    
@@ -169,7 +169,7 @@ namespace SeldaNor.Controllers
 
             int total = 0;//总记录数
             //获取所有    tupian组图信息
-            List<Auto_News> News_list = IRep_Auto_News1.Sele_Table_photo_List(id1, "", ref total, currentPage, 30);
+            List<Auto_News> News_list = IRep_Auto_News1.Sele_Table_photo_List(id1, "", out total, currentPage, 32);
             DoMain.Models.View_Mode_Tupian_Index tupian_index = new View_Mode_Tupian_Index(News_Class_list, News_list);
             ViewData["mypage"] = "";
             // The pager links keep the class part so that moving through pages stays in the same
