@@ -5,6 +5,8 @@ namespace SeldaNor.Controllers
     using DoMain.Repository;
     using IException;
     using Unity;
+    using Unity.Injection;
+    using Unity.Resolution;
     using System;
     using System.Collections.Generic;
     using System.Web;
@@ -176,7 +178,7 @@ namespace SeldaNor.Controllers
         [OutputCache(CacheProfile = "Cache30min")]
         public ActionResult OnlineQAsub(int id)
         {
-            this.ViewData["CreatePass"] = this.CreatePass(8);
+            this.ViewData["CreatePass"] = CreatePass(8);
             // The generated 8-character code is kept in session, so the form post can be checked
             // against the value shown on the page.
             this.Session["CreatePass"] = this.ViewData["CreatePass"];

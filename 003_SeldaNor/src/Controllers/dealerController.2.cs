@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using DoMain.Models;
 using DoMain.IRepository;
 using DoMain.Repository;
-using SeldaNor.Classes;
 using Unity;
 using IException;
 namespace SeldaNor.Controllers

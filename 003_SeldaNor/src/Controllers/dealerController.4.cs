@@ -12,7 +12,6 @@ using System.Security.Cryptography;
 using System.Net.Security;
 using Newtonsoft.Json;
 
-using System.Data.Objects;
 using System.Data.Entity;
 
 using DoMain.Models;

@@ -18,7 +18,7 @@ namespace SeldaNor.Controllers
             // The same generated value goes into the view and the session. With OutputCache, a
             // cached response skips this action, so the value in a cached page and the session
             // value are set only when the action actually runs.
-            ViewData["CreatePass"] = this.CreatePass(8);
+            ViewData["CreatePass"] = CreatePass(8);
             Session["CreatePass"] = ViewData["CreatePass"];
 
             // Each request registers these mappings on my_container before resolving. Resolve asks
@@ -300,7 +300,7 @@ namespace SeldaNor.Controllers
         public ActionResult inquery(int id)
         {
             
-            ViewData["CreatePass"] = this.CreatePass(8);
+            ViewData["CreatePass"] = CreatePass(8);
             Session["CreatePass"] = ViewData["CreatePass"];
 
             // s holds the generated value as a string.

@@ -6,7 +6,6 @@ using DoMain.Models;
 using IException;
 using Unity;
 using System;
-using SeldaNor.extend.log;
 #endregion
 
 namespace SeldaNor.Controllers

@@ -13,7 +13,6 @@ namespace SeldaNor.Controllers
     /// <summary>
     /// 经销商页面
     /// </summary>
-    [Error]
     public partial class dealerController : Controller
     {
 

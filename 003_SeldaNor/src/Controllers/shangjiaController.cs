@@ -7,6 +7,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using DoMain.Repository;
 using Unity;
+using Unity.Resolution;
 
 namespace SeldaNor.Controllers
 {
