@@ -1,0 +1,178 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using System.Web.SessionState;
+using DoMain.DB_Context;
+using DoMain.Models;
+using SeldaNor.Controllers;
+using SmsGatewayStandIn;
+using Xunit;
+
+namespace DoMain.Tests
+{
+    /// <summary>Dealer mini-sites (dealer, vip, shangjia), the enquiries of commitController and 004's site handlers, with
+    /// the SMS gateway stand-in at appSettings sms_gateway.</summary>
+    public class DealerSiteTests : StandInDatabase
+    {
+        static readonly SmsGateway gateway;
+        static DealerSiteTests()
+        {
+            gateway = new SmsGateway(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sms"), new Uri(ConfigurationManager.AppSettings["sms_gateway"]).Port);
+            gateway.Start();
+        }
+
+        public DealerSiteTests()
+        {
+            // Server.MapPath maps into this folder, as the host maps into the web root.
+            AppDomain.CurrentDomain.SetData(".appPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "webroot") + "/");
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            File.WriteAllText(gateway.Accounts, "site\tsecret\t5\n");
+            File.Delete(gateway.Messages);
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Areas.Add(new Auto_Area { Area_ID = "330201", Name = "Haishu", City_ID = "330200" });
+                db.Auto_Logins.Add(new Auto_Login { User_ID = 1, User_Name = "star", User_Type = 5, If_Check = true, Area_ID = "330201", Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
+                db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = 1, Company_Name = "Star Audi 4S", Company_Short_Name = "Star", Theme_ID = 4, Car = "3,", Brand = "2,", Message_Count = 3, If_Open = true, Vip_End_Time = DateTime.Now.AddDays(30) });
+                db.Auto_Persons.Add(new Auto_Person { User_ID = 1, Name = "Zhang", Tel = "13800000001" });
+                for (int theme = 1; theme <= 4; theme++)
+                    db.Auto_User_Company_Themes.Add(new Auto_User_Company_Theme { Theme_Path = "/theme/" + theme });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "Audi", Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "A4L", Pid = 2, IfMake = 1, Create_Time = DateTime.Now });
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 10, 车型名称 = "A4L 40 TFSI", 厂商指导价 = 30.5, Brand_ID = 3, If_Make = true, 发动机 = "2.0T", Create_Time = DateTime.Now });
+                db.Auto_DiPans.Add(new Auto_Di_Pan { Car_ID = 10 });
+                db.Auto_CheShengs.Add(new Auto_Che_Sheng { Car_ID = 10 });
+                db.Auto_News_Companys.Add(new Auto_News_Company { Company_ID = 1, News_ID = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Prices.Add(new Auto_Car_Price { Car_ID = 10, Brand_ID = 3, User_ID = 1, Car_Price = 30.5, Dealer_Price = 28.8, If_Post = true, Price_Date = DateTime.Now });
+                db.Auto_News_Classs.Add(new Auto_News_Class { News_Class_ID = 1, News_Class_Name = "Sales" });
+                db.Auto_Newss.Add(new Auto_News { User_ID = 1, Item_Name_Duan = "A4L 30k off", Item_Name_Chang = "A4L 30k off", News_Class_ID = 1, Memo_Sum = "30k off", If_Post = true, Create_Time = DateTime.Now });
+                db.Auto_Company_Workers.Add(new Auto_Company_Worker { Company_ID = 1, Name = "Li Na", Worker_Name = "Sales adviser", Tel = "13900000009", Create_Time = DateTime.Now });
+                db.Auto_Company_Messages.Add(new Auto_Company_Message { Company_ID = 1, Title = "Is the A4L in stock?", Reply = "Yes, in stock", If_Ok = true, Create_Time = DateTime.Now, Reply_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+        }
+
+        static T Request<T>(T controller, string query = "", StringWriter output = null) where T : Controller
+        {
+            var context = new HttpContext(new HttpRequest("", "http://127.0.0.1/dealer/1", query), new HttpResponse(output ?? new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
+            controller.ControllerContext = new ControllerContext(new HttpContextWrapper(context), new RouteData(), controller);
+            controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, new RouteCollection());
+            return controller;
+        }
+
+        /// <summary>Posts the form to a commitController action and returns its answer.</summary>
+        static string Commit(Action<commitController> action, string form)
+        {
+            var output = new StringWriter();
+            var commit = Request(new commitController(), form, output);
+            action(commit);
+            commit.Response.Flush();
+            return output.ToString();
+        }
+
+        /// <summary>Runs a 004 handler on one request, in a session holding CreatePass as the dealer's page left it.</summary>
+        static string Handler(IHttpHandler handler, string query)
+        {
+            var output = new StringWriter();
+            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("Server/Siteserver/x.ashx", query, output));
+            var session = new SessionStateItemCollection();
+            session["CreatePass"] = "AB12CD34";
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext.Current = context;
+            handler.ProcessRequest(context);
+            context.Response.Flush();
+            HttpContext.Current = null;
+            return output.ToString();
+        }
+
+        static void Sms(bool on, string password = "secret")
+        {
+            using (var db = new Soltato_DB())
+            {
+                Auto_Sys_Config config = db.Auto_Sys_Configs.First();
+                config.Area_ID = "330201";
+                config.Is_SMS = on;
+                config.SMS_Type = "短信通道一";
+                config.SMS_uid = "site";
+                config.SMS_pwd = password;
+                db.SaveChanges();
+            }
+            HttpRuntime.Cache.Remove("config");
+        }
+
+        static string[] Texts()
+        {
+            return File.Exists(gateway.Messages) ? File.ReadAllLines(gateway.Messages) : new string[0];
+        }
+
+        const string Enquiry = "name=Zhao&sex=1&car_ID=3&ccar_ID=10&color=0&orderBuyTime=soon&Area_id=330201&City_ID=330200&Company_ID=1&Payment=cash&tel=";
+
+        [Fact]
+        public void A_dealers_home_news_prices_staff_and_questions_come_from_the_database()
+        {
+            Sms(false);
+            Assert.Contains("Li Na", (string)((ViewResult)Request(new dealerController()).index(1)).ViewData["valuer_view"]);
+            Assert.Contains("A4L 30k off", (string)((ViewResult)Request(new dealerController()).news(1, "1_1")).ViewData["news_list"]);
+            Assert.Contains("28.8", (string)((ViewResult)Request(new dealerController()).price(1)).ViewData["brand_list_price"]);
+            Assert.Contains("Yes, in stock", (string)((ViewResult)Request(new dealerController()).onlineqa(1, 1)).ViewData["message"]);
+        }
+
+        [Fact]
+        public void A_price_enquiry_a_test_drive_and_an_order_are_written_and_each_texts_the_dealer()
+        {
+            Sms(true);
+            Assert.Contains("\"y\"", Commit(c => c.fadd(), Enquiry + "13700000011"));
+            Assert.Contains("\"y\"", Commit(c => c.Driver_Add(), "city=330201&Car_ID=10&Pid=3&Name=Qian&Sex=0&Tel=13700000012&Company_ID=1"));
+            Assert.Contains("\"y\"", Commit(c => c.Car_Order_Add(), "Pid=3&car_ID=10&city=330201&color=&company_ID=1&Discount_Money=1k&Name=Sun&Remake=&Sex=1&Tel=13700000013&Ti_Che_Time=soon"));
+
+            using (var db = new Soltato_DB())
+            {
+                Assert.Equal(new[] { "13700000011", "13700000013" }, db.Auto_Orders.Select(o => o.Tel).OrderBy(t => t).ToArray());
+                Assert.Equal("Qian", db.Auto_Drivers.Single().Name);
+                Assert.Equal(0, db.Auto_Company_Infos.Single(c => c.User_ID == 1).Message_Count);
+            }
+            string[] texts = Texts();
+            Assert.Equal(3, texts.Length);
+            Assert.All(texts, t => Assert.Contains("\t13800000001\t", t));
+            Assert.Contains("Zhao", texts[0]);
+            Assert.Equal("site\tsecret\t2", File.ReadAllText(gateway.Accounts).Trim());
+        }
+
+        [Fact]
+        public void Nothing_is_texted_when_sms_is_off_or_the_gateway_refuses_and_a_bad_phone_is_refused()
+        {
+            Sms(false);
+            Assert.Contains("\"y\"", Commit(c => c.fadd(), Enquiry + "13700000011"));
+            Sms(true, "wrong");
+            Assert.Contains("\"y\"", Commit(c => c.fadd(), Enquiry + "13700000012"));
+            Assert.Empty(Texts());
+            Assert.Contains("\"n\"", Commit(c => c.fadd(), Enquiry + "12345"));
+            using (var db = new Soltato_DB())
+            {
+                Assert.Equal(2, db.Auto_Orders.Count());
+                Assert.Equal(3, db.Auto_Company_Infos.Single(c => c.User_ID == 1).Message_Count);
+            }
+        }
+
+        [Fact]
+        public void Site_handlers_write_an_order_list_a_brands_cars_and_answer_the_script()
+        {
+            Sms(false);
+            Assert.Contains("\"y\"", Handler(new Siteserver.Order_server(), "type=add&CreatePass=AB12CD34&" + Enquiry.Replace("car_ID=3", "pid=3").Replace("ccar_ID", "car_ID") + "13700000015"));
+            Assert.Contains("验证失效", Handler(new Siteserver.Order_server(), "type=add&CreatePass=other&" + Enquiry + "13700000016"));
+            using (var db = new Soltato_DB())
+                Assert.Equal("13700000015", db.Auto_Orders.Single().Tel);
+            Assert.Contains("<option value=10>A4L 40 TFSI</option>", Handler(new Siteserver.Car_Brand(), "type=sele_car_forth&Pid=3"));
+            Assert.StartsWith("loadScriptAllSuccess(", Handler(new Siteserver.Sev_2car(), "specidlist=10"));
+        }
+    }
+}
