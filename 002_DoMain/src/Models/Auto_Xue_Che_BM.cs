@@ -65,5 +65,12 @@ namespace DoMain.Models
         /// </summary>		
         public string Remake { get; set; }
 
+        /// <summary>
+        /// The offer signed up for, as the school's page showed it: title, price and licence type.
+        /// </summary>
+        public string title { get; set; }
+        public int price { get; set; }
+        public string price_type { get; set; }
+
     }
 }

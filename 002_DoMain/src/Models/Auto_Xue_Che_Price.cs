@@ -32,6 +32,11 @@ namespace DoMain.Models
         public String Memo { get; set; }
         public DateTime Vip_Begin_Time { get; set; }
         public DateTime Vip_End_Time { get; set; }
+        /// <summary>
+        /// Licence type and picture of the offer, shown on the school's price list.
+        /// </summary>
+        public String price_type { get; set; }
+        public String pic_path { get; set; }
 
     }
 }

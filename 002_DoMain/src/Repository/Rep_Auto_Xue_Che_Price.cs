@@ -788,5 +788,37 @@ namespace DoMain.Repository
         }
         #endregion
 
+        #region 学车首页价格列表
+        /// <summary>
+        /// 20 prices a page, newest first, after the prices whose pin has not ended, which head
+        /// every page.
+        /// </summary>
+        public List<Auto_Xue_Che_Price> sele_list(int pageindex)
+        {
+            DateTime current = DateTime.Now.ToLocalTime();
+            int localindex = pageindex > 1 ? (pageindex - 1) * 20 : 0;
+            List<Auto_Xue_Che_Price> list = objDB.Auto_Xue_Che_Prices.Where(c => c.If_Top && c.Vip_End_Time >= current)
+                .OrderByDescending(c => c.Create_Time).ToList();
+            list.AddRange(objDB.Auto_Xue_Che_Prices.Where(c => !(c.If_Top && c.Vip_End_Time >= current))
+                .OrderByDescending(c => c.Create_Time).Skip(localindex).Take(20).ToList());
+            return list;
+        }
+        #endregion
+
+        #region 驾校价格表
+        /// <summary>
+        /// A school's prices, 10 a page, oldest first.
+        /// </summary>
+        public List<Auto_Xue_Che_Price> sele_list_page(int pageindex, int company_ID)
+        {
+            int localindex = pageindex > 1 ? (pageindex - 1) * 10 : 0;
+            return objDB.Auto_Xue_Che_Prices.Where(c => c.Company_ID == company_ID).OrderBy(c => c.Create_Time).Skip(localindex).Take(10).ToList();
+        }
+
+        public int get_all_price(int company_ID)
+        {
+            return objDB.Auto_Xue_Che_Prices.Where(c => c.Company_ID == company_ID).Count();
+        }
+        #endregion
     }
 }

@@ -218,7 +218,7 @@ namespace SeldaNor.Controllers
             // The first argument "0" is the keyword slot, which is always unused on this page.
             // Twenty rows are requested per page, and the total match count comes back through
             // each.
-            List<DoMain.Models.Auto_2car> Result_2car = irau.Sele_Table_2car_List("0", ViewData["Brand_Pid"].ToString(), ViewData["Brand_Third"].ToString(), ViewData["price"].ToString(), ViewData["carage"].ToString(), ViewData["carbsq"].ToString(), ViewData["city"].ToString(), ViewData["cartype"].ToString(), ViewData["orderby"].ToString(), ref each, pages, 20);
+            List<DoMain.Models.Auto_2car> Result_2car = irau.Sele_Table_2car_List("0", ViewData["Brand_Pid"].ToString(), ViewData["Brand_Third"].ToString(), ViewData["price"].ToString(), ViewData["carage"].ToString(), ViewData["carbsq"].ToString(), ViewData["city"].ToString(), ViewData["cartype"].ToString(), ViewData["orderby"].ToString(), out each, pages, 20);
             ViewData["all_count"] = each;
             // This is ceiling division by 20: 45 rows give 3 pages, 40 rows give 2, and 0 rows
             // give 0.
@@ -435,7 +435,7 @@ namespace SeldaNor.Controllers
             int each = 0;
             // The query is the same as the home page: 20 per page, with the total returned through
             // each.
-            List<DoMain.Models.Auto_2car> Result_2car = irau.Sele_Table_2car_List("0", ViewData["Brand_Pid"].ToString(), ViewData["Brand_Third"].ToString(), ViewData["price"].ToString(), ViewData["carage"].ToString(), ViewData["carbsq"].ToString(), ViewData["city"].ToString(), ViewData["cartype"].ToString(), ViewData["orderby"].ToString(), ref each, pages, 20);
+            List<DoMain.Models.Auto_2car> Result_2car = irau.Sele_Table_2car_List("0", ViewData["Brand_Pid"].ToString(), ViewData["Brand_Third"].ToString(), ViewData["price"].ToString(), ViewData["carage"].ToString(), ViewData["carbsq"].ToString(), ViewData["city"].ToString(), ViewData["cartype"].ToString(), ViewData["orderby"].ToString(), out each, pages, 20);
             ViewData["all_count"] = each;
             // Ceiling division gives the page count. For example, 21 rows give 2 pages.
             ViewData["all_page"] = each % 20 == 0 ? each / 20 : (each / 20) + 1;
@@ -564,7 +564,7 @@ namespace SeldaNor.Controllers
             }      
 
             // Fifty items are requested per page, with the total returned through each.
-            List<DoMain.Models.Auto_News> Rnews = iran.Sele_Table_2car_List(classid, ref each, pages, 50);
+            List<DoMain.Models.Auto_News> Rnews = iran.Sele_Table_2car_List(classid, out each, pages, 50);
             ViewData["all_count"] = each;
 
             // Only the class is passed to the pager, which adds the page.
@@ -891,7 +891,7 @@ namespace SeldaNor.Controllers
              List<DoMain.Models.Auto_News> rNews_class_54 = irau.Get_News_Class(5, 54);
             //热门新闻
               int rNews_class_count=0;
-             List<DoMain.Models.Auto_News> rNews_class_news= irau.Sele_Table_2car_List(0, ref rNews_class_count, 1, 5);
+             List<DoMain.Models.Auto_News> rNews_class_news= irau.Sele_Table_2car_List(0, out rNews_class_count, 1, 5);
               DoMain.Models.Auto_Area auea = irat.Get_Entity(mdasc.Area_ID);
               string soltato_name = "";
               soltato_name = icom.Sele_Name(mdasc.Area_ID);
@@ -986,7 +986,7 @@ namespace SeldaNor.Controllers
              if (mdasw.Company_Memo.Length > 150) { mdasw.Company_Memo = mdasw.Company_Memo.Substring(0, 149) + "..."; }
              int each = 0;
              // Ten items are requested per page for the shop listing.
-             List<DoMain.Models.Auto_2car> Result_2car_Company = irau_2car.Sele_Table_2car_Company_List(ID.ToString(), If_Pin_Gu, orderby, ref each, pages, 10);
+             List<DoMain.Models.Auto_2car> Result_2car_Company = irau_2car.Sele_Table_2car_Company_List(ID.ToString(), If_Pin_Gu, orderby, out each, pages, 10);
              // The pager path carries the three filter segments without the page.
              string catstr = carStr[0].ToString() + "_" + carStr[1].ToString() + "_" + carStr[2].ToString();
              ViewData["all_count"] = each;
@@ -1296,7 +1296,7 @@ namespace SeldaNor.Controllers
             int each = 0;
             // Only the keyword, body type and order are applied. The seven other filter slots are
             // fixed at "0". Ten items are requested per page.
-            List<DoMain.Models.Auto_2car> Result_2car = irau.Sele_Table_2car_List(ViewData["cartitle"].ToString(), "0", "0", "0","0","0", "0", ViewData["cartype"].ToString(), ViewData["orderby"].ToString(), ref each, pages, 10);
+            List<DoMain.Models.Auto_2car> Result_2car = irau.Sele_Table_2car_List(ViewData["cartitle"].ToString(), "0", "0", "0","0","0", "0", ViewData["cartype"].ToString(), ViewData["orderby"].ToString(), out each, pages, 10);
             ViewData["all_count"] = each;
             // This is ceiling division by 10: 11 rows give 2 pages.
             ViewData["all_page"] = each % 10 == 0 ? each / 10 : (each / 10) + 1;

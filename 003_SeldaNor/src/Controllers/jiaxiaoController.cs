@@ -333,7 +333,7 @@ namespace SeldaNor.Controllers
             string[] domain = uri.Host.Split('.');
 
             List<Auto_Xue_Che_Price> brand_list = objprice.sele_list_page(page, id);
-            List<Auto_News> list_news1 = objnews.Sele_Any_News_By_ID(id.ToString(), 7, 16);
+            List<Auto_News> list_news1 = objnews.Sele_Any_News_By_ID(id.ToString(), 7, 16).Select(n => n.Auto_News).ToList();
             string cuxiao = "";
             foreach (Auto_News item in list_news1)
             {
@@ -411,7 +411,7 @@ namespace SeldaNor.Controllers
             ViewData["valuer_view"] = valuer;
             //推荐焦点信息
             List<Auto_News> aa1;
-            aa1 = objnews.Get_Any_News_Good(id.ToString(), true, 1);
+            aa1 = objnews.Get_Any_News_Good(id.ToString(), true, 1).Select(n => n.Auto_News).ToList();
             if (aa1.Count > 0)
             {
                 foreach (Auto_News item in aa1)
@@ -425,7 +425,7 @@ namespace SeldaNor.Controllers
             }
             //最新焦点信息
             List<Auto_News> aa2;
-            aa2 = objnews.Get_Any_News_Good(id.ToString(), false, 6);
+            aa2 = objnews.Get_Any_News_Good(id.ToString(), false, 6).Select(n => n.Auto_News).ToList();
             string newsinfo;
             newsinfo = "";
             foreach (Auto_News item in aa2)
@@ -603,7 +603,7 @@ namespace SeldaNor.Controllers
             }
             ViewData["valuer_view"] = valuer;
 
-            List<Auto_News> list_news1 = objnews.Sele_Any_News_By_ID(id.ToString(), 7, 16);
+            List<Auto_News> list_news1 = objnews.Sele_Any_News_By_ID(id.ToString(), 7, 16).Select(n => n.Auto_News).ToList();
             string cuxiao;
             cuxiao = "";
             foreach (Auto_News item in list_news1)
@@ -815,7 +815,7 @@ namespace SeldaNor.Controllers
             Auto_News_Class news_class = objnewsclass.Sele_News_Class_By_ID(news_info.News_Class_ID);
             ViewData["new_class"] = news_class.News_Class_Name;
             //其他文章
-            List<Auto_News> list_news = objnews.Sele_News_By_User_ID(id, 6, news_class.News_Class_ID);
+            List<Auto_News> list_news = objnews.Sele_News_By_User_ID(id, 6, news_class.News_Class_ID).Select(n => n.Auto_News).ToList();
             string liststring = "";
             foreach (Auto_News rs in list_news)
             {

@@ -27,7 +27,7 @@ namespace SeldaNor.Controllers
         {
             template_cur model = objtempcur.get_cur("0");
             ViewData["template"] = model.value;
-            if (objpublic.Get_Cach("xuche_index_view") != null)
+            if (objpublic.Get_Cach("xueche_index_view") != null)
             {
                 ViewData["cartype"] = objpublic.Get_Cach("xueche_index_cartype");
                 ViewData["orderby"] = objpublic.Get_Cach("xueche_index_orderby");
@@ -54,7 +54,7 @@ namespace SeldaNor.Controllers
             city_name = objpublic.Sele_Name(Config.Area_ID);
             int i = 1;
             ViewData["pages"] = 1;
-            int count = objprice.all_count;
+            int count = objprice.Get_Count();
             IList<Auto_Xue_Che_Price> model1 = objprice.sele_list(1);
             ViewData["all_count"] = count;
             ViewData["all_page"] = ((count % 20 == 0) ? (count / 20) : ((count / 20) + 1));
@@ -130,7 +130,7 @@ namespace SeldaNor.Controllers
         {
             template_cur model = objtempcur.get_cur("0");
             ViewData["template"] = model.value;
-            if (objpublic.Get_Cach("xuche_index_view") != null)
+            if (objpublic.Get_Cach("xueche_index_view") != null)
             {
                 ViewData["cartype"] = objpublic.Get_Cach("xueche_index_cartype");
                 ViewData["orderby"] = objpublic.Get_Cach("xueche_index_orderby");
@@ -157,7 +157,7 @@ namespace SeldaNor.Controllers
             city_name = objpublic.Sele_Name(Config.Area_ID);
             int i = Convert.ToInt32(id);
             ViewData["pages"] = id;
-            int count = objprice.all_count;
+            int count = objprice.Get_Count();
             IList<Auto_Xue_Che_Price> model1 = objprice.sele_list(Convert.ToInt32(id));
             ViewData["all_count"] = count;
             ViewData["all_page"] = ((count % 20 == 0) ? (count / 20) : ((count / 20) + 1));
@@ -251,7 +251,7 @@ namespace SeldaNor.Controllers
             {
                 page = Convert.ToInt32(strId[1].ToString());
             }
-            IList<Auto_News> container = objAuto_News.Sele_Table_2car_List(newsClass, ref count, page, 50);
+            IList<Auto_News> container = objAuto_News.Sele_Table_2car_List(newsClass, out count, page, 50);
             ViewData["all_count"] = count;
 
             #region 分页

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Mvc;
 using DoMain.Repository;
 using DoMain.DB_Context;
-using DoMain.CacheHelper;
 using DoMain.Models;
 using IException;
 
@@ -61,7 +60,7 @@ namespace SeldaNor.Controllers
             ViewData["pages"] = 1;
 
 
-            int intAllCount = objzulin.all_count;
+            int intAllCount = objzulin.get_all_count();
 
             List<Auto_zulin_price> resultlist = objzulin.sele_list(1);
 
@@ -162,7 +161,7 @@ namespace SeldaNor.Controllers
             ViewData["pages"] = id;
 
 
-            int intAllCount = objzulin.all_count;
+            int intAllCount = objzulin.get_all_count();
 
             List<Auto_zulin_price> resultlist = objzulin.sele_list(Convert.ToInt32(id));
 
@@ -245,7 +244,7 @@ namespace SeldaNor.Controllers
             {
                 pages = Convert.ToInt32(stringList[1].ToString());
             }
-            List<Auto_News> resultlist = objAuto_News.Sele_Table_2car_List(newsclass, ref mycount, pages, 50);
+            List<Auto_News> resultlist = objAuto_News.Sele_Table_2car_List(newsclass, out mycount, pages, 50);
             ViewData["all_count"] = mycount;
             string SelCity = stringList[0].ToString();
             if (config.If_Domain)

@@ -76,7 +76,7 @@ namespace SeldaNor.Controllers
                 Auto_Company_Info c = objinfo.Sele_entity(add.Company_ID);
                 if (c.Message_Count > 0)
                 {
-                Auto_Sys_Config sys_con = DB_Context.DbSessionFactory.Get_Config();
+                Auto_Sys_Config sys_con = DoMain.DB_Context.DbSessionFactory.Get_Config();
                 Auto_Person model = objperson.Gete_Entity(add.Company_ID);
                 if (sys_con.Is_SMS)
                 {
@@ -135,7 +135,7 @@ namespace SeldaNor.Controllers
             ViewData["sitename"] = custom.Site_Name;
             ViewData["Url"] = theme.Theme_Path;
             List<Auto_zulin_price> c_price_List = objzuliprice.sele_page(page, id);
-            List<Auto_News> cu_List = objnews.Sele_Any_News_By_ID(id.ToString(), 7, 16);
+            List<Auto_News> cu_List = objnews.Sele_Any_News_By_ID(id.ToString(), 7, 16).Select(n => n.Auto_News).ToList();
 
             string cuxiao = "";
             foreach (Auto_News M_list in cu_List)
@@ -154,9 +154,9 @@ namespace SeldaNor.Controllers
                 if (models != null)
                 {
 
-                    List<Auto_Can_Shu> modelscanshu = objcanshu.Get_Factory_Price(Brand_ID);
+                    string modelscanshu = objcanshu.Get_Factory_Price(Brand_ID);
                     string[] typess = objcanshu.Sele_Dealer_Entity(Brand_ID).Split(',');
-                    List<Auto_Car_Price> modelprice = objprice.Sele_Dealer_Price_interval(Brand_ID, id);
+                    string modelprice = objprice.Sele_Dealer_Price_interval(Brand_ID, id);
 
                     sb.Append("<li class=\"list-item\"><div class=\"imgbox120\"><img src=\""+models.Url4+"\" alt=" + models.Brand_Name + " /></div><div class=\"list-item-content\">"
                         + models.Brand_Name + "</div><div class=\"list-item-content-meta\"><span>日租金："+c_price.day_price+"元</span><span>周租金："+c_price.week_price+"元</span><span>月租金："+c_price.month_price+"元</span><span>押金："+c_price.yajing+"元</span><span>保险费："+c_price.baoxianfei+"元</span></div></li>");
@@ -219,19 +219,19 @@ namespace SeldaNor.Controllers
 
             ViewData["light"] = "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + model.Pic_Url1 + "\"><img src=" + model.Pic_Url1_Path + "></a></div></li><li><div class=\"pic\"><a  target=\"_blank\" href=\"" + model.Pic_Url2 + "\"><img src=" + model.Pic_Url2_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + model.Pic_Url3 + "\"><img src=" + model.Pic_Url3_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + model.Pic_Url4 + "\"><img src=" + model.Pic_Url4_Path + "></a></div></li>";
             ViewData["valuer_view"] = result;
-            List<Auto_News> tuijian_List = objnews.Get_Any_News_Good(id.ToString(), true, Convert.ToInt32(1));
+            List<Auto_News> tuijian_List = objnews.Get_Any_News_Good(id.ToString(), true, Convert.ToInt32(1)).Select(n => n.Auto_News).ToList();
             if (tuijian_List.Count > 0)
             {
                 foreach (var item in tuijian_List)
                 {
-                    ViewData["tuijian"] = "<h1 class=\"headingTle\"><a target=\"_blank\" href=\"" + Url.Action("shownews", "zulin", new { id = model.ID, page = item.News_ID }) + "\">" + item.Item_Name_Duan + "</a></h1>";
+                    ViewData["tuijian"] = "<h1 class=\"headingTle\"><a target=\"_blank\" href=\"" + Url.Action("shownews", "zulin", new { id = model.User_ID, page = item.News_ID }) + "\">" + item.Item_Name_Duan + "</a></h1>";
                 }
             }
             else
             {
                 ViewData["tuijian"] = "";
             }
-            List<Auto_News> news_list = objnews.Get_Any_News_Good(id.ToString(), false, Convert.ToInt32(6));
+            List<Auto_News> news_list = objnews.Get_Any_News_Good(id.ToString(), false, Convert.ToInt32(6)).Select(n => n.Auto_News).ToList();
             string news_new = "";
             string companyurl = "zulin";
             foreach (var item in news_list)
@@ -389,7 +389,7 @@ namespace SeldaNor.Controllers
 
             }
             ViewData["valuer_view"] = result;
-            List<Auto_News> cu_List = objnews.Sele_Any_News_By_ID(id.ToString(), 7, 16);
+            List<Auto_News> cu_List = objnews.Sele_Any_News_By_ID(id.ToString(), 7, 16).Select(n => n.Auto_News).ToList();
 
             string cuxiao = "";
             foreach (Auto_News M_list in cu_List)
@@ -559,7 +559,7 @@ namespace SeldaNor.Controllers
             ViewData["html"] = html;
             Auto_News_Class newscalss = objnewsclass.Sele_News_Class_By_ID(n_list.News_Class_ID);
             ViewData["new_class"] = newscalss.News_Class_Name;
-            List<Auto_News> news_list = objnews.Sele_News_By_User_ID(id, 6, newscalss.News_Class_ID);
+            List<Auto_News> news_list = objnews.Sele_News_By_User_ID(id, 6, newscalss.News_Class_ID).Select(n => n.Auto_News).ToList();
             string aa = "";
             foreach (var item in news_list)
             {

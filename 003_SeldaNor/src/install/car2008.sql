@@ -1149,6 +1149,9 @@ CREATE TABLE [dbo].[Auto_Xue_Che_BM](
 	[Message] nvarchar(max) NULL,
 	[Teacher_ID] int NOT NULL,
 	[Remake] nvarchar(max) NULL,
+	[title] nvarchar(max) NULL,
+	[price] int NOT NULL,
+	[price_type] nvarchar(max) NULL,
  CONSTRAINT [PK_Auto_Xue_Che_BM] PRIMARY KEY CLUSTERED ([Bao_Min_ID] ASC)
 )
 GO
@@ -1171,6 +1174,8 @@ CREATE TABLE [dbo].[Auto_Xue_Che_Price](
 	[Memo] nvarchar(max) NULL,
 	[Vip_Begin_Time] datetime NOT NULL,
 	[Vip_End_Time] datetime NOT NULL,
+	[price_type] nvarchar(max) NULL,
+	[pic_path] nvarchar(max) NULL,
  CONSTRAINT [PK_Auto_Xue_Che_Price] PRIMARY KEY CLUSTERED ([Price_ID] ASC)
 )
 GO
