@@ -1,0 +1,249 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using System.Web.SessionState;
+using DoMain.DB_Context;
+using DoMain.Models;
+using DoMain.Repository;
+using SeldaNor;
+using SeldaNor.Controllers;
+using Xunit;
+
+namespace DoMain.Tests
+{
+    /// <summary>The used-car (ershou), driving-school (jiaxiao, xueche) and car-rental (zulin, zu) pages, as a request reaches them.</summary>
+    public class UsedCarSchoolRentalTests : StandInDatabase
+    {
+        readonly StringWriter output = new StringWriter();
+        readonly SessionStateItemCollection session = new SessionStateItemCollection();
+
+        public UsedCarSchoolRentalTests()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "webroot") + "/");
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            using (var db = new Soltato_DB())
+            {
+                var config = db.Auto_Sys_Configs.Single();
+                config.Area_ID = "1";
+                config.Site_ershou_Brand = "VW";
+                config.Site_ershou_Brand_ID = "1";
+                db.Auto_Areas.Add(new Auto_Area { Area_ID = "1", Name = "Haidian", City_ID = "c1", If_Show = true });
+                db.Auto_Areas.Add(new Auto_Area { Area_ID = "2", Name = "Chaoyang", City_ID = "c1", If_Show = true });
+                db.Auto_User_Company_Themes.Add(new Auto_User_Company_Theme { Theme_Path = "/theme/1" });
+                db.Auto_Sys_Wei_Bos.Add(new Auto_Sys_Wei_Bo { share = "share" });
+                db.SaveChanges();
+            }
+        }
+
+        /// <summary>Gives the controller one request (query string as the page sends it) in this test's session.</summary>
+        T Request<T>(T controller, string url, string query = "") where T : Controller
+        {
+            var context = new HttpContext(new HttpRequest("", url, query), new HttpResponse(output));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
+            HttpContext.Current = context;
+            var routes = new RouteCollection();
+            MvcApplication.RegisterRoutes(routes);
+            controller.ControllerContext = new ControllerContext(new HttpContextWrapper(context), new RouteData(), controller);
+            controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+            return controller;
+        }
+
+        static void Company(int id, int userType, string name)
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Logins.Add(new Auto_Login { User_ID = id, User_Name = name, User_Type = userType, Area_ID = "1", Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
+                db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = id, Company_Name = name, Company_Short_Name = name, Theme_ID = 1, Message_Count = 1, Vip_End_Time = DateTime.Now.AddDays(30) });
+                db.Auto_Persons.Add(new Auto_Person { User_ID = id, Name = "Wang", Tel = "13800000005" });
+                db.SaveChanges();
+            }
+        }
+
+        static Auto_2car Car(string title, double price, int brandPid, string area)
+        {
+            return new Auto_2car { Title = title, Price = price, Brand_Pid = brandPid, Che_Pai_Area = area, If_Post = true, Html_Path = "/html/ershou/" + title + ".html",
+                Create_Date = DateTime.Now, Che_Pai_Date = DateTime.Now.AddYears(-2), Begin_Time = DateTime.Now, End_Time = DateTime.Now };
+        }
+
+        [Fact]
+        public void Used_car_search_filters_by_brand_price_and_area_twenty_a_page()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "VW", Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 4, Brand_Name = "Jetta", Pid = 1, Create_Time = DateTime.Now });
+                for (int i = 0; i < 21; i++)
+                    db.Auto_2cars.Add(Car("Jetta " + i, 6 + i % 3, 1, "1"));
+                db.Auto_2cars.Add(Car("Jetta dear", 25, 1, "1"));
+                db.Auto_2cars.Add(Car("Jetta far", 6, 1, "2"));
+                db.Auto_2cars.Add(Car("Corolla", 6, 2, "1"));
+                db.Auto_2cars.Add(Car("Jetta hidden", 6, 1, "1"));
+                db.Auto_2cars.Local.Last().If_Post = false;
+                db.SaveChanges();
+            }
+            var ershou = Request(new ershouController(), "http://127.0.0.1/ershou/list/1_0_5l10_0_0_1_0_0_2");
+
+            var page2 = (ViewResult)ershou.list("1_0_5l10_0_0_1_0_0_2");
+
+            Assert.Equal(21, page2.ViewData["all_count"]);
+            Assert.Equal(2, page2.ViewData["all_page"]);
+            Assert.StartsWith("Jetta ", ((View_Mode_Ershou_Index)page2.Model).Auto_2car.Single().Title);
+        }
+
+        [Fact]
+        public void A_used_cars_detail_page_shows_the_car_and_its_state_and_phone_links()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_2cars.Add(Car("Jetta 2019", 6.5, 0, "1"));
+                db.SaveChanges();
+            }
+            var ershou = Request(new ershouController(), "http://127.0.0.1/ershou/detail", "ID=1");
+
+            var car = ((View_Mode_Ershou_Detail)((ViewResult)ershou.detail()).Model).Auto_2car;
+
+            Assert.Equal("Jetta 2019", car.Title);
+            Assert.Equal("/ershou/PopState", ershou.ViewData["PopStateurl"]);
+            Assert.Contains("Jetta 2019", (string)ershou.ViewData["title"]);
+        }
+
+        [Fact]
+        public void A_sell_request_is_written_with_the_check_code_of_the_sell_page_and_refused_without_it()
+        {
+            Request(new ershouController(), "http://127.0.0.1/ershou/fabu").fabu();
+            string form = "Car_ID=0&Car_Bian_Su=52&Car_Body=&Che_Pai_Area=1&Month=5&Year=2019&Person_Type=1&Car_Color=0&Car_describe=fine&Car_Desk=" +
+                "&Price=6.5&Car_Distance=3.2&Car_Pai_Liang=0&Car_Qulity_ID=0&If_Bao_Yang=0&pic_p_list=&Title=Jetta&Car_oil=&Car_Seat=&pic_p_first=" +
+                "&txtSName=Zhang&sex=男&txtSMobile=139&txtSQq=1&txtLookPlace=Haidian&txtLandMarkBuilding=Mall&statepassword=pw&type=fabu_Person&CreatePass=";
+
+            Assert.Equal("", Send(new UserServerce.Sev_Ershou(), form + "WRONG"));
+            Assert.Contains("添加成功", Send(new UserServerce.Sev_Ershou(), form + session["CreatePass"]));
+
+            using (var db = new Soltato_DB())
+            {
+                var car = db.Auto_2cars.Single();
+                Assert.Equal(new object[] { "Jetta", 6.5, "Zhang", "pw", false }, new object[] { car.Title, car.Price, car.Connect_Person, car.Password, car.If_Pin_Gu });
+            }
+        }
+
+        string Send(IHttpHandler handler, string query)
+        {
+            output.GetStringBuilder().Clear();
+            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("Server/User/Sev_Ershou.ashx", query, output));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext.Current = context;
+            handler.ProcessRequest(context);
+            context.Response.Flush();
+            return output.ToString();
+        }
+
+        [Fact]
+        public void A_valuation_request_goes_to_the_chosen_valuer_of_the_valuation_page()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Valuers.Add(new Auto_Valuer { Name = "Chen", Tel = "133", Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+            var pinggu = (View_Mode_Index_Pinggu)((ViewResult)Request(new ershouController(), "http://127.0.0.1/ershou/pinggu").pinggu()).Model;
+            int valuer = pinggu.listAuto_Valuer.Single().Auto_Valer_ID;
+
+            Assert.Contains("添加成功", Send(new UserServerce.Sev_Ershou(), "type=fabu_Person_pinggu&Car_ID=0&Car_Bian_Su=51&Car_Body=&Che_Pai_Area=2&Month=11&Year=2018" +
+                "&Person_Type=1&Car_Color=0&Car_describe=ok&Car_Desk=&Price=8&Car_Distance=5&Car_Pai_Liang=0&Car_Qulity_ID=0&If_Bao_Yang=1&pic_p_list=" +
+                "&Title=Corolla&Car_oil=&Car_Seat=&pic_p_first=&txtSName=Sun&sex=女&txtSMobile=139&shifu=" + valuer));
+
+            using (var db = new Soltato_DB())
+            {
+                var car = db.Auto_2cars.Single();
+                Assert.True(car.If_Pin_Gu);
+                Assert.Equal(valuer, car.Auto_Valer_ID);
+            }
+        }
+
+        [Fact]
+        public void A_schools_price_page_lists_its_courses_ten_a_page_and_a_sign_up_is_written()
+        {
+            Company(5, 8, "Anshun");
+            Company(6, 8, "Other");
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 0; i < 11; i++)
+                    db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Company_ID = 5, Title = "C1 class " + i, Price = 4800, price_type = "C1", Create_Time = DateTime.Now.AddMinutes(i),
+                        End_Time = DateTime.Now, Vip_Begin_Time = DateTime.Now, Vip_End_Time = DateTime.Now });
+                db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Company_ID = 6, Title = "B2 class", Create_Time = DateTime.Now, End_Time = DateTime.Now, Vip_Begin_Time = DateTime.Now, Vip_End_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+            var jiaxiao = Request(new jiaxiaoController(), "http://127.0.0.1/jiaxiao/5/price/2");
+
+            jiaxiao.price(5, 2);
+
+            string list = (string)jiaxiao.ViewData["brand_list_price"];
+            Assert.Contains("C1 class 10", list);
+            Assert.Contains("驾照类型：C1", list);
+            Assert.DoesNotContain("C1 class 9", list);
+            Assert.Equal(11, new Rep_Auto_Xue_Che_Price().get_all_price(5));
+
+            Request(new jiaxiaoController(), "http://127.0.0.1/jiaxiao/Car_Order_Add", "company_ID=5&price=4800&price_type=C1&title=C1+class+0&Name=Li&Tel=137&Remake=weekend").Car_Order_Add();
+
+            Assert.Contains("提交成功", output.ToString());
+            using (var db = new Soltato_DB())
+            {
+                var bm = db.Auto_Xue_Che_BMs.Single();
+                Assert.Equal(new object[] { 5, "Li", "C1 class 0", 4800, "C1" }, new object[] { bm.User_ID, bm.User_Name, bm.title, bm.price, bm.price_type });
+            }
+        }
+
+        [Fact]
+        public void The_driving_school_list_puts_courses_pinned_until_later_first_on_every_page()
+        {
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 0; i < 21; i++)
+                    db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Title = "course " + i, Create_Time = DateTime.Now.AddMinutes(i), End_Time = DateTime.Now,
+                        Vip_Begin_Time = DateTime.Now, Vip_End_Time = DateTime.Now.AddDays(-1), If_Top = i == 0 });
+                db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Title = "pinned", Create_Time = DateTime.Now.AddDays(-9), End_Time = DateTime.Now,
+                    Vip_Begin_Time = DateTime.Now, Vip_End_Time = DateTime.Now.AddDays(5), If_Top = true });
+                db.SaveChanges();
+            }
+
+            var page2 = (ViewResult)Request(new xuecheController(), "http://127.0.0.1/xueche/list/2").list("2");
+
+            var courses = ((View_Mode_xueche_Index)page2.Model).Auto_xueche;
+            Assert.Equal(new[] { "pinned", "course 0" }, courses.Select(c => c.Title));
+            Assert.Equal(22, page2.ViewData["all_count"]);
+        }
+
+        [Fact]
+        public void A_rental_companys_price_page_shows_its_rates_and_a_booking_is_written()
+        {
+            Company(6, 9, "QuickRent");
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "Jetta", Create_Time = DateTime.Now });
+                db.Auto_zulin_prices.Add(new Auto_zulin_price { company_ID = 6, brand_ID = 3, brand_name = "Jetta", day_price = 200, week_price = 1200, month_price = 4000,
+                    create_time = DateTime.Now, top_end_time = DateTime.Now });
+                db.SaveChanges();
+            }
+            var zulin = Request(new zulinController(), "http://127.0.0.1/zulin/6/price/1");
+
+            zulin.price(6, 1);
+
+            Assert.Contains("日租金：200元", (string)zulin.ViewData["brand_list_price"]);
+
+            Request(new zulinController(), "http://127.0.0.1/zulin/add_message", "Company_ID=6&Pid=3&Title=Two+days&User_Name=Wang&Tel=136").add_message();
+
+            Assert.Contains("添加成功", output.ToString());
+            using (var db = new Soltato_DB())
+            {
+                var booking = db.Auto_Company_Messages.Single();
+                Assert.Equal(new object[] { 6, 3, "Two days", "Wang", false }, new object[] { booking.Company_ID, booking.Brand_ID, booking.Title, booking.User_Name, booking.If_Ok });
+            }
+        }
+    }
+}
