@@ -17,8 +17,6 @@ namespace DoMain.Tests
     /// <summary>The car catalogue (brand, car, pk, tupian, Video) as a request reaches it, and the Q&amp;A handler its form posts to.</summary>
     public class CatalogueTests : StandInDatabase
     {
-        readonly SessionStateItemCollection session = new SessionStateItemCollection();
-
         public CatalogueTests()
         {
             // A brand (1) with its maker (2) and series (3, sold by dealer 7), two cars of the series with their specs.
@@ -44,48 +42,15 @@ namespace DoMain.Tests
                     db.Database.ExecuteSqlCommand(sql);
         }
 
-        /// <summary>The controller gets the request (with its query), this test's session, and the site's routes for its links.</summary>
-        T Request<T>(string url, T controller) where T : Controller
-        {
-            var uri = new Uri(url);
-            var context = new HttpContext(new HttpRequest("", uri.GetLeftPart(UriPartial.Path), uri.Query.TrimStart('?')), new HttpResponse(new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            var routes = new RouteCollection();
-            SeldaNor.MvcApplication.RegisterRoutes(routes);
-            var wrapper = new HttpContextWrapper(context);
-            var request = new RequestContext(wrapper, routes.GetRouteData(wrapper) ?? new RouteData());
-            controller.ControllerContext = new ControllerContext(request, controller);
-            controller.Url = new UrlHelper(request, routes);
-            return controller;
-        }
-
-        /// <summary>Posts the form to 004's carforthID.ashx as the Q&amp;A page does, in this test's session.</summary>
-        string Post(string query, string form)
-        {
-            var output = new StringWriter();
-            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("Server/Siteserver/carforthID.ashx", query, output));
-            NameValueCollection posted = context.Request.Form;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(posted, false);
-            posted.Add(HttpUtility.ParseQueryString(form));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            new Siteserver.Car_Brand().ProcessRequest(context);
-            context.Response.Flush();
-            return output.ToString();
-        }
-
         [Fact]
         public void A_brands_page_lists_its_series_and_the_series_page_its_cars_with_links_to_their_specs()
         {
-            var brand = Request("http://127.0.0.1/brand/index", new brandController());
+            var brand = Get(new brandController(), "/brand/index");
             string brands = (string)((ViewResult)brand.Index()).ViewData["brand"];
             Assert.Contains("FAW Audi", brands);
             Assert.Contains("/car/3\"", brands);
 
-            var car = Request("http://127.0.0.1/car/3", new carController());
+            var car = Get(new carController(), "/car/3");
             var result = (ViewResult)car.Index(3);
             string cars = result.ViewData["brandlist"].ToString();
             Assert.Contains("40 TFSI", cars);
@@ -96,7 +61,7 @@ namespace DoMain.Tests
         [Fact]
         public void A_cars_spec_page_shows_its_parameters_and_the_dealers_prices()
         {
-            var car = Request("http://127.0.0.1/car/3/spec?page=102", new carController());
+            var car = Get(new carController(), "/car/3/spec", "page=102");
 
             var spec = (View_Model_Car_Spec)((ViewResult)car.spec(3, 102)).Model;
 
@@ -109,7 +74,7 @@ namespace DoMain.Tests
         [Fact]
         public void Compare_takes_the_cars_the_visitor_picks_in_their_order()
         {
-            var pk = Request("http://127.0.0.1/pk/index?carIDs=102,101", new pkController());
+            var pk = Get(new pkController(), "/pk/index", "carIDs=102,101");
 
             var result = (ViewResult)pk.Index(null);
 
@@ -125,7 +90,7 @@ namespace DoMain.Tests
             for (int i = 1; i <= 35; i++)
                 Sql("insert into Auto_News(Item_Name_Chang,If_Post,If_Good,Views,Create_Time,News_Class_ID,If_Link,News_type,User_ID,If_Gu_Ding,Rank,News_Class_Pid,Postion_ID) values('set " + i + "',1,0,0,'2024-06-01 10:" + (10 + i) + ":00',11,0,'photo',0,0,0,10,0)");
 
-            Func<string, ViewResult> list = id => (ViewResult)Request("http://127.0.0.1/tupian/list/" + id, new tupianController()).list(id);
+            Func<string, ViewResult> list = id => (ViewResult)Get(new tupianController(), "/tupian/list/" + id).list(id);
 
             Assert.Equal(32, ((View_Mode_Tupian_Index)list("11").Model).list_Auto_News.Count);
             ViewResult second = list("11_2");
@@ -139,7 +104,7 @@ namespace DoMain.Tests
         {
             Sql("insert into Auto_News(News_ID,Item_Name_Chang,Item_Name_Duan,If_Post,If_Good,Views,Create_Time,News_Class_ID,If_Link,News_type,User_ID,If_Gu_Ding,Rank,News_Class_Pid,Postion_ID,Memo_Sum) values(40,'A4L test drive','A4L drive',1,0,12,'2024-06-01',13,0,'video',0,0,0,12,0,'')",
                 "insert into Auto_News_Main(News_ID,News_Html) values(40,'<p>Full test drive on video</p>')");
-            var video = Request("http://127.0.0.1/video/Showvideo?News_ID=40", new VideoController());
+            var video = Get(new VideoController(), "/video/Showvideo", "News_ID=40");
 
             var data = ((ViewResult)video.Showvideo()).ViewData;
 
@@ -150,14 +115,14 @@ namespace DoMain.Tests
         [Fact]
         public void A_question_asked_on_a_cars_page_is_written_and_shown_with_its_answer_and_one_without_the_check_code_is_refused()
         {
-            var ask = Request("http://127.0.0.1/car/3/OnlineQAsub", new carController());
+            var ask = Get(new carController(), "/car/3/OnlineQAsub");
             string pass = (string)((ViewResult)ask.OnlineQAsub(3)).ViewData["CreatePass"];
 
-            Assert.Contains("\"status\":\"n\"", Post("type=Add_Car_Message", "Pid=3&CreatePass=&Title=Fuel?&User_Name=Li&Tel=13900139000"));
-            Assert.Contains("\"status\":\"y\"", Post("type=Add_Car_Message", "Pid=3&CreatePass=" + pass + "&Title=Fuel%3F&User_Name=Li&Tel=13900139000"));
+            Assert.Contains("\"status\":\"n\"", Send(new Siteserver.Car_Brand(), "type=Add_Car_Message", "Pid=3&CreatePass=&Title=Fuel?&User_Name=Li&Tel=13900139000"));
+            Assert.Contains("\"status\":\"y\"", Send(new Siteserver.Car_Brand(), "type=Add_Car_Message", "Pid=3&CreatePass=" + pass + "&Title=Fuel%3F&User_Name=Li&Tel=13900139000"));
             Sql("update Auto_Company_Message set If_Ok=1, Reply='6.5 l' where Title='Fuel?'");
 
-            var page = Request("http://127.0.0.1/car/3/OnlineQA", new carController());
+            var page = Get(new carController(), "/car/3/OnlineQA");
             var model = (View_Mode_Index_OnlineQA)((ViewResult)page.OnlineQA(3)).Model;
             Auto_Company_Message message = model.Auto_Company_Messages.Single();
             Assert.Equal(new object[] { "Fuel?", "Li", 0, true, "6.5 l" }, new object[] { message.Title, message.User_Name, message.Company_ID, message.If_Ok, message.Reply });

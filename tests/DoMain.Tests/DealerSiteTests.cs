@@ -57,40 +57,13 @@ namespace DoMain.Tests
             }
         }
 
-        static T Request<T>(T controller, string query = "", StringWriter output = null) where T : Controller
-        {
-            var context = new HttpContext(new HttpRequest("", "http://127.0.0.1/dealer/1", query), new HttpResponse(output ?? new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
-            controller.ControllerContext = new ControllerContext(new HttpContextWrapper(context), new RouteData(), controller);
-            controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, new RouteCollection());
-            return controller;
-        }
-
         /// <summary>Posts the form to a commitController action and returns its answer.</summary>
-        static string Commit(Action<commitController> action, string form)
+        string Commit(Action<commitController> action, string form)
         {
             var output = new StringWriter();
-            var commit = Request(new commitController(), form, output);
+            var commit = Get(new commitController(), "/commit", form, output);
             action(commit);
             commit.Response.Flush();
-            return output.ToString();
-        }
-
-        /// <summary>Runs a 004 handler on one request, in a session holding CreatePass as the dealer's page left it.</summary>
-        static string Handler(IHttpHandler handler, string query)
-        {
-            var output = new StringWriter();
-            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("Server/Siteserver/x.ashx", query, output));
-            var session = new SessionStateItemCollection();
-            session["CreatePass"] = "AB12CD34";
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            handler.ProcessRequest(context);
-            context.Response.Flush();
-            HttpContext.Current = null;
             return output.ToString();
         }
 
@@ -120,10 +93,10 @@ namespace DoMain.Tests
         public void A_dealers_home_news_prices_staff_and_questions_come_from_the_database()
         {
             Sms(false);
-            Assert.Contains("Li Na", (string)((ViewResult)Request(new dealerController()).index(1)).ViewData["valuer_view"]);
-            Assert.Contains("A4L 30k off", (string)((ViewResult)Request(new dealerController()).news(1, "1_1")).ViewData["news_list"]);
-            Assert.Contains("28.8", (string)((ViewResult)Request(new dealerController()).price(1)).ViewData["brand_list_price"]);
-            Assert.Contains("Yes, in stock", (string)((ViewResult)Request(new dealerController()).onlineqa(1, 1)).ViewData["message"]);
+            Assert.Contains("Li Na", (string)((ViewResult)Get(new dealerController(), "/dealer/1").index(1)).ViewData["valuer_view"]);
+            Assert.Contains("A4L 30k off", (string)((ViewResult)Get(new dealerController(), "/dealer/1").news(1, "1_1")).ViewData["news_list"]);
+            Assert.Contains("28.8", (string)((ViewResult)Get(new dealerController(), "/dealer/1").price(1)).ViewData["brand_list_price"]);
+            Assert.Contains("Yes, in stock", (string)((ViewResult)Get(new dealerController(), "/dealer/1").onlineqa(1, 1)).ViewData["message"]);
         }
 
         [Fact]
@@ -167,12 +140,13 @@ namespace DoMain.Tests
         public void Site_handlers_write_an_order_list_a_brands_cars_and_answer_the_script()
         {
             Sms(false);
-            Assert.Contains("\"y\"", Handler(new Siteserver.Order_server(), "type=add&CreatePass=AB12CD34&" + Enquiry.Replace("car_ID=3", "pid=3").Replace("ccar_ID", "car_ID") + "13700000015"));
-            Assert.Contains("验证失效", Handler(new Siteserver.Order_server(), "type=add&CreatePass=other&" + Enquiry + "13700000016"));
+            Session["CreatePass"] = "AB12CD34";
+            Assert.Contains("\"y\"", Send(new Siteserver.Order_server(), "type=add&CreatePass=AB12CD34&" + Enquiry.Replace("car_ID=3", "pid=3").Replace("ccar_ID", "car_ID") + "13700000015"));
+            Assert.Contains("验证失效", Send(new Siteserver.Order_server(), "type=add&CreatePass=other&" + Enquiry + "13700000016"));
             using (var db = new Soltato_DB())
                 Assert.Equal("13700000015", db.Auto_Orders.Single().Tel);
-            Assert.Contains("<option value=10>A4L 40 TFSI</option>", Handler(new Siteserver.Car_Brand(), "type=sele_car_forth&Pid=3"));
-            Assert.StartsWith("loadScriptAllSuccess(", Handler(new Siteserver.Sev_2car(), "specidlist=10"));
+            Assert.Contains("<option value=10>A4L 40 TFSI</option>", Send(new Siteserver.Car_Brand(), "type=sele_car_forth&Pid=3"));
+            Assert.StartsWith("loadScriptAllSuccess(", Send(new Siteserver.Sev_2car(), "specidlist=10"));
         }
     }
 }

@@ -18,24 +18,6 @@ namespace DoMain.Tests
     {
         const string Md5Of123456 = "E10ADC3949BA59ABBE56E057F20F883E";
         readonly string root = WebRoot;
-        readonly SessionStateItemCollection session = new SessionStateItemCollection();
-
-        /// <summary>Runs the handler on one request (query and form as the pages send them) in this test's session.</summary>
-        string Send(IHttpHandler handler, string query, string form = "")
-        {
-            var output = new StringWriter();
-            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("Server/User/x.ashx", query, output));
-            NameValueCollection posted = context.Request.Form;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(posted, false);
-            posted.Add(HttpUtility.ParseQueryString(form));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            handler.ProcessRequest(context);
-            context.Response.Flush();
-            return output.ToString();
-        }
-
         static void Dealer(int id, string name, bool check)
         {
             using (var db = new Soltato_DB())
@@ -67,9 +49,9 @@ namespace DoMain.Tests
 
             Assert.Equal("{\"info\":\"验证失败\",\"status\":\"0\"}", Send(new Sev_Image(), "type=Login_Check", "username=dealer&password=wrong"));
             Assert.Equal("{\"info\":\"验证失败\",\"status\":\"0\"}", Send(new Sev_Image(), "type=Login_Check", "username=unchecked&password=123456"));
-            Assert.Null(session["d_user_name"]);
+            Assert.Null(Session["d_user_name"]);
             Assert.Equal("{\"info\":\"验证成功\",\"status\":\"5\"}", Send(new Sev_Image(), "type=Login_Check", "username=dealer&password=123456"));
-            Assert.Equal(1, session["d_User_ID"]);
+            Assert.Equal(1, Session["d_User_ID"]);
 
             var controller = new SeldaNor.Controllers.errorController();
             var authorization = new System.Web.Mvc.AuthorizationContext(
@@ -88,13 +70,13 @@ namespace DoMain.Tests
                 db.Auto_Users.Add(new Auto_User { User_Name = "admin", Pass_Word = Md5Of123456, Role_ID = 1, Last_Time = DateTime.Now });
                 db.SaveChanges();
             }
-            session["gif"] = "Ab3d";
+            Session["gif"] = "Ab3d";
 
             Assert.Contains("\"n\"", Send(new Sev_Image(), "type=Check_Pass_Word", "username=admin&password=123456&image=xxxx"));
             Assert.Contains("\"n\"", Send(new Sev_Image(), "type=Check_Pass_Word", "username=admin&password=wrong&image=ab3d"));
-            Assert.Null(session["f_user_name"]);
+            Assert.Null(Session["f_user_name"]);
             Assert.Contains("\"y\"", Send(new Sev_Image(), "type=Check_Pass_Word", "username=admin&password=123456&image=ab3d"));
-            Assert.Equal("admin", session["f_user_name"]);
+            Assert.Equal("admin", Session["f_user_name"]);
             using (var db = new Soltato_DB())
                 Assert.Equal(1, db.Auto_Users.Single().Login_Count);
         }
@@ -102,7 +84,7 @@ namespace DoMain.Tests
         [Fact]
         public void Registration_writes_an_unchecked_company_member_and_refuses_a_wrong_check_code()
         {
-            session["reg_gif"] = "k7Pq";
+            Session["reg_gif"] = "k7Pq";
             const string form = "User_Name=newdealer&Company_Type=5&Pass_Word=123456&city=330201&Name=Li&Email=li@example.com&Xiao_Shou_Tel=13900000002&Address=Main+St&Company_Name=Star+4S";
 
             Assert.Contains("验证码错误", Send(new Sev_Auto_Company_Info(), "type=register", form + "&seccode=zzzz"));
@@ -122,7 +104,7 @@ namespace DoMain.Tests
         {
             Dealer(1, "dealer", true);
             Car();
-            session["d_User_ID"] = 1;
+            Session["d_User_ID"] = 1;
 
             Assert.Contains("保存成功", Send(new Sev_Dealer_Order(), "type=add",
                 "name=Wang&sex=1&tel=13700000003&pid=3&car_ID=10&color=0&orderBuyTime=soon&Area_id=330201&City_ID=3302&Company_ID=1&Payment=1"));
@@ -140,7 +122,7 @@ namespace DoMain.Tests
         {
             Dealer(1, "dealer", true);
             Car();
-            session["d_User_ID"] = 1;
+            Session["d_User_ID"] = 1;
 
             Assert.Contains("添加成功", Send(new Sev_Dealer_Price(), "type=Add_Price", "brand=10,on"));
             int id;
@@ -159,7 +141,7 @@ namespace DoMain.Tests
         public void A_client_is_added_to_the_dealers_files()
         {
             Dealer(1, "dealer", true);
-            session["d_User_ID"] = 1;
+            Session["d_User_ID"] = 1;
 
             Assert.Contains("添加成功", Send(new Sev_Auto_Client_Info(), "type=AddCustomer",
                 "Address=Main+St&Area=330201&Bei_Zhu=vip&brand=10&City=3302&Email=c@example.com&Name=Chen&Profession=teacher&QQ=1&Sex=1&Tel=13600000004"));
@@ -181,7 +163,7 @@ namespace DoMain.Tests
                 db.Auto_Company_Messages.Add(new Auto_Company_Message { Title = "Discount?", Company_ID = 1, Tel = "13900000002", Create_Time = DateTime.Now, Reply_Time = DateTime.Now });
                 db.SaveChanges();
             }
-            session["d_User_ID"] = 1;
+            Session["d_User_ID"] = 1;
 
             Assert.Contains("\"y\"", Send(new Sev_OnlineQA(), "type=Edit", "Message_ID=1&if_ok=1&Reply=20k+off"));
 
@@ -197,7 +179,7 @@ namespace DoMain.Tests
         {
             Dealer(1, "dealer", true);
             Car();
-            session["d_User_ID"] = 1;
+            Session["d_User_ID"] = 1;
             const string form = "Car_ID=10&Car_Bian_Su=1&Car_Body=&Che_Pai_Area=ZJ&Month=5&Year=2022&Person_Type=1&Car_Color=1&Car_describe=fine" +
                 "&Car_Desk=&Price=18.5&Car_Distance=3.2&Car_Pai_Liang=2&Car_Qulity_ID=1&If_Bao_Yang=0&pic_p_list=&Title=A4L+2022&Car_oil=&Car_Seat=&pic_p_first=";
 
@@ -227,7 +209,7 @@ namespace DoMain.Tests
                 db.Auto_Xue_Che_BMs.Add(new Auto_Xue_Che_BM { Price_ID = course.Price_ID, User_Name = "Zheng", Create_Time = DateTime.Now });
                 db.SaveChanges();
             }
-            session["d_User_ID"] = 1;
+            Session["d_User_ID"] = 1;
 
             Assert.Equal("[{\"pagecount\":\"0\"}]", Send(new Sev_Teacher(), "type=Bao_Min_Dele&pageindex=1&str_ID=1"));
 

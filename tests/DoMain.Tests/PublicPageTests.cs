@@ -16,17 +16,6 @@ namespace DoMain.Tests
     /// <summary>The public pages of issue 12 (news, site pages, company search, tools, group buying, topics).</summary>
     public class PublicPageTests : StandInDatabase
     {
-        static T Get<T>(T controller, string url) where T : Controller
-        {
-            var uri = new Uri(url);
-            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest(uri.AbsolutePath.TrimStart('/'), uri.Query.TrimStart('?'), new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
-            controller.ControllerContext = new ControllerContext(new HttpContextWrapper(context), new RouteData(), controller);
-            return controller;
-        }
-
         /// <summary>The site's area (Auto_Sys_Config.Area_ID), its city and province, as the installer leaves them.</summary>
         public PublicPageTests()
         {
@@ -76,7 +65,7 @@ namespace DoMain.Tests
                 db.Auto_News_Cars.Add(new Auto_News_Car { News_ID = 2, Car_ID = 3 });
                 db.SaveChanges();
             }
-            var xinwen = Get(new xinwenController(), "http://127.0.0.1/xinwen/Shownews?News_ID=1");
+            var xinwen = Get(new xinwenController(), "/xinwen/Shownews", "News_ID=1");
 
             var page = (ViewResult)xinwen.Shownews();
 

@@ -1,9 +1,15 @@
 using System;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
+using System.Security.Principal;
 using System.Web;
+using System.Web.Hosting;
+using System.Web.Mvc;
+using System.Web.Routing;
+using System.Web.SessionState;
 using SqlServerStandIn;
 using Xunit;
 
@@ -39,6 +45,45 @@ namespace DoMain.Tests
             File.Delete(Path.Combine(dir, "stand-in.db"));
             SqliteSchema.Create(Path.Combine(dir, "car2008.sql"), Path.Combine(dir, "stand-in.db"));
             HttpRuntime.Cache.Remove("config");
+        }
+    
+        /// <summary>This test's session, kept across its requests as the host keeps it across a visitor's.</summary>
+        protected readonly SessionStateItemCollection Session = new SessionStateItemCollection();
+
+        /// <summary>A request for path?query with these form fields posted, in this test's session, as the host hands it on.</summary>
+        protected HttpContext Request(string path, string query = "", string form = "", TextWriter output = null)
+        {
+            var context = new HttpContext(new SimpleWorkerRequest(path.TrimStart('/'), query, output ?? new StringWriter()));
+            NameValueCollection posted = context.Request.Form;
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(posted, false);
+            posted.Add(HttpUtility.ParseQueryString(form));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", Session,
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
+            HttpContext.Current = context;
+            return context;
+        }
+
+        /// <summary>Runs the handler on one request (query and form as the pages send them) and gives its answer.</summary>
+        protected string Send(IHttpHandler handler, string query, string form = "")
+        {
+            var output = new StringWriter();
+            HttpContext context = Request("Server/x.ashx", query, form, output);
+            handler.ProcessRequest(context);
+            context.Response.Flush();
+            return output.ToString();
+        }
+
+        /// <summary>The controller gets a request for path?query (its response written to output), and the site's routes for its links.</summary>
+        protected T Get<T>(T controller, string path, string query = "", TextWriter output = null) where T : Controller
+        {
+            var routes = new RouteCollection();
+            SeldaNor.MvcApplication.RegisterRoutes(routes);
+            var wrapper = new HttpContextWrapper(Request(path, query, "", output));
+            var request = new RequestContext(wrapper, routes.GetRouteData(wrapper) ?? new RouteData());
+            controller.ControllerContext = new ControllerContext(request, controller);
+            controller.Url = new UrlHelper(request, routes);
+            return controller;
         }
     }
 }

@@ -18,13 +18,9 @@ namespace DoMain.Tests
     /// <summary>The used-car (ershou), driving-school (jiaxiao, xueche) and car-rental (zulin, zu) pages, as a request reaches them.</summary>
     public class UsedCarSchoolRentalTests : StandInDatabase
     {
-        readonly StringWriter output = new StringWriter();
-        readonly SessionStateItemCollection session = new SessionStateItemCollection();
 
         public UsedCarSchoolRentalTests()
         {
-            AppDomain.CurrentDomain.SetData(".appPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "webroot") + "/");
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
             using (var db = new Soltato_DB())
             {
                 var config = db.Auto_Sys_Configs.Single();
@@ -37,21 +33,6 @@ namespace DoMain.Tests
                 db.Auto_Sys_Wei_Bos.Add(new Auto_Sys_Wei_Bo { share = "share" });
                 db.SaveChanges();
             }
-        }
-
-        /// <summary>Gives the controller one request (query string as the page sends it) in this test's session.</summary>
-        T Request<T>(T controller, string url, string query = "") where T : Controller
-        {
-            var context = new HttpContext(new HttpRequest("", url, query), new HttpResponse(output));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            context.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
-            HttpContext.Current = context;
-            var routes = new RouteCollection();
-            MvcApplication.RegisterRoutes(routes);
-            controller.ControllerContext = new ControllerContext(new HttpContextWrapper(context), new RouteData(), controller);
-            controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
-            return controller;
         }
 
         static void Company(int id, int userType, string name)
@@ -87,7 +68,7 @@ namespace DoMain.Tests
                 db.Auto_2cars.Local.Last().If_Post = false;
                 db.SaveChanges();
             }
-            var ershou = Request(new ershouController(), "http://127.0.0.1/ershou/list/1_0_5l10_0_0_1_0_0_2");
+            var ershou = Get(new ershouController(), "/ershou/list/1_0_5l10_0_0_1_0_0_2");
 
             var page2 = (ViewResult)ershou.list("1_0_5l10_0_0_1_0_0_2");
 
@@ -104,7 +85,7 @@ namespace DoMain.Tests
                 db.Auto_2cars.Add(Car("Jetta 2019", 6.5, 0, "1"));
                 db.SaveChanges();
             }
-            var ershou = Request(new ershouController(), "http://127.0.0.1/ershou/detail", "ID=1");
+            var ershou = Get(new ershouController(), "/ershou/detail", "ID=1");
 
             var car = ((View_Mode_Ershou_Detail)((ViewResult)ershou.detail()).Model).Auto_2car;
 
@@ -116,31 +97,19 @@ namespace DoMain.Tests
         [Fact]
         public void A_sell_request_is_written_with_the_check_code_of_the_sell_page_and_refused_without_it()
         {
-            Request(new ershouController(), "http://127.0.0.1/ershou/fabu").fabu();
+            Get(new ershouController(), "/ershou/fabu").fabu();
             string form = "Car_ID=0&Car_Bian_Su=52&Car_Body=&Che_Pai_Area=1&Month=5&Year=2019&Person_Type=1&Car_Color=0&Car_describe=fine&Car_Desk=" +
                 "&Price=6.5&Car_Distance=3.2&Car_Pai_Liang=0&Car_Qulity_ID=0&If_Bao_Yang=0&pic_p_list=&Title=Jetta&Car_oil=&Car_Seat=&pic_p_first=" +
                 "&txtSName=Zhang&sex=男&txtSMobile=139&txtSQq=1&txtLookPlace=Haidian&txtLandMarkBuilding=Mall&statepassword=pw&type=fabu_Person&CreatePass=";
 
             Assert.Equal("", Send(new UserServerce.Sev_Ershou(), form + "WRONG"));
-            Assert.Contains("添加成功", Send(new UserServerce.Sev_Ershou(), form + session["CreatePass"]));
+            Assert.Contains("添加成功", Send(new UserServerce.Sev_Ershou(), form + Session["CreatePass"]));
 
             using (var db = new Soltato_DB())
             {
                 var car = db.Auto_2cars.Single();
                 Assert.Equal(new object[] { "Jetta", 6.5, "Zhang", "pw", false }, new object[] { car.Title, car.Price, car.Connect_Person, car.Password, car.If_Pin_Gu });
             }
-        }
-
-        string Send(IHttpHandler handler, string query)
-        {
-            output.GetStringBuilder().Clear();
-            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("Server/User/Sev_Ershou.ashx", query, output));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", session,
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            handler.ProcessRequest(context);
-            context.Response.Flush();
-            return output.ToString();
         }
 
         [Fact]
@@ -151,7 +120,7 @@ namespace DoMain.Tests
                 db.Auto_Valuers.Add(new Auto_Valuer { Name = "Chen", Tel = "133", Create_Time = DateTime.Now });
                 db.SaveChanges();
             }
-            var pinggu = (View_Mode_Index_Pinggu)((ViewResult)Request(new ershouController(), "http://127.0.0.1/ershou/pinggu").pinggu()).Model;
+            var pinggu = (View_Mode_Index_Pinggu)((ViewResult)Get(new ershouController(), "/ershou/pinggu").pinggu()).Model;
             int valuer = pinggu.listAuto_Valuer.Single().Auto_Valer_ID;
 
             Assert.Contains("添加成功", Send(new UserServerce.Sev_Ershou(), "type=fabu_Person_pinggu&Car_ID=0&Car_Bian_Su=51&Car_Body=&Che_Pai_Area=2&Month=11&Year=2018" +
@@ -179,7 +148,7 @@ namespace DoMain.Tests
                 db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Company_ID = 6, Title = "B2 class", Create_Time = DateTime.Now, End_Time = DateTime.Now, Vip_Begin_Time = DateTime.Now, Vip_End_Time = DateTime.Now });
                 db.SaveChanges();
             }
-            var jiaxiao = Request(new jiaxiaoController(), "http://127.0.0.1/jiaxiao/5/price/2");
+            var jiaxiao = Get(new jiaxiaoController(), "/jiaxiao/5/price/2");
 
             jiaxiao.price(5, 2);
 
@@ -189,7 +158,10 @@ namespace DoMain.Tests
             Assert.DoesNotContain("C1 class 9", list);
             Assert.Equal(11, new Rep_Auto_Xue_Che_Price().get_all_price(5));
 
-            Request(new jiaxiaoController(), "http://127.0.0.1/jiaxiao/Car_Order_Add", "company_ID=5&price=4800&price_type=C1&title=C1+class+0&Name=Li&Tel=137&Remake=weekend").Car_Order_Add();
+            var output = new StringWriter();
+            var order = Get(new jiaxiaoController(), "/jiaxiao/Car_Order_Add", "company_ID=5&price=4800&price_type=C1&title=C1+class+0&Name=Li&Tel=137&Remake=weekend", output);
+            order.Car_Order_Add();
+            order.Response.Flush();
 
             Assert.Contains("提交成功", output.ToString());
             using (var db = new Soltato_DB())
@@ -212,7 +184,7 @@ namespace DoMain.Tests
                 db.SaveChanges();
             }
 
-            var page2 = (ViewResult)Request(new xuecheController(), "http://127.0.0.1/xueche/list/2").list("2");
+            var page2 = (ViewResult)Get(new xuecheController(), "/xueche/list/2").list("2");
 
             var courses = ((View_Mode_xueche_Index)page2.Model).Auto_xueche;
             Assert.Equal(new[] { "pinned", "course 0" }, courses.Select(c => c.Title));
@@ -230,13 +202,16 @@ namespace DoMain.Tests
                     create_time = DateTime.Now, top_end_time = DateTime.Now });
                 db.SaveChanges();
             }
-            var zulin = Request(new zulinController(), "http://127.0.0.1/zulin/6/price/1");
+            var zulin = Get(new zulinController(), "/zulin/6/price/1");
 
             zulin.price(6, 1);
 
             Assert.Contains("日租金：200元", (string)zulin.ViewData["brand_list_price"]);
 
-            Request(new zulinController(), "http://127.0.0.1/zulin/add_message", "Company_ID=6&Pid=3&Title=Two+days&User_Name=Wang&Tel=136").add_message();
+            var output = new StringWriter();
+            var post = Get(new zulinController(), "/zulin/add_message", "Company_ID=6&Pid=3&Title=Two+days&User_Name=Wang&Tel=136", output);
+            post.add_message();
+            post.Response.Flush();
 
             Assert.Contains("添加成功", output.ToString());
             using (var db = new Soltato_DB())
