@@ -75,5 +75,116 @@ namespace DoMain.Tests
             Assert.Equal("10.5-18.9万", page.ViewData["car_price"]);
             Assert.Contains("A4L road test", (string)page.ViewData["car_News"]);
         }
+    
+        [Fact]
+        public void A_news_class_lists_its_news_newest_first_fifty_a_page()
+        {
+            int cls = News(Enumerable.Range(1, 51).Select(i => new Auto_News { Item_Name_Chang = "news " + i, If_Post = true, Create_Time = new DateTime(2026, 1, 1).AddHours(i) }).ToArray());
+            Func<int, ViewDataDictionary> page = p => ((ViewResult)Get(new xinwenController(), "/news/list").List("1_" + cls + "_" + p)).ViewData;
+
+            Assert.Equal(51, page(1)["Count"]);
+            string first = (string)page(1)["Table_News_List"], second = (string)page(2)["Table_News_List"];
+            Assert.True(first.IndexOf("news 51") < first.IndexOf("news 50"));
+            Assert.DoesNotContain("news 1<", first);
+            Assert.Contains("news 1<", second);
+            Assert.DoesNotContain("news 2<", second);
+        }
+
+        [Fact]
+        public void A_fixed_page_shows_its_text_from_the_site_settings()
+        {
+            new DoMain.Repository.Rep_Auto_About().Update("Page_About", "<p>about us</p>");
+
+            var about = (ViewResult)Get(new webController(), "/web/about").about();
+
+            Assert.Equal("<p>about us</p>", about.ViewData["Page_About"]);
+            Assert.Equal("汽车网", about.ViewData["Site_Name"]);
+        }
+
+        [Fact]
+        public void Company_search_lists_the_companies_of_the_area_and_type_asked()
+        {
+            using (var db = new Soltato_DB())
+            {
+                foreach (int type in new[] { 5, 6, 7, 10, 11, 12, 13 })
+                    db.Database.ExecuteSqlCommand("insert into Auto_Class(Class_ID, Item_Name, Pid, Type, Rank) values(@p0, @p1, 0, 1, 0)", type, "type " + type);
+                db.Auto_Areas.Add(new Auto_Area { Area_ID = "330202", Name = "Jiangdong", City_ID = "3302", If_Show = true });
+                foreach (var c in new[] { Tuple.Create(1, "330201", 5), Tuple.Create(2, "330202", 5), Tuple.Create(3, "330201", 7) })
+                {
+                    db.Auto_Logins.Add(new Auto_Login { User_ID = c.Item1, User_Name = "c" + c.Item1, Area_ID = c.Item2, User_Type = c.Item3, If_Check = true, Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
+                    db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = c.Item1, Company_Name = "company " + c.Item1, Top_End_Time = DateTime.Now.AddDays(-1) });
+                }
+                db.SaveChanges();
+            }
+
+            var page = (ViewResult)Get(new CompanyController(), "/company").index("330201_5_1");
+
+            var search = (View_Mode_Company_Search)page.Model;
+            Assert.Equal(new[] { "company 1" }, search.Auto_Company_Infos.Select(c => c.Company_Name));
+            Assert.Equal("4S店", search.Company_Type1);
+            Assert.Equal("商家列表 共1条", page.ViewData["allcount"]);
+        }
+    
+        static void Brands()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "Audi", Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "A4L", Pid = 2, Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+        }
+
+        [Fact]
+        public void A_group_buy_sign_up_from_its_page_is_written_and_one_without_a_valid_phone_refused()
+        {
+            Brands();
+            var page = (ViewResult)Get(new tgController(), "/tg/qbaoming/3").qbaoming("3");
+            string form = "CreatePass=" + page.ViewData["CreatePass"] + "&car_ID=3&pid=" + page.ViewData["Pid"] + "&name=Li&qq=&Message=&Payment=full&Area=330201&orderBuyTime=soon&tel=";
+
+            Assert.Contains("添加失败", Send(new Siteserver.Order_server(), "type=tg_add", form));
+            Assert.Contains("\"y\"", Send(new Siteserver.Order_server(), "type=tg_add", form + "13800138000"));
+
+            using (var db = new Soltato_DB())
+            {
+                Auto_I_Tg_BM bm = db.Auto_I_Tg_BMs.Single();
+                Assert.Equal(new object[] { 3, 1, "Li", "13800138000", "330201" }, new object[] { bm.Brand_ID, bm.Pid, bm.Name, bm.Tel, bm.Area_ID });
+            }
+        }
+
+        [Fact]
+        public void An_event_page_shows_its_group_buy_with_the_cars_to_sign_up_for()
+        {
+            Brands();
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Car_Tgs.Add(new Auto_Car_Tg { Tg_Name = "A4L week", Brand_ID = "3,", Begin_Time = DateTime.Now, End_Time = DateTime.Now.AddDays(7), Tg_Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+
+            var topic = (ViewResult)Get(new huodongController(), "/huodong/topic/1").topic("1");
+
+            Assert.Equal("A4L week", ((View_Mode_huodong_topic)topic.Model).Auto_Car_Tg.Tg_Name);
+            Assert.Matches("<option value=\"3\">\\s*A4L\\s*</option>", (string)topic.ViewData["Pid"]);
+            Assert.Equal("A4L week_汽车网", topic.ViewData["title"]);
+        }
+
+        [Fact]
+        public void Special_topics_are_listed_newest_first_twenty_a_page_and_by_template()
+        {
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 1; i <= 21; i++)
+                    db.Auto_Specials.Add(new Auto_Special { Special_Name = "topic " + i, Template_ID = i == 21 ? 2 : 3, Create_Time = new DateTime(2026, 1, i) });
+                db.SaveChanges();
+            }
+            Func<string, View_Model_Zhuan_Ti_list> list = id => (View_Model_Zhuan_Ti_list)((ViewResult)Get(new zhuantiController(), "/zhuanti/list/" + id).list(id)).Model;
+
+            Assert.Equal(20, list("0_1").Auto_Special_list.Count);
+            Assert.Equal("topic 21", list("0_1").Auto_Special_list[0].Special_Name);
+            Assert.Equal(new[] { "topic 1" }, list("0_2").Auto_Special_list.Select(t => t.Special_Name));
+            Assert.Equal(new[] { "topic 21" }, list("2_0").Auto_Special_list.Select(t => t.Special_Name));
+        }
     }
 }
