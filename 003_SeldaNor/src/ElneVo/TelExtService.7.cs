@@ -8,6 +8,7 @@ namespace SeldaNor.ElneVo {
     
     public partial class TelExtService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
+#if TELEXT_EVENTS_REPEATED // these events repeat TelExtService.cs, where they are built
         /// <remarks/>
         public event ZJGetNumber400IVRListCompletedEventHandler ZJGetNumber400IVRListCompleted;
         
@@ -58,6 +59,7 @@ namespace SeldaNor.ElneVo {
         
         /// <remarks/>
         public event ZJAddEnterWorkerGroupCompletedEventHandler ZJAddEnterWorkerGroupCompleted;
+#endif
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("HeaderValue")]

@@ -119,12 +119,12 @@ namespace SeldaNor.ElneVo {
         private void OnZJCreateEnterInfoOperationCompleted(object arg) {
             // When this check fails, the completed call is dropped without notice, including any
             // Error. A failed asynchronous call then leaves no trace.
-            if ((this.eo != null)) {
+            if ((this.ZJCreateEnterInfoCompleted != null)) {
                 // Results has the same layout as the synchronous array: return value, then
                 // strFlag, then strReturnMsg. Error, Cancelled and UserState are passed through
                 // unchanged.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eo(this, new ZJCreateEnterInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJCreateEnterInfoCompleted(this, new ZJCreateEnterInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -224,9 +224,9 @@ namespace SeldaNor.ElneVo {
         /// fails, so an Error in the result is lost.
         /// </summary>
         private void OnZJUpadteEnterInfoOperationCompleted(object arg) {
-            if ((this.ep != null)) {
+            if ((this.ZJUpadteEnterInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ep(this, new ZJUpadteEnterInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJUpadteEnterInfoCompleted(this, new ZJUpadteEnterInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -258,9 +258,9 @@ namespace SeldaNor.ElneVo {
         }
 
         private void OnZJGetEnterAddTionOperationCompleted(object arg) {
-            if ((this.eq != null)) {
+            if ((this.ZJGetEnterAddTionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eq(this, new ZJGetEnterAddTionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJGetEnterAddTionCompleted(this, new ZJGetEnterAddTionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -292,9 +292,9 @@ namespace SeldaNor.ElneVo {
         }
 
         private void OnZJGetEnterAddTion_xmlOperationCompleted(object arg) {
-            if ((this.er != null)) {
+            if ((this.ZJGetEnterAddTion_xmlCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.er(this, new ZJGetEnterAddTion_xmlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJGetEnterAddTion_xmlCompleted(this, new ZJGetEnterAddTion_xmlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -345,9 +345,9 @@ namespace SeldaNor.ElneVo {
         }
 
         private void OnZJUpdateEnterAddTionOperationCompleted(object arg) {
-            if ((this.es != null)) {
+            if ((this.ZJUpdateEnterAddTionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.es(this, new ZJUpdateEnterAddTionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJUpdateEnterAddTionCompleted(this, new ZJUpdateEnterAddTionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -377,9 +377,9 @@ namespace SeldaNor.ElneVo {
         }
 
         private void OnZJDeleteEnterInfoOperationCompleted(object arg) {
-            if ((this.et != null)) {
+            if ((this.ZJDeleteEnterInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.et(this, new ZJDeleteEnterInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJDeleteEnterInfoCompleted(this, new ZJDeleteEnterInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -409,9 +409,9 @@ namespace SeldaNor.ElneVo {
         }
 
         private void OnZJCallBack400NumOperationCompleted(object arg) {
-            if ((this.eu != null)) {
+            if ((this.ZJCallBack400NumCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eu(this, new ZJCallBack400NumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJCallBack400NumCompleted(this, new ZJCallBack400NumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -445,9 +445,9 @@ namespace SeldaNor.ElneVo {
         }
 
         private void OnZJCallBackShortNumOperationCompleted(object arg) {
-            if ((this.ev != null)) {
+            if ((this.ZJCallBackShortNumCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ev(this, new ZJCallBackShortNumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJCallBackShortNumCompleted(this, new ZJCallBackShortNumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -478,9 +478,9 @@ namespace SeldaNor.ElneVo {
         }
 
         private void OnZJGetEnterCallinListOperationCompleted(object arg) {
-            if ((this.ew != null)) {
+            if ((this.ZJGetEnterCallinListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ew(this, new ZJGetEnterCallinListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJGetEnterCallinListCompleted(this, new ZJGetEnterCallinListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -510,9 +510,9 @@ namespace SeldaNor.ElneVo {
         }
 
         private void OnZJGetEnterCallinList_xmlOperationCompleted(object arg) {
-            if ((this.ex != null)) {
+            if ((this.ZJGetEnterCallinList_xmlCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ex(this, new ZJGetEnterCallinList_xmlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJGetEnterCallinList_xmlCompleted(this, new ZJGetEnterCallinList_xmlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -622,9 +622,9 @@ namespace SeldaNor.ElneVo {
         /// handlers.
         /// </summary>
         private void OnZJCreateShortCallinListOperationCompleted(object arg) {
-            if ((this.ey != null)) {
+            if ((this.ZJCreateShortCallinListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ey(this, new ZJCreateShortCallinListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ZJCreateShortCallinListCompleted(this, new ZJCreateShortCallinListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }
