@@ -25,6 +25,8 @@ namespace DomainRoute
             // 主站：/photo/list/1_2、/dealer/5、/car/5/company（方法缺省为 Index）
             routes.MapRoute("Domain_photo", "photo/{action}/{id}", new { controller = "tupian", action = "Index", id = UrlParameter.Optional }, ns);
             routes.MapRoute("Domain_id_action", "{controller}/{id}/{action}", new { action = "Index" }, new { id = Id }, ns);
+            // 手机版新闻列表：/wap/list/5/1/
+            routes.MapRoute("Domain_wap_list", "wap/list/{id}/{page}", new { controller = "wap", action = "list" }, new { id = Id, page = Id }, ns);
 
             if (ConfigurationManager.AppSettings["if_domain"] != "1")
             {

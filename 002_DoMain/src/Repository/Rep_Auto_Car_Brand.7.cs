@@ -288,5 +288,76 @@ namespace DoMain.Repository
         }
 
         #endregion
+
+        #region wap
+
+        /// <summary>
+        /// 二级（厂商）的一级品牌: the brand above maker second_ID, null when either is missing.
+        /// </summary>
+        public Auto_Car_Brand get_first_brand_by_second_pid(int second_ID)
+        {
+            var maker = objDB.Auto_Car_Brands.Where(c => c.Brand_ID == second_ID).FirstOrDefault();
+            return maker == null ? null : objDB.Auto_Car_Brands.Where(c => c.Brand_ID == maker.Pid).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// 一级品牌下所有厂商的车系
+        /// </summary>
+        public List<Auto_Car_Brand> Sele_Brand_Third_brand(int brand_ID)
+        {
+            return Series_Of(brand_ID).OrderBy(c => c.Rank).ToList();
+        }
+
+        /// <summary>
+        /// 推荐的品牌（brand_Type 0）或车系（2）, count of them by Rank.
+        /// </summary>
+        public List<Auto_Car_Brand> sele_by_if_good(int brand_Type, int count)
+        {
+            return objDB.Auto_Car_Brands.Where(c => c.Brand_Type == brand_Type && c.If_Good == 1).OrderBy(c => c.Rank).Take(count).ToList();
+        }
+
+        /// <summary>
+        /// 按名称搜车系, 10 a page by lowest guide price, paixu "0" highest first; count is the total.
+        /// </summary>
+        public List<Auto_Car_Brand> search_by_brand_name(string name, int page, string paixu, out int count)
+        {
+            return Search_Page(objDB.Auto_Car_Brands.Where(c => c.Brand_Type == 2 && c.Brand_Name.Contains(name)), page, paixu, out count);
+        }
+
+        /// <summary>
+        /// 按条件搜车系: brand (0 any), price "min-max" in 万 of the lowest guide price (0 any),
+        /// grade (0 any); order and paging as search_by_brand_name.
+        /// </summary>
+        public List<Auto_Car_Brand> search_by_condition(int brand_ID, string price, string grade, string paixu, int page, out int count)
+        {
+            var query = brand_ID == 0 ? objDB.Auto_Car_Brands.Where(c => c.Brand_Type == 2) : Series_Of(brand_ID);
+            if (price != "0")
+            {
+                string[] prices = price.Split('-');
+                double min = Convert.ToDouble(prices[0]), max = Convert.ToDouble(prices[1]);
+                query = query.Where(c => c.Factory_Min_Price >= min && c.Factory_Min_Price < max);
+            }
+            if (grade != "0")
+            {
+                query = query.Where(c => c.Brand_Grade == grade);
+            }
+            return Search_Page(query, page, paixu, out count);
+        }
+
+        private IQueryable<Auto_Car_Brand> Series_Of(int brand_ID)
+        {
+            var maker_IDs = objDB.Auto_Car_Brands.Where(c => c.Pid == brand_ID).Select(c => c.Brand_ID);
+            return objDB.Auto_Car_Brands.Where(c => c.Brand_Type == 2 && maker_IDs.Contains(c.Pid));
+        }
+
+        private List<Auto_Car_Brand> Search_Page(IQueryable<Auto_Car_Brand> query, int page, string paixu, out int count)
+        {
+            count = query.Count();
+            int skip = page > 1 ? (page - 1) * 10 : 0;
+            var ordered = paixu == "0" ? query.OrderByDescending(c => c.Factory_Min_Price) : query.OrderBy(c => c.Factory_Min_Price);
+            return ordered.ThenBy(c => c.Brand_ID).Skip(skip).Take(10).ToList();
+        }
+
+        #endregion
     }
 }

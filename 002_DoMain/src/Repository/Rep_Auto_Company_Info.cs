@@ -1741,5 +1741,49 @@ namespace DoMain.Repository
             }
             return list;
         }
+
+        #region wap
+        /// <summary>
+        /// 首页置顶商家: count companies whose If_Top is if_top, most viewed first.
+        /// </summary>
+        public List<Auto_Company_Info> Sele_entity_if_top_wap(int count, bool if_top)
+        {
+            return objDB.Auto_Company_Infos.Where(c => c.If_Top == if_top).OrderByDescending(c => c.Views).ThenBy(c => c.User_ID).Take(count).ToList();
+        }
+
+        /// <summary>
+        /// 某公司类型的商家, 10 a page, most viewed first; count is the total.
+        /// </summary>
+        public List<Auto_Company_Info> Sele_entity_User_Type_wap(int page, out int count, int User_Type)
+        {
+            var query = objDB.Auto_Company_Infos.Where(c => objDB.Auto_Logins.Any(l => l.User_ID == c.User_ID && l.User_Type == User_Type));
+            count = query.Count();
+            int skip = page > 1 ? (page - 1) * 10 : 0;
+            return query.OrderByDescending(c => c.Views).ThenBy(c => c.User_ID).Skip(skip).Take(10).ToList();
+        }
+
+        /// <summary>
+        /// 商家经营的品牌 (type 0: the brand above each maker in Brand) or 车系 (1: each series in Car),
+        /// keyed "User_ID_ID", once each.
+        /// </summary>
+        public Dictionary<string, int> sele_company_keys(int type)
+        {
+            Dictionary<string, int> keys = new Dictionary<string, int>();
+            var makers = objDB.Auto_Car_Brands.ToDictionary(c => c.Brand_ID, c => c.Pid);
+            foreach (var info in objDB.Auto_Company_Infos.OrderBy(c => c.User_ID).ToList())
+            {
+                foreach (string s in ((type == 0 ? info.Brand : info.Car) ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    int id = Convert.ToInt32(s);
+                    if (type == 0)
+                    {
+                        if (!makers.TryGetValue(id, out id)) continue;
+                    }
+                    keys[info.User_ID + "_" + id] = id;
+                }
+            }
+            return keys;
+        }
+        #endregion
     }
 }

@@ -123,6 +123,15 @@ namespace DoMain.Repository
             return objDB.Auto_Newss.Count();
         }
 
+        /// <summary>
+        /// A class's news, 30 a page (the wap list's page size), newest first.
+        /// </summary>
+        public List<Auto_News> Sele_Page_By_News_Class_ID(int news_Class_ID, int page)
+        {
+            int skip = page > 1 ? (page - 1) * 30 : 0;
+            return objDB.Auto_Newss.Where(c => c.News_Class_ID == news_Class_ID).OrderByDescending(c => c.Create_Time).ThenByDescending(c => c.News_ID).Skip(skip).Take(30).ToList();
+        }
+
         private Soltato_DB objDB = new Soltato_DB();
     }
 }

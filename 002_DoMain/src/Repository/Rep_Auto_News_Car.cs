@@ -129,5 +129,26 @@ namespace DoMain.Repository
         }
 
         #endregion
+
+        #region wap
+        /// <summary>
+        /// The first car a news item is linked to, null when it has none.
+        /// </summary>
+        public Auto_News_Car get_one(int news_ID)
+        {
+            return objDB.Auto_News_Cars.Where(c => c.News_ID == news_ID).OrderBy(c => c.ID).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// A car's news links of one class (0: all classes), 10 a page, newest first; count is the total.
+        /// </summary>
+        public List<Auto_News_Car> sele_news_page(int news_class_ID, int page, int car_ID, out int count)
+        {
+            var query = objDB.Auto_News_Cars.Where(c => c.Car_ID == car_ID && (news_class_ID == 0 || c.News_Class_ID == news_class_ID));
+            count = query.Count();
+            int skip = page > 1 ? (page - 1) * 10 : 0;
+            return query.OrderByDescending(c => c.Create_Time).ThenByDescending(c => c.ID).Skip(skip).Take(10).ToList();
+        }
+        #endregion
     }
 }

@@ -819,6 +819,14 @@ namespace DoMain.Repository
         {
             return objDB.Auto_Xue_Che_Prices.Where(c => c.Company_ID == company_ID).Count();
         }
+
+        /// <summary>
+        /// A school's prices, all of them, oldest first (the wap school page).
+        /// </summary>
+        public List<Auto_Xue_Che_Price> sele_all_list(int company_ID)
+        {
+            return objDB.Auto_Xue_Che_Prices.Where(c => c.Company_ID == company_ID).OrderBy(c => c.Create_Time).ToList();
+        }
         #endregion
     }
 }

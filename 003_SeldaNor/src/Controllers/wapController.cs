@@ -31,6 +31,7 @@ namespace SeldaNor.Controllers
         private Rep_Auto_Car_Price objprice = new Rep_Auto_Car_Price();
         private Rep_Auto_Photo objphoto = new Rep_Auto_Photo();
         private Rep_Auto_News_Car objcar = new Rep_Auto_News_Car();
+        private Rep_Auto_News_Company objnewscompany = new Rep_Auto_News_Company();
         private Rep_Auto_Class objclass = new Rep_Auto_Class();
         private Rep_Auto_Login objlogin = new Rep_Auto_Login();
         private Rep_Auto_Xue_Che_Price objxuecheprice = new Rep_Auto_Xue_Che_Price();
@@ -449,20 +450,21 @@ namespace SeldaNor.Controllers
             }
             ViewData["hotnews"] = sb.ToString();
 
-            if (entity.Company_ID != 0)
+            var news_company = objnewscompany.Get_Entity(entity.News_ID);
+            if (news_company != null)
             {
-                Auto_Company_Info company_info = objinfo.Sele_entity(entity.Company_ID);
+                Auto_Company_Info company_info = objinfo.Sele_entity(news_company.Company_ID);
                 Auto_News_Car cur_car = objcar.get_one(entity.News_ID);
                 if (cur_car != null)
                 {
                     Auto_Car_Brand cur_brand = objbrand.Get_Entity(cur_car.Car_ID);
                     Auto_Car_Brand pbrand = objbrand.get_first_brand_by_second_pid(cur_brand.Pid);
-                    ViewData["company_info2"] = "<div class=\"vipcon\"><p>商家名称：<span><a href=\"" + site.mSite_Domain + "/wap/vip/" + entity.Company_ID + "/" + "\">" + company_info.Company_Name + "</a></span></p><p>咨询电话：<b class=\"f_red\"><a class=\"news_buy_tel\" href=\"tel:" + company_info.Xiao_Shou_Tel + "\">" + company_info.Xiao_Shou_Tel + "</a></b></p><p>地址：" + company_info.Address + "</p><div class=\"vipbtn\"><a href=\"" + site.mSite_Domain + "/wap/car_ask/" + pbrand.Brand_ID + "_" + cur_car.Car_ID + "_0_" + company_info.User_ID + "/\">在线询价</a><a href=\"" + site.mSite_Domain + "/wap/tg_baoming/0_0_0/\">团购</a></div></div>";
+                    ViewData["company_info2"] = "<div class=\"vipcon\"><p>商家名称：<span><a href=\"" + site.mSite_Domain + "/wap/vip/" + news_company.Company_ID + "/" + "\">" + company_info.Company_Name + "</a></span></p><p>咨询电话：<b class=\"f_red\"><a class=\"news_buy_tel\" href=\"tel:" + company_info.Xiao_Shou_Tel + "\">" + company_info.Xiao_Shou_Tel + "</a></b></p><p>地址：" + company_info.Address + "</p><div class=\"vipbtn\"><a href=\"" + site.mSite_Domain + "/wap/car_ask/" + pbrand.Brand_ID + "_" + cur_car.Car_ID + "_0_" + company_info.User_ID + "/\">在线询价</a><a href=\"" + site.mSite_Domain + "/wap/tg_baoming/0_0_0/\">团购</a></div></div>";
                     ViewData["company_info1"] = "<div class=\"news_buy\"><div class=\"news_buy_4s\"><a href=\"" + site.mSite_Domain + "/wap/vip/" + company_info.User_ID + "/\" target=\"_blank\">" + company_info.Company_Name + "</a></div><div class=\"news_buy_tel\">销售热线：" + company_info.Xiao_Shou_Tel + "</div><div class=\"news_buy_btn\"><a href=\"" + site.mSite_Domain + "/wap/tg_baoming/0_0_0\" class=\"sub\">团购报名</a><a href=\"" + site.mSite_Domain + "/wap/car_ask/" + pbrand.Brand_ID + "_" + cur_car.Car_ID + "_0_" + company_info.User_ID + "/\" class=\"ask\">在线询价</a></div></div>";
                 }
                 else
                 {
-                    ViewData["company_info2"] = "<div class=\"vipcon\"><p>商家名称：<span><a href=\"" + site.mSite_Domain + "/wap/vip/" + entity.Company_ID + "/" + "\">" + company_info.Company_Name + "</a></span></p><p>咨询电话：<b class=\"f_red\"><a class=\"news_buy_tel\" href=\"tel:" + company_info.Xiao_Shou_Tel + "\">" + company_info.Xiao_Shou_Tel + "</a></b></p><p>地址：" + company_info.Address + "</p><div class=\"vipbtn\"><a href=\"" + site.mSite_Domain + "/wap/car_ask/0_0_0_" + company_info.User_ID + "/\">在线询价</a><a href=\"" + site.mSite_Domain + "/wap/tg_baoming/0_0_0\">团购</a></div></div>";
+                    ViewData["company_info2"] = "<div class=\"vipcon\"><p>商家名称：<span><a href=\"" + site.mSite_Domain + "/wap/vip/" + news_company.Company_ID + "/" + "\">" + company_info.Company_Name + "</a></span></p><p>咨询电话：<b class=\"f_red\"><a class=\"news_buy_tel\" href=\"tel:" + company_info.Xiao_Shou_Tel + "\">" + company_info.Xiao_Shou_Tel + "</a></b></p><p>地址：" + company_info.Address + "</p><div class=\"vipbtn\"><a href=\"" + site.mSite_Domain + "/wap/car_ask/0_0_0_" + company_info.User_ID + "/\">在线询价</a><a href=\"" + site.mSite_Domain + "/wap/tg_baoming/0_0_0\">团购</a></div></div>";
                     ViewData["company_info1"] = "<div class=\"news_buy\"><div class=\"news_buy_4s\"><a href=\"" + site.mSite_Domain + "/wap/vip/" + company_info.User_ID + "/\" target=\"_blank\">" + company_info.Company_Name + "</a></div><div class=\"news_buy_tel\">销售热线：" + company_info.Xiao_Shou_Tel + "</div><div class=\"news_buy_btn\"><a href=\"" + site.mSite_Domain + "/wap/tg_baoming/0_0_0\" class=\"sub\">团购报名</a><a href=\"" + site.mSite_Domain + "/wap/car_ask/0_0_0_" + company_info.User_ID + "/\" class=\"ask\">在线询价</a></div></div>";
                 }
             }
@@ -972,7 +974,7 @@ namespace SeldaNor.Controllers
                 if (str != "")
                 {
                     Auto_Car_Brand brd = objbrand.Get_Entity(Convert.ToInt32(str));
-                    var lists = objbrand.Sele_Brand_Pid_By_ID(Convert.ToInt32(str));
+                    var lists = objbrand.Sele_Brand_Third_byID(Convert.ToInt32(str));
                     sb.Append("<ul><h1>" + brd.Brand_Name + "</h1>");
                     foreach (var s in Car_list)
                     {
