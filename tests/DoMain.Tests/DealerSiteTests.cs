@@ -19,7 +19,7 @@ namespace DoMain.Tests
     /// the SMS gateway stand-in at appSettings sms_gateway.</summary>
     public class DealerSiteTests : StandInDatabase
     {
-        static readonly SmsGateway gateway;
+        internal static readonly SmsGateway gateway;
         static DealerSiteTests()
         {
             gateway = new SmsGateway(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sms"), new Uri(ConfigurationManager.AppSettings["sms_gateway"]).Port);
