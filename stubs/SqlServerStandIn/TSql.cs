@@ -26,12 +26,15 @@ namespace SqlServerStandIn
 
         /// <summary>T-SQL to SQLite: last_rows_affected() to changes(), "select top n ..." to "select ... LIMIT n",
         /// SET IDENTITY_INSERT (SQLite takes explicit keys anyway) to a statement that does nothing, no [dbo]. and N''
-        /// prefixes, 'true'/'false' to 1/0, DATEDIFF(dd, ...) and substring to what SQLite has, SCOPE_IDENTITY(),
+        /// prefixes, a batch's statements that follow one another without ';' (an INSERT or UPDATE after a value) parted,
+        /// INSERT without INTO, 'true'/'false' to 1/0, DATEDIFF(dd, ...) and substring to what SQLite has, SCOPE_IDENTITY(),
         /// "if object_id('T') is not null drop table T", "use master", and CREATE TABLE as <see cref="Ddl"/> makes it.</summary>
         public static string Translate(string sql)
         {
             sql = sql.Replace("last_rows_affected()", "changes()").Replace("[dbo].", "");
             sql = Regex.Replace(sql, @"\bset\s+IDENTITY_INSERT\s+\S+\s+(on|off)\b", "; SELECT 0;", I);
+            sql = Regex.Replace(sql, @"(?<=[)'\d])\s+(?=(insert|update)\s)", "; ", I);
+            sql = Regex.Replace(sql, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", I);
             sql = Regex.Replace(sql, @"\bN'", "'");
             sql = Regex.Replace(sql, @"'true'", "1", I);
             sql = Regex.Replace(sql, @"'false'", "0", I);

@@ -10,7 +10,7 @@ namespace data_services_bll
 		/// connection; ac may be null, and when it is not it must belong to conn. Nothing is
 		/// committed or closed here, so the caller owns both.
 		/// </summary>
-		public static void insertnews(DoMain.AutoNews m_AutoNews, SqlConnection conn, SqlTransaction ac)
+		public static void insertnews(AutoNews m_AutoNews, SqlConnection conn, SqlTransaction ac)
         {
 
             // News_ID is written explicitly, so IDENTITY_INSERT is switched on for this batch and
@@ -175,7 +175,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public static void insertnews(DoMain.AutoNews m_AutoNews, string connStr)
+		public static void insertnews(AutoNews m_AutoNews, string connStr)
 		{
             using (SqlConnection conn = new SqlConnection(connStr))
             {
@@ -188,7 +188,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public static string insertnews2(DoMain.AutoNews m_AutoNews, SqlConnection conn, SqlTransaction ac)
+		public static string insertnews2(AutoNews m_AutoNews, SqlConnection conn, SqlTransaction ac)
         {
 
             SqlCommand cmd = new SqlCommand(
@@ -337,7 +337,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public static string insertnews2(DoMain.AutoNews m_AutoNews, string connStr)
+		public static string insertnews2(AutoNews m_AutoNews, string connStr)
 		{
             using (SqlConnection conn = new SqlConnection(connStr))
             {
@@ -350,7 +350,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		///<summary>
 		/// 增加一条数据
 		/// </summary>
-		public static void insert_news_car(DoMain.AutoNewsCar m_AutoNewsCar, SqlConnection conn, SqlTransaction ac)
+		public static void insert_news_car(AutoNewsCar m_AutoNewsCar, SqlConnection conn, SqlTransaction ac)
         {
 
             SqlCommand cmd = new SqlCommand(
@@ -389,7 +389,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public static void insert_news_car(DoMain.AutoNewsCar m_AutoNewsCar, string connStr)
+		public static void insert_news_car(AutoNewsCar m_AutoNewsCar, string connStr)
 		{
             using (SqlConnection conn = new SqlConnection(connStr))
             {
@@ -401,7 +401,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		///<summary>
 		/// 增加一条数据
 		/// </summary>
-		public static void insert_news_Company(DoMain.AutoNewsCompany m_AutoNewsCompany, SqlConnection conn, SqlTransaction ac)
+		public static void insert_news_Company(AutoNewsCompany m_AutoNewsCompany, SqlConnection conn, SqlTransaction ac)
         {
 
             SqlCommand cmd = new SqlCommand(
@@ -430,7 +430,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public static void insert_news_Company(DoMain.AutoNewsCompany m_AutoNewsCompany, string connStr)
+		public static void insert_news_Company(AutoNewsCompany m_AutoNewsCompany, string connStr)
 		{
             using (SqlConnection conn = new SqlConnection(connStr))
             {
@@ -442,7 +442,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		///<summary>
 		/// 增加一条数据
 		/// </summary>
-		public static void insert_news_Main(DoMain.AutoNewsMain m_AutoNewsMain, SqlConnection conn, SqlTransaction ac)
+		public static void insert_news_Main(AutoNewsMain m_AutoNewsMain, SqlConnection conn, SqlTransaction ac)
         {
 
             SqlCommand cmd = new SqlCommand(
@@ -467,7 +467,7 @@ set IDENTITY_INSERT Auto_News off", conn, ac);
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public static void insert_news_Main(DoMain.AutoNewsMain m_AutoNewsMain, string connStr)
+		public static void insert_news_Main(AutoNewsMain m_AutoNewsMain, string connStr)
 		{
             using (SqlConnection conn = new SqlConnection(connStr))
             {

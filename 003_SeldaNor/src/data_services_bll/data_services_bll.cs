@@ -59,4 +59,16 @@ namespace data_services_bll
             set { m_CreateTime = value; }
         }
     }
+    /// <summary>
+    /// Links a news article to a car (Auto_News_Car), with the news class and its parent class and
+    /// the time the link was created.
+    /// </summary>
+    public class AutoNewsCar
+    {
+        public int NewsID { get; set; }
+        public int CarID { get; set; }
+        public int NewsClassID { get; set; }
+        public int NewsClassPid { get; set; }
+        public DateTime CreateTime { get; set; }
+    }
 }

@@ -1,3 +1,12 @@
+if object_id('Auto_Photo_Brand') is not null drop table Auto_Photo_Brand
+GO
+if object_id('Auto_User_Role') is not null drop table Auto_User_Role
+GO
+if object_id('Auto_ip') is not null drop table Auto_ip
+GO
+if object_id('Auto_zulin_price') is not null drop table Auto_zulin_price
+GO
+
 CREATE TABLE [dbo].[Auto_2car](
 	[ID] int IDENTITY(1,1) NOT NULL,
 	[Car_ID] int NOT NULL,

@@ -157,7 +157,7 @@ namespace SeldaNor.install
             try
             {
                 //查找到Car.sql数据
-                string path = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "install\\";
+                string path = HttpContext.Current.Server.MapPath("~/install") + "/";
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
@@ -233,7 +233,7 @@ namespace SeldaNor.install
             try
             {
                 //查找到Car_data.sql数据
-                string path = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "install\\";
+                string path = HttpContext.Current.Server.MapPath("~/install") + "/";
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
@@ -306,7 +306,7 @@ namespace SeldaNor.install
             try
             {
                 //查找到Car.sql数据
-                string path = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "install\\";
+                string path = HttpContext.Current.Server.MapPath("~/install") + "/";
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
@@ -374,7 +374,7 @@ namespace SeldaNor.install
             try
             {
                 //查找到Car_data.sql数据
-                string path = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "install\\";
+                string path = HttpContext.Current.Server.MapPath("~/install") + "/";
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();

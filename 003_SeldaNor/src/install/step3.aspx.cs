@@ -33,7 +33,7 @@ namespace SeldaNor.install
 
 				// Each listed folder must allow creating and deleting a file; every failure adds
 				// to intError, and any error disables the continue button.
-				string[] folderList = "Html,Common,uploadfile,install,news".Split(',');
+				string[] folderList = "html,common,uploadfile,install,news".Split(',');
 				foreach(string folder in folderList)
 				{
 					if(folder != "")
@@ -82,7 +82,7 @@ namespace SeldaNor.install
 		{  
 			try
 			{     
-				string filePath   =   Server.MapPath("~/web.config");   
+				string filePath   =   Server.MapPath("~/Web.config");   
 				if (!File.Exists(filePath))
 				{
 					return false;
@@ -113,13 +113,13 @@ namespace SeldaNor.install
 
 			try
 			{
-				using (FileStream FSO = new FileStream(folderpath+"\\a.txt",FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite))
+				using (FileStream FSO = new FileStream(folderpath+"/a.txt",FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite))
 				{
 					FSO.Close();
 				}
-				if(File.Exists(folderpath+"\\a.txt"))
+				if(File.Exists(folderpath+"/a.txt"))
 				{
-					File.Delete(folderpath+"\\a.txt");
+					File.Delete(folderpath+"/a.txt");
 					return true;
 				}
 				else

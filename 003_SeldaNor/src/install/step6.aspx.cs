@@ -24,7 +24,7 @@ namespace SeldaNor.install
             {
                 string msg = str;
 
-                string file = System.Web.HttpContext.Current.Server.MapPath("~/Web.Config");
+                string file = System.Web.HttpContext.Current.Server.MapPath("~/Web.config");
                 DataSet dsXmlFile = new DataSet();
                 dsXmlFile.ReadXml(file);
                 dsXmlFile.Tables["add"].Rows[0][1] = msg+";";

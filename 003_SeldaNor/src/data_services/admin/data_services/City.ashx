@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="data_services.admin.data_services.City" %>

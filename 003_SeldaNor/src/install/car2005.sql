@@ -1,0 +1,1291 @@
+if object_id('Auto_Photo_Brand') is not null drop table Auto_Photo_Brand
+GO
+if object_id('Auto_User_Role') is not null drop table Auto_User_Role
+GO
+if object_id('Auto_ip') is not null drop table Auto_ip
+GO
+if object_id('Auto_zulin_price') is not null drop table Auto_zulin_price
+GO
+
+CREATE TABLE [dbo].[Auto_2car](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Car_ID] int NOT NULL,
+	[User_ID] int NOT NULL,
+	[Cover_Pic] nvarchar(max) NULL,
+	[Price] float NOT NULL,
+	[Title] nvarchar(max) NULL,
+	[Html_Path] nvarchar(max) NULL,
+	[Che_Pai_Area] nvarchar(max) NULL,
+	[Che_Pai_Date] datetime NOT NULL,
+	[Car_Pai_Liang] int NOT NULL,
+	[Car_Bian_Su] int NOT NULL,
+	[Car_Color] int NOT NULL,
+	[Car_Distance] float NOT NULL,
+	[If_Bao_Yang] bit NOT NULL,
+	[Car_Qulity_ID] int NOT NULL,
+	[Car_describe] nvarchar(max) NULL,
+	[Car_oil] int NOT NULL,
+	[Connect_Person] nvarchar(max) NULL,
+	[Tel] nvarchar(max) NULL,
+	[QQ] nvarchar(max) NULL,
+	[Car_Body] int NOT NULL,
+	[If_ok] bit NOT NULL,
+	[Create_Date] datetime NOT NULL,
+	[If_Post] bit NOT NULL,
+	[Views] int NOT NULL,
+	[Car_Desk] int NOT NULL,
+	[Car_Seat] int NOT NULL,
+	[Pic] nvarchar(max) NULL,
+	[If_Company] bit NOT NULL,
+	[If_attestation] bit NOT NULL,
+	[If_Pin_Gu] bit NOT NULL,
+	[Pin_Gu_Price] float NOT NULL,
+	[Auto_Valer_ID] int NOT NULL,
+	[Sex] bit NOT NULL,
+	[Password] nvarchar(max) NULL,
+	[Address] nvarchar(max) NULL,
+	[Jianzhu] nvarchar(max) NULL,
+	[Brand_Pid] int NOT NULL,
+	[Brand_ID] int NOT NULL,
+	[If_Company_Top] bit NOT NULL,
+	[If_Top] bit NOT NULL,
+	[Begin_Time] datetime NOT NULL,
+	[End_Time] datetime NOT NULL,
+	[If_Good] bit NOT NULL,
+	[If_Pics] bit NOT NULL,
+	[Pin_Gu_State] bit NOT NULL,
+	[Person_Type] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_2car] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_2car_Buy](
+	[Buy_ID] int IDENTITY(1,1) NOT NULL,
+	[User_ID] int NOT NULL,
+	[Title] nvarchar(max) NULL,
+	[Brand_ID] int NOT NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[Price] nvarchar(max) NULL,
+	[Person_Name] nvarchar(max) NULL,
+	[Tel] nvarchar(max) NULL,
+	[Memo] nvarchar(max) NULL,
+	[Days] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[End_Time] datetime NOT NULL,
+	[If_Post] bit NOT NULL,
+	[Views] int NOT NULL,
+ CONSTRAINT [PK_Auto_2car_Buy] PRIMARY KEY CLUSTERED ([Buy_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_About](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Page_About] nvarchar(max) NULL,
+	[Page_Advertising] nvarchar(max) NULL,
+	[Page_Contact] nvarchar(max) NULL,
+	[Page_Certificates] nvarchar(max) NULL,
+	[Page_Copyright] nvarchar(max) NULL,
+	[Page_Huoban] nvarchar(max) NULL,
+	[Page_Jobs] nvarchar(max) NULL,
+	[Page_Joinus] nvarchar(max) NULL,
+	[Page_Payment] nvarchar(max) NULL,
+	[Page_SiteMaps] nvarchar(max) NULL,
+	[Page_Terms] nvarchar(max) NULL,
+	[Page_Service] nvarchar(max) NULL,
+	[Page_BM_huodong] nvarchar(max) NULL,
+	[Page_BM_tishi] nvarchar(max) NULL,
+	[Page_BM_wenti] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_About] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Advertising](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[home_Advertising1] nvarchar(max) NULL,
+	[home_Advertising2] nvarchar(max) NULL,
+	[home_Advertising3] nvarchar(max) NULL,
+	[home_Advertising4] nvarchar(max) NULL,
+	[home_Advertising5] nvarchar(max) NULL,
+	[home_Advertising6] nvarchar(max) NULL,
+	[home_Advertising7] nvarchar(max) NULL,
+	[home_Advertising8] nvarchar(max) NULL,
+	[home_Advertising9] nvarchar(max) NULL,
+	[home_Advertising10] nvarchar(max) NULL,
+	[car_Advertising1] nvarchar(max) NULL,
+	[car_Advertising2] nvarchar(max) NULL,
+	[car_Advertising3] nvarchar(max) NULL,
+	[news_Advertising1] nvarchar(max) NULL,
+	[news_Advertising2] nvarchar(max) NULL,
+	[news_Advertising3] nvarchar(max) NULL,
+	[news_Advertising4] nvarchar(max) NULL,
+	[car2_Advertising1] nvarchar(max) NULL,
+	[car2_Advertising2] nvarchar(max) NULL,
+	[photo_Advertising1] nvarchar(max) NULL,
+	[all_Advertising1] nvarchar(max) NULL,
+	[tg_Advertising1] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Advertising] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_An_Quan](
+	[Car_ID] int NOT NULL,
+	[驾驶座安全气囊] nvarchar(max) NULL,
+	[副驾驶安全气囊] nvarchar(max) NULL,
+	[前排侧气囊] nvarchar(max) NULL,
+	[后排侧气囊] nvarchar(max) NULL,
+	[前排头部气囊] nvarchar(max) NULL,
+	[后排头部气囊] nvarchar(max) NULL,
+	[膝部气囊] nvarchar(max) NULL,
+	[胎压监测装置] nvarchar(max) NULL,
+	[零胎压继续行驶] nvarchar(max) NULL,
+	[安全带未系提示] nvarchar(max) NULL,
+	[ISOFIX儿童座椅接口] nvarchar(max) NULL,
+	[发动机电子防盗] nvarchar(max) NULL,
+	[车内中控锁] nvarchar(max) NULL,
+	[遥控钥匙] nvarchar(max) NULL,
+	[无钥匙启动系统] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_An_Quan] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Area](
+	[Area_ID] nvarchar(128) NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[City_ID] nvarchar(128) NULL,
+	[If_Show] bit NOT NULL,
+	[Rank] int NOT NULL,
+ CONSTRAINT [PK_Auto_Area] PRIMARY KEY CLUSTERED ([Area_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Bian_Su_Xiang](
+	[Car_ID] int NOT NULL,
+	[简称] nvarchar(max) NULL,
+	[挡位个数] nvarchar(max) NULL,
+	[变速箱类型] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Bian_Su_Xiang] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Bo_Li](
+	[Car_ID] int NOT NULL,
+	[前电动车窗] nvarchar(max) NULL,
+	[后电动车窗] nvarchar(max) NULL,
+	[车窗防夹手功能] nvarchar(max) NULL,
+	[防紫外线] nvarchar(max) NULL,
+	[后视镜电动调节] nvarchar(max) NULL,
+	[后视镜加热] nvarchar(max) NULL,
+	[后视镜自动防眩目] nvarchar(max) NULL,
+	[后视镜电动折叠] nvarchar(max) NULL,
+	[后视镜记忆] nvarchar(max) NULL,
+	[后风挡遮阳] nvarchar(max) NULL,
+	[后排侧遮阳帘] nvarchar(max) NULL,
+	[遮阳板化妆镜] nvarchar(max) NULL,
+	[后雨刷] nvarchar(max) NULL,
+	[感应雨刷] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Bo_Li] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Can_Shu](
+	[Car_ID] int NOT NULL,
+	[车型名称] nvarchar(max) NULL,
+	[厂商指导价] float NOT NULL,
+	[级别] nvarchar(max) NULL,
+	[Brand_ID] int NOT NULL,
+	[发动机] nvarchar(max) NULL,
+	[变速箱] nvarchar(max) NULL,
+	[长宽高] nvarchar(max) NULL,
+	[车身结构] nvarchar(max) NULL,
+	[最高车速] nvarchar(max) NULL,
+	[官方加速] nvarchar(max) NULL,
+	[实测加速] nvarchar(max) NULL,
+	[实测制动] nvarchar(max) NULL,
+	[实测油耗] nvarchar(max) NULL,
+	[工信部实测油耗] nvarchar(max) NULL,
+	[整车质保] nvarchar(max) NULL,
+	[Year] int NOT NULL,
+	[If_Make] bit NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[厂商] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Can_Shu] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Cao_Kong](
+	[Car_ID] int NOT NULL,
+	[ABS防抱死] nvarchar(max) NULL,
+	[制动力分配] nvarchar(max) NULL,
+	[刹车辅助] nvarchar(max) NULL,
+	[牵引力控制] nvarchar(max) NULL,
+	[车身稳定控制] nvarchar(max) NULL,
+	[自动驻车] nvarchar(max) NULL,
+	[陡坡缓降] nvarchar(max) NULL,
+	[可变悬挂] nvarchar(max) NULL,
+	[空气悬挂] nvarchar(max) NULL,
+	[可变转向比] nvarchar(max) NULL,
+	[后桥限滑差速器] nvarchar(max) NULL,
+	[中央差速器锁止功能] nvarchar(max) NULL,
+	[前桥限滑差速器] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Cao_Kong] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Car_Brand](
+	[Brand_ID] int NOT NULL,
+	[Brand_Name] nvarchar(max) NULL,
+	[Brand_Pin_Yin] nvarchar(max) NULL,
+	[Pid] int NOT NULL,
+	[Chan_Di] int NOT NULL,
+	[Url] nvarchar(max) NULL,
+	[Brand_Grade] nvarchar(max) NULL,
+	[Brand_Logo_Pic] nvarchar(max) NULL,
+	[Brand_BBS] nvarchar(max) NULL,
+	[IfMake] int NOT NULL,
+	[Max_Price] float NOT NULL,
+	[User_ID] int NOT NULL,
+	[If_Good] int NOT NULL,
+	[Min_Price] float NOT NULL,
+	[Views] int NOT NULL,
+	[Brand_About] nvarchar(max) NULL,
+	[Brand_Type] int NOT NULL,
+	[Rank] int NOT NULL,
+	[Url1] nvarchar(max) NULL,
+	[Url2] nvarchar(max) NULL,
+	[Url3] nvarchar(max) NULL,
+	[Url4] nvarchar(max) NULL,
+	[Url5] nvarchar(max) NULL,
+	[Brand_BBS_Js] nvarchar(max) NULL,
+	[Serverce_Tel] nvarchar(max) NULL,
+	[Factory_Min_Price] float NOT NULL,
+	[Factory_Max_Price] float NOT NULL,
+	[Photo_Count] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_Car_Brand] PRIMARY KEY CLUSTERED ([Brand_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Car_Price](
+	[Price_ID] int IDENTITY(1,1) NOT NULL,
+	[Car_ID] int NOT NULL,
+	[Car_Price] float NOT NULL,
+	[Brand_ID] int NOT NULL,
+	[User_ID] int NOT NULL,
+	[Price_Date] datetime NOT NULL,
+	[Sale_Info] nvarchar(max) NULL,
+	[If_Post] bit NOT NULL,
+	[Dealer_Price] float NOT NULL,
+ CONSTRAINT [PK_Auto_Car_Price] PRIMARY KEY CLUSTERED ([Price_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Car_Tg](
+	[Tg_ID] int IDENTITY(1,1) NOT NULL,
+	[Brand_ID] nvarchar(max) NULL,
+	[User_ID] int NOT NULL,
+	[Count] int NOT NULL,
+	[Tg_Name] nvarchar(max) NULL,
+	[Short_Name] nvarchar(max) NULL,
+	[Begin_Time] datetime NOT NULL,
+	[End_Time] datetime NOT NULL,
+	[Tg_Main] nvarchar(max) NULL,
+	[If_Post] bit NOT NULL,
+	[Last_Count] int NOT NULL,
+	[Tg_Create_Time] datetime NOT NULL,
+	[Pic_Path] nvarchar(max) NULL,
+	[Pic_Path2] nvarchar(max) NULL,
+	[css] nvarchar(max) NULL,
+	[Link_Url] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Car_Tg] PRIMARY KEY CLUSTERED ([Tg_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Car_Tg_BM](
+	[Bao_Min_ID] int IDENTITY(1,1) NOT NULL,
+	[User_ID] int NOT NULL,
+	[Brand_ID] int NOT NULL,
+	[Color_ID] int NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[Sex] int NOT NULL,
+	[Tel] nvarchar(max) NULL,
+	[QQ] nvarchar(max) NULL,
+	[Fu_Kuan_Type] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[Tg_ID] int NOT NULL,
+	[State] int NOT NULL,
+	[Msg] nvarchar(max) NULL,
+	[Work_ID] int NOT NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[City_ID] nvarchar(max) NULL,
+	[Remark] nvarchar(max) NULL,
+	[If_Make] bit NOT NULL,
+	[Pid] int NOT NULL,
+ CONSTRAINT [PK_Auto_Car_Tg_BM] PRIMARY KEY CLUSTERED ([Bao_Min_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Che_Lun](
+	[Car_ID] int NOT NULL,
+	[前制动器类型] nvarchar(max) NULL,
+	[后制动器类型] nvarchar(max) NULL,
+	[驻车制动类型] nvarchar(max) NULL,
+	[前轮胎规格] nvarchar(max) NULL,
+	[后轮胎规格] nvarchar(max) NULL,
+	[备胎规格] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Che_Lun] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Che_Sheng](
+	[Car_ID] int NOT NULL,
+	[长度] nvarchar(max) NULL,
+	[宽度] nvarchar(max) NULL,
+	[高度] nvarchar(max) NULL,
+	[轴距] nvarchar(max) NULL,
+	[前轮距] nvarchar(max) NULL,
+	[后轮距] nvarchar(max) NULL,
+	[最小离地间隙] nvarchar(max) NULL,
+	[整备质量] nvarchar(max) NULL,
+	[车身结构] nvarchar(max) NULL,
+	[车门数] nvarchar(max) NULL,
+	[座位数] nvarchar(max) NULL,
+	[油箱容积] nvarchar(max) NULL,
+	[后排车门开启方式] nvarchar(max) NULL,
+	[最大载重质量] nvarchar(max) NULL,
+	[行李箱容积] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Che_Sheng] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_City](
+	[City_ID] nvarchar(128) NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[Province_ID] nvarchar(128) NULL,
+ CONSTRAINT [PK_Auto_City] PRIMARY KEY CLUSTERED ([City_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Class](
+	[Class_ID] int IDENTITY(1,1) NOT NULL,
+	[Item_Name] nvarchar(max) NULL,
+	[Value] nvarchar(max) NULL,
+	[Pid] int NOT NULL,
+	[Type] int NOT NULL,
+	[Rank] int NOT NULL,
+ CONSTRAINT [PK_Auto_Class] PRIMARY KEY CLUSTERED ([Class_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Client_Info](
+	[Client_ID] int IDENTITY(1,1) NOT NULL,
+	[Compay_ID] int NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[Tel] nvarchar(max) NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[Create_Time] datetime NOT NULL,
+	[QQ] nvarchar(max) NULL,
+	[City_ID] nvarchar(max) NULL,
+	[Car_ID] int NOT NULL,
+	[Bei_Zhu] nvarchar(max) NULL,
+	[Address] nvarchar(max) NULL,
+	[Email] nvarchar(max) NULL,
+	[Profession] nvarchar(max) NULL,
+	[Sex] int NOT NULL,
+ CONSTRAINT [PK_Auto_Client_Info] PRIMARY KEY CLUSTERED ([Client_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Company_HR](
+	[Hr_ID] int IDENTITY(1,1) NOT NULL,
+	[Hr_Name] nvarchar(max) NULL,
+	[Hr_Branch] nvarchar(max) NULL,
+	[Hr_Year] nvarchar(max) NULL,
+	[Hr_Diploma] nvarchar(max) NULL,
+	[Hr_Work] nvarchar(max) NULL,
+	[Hr_No] nvarchar(max) NULL,
+	[User_ID] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[End_Time] datetime NOT NULL,
+	[Begin_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_Company_HR] PRIMARY KEY CLUSTERED ([Hr_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Company_Info](
+	[User_ID] int NOT NULL,
+	[User_Pic_Path] nvarchar(max) NULL,
+	[Company_Name] nvarchar(max) NULL,
+	[Company_Short_Name] nvarchar(max) NULL,
+	[Brand] nvarchar(max) NULL,
+	[Address] nvarchar(max) NULL,
+	[Xiao_Shou_Tel] nvarchar(max) NULL,
+	[Shou_Hou_Tel] nvarchar(max) NULL,
+	[Company_Memo] nvarchar(max) NULL,
+	[Map_x] nvarchar(max) NULL,
+	[Map_y] nvarchar(max) NULL,
+	[Pic_Url1] nvarchar(max) NULL,
+	[Pic_Url1_Path] nvarchar(max) NULL,
+	[Pic_Url2] nvarchar(max) NULL,
+	[Pic_Url2_Path] nvarchar(max) NULL,
+	[Pic_Url3] nvarchar(max) NULL,
+	[Pic_Url3_Path] nvarchar(max) NULL,
+	[Pic_Url4] nvarchar(max) NULL,
+	[Pic_Url4_Path] nvarchar(max) NULL,
+	[Pic_Url5] nvarchar(max) NULL,
+	[Pic_Url5_Path] nvarchar(max) NULL,
+	[Title] nvarchar(max) NULL,
+	[META_Keywords] nvarchar(max) NULL,
+	[META_Description] nvarchar(max) NULL,
+	[Views] int NOT NULL,
+	[Vip_Begin_Time] datetime NOT NULL,
+	[Vip_End_Time] datetime NOT NULL,
+	[Theme_ID] int NOT NULL,
+	[If_400] bit NOT NULL,
+	[Tel_400_1] nvarchar(max) NULL,
+	[Tel_400_2] nvarchar(max) NULL,
+	[EnterNO_400] nvarchar(max) NULL,
+	[Message_Count] int NOT NULL,
+	[If_Top] bit NOT NULL,
+	[Top_Begin_Time] datetime NOT NULL,
+	[Top_End_Time] datetime NOT NULL,
+	[Company_Check] bit NOT NULL,
+	[Tel_Check] bit NOT NULL,
+	[Hr_Tel] nvarchar(max) NULL,
+	[Hr_Email] nvarchar(max) NULL,
+	[Hr_Person] nvarchar(max) NULL,
+	[Car] nvarchar(max) NULL,
+	[Icp] nvarchar(max) NULL,
+	[Logo] nvarchar(max) NULL,
+	[Wei_Bo] nvarchar(max) NULL,
+	[Top_Dns] nvarchar(max) NULL,
+	[Erji_Dns] nvarchar(max) NULL,
+	[If_Open] bit NOT NULL,
+ CONSTRAINT [PK_Auto_Company_Info] PRIMARY KEY CLUSTERED ([User_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Company_Message](
+	[Message_ID] int IDENTITY(1,1) NOT NULL,
+	[Title] nvarchar(max) NULL,
+	[Reply] nvarchar(max) NULL,
+	[Create_Time] datetime NOT NULL,
+	[Reply_Time] datetime NOT NULL,
+	[User_ID] int NOT NULL,
+	[Company_ID] int NOT NULL,
+	[Brand_ID] int NOT NULL,
+	[If_Ok] bit NOT NULL,
+	[IP] nvarchar(max) NULL,
+	[Tel] nvarchar(max) NULL,
+	[User_Name] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Company_Message] PRIMARY KEY CLUSTERED ([Message_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Company_Pic](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Pic_Che_Xing] nvarchar(max) NULL,
+	[User_ID] int NOT NULL,
+	[Pic_Zi_Xun] nvarchar(max) NULL,
+	[Pic_Zi_Xun_X_I] nvarchar(max) NULL,
+	[Pic_Xun_Jia] nvarchar(max) NULL,
+	[Pic_Contect] nvarchar(max) NULL,
+	[Pic_Zhao_Pin] nvarchar(max) NULL,
+	[Pic_Driver] nvarchar(max) NULL,
+	[Pic_Message] nvarchar(max) NULL,
+	[Pic_About] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Company_Pic] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Company_View](
+	[View_ID] int IDENTITY(1,1) NOT NULL,
+	[Company_ID] int NOT NULL,
+	[Views] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_Company_View] PRIMARY KEY CLUSTERED ([View_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Company_Worker](
+	[Worker_ID] int IDENTITY(1,1) NOT NULL,
+	[Worker_Name] nvarchar(max) NULL,
+	[Tel] nvarchar(max) NULL,
+	[Name] nvarchar(max) NULL,
+	[Pic_Path] nvarchar(max) NULL,
+	[Company_ID] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[If_Good] bit NOT NULL,
+ CONSTRAINT [PK_Auto_Company_Worker] PRIMARY KEY CLUSTERED ([Worker_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Controller_Action](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[Is_Controller] bit NOT NULL,
+	[Is_Allowed_None_Roles] bit NOT NULL,
+	[Is_Allowed_All_Roles] bit NOT NULL,
+	[Controller_Name] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Controller_Action] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Controller_Action_Role](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Is_Allowed] bit NOT NULL,
+	[Role_ID] int NOT NULL,
+	[Controller_Action_ID] int NOT NULL,
+ CONSTRAINT [PK_Auto_Controller_Action_Role] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Coupon](
+	[Coupon_ID] int IDENTITY(1,1) NOT NULL,
+	[Coupon_Name] nvarchar(max) NULL,
+	[Coupon_Money] nvarchar(max) NULL,
+	[Compay_ID] nvarchar(max) NULL,
+	[Begin_Time] datetime NOT NULL,
+	[End_Time] datetime NOT NULL,
+	[Count] int NOT NULL,
+	[If_Good] bit NOT NULL,
+	[Create_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_Coupon] PRIMARY KEY CLUSTERED ([Coupon_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Deng_Guang](
+	[Car_ID] int NOT NULL,
+	[氙气大灯] nvarchar(max) NULL,
+	[LED大灯] nvarchar(max) NULL,
+	[日间行车灯] nvarchar(max) NULL,
+	[自动头灯] nvarchar(max) NULL,
+	[转向头灯] nvarchar(max) NULL,
+	[前雾灯] nvarchar(max) NULL,
+	[大灯高度可调] nvarchar(max) NULL,
+	[大灯清洗装置] nvarchar(max) NULL,
+	[车内氛围灯] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Deng_Guang] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Di_Pan](
+	[Car_ID] int NOT NULL,
+	[驱动方式] nvarchar(max) NULL,
+	[前悬挂类型] nvarchar(max) NULL,
+	[后悬挂类型] nvarchar(max) NULL,
+	[助力类型] nvarchar(max) NULL,
+	[车体结构] nvarchar(max) NULL,
+	[四驱形式] nvarchar(max) NULL,
+	[中央差速器结构] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Di_Pan] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Dian_Dong_Ji](
+	[Car_ID] int NOT NULL,
+	[电动机最大功率] nvarchar(max) NULL,
+	[电动机最大扭矩] nvarchar(max) NULL,
+	[电池支持最高续航里程] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Dian_Dong_Ji] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Driver](
+	[Driver_ID] int IDENTITY(1,1) NOT NULL,
+	[Company_ID] int NOT NULL,
+	[Car_ID] int NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[User_ID] int NOT NULL,
+	[Tel] nvarchar(max) NULL,
+	[Driver_Time] nvarchar(max) NULL,
+	[Message] nvarchar(max) NULL,
+	[Create_Time] datetime NOT NULL,
+	[State] int NOT NULL,
+	[Remake] nvarchar(max) NULL,
+	[Sex] int NOT NULL,
+	[Worker_ID] int NOT NULL,
+	[City_ID] nvarchar(max) NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[If_Make] bit NOT NULL,
+	[Pid] int NOT NULL,
+ CONSTRAINT [PK_Auto_Driver] PRIMARY KEY CLUSTERED ([Driver_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Duo_Mei_Ti](
+	[Car_ID] int NOT NULL,
+	[GPS导航系统] nvarchar(max) NULL,
+	[定位互动服务] nvarchar(max) NULL,
+	[中控台彩色大屏] nvarchar(max) NULL,
+	[人机交互系统] nvarchar(max) NULL,
+	[内置硬盘] nvarchar(max) NULL,
+	[蓝牙] nvarchar(max) NULL,
+	[车载电视] nvarchar(max) NULL,
+	[后排液晶屏] nvarchar(max) NULL,
+	[外接音源接口] nvarchar(max) NULL,
+	[CD支持] nvarchar(max) NULL,
+	[扬声器数量] nvarchar(max) NULL,
+	[多媒体系统] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Duo_Mei_Ti] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Fa_Dong_Ji](
+	[Car_ID] int NOT NULL,
+	[发动机型号] nvarchar(max) NULL,
+	[排量] nvarchar(max) NULL,
+	[进气形式] nvarchar(max) NULL,
+	[气缸排列形式] nvarchar(max) NULL,
+	[气缸数] nvarchar(max) NULL,
+	[每缸气门数] nvarchar(max) NULL,
+	[压缩比] nvarchar(max) NULL,
+	[配气机构] nvarchar(max) NULL,
+	[缸径] nvarchar(max) NULL,
+	[行程] nvarchar(max) NULL,
+	[最大马力] nvarchar(max) NULL,
+	[最大功率] nvarchar(max) NULL,
+	[最大功率转速] nvarchar(max) NULL,
+	[最大扭矩] nvarchar(max) NULL,
+	[最大扭矩转速] nvarchar(max) NULL,
+	[发动机特有技术] nvarchar(max) NULL,
+	[燃料形式] nvarchar(max) NULL,
+	[燃油标号] nvarchar(max) NULL,
+	[供油方式] nvarchar(max) NULL,
+	[缸盖材料] nvarchar(max) NULL,
+	[缸体材料] nvarchar(max) NULL,
+	[环保标准] nvarchar(max) NULL,
+	[Pai_Liang] float NOT NULL,
+ CONSTRAINT [PK_Auto_Fa_Dong_Ji] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Friend_Link](
+	[Link_ID] int IDENTITY(1,1) NOT NULL,
+	[Link_Name] nvarchar(max) NULL,
+	[Link_Url] nvarchar(max) NULL,
+	[Rank] int NOT NULL,
+	[Pid] int NOT NULL,
+ CONSTRAINT [PK_Auto_Friend_Link] PRIMARY KEY CLUSTERED ([Link_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Gao_Ke_Ji](
+	[Car_ID] int NOT NULL,
+	[自动泊车入位] nvarchar(max) NULL,
+	[并线辅助] nvarchar(max) NULL,
+	[主动刹车] nvarchar(max) NULL,
+	[整体主动转向系统] nvarchar(max) NULL,
+	[夜视系统] nvarchar(max) NULL,
+	[中控液晶屏分屏显示] nvarchar(max) NULL,
+	[自适应巡航] nvarchar(max) NULL,
+	[全景摄像头] nvarchar(max) NULL,
+	[Color] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Gao_Ke_Ji] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_I_Tg_BM](
+	[BM_ID] int IDENTITY(1,1) NOT NULL,
+	[Brand_ID] int NOT NULL,
+	[Pid] int NOT NULL,
+	[car_name] nvarchar(max) NULL,
+	[Name] nvarchar(max) NULL,
+	[Tel] nvarchar(max) NULL,
+	[QQ] nvarchar(max) NULL,
+	[Message] nvarchar(max) NULL,
+	[Price_Type] nvarchar(max) NULL,
+	[Price] nvarchar(max) NULL,
+	[Ti_Che_Time] nvarchar(max) NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[Create_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_I_Tg_BM] PRIMARY KEY CLUSTERED ([BM_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_I_Tg_Car](
+	[Tg_ID] int IDENTITY(1,1) NOT NULL,
+	[Brand_ID] int NOT NULL,
+	[Count] int NOT NULL,
+	[Rank] int NOT NULL,
+	[Pid2] int NOT NULL,
+	[Pid] int NOT NULL,
+ CONSTRAINT [PK_Auto_I_Tg_Car] PRIMARY KEY CLUSTERED ([Tg_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_ip](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[ipp] nvarchar(max) NULL,
+	[user_ID] int NOT NULL,
+	[create_time] datetime NOT NULL,
+	[user_name] nvarchar(max) NULL,
+	[city_name] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_ip] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Kong_Tiao](
+	[Car_ID] int NOT NULL,
+	[后排独立空调] nvarchar(max) NULL,
+	[后座出风口] nvarchar(max) NULL,
+	[温度分区控制] nvarchar(max) NULL,
+	[空气调节] nvarchar(max) NULL,
+	[车载冰箱] nvarchar(max) NULL,
+	[空调控制方式] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Kong_Tiao] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Login](
+	[User_ID] int NOT NULL,
+	[User_Name] nvarchar(max) NULL,
+	[Pass_Word] nvarchar(max) NULL,
+	[Last_Login_Time] datetime NOT NULL,
+	[If_Vip] bit NOT NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[User_Type] int NOT NULL,
+	[Reg_Time] datetime NOT NULL,
+	[If_Disable] bit NOT NULL,
+	[Active_Value] int NOT NULL,
+	[If_Check] bit NOT NULL,
+	[If_Post] bit NOT NULL,
+	[Count] int NOT NULL,
+ CONSTRAINT [PK_Auto_Login] PRIMARY KEY CLUSTERED ([User_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Nei_Pei_Zhi](
+	[Car_ID] int NOT NULL,
+	[真皮方向盘] nvarchar(max) NULL,
+	[方向盘上下调节] nvarchar(max) NULL,
+	[方向盘前后调节] nvarchar(max) NULL,
+	[方向盘电动调节] nvarchar(max) NULL,
+	[多功能方向盘] nvarchar(max) NULL,
+	[方向盘换挡] nvarchar(max) NULL,
+	[定速巡航] nvarchar(max) NULL,
+	[后驻车雷达] nvarchar(max) NULL,
+	[倒车视频影像] nvarchar(max) NULL,
+	[行车电脑显示屏] nvarchar(max) NULL,
+	[HUD抬头数字显示] nvarchar(max) NULL,
+	[前驻车雷达] nvarchar(max) NULL,
+	[方向盘加热] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Nei_Pei_Zhi] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_News](
+	[News_ID] int IDENTITY(1,1) NOT NULL,
+	[Item_Name_Chang] nvarchar(max) NULL,
+	[Item_Name_Duan] nvarchar(max) NULL,
+	[Item_Color] nvarchar(max) NULL,
+	[Author_Name] nvarchar(max) NULL,
+	[Source_Item] nvarchar(max) NULL,
+	[Link_Url] nvarchar(max) NULL,
+	[If_Post] bit NOT NULL,
+	[If_Good] bit NOT NULL,
+	[Views] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[Pic_Path] nvarchar(max) NULL,
+	[News_Class_ID] int NOT NULL,
+	[Zhuan_Ti_ID] nvarchar(max) NULL,
+	[City_ID] nvarchar(max) NULL,
+	[Memo_Sum] nvarchar(max) NULL,
+	[News_Key] nvarchar(max) NULL,
+	[Link] nvarchar(max) NULL,
+	[If_Link] bit NOT NULL,
+	[News_type] nvarchar(max) NULL,
+	[User_ID] int NOT NULL,
+	[If_Gu_Ding] bit NOT NULL,
+	[Rank] int NOT NULL,
+	[News_Class_Pid] int NOT NULL,
+	[Postion_ID] int NOT NULL,
+	[News_Class_Name] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_News] PRIMARY KEY CLUSTERED ([News_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_News_Car](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Car_ID] int NOT NULL,
+	[News_ID] int NOT NULL,
+	[News_Class_ID] int NOT NULL,
+	[News_Class_Pid] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_News_Car] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_News_Class](
+	[News_Class_ID] int IDENTITY(1,1) NOT NULL,
+	[News_Class_Name] nvarchar(max) NULL,
+	[News_Class_Short_Name] nvarchar(max) NULL,
+	[News_Path] nvarchar(max) NULL,
+	[Template_Type] nvarchar(max) NULL,
+	[Title] nvarchar(max) NULL,
+	[META_Keywords] nvarchar(max) NULL,
+	[META_Description] nvarchar(max) NULL,
+	[Pid] int NOT NULL,
+	[Rank] int NOT NULL,
+ CONSTRAINT [PK_Auto_News_Class] PRIMARY KEY CLUSTERED ([News_Class_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_News_Company](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Company_ID] int NOT NULL,
+	[News_ID] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_News_Company] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_News_Main](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[News_ID] int NOT NULL,
+	[News_Html] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_News_Main] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_News_Postion](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[News_ID] int NOT NULL,
+	[Postion_ID] int NOT NULL,
+ CONSTRAINT [PK_Auto_News_Postion] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Order](
+	[Order_ID] int IDENTITY(1,1) NOT NULL,
+	[User_ID] int NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[Order_Time] datetime NOT NULL,
+	[Tel] nvarchar(max) NULL,
+	[State] int NOT NULL,
+	[Company_ID] int NOT NULL,
+	[Message] nvarchar(max) NULL,
+	[Car_ID] int NOT NULL,
+	[Remake] nvarchar(max) NULL,
+	[Brand_ID] int NOT NULL,
+	[Ti_Che_Time] nvarchar(max) NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[City_ID] nvarchar(max) NULL,
+	[Discount_Money] nvarchar(max) NULL,
+	[Worker_ID] int NOT NULL,
+	[If_Make] bit NOT NULL,
+	[Sex] int NOT NULL,
+	[Color_ID] int NOT NULL,
+	[Payment] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Order] PRIMARY KEY CLUSTERED ([Order_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Person](
+	[User_ID] int NOT NULL,
+	[Sex] int NOT NULL,
+	[Email] nvarchar(max) NULL,
+	[Birthday] nvarchar(max) NULL,
+	[Pass_Question] nvarchar(max) NULL,
+	[Pass_Answer] nvarchar(max) NULL,
+	[QQ] nvarchar(max) NULL,
+	[Tel] nvarchar(max) NULL,
+	[Is_Have_Car] bit NOT NULL,
+	[Name] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Person] PRIMARY KEY CLUSTERED ([User_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Photo](
+	[Photo_ID] int IDENTITY(1,1) NOT NULL,
+	[Photo_Name] nvarchar(max) NULL,
+	[Photo_Big_Path] nvarchar(max) NULL,
+	[Create_Time] datetime NOT NULL,
+	[Car_ID] int NOT NULL,
+	[Postion_Type] nvarchar(max) NULL,
+	[Pid] int NOT NULL,
+	[Photo_Small_Path] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Photo] PRIMARY KEY CLUSTERED ([Photo_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Photo_Brand](
+	[id] int IDENTITY(1,1) NOT NULL,
+	[Brand_ID] nvarchar(max) NULL,
+	[update_datetime] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_Photo_Brand] PRIMARY KEY CLUSTERED ([id] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Position](
+	[Position_ID] int IDENTITY(1,1) NOT NULL,
+	[Position_Name] nvarchar(max) NULL,
+	[Position_NO] int NOT NULL,
+	[Is_Position] bit NOT NULL,
+ CONSTRAINT [PK_Auto_Position] PRIMARY KEY CLUSTERED ([Position_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Province](
+	[Province_ID] nvarchar(128) NOT NULL,
+	[Name] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Province] PRIMARY KEY CLUSTERED ([Province_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Role](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[Rank] int NOT NULL,
+	[If_Dele] bit NOT NULL,
+ CONSTRAINT [PK_Auto_Role] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Send](
+	[Send_ID] int IDENTITY(1,1) NOT NULL,
+	[User_ID] int NOT NULL,
+	[BM_ID] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[Remark] nvarchar(max) NULL,
+	[State] int NOT NULL,
+	[Work_ID] int NOT NULL,
+	[If_Make] bit NOT NULL,
+	[Car_ID] int NOT NULL,
+	[BM_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_Send] PRIMARY KEY CLUSTERED ([Send_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Special](
+	[Special_ID] int IDENTITY(1,1) NOT NULL,
+	[Special_Name] nvarchar(max) NULL,
+	[Special_Short_Name] nvarchar(max) NULL,
+	[Special_Pic] nvarchar(max) NULL,
+	[Special_Head_Pic] nvarchar(max) NULL,
+	[Special_Head_Word] nvarchar(max) NULL,
+	[Template_ID] int NOT NULL,
+	[Special_Flv_Path] nvarchar(max) NULL,
+	[Company_ID] nvarchar(max) NULL,
+	[Car_ID] nvarchar(max) NULL,
+	[Pk_Car_ID] nvarchar(max) NULL,
+	[Main_Pic] nvarchar(max) NULL,
+	[Special_Title] nvarchar(max) NULL,
+	[Special_META_Keywords] nvarchar(max) NULL,
+	[Special_META_Description] nvarchar(max) NULL,
+	[Spcial_Ad] nvarchar(max) NULL,
+	[If_Good] bit NOT NULL,
+	[Views] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[User_Name] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Special] PRIMARY KEY CLUSTERED ([Special_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Sys_Config](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Site_Domain] nvarchar(max) NULL,
+	[mSite_Domain] nvarchar(max) NULL,
+	[Site_Name] nvarchar(max) NULL,
+	[Site_Title] nvarchar(max) NULL,
+	[Site_Key_Words] nvarchar(max) NULL,
+	[Site_Description] nvarchar(max) NULL,
+	[Site_Copy_Right] nvarchar(max) NULL,
+	[Site_Address] nvarchar(max) NULL,
+	[Site_QQ] nvarchar(max) NULL,
+	[Site_Tel] nvarchar(max) NULL,
+	[Site_Bbs_Url] nvarchar(max) NULL,
+	[Site_Stat] nvarchar(max) NULL,
+	[Map_x] nvarchar(max) NULL,
+	[Map_y] nvarchar(max) NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[Site_Phone] nvarchar(max) NULL,
+	[Business_Check] bit NOT NULL,
+	[Person_2car_NO] int NOT NULL,
+	[Vister_2car_Check] bit NOT NULL,
+	[Person_2car_Check] bit NOT NULL,
+	[Company_2car_Check] bit NOT NULL,
+	[Email_Password] nvarchar(max) NULL,
+	[If_Domain] bit NOT NULL,
+	[Email_Server] nvarchar(max) NULL,
+	[Email_Port] nvarchar(max) NULL,
+	[Email] nvarchar(max) NULL,
+	[Email_Name] nvarchar(max) NULL,
+	[Pic_Size] int NOT NULL,
+	[Is_Shui_Yin] bit NOT NULL,
+	[Shui_Yin_Type_Wen] bit NOT NULL,
+	[Shui_Yin_Text] nvarchar(max) NULL,
+	[Tou_Min_Du] int NOT NULL,
+	[Site_Bbs_tu_JS] nvarchar(max) NULL,
+	[Site_Bbs_JS] nvarchar(max) NULL,
+	[Is_SMS] bit NOT NULL,
+	[SMS_Type] nvarchar(max) NULL,
+	[SMS_uid] nvarchar(max) NULL,
+	[SMS_pwd] nvarchar(max) NULL,
+	[Is_400] bit NOT NULL,
+	[Site_400] nvarchar(max) NULL,
+	[uid_400] nvarchar(max) NULL,
+	[pwd_400] nvarchar(max) NULL,
+	[Site_Violate_Url] nvarchar(max) NULL,
+	[Top7_2car] int NOT NULL,
+	[Top15_2car] int NOT NULL,
+	[Check_2car] int NOT NULL,
+	[Site_ershou_QQ] nvarchar(max) NULL,
+	[Site_ershou_Tel] nvarchar(max) NULL,
+	[Site_ershou_Brand] nvarchar(max) NULL,
+	[Site_ershou_Brand_ID] nvarchar(max) NULL,
+	[QQ_qun] nvarchar(max) NULL,
+	[QQ_cyh] nvarchar(max) NULL,
+	[Auto_photo_Check] bit NOT NULL,
+	[WEBID_800] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Sys_Config] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Sys_Feedback](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Contents] nvarchar(max) NULL,
+	[Create_Time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_Sys_Feedback] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Sys_Wei_Bo](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[Wei_Hang_Qing] nvarchar(max) NULL,
+	[Wei_Zi_Xun] nvarchar(max) NULL,
+	[Guan_Zhu] nvarchar(max) NULL,
+	[Disuss] nvarchar(max) NULL,
+	[share] nvarchar(max) NULL,
+	[share_right] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Sys_Wei_Bo] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Teacher](
+	[Teacher_ID] int IDENTITY(1,1) NOT NULL,
+	[User_Name] nvarchar(max) NULL,
+	[Pass_Word] nvarchar(max) NULL,
+	[Company_ID] int NOT NULL,
+	[Tel] nvarchar(max) NULL,
+	[Year] int NOT NULL,
+	[If_Post] bit NOT NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[Create_Time] datetime NOT NULL,
+	[Name] nvarchar(max) NULL,
+	[Pic_path] nvarchar(max) NULL,
+	[Last_Time] datetime NOT NULL,
+	[Views] int NOT NULL,
+	[Email] nvarchar(max) NULL,
+	[If_Good] bit NOT NULL,
+ CONSTRAINT [PK_Auto_Teacher] PRIMARY KEY CLUSTERED ([Teacher_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Template_Special](
+	[Template_ID] int IDENTITY(1,1) NOT NULL,
+	[Template_Name] nvarchar(max) NULL,
+	[Template_Path] nvarchar(max) NULL,
+	[Class_ID] int NOT NULL,
+	[Rank] int NOT NULL,
+ CONSTRAINT [PK_Auto_Template_Special] PRIMARY KEY CLUSTERED ([Template_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_User](
+	[User_ID] int IDENTITY(1,1) NOT NULL,
+	[User_Name] nvarchar(max) NULL,
+	[Pass_Word] nvarchar(max) NULL,
+	[Last_IP] nvarchar(max) NULL,
+	[Last_Time] datetime NOT NULL,
+	[Login_Count] int NOT NULL,
+	[Rank] int NOT NULL,
+	[If_Dele] bit NOT NULL,
+	[Role_ID] int NOT NULL,
+ CONSTRAINT [PK_Auto_User] PRIMARY KEY CLUSTERED ([User_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_User_Company_Theme](
+	[Theme_ID] int IDENTITY(1,1) NOT NULL,
+	[Theme_Name] nvarchar(max) NULL,
+	[Theme_Path] nvarchar(max) NULL,
+	[Rank] int NOT NULL,
+	[Pid] int NOT NULL,
+	[Type] int NOT NULL,
+ CONSTRAINT [PK_Auto_User_Company_Theme] PRIMARY KEY CLUSTERED ([Theme_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_User_Role](
+	[ID] int IDENTITY(1,1) NOT NULL,
+	[User_ID] int NOT NULL,
+	[Role_ID] int NOT NULL,
+ CONSTRAINT [PK_Auto_User_Role] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Valuer](
+	[Auto_Valer_ID] int IDENTITY(1,1) NOT NULL,
+	[Tel] nvarchar(max) NULL,
+	[Company_ID] int NOT NULL,
+	[Rank] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[Name] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Valuer] PRIMARY KEY CLUSTERED ([Auto_Valer_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Wai_Pei_Zhi](
+	[Car_ID] int NOT NULL,
+	[电动天窗] nvarchar(max) NULL,
+	[全景天窗] nvarchar(max) NULL,
+	[运动外观套件] nvarchar(max) NULL,
+	[铝合金轮毂] nvarchar(max) NULL,
+	[电动吸合门] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Wai_Pei_Zhi] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Xue_Che_BM](
+	[Bao_Min_ID] int IDENTITY(1,1) NOT NULL,
+	[Price_ID] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[User_ID] int NOT NULL,
+	[User_Name] nvarchar(max) NULL,
+	[Tel] nvarchar(max) NULL,
+	[QQ] nvarchar(max) NULL,
+	[State] int NOT NULL,
+	[Message] nvarchar(max) NULL,
+	[Teacher_ID] int NOT NULL,
+	[Remake] nvarchar(max) NULL,
+	[title] nvarchar(max) NULL,
+	[price] int NOT NULL,
+	[price_type] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Xue_Che_BM] PRIMARY KEY CLUSTERED ([Bao_Min_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Xue_Che_Price](
+	[Price_ID] int IDENTITY(1,1) NOT NULL,
+	[Company_ID] int NOT NULL,
+	[Class_ID] int NOT NULL,
+	[Price] int NOT NULL,
+	[Views] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[Area_ID] nvarchar(max) NULL,
+	[Title] nvarchar(max) NULL,
+	[End_Time] datetime NOT NULL,
+	[Count] int NOT NULL,
+	[If_Good] bit NOT NULL,
+	[Teacher_ID] int NOT NULL,
+	[If_Top] bit NOT NULL,
+	[If_Post] bit NOT NULL,
+	[Memo] nvarchar(max) NULL,
+	[Vip_Begin_Time] datetime NOT NULL,
+	[Vip_End_Time] datetime NOT NULL,
+	[price_type] nvarchar(max) NULL,
+	[pic_path] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Xue_Che_Price] PRIMARY KEY CLUSTERED ([Price_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_zulin_price](
+	[zulin_ID] int IDENTITY(1,1) NOT NULL,
+	[day_price] float NOT NULL,
+	[company_ID] int NOT NULL,
+	[pid] int NOT NULL,
+	[brand_ID] int NOT NULL,
+	[create_time] datetime NOT NULL,
+	[brand_name] nvarchar(max) NULL,
+	[week_price] float NOT NULL,
+	[month_price] float NOT NULL,
+	[yajing] float NOT NULL,
+	[baoxianfei] float NOT NULL,
+	[if_top] int NOT NULL,
+	[pic_path] nvarchar(max) NULL,
+	[company_name] nvarchar(max) NULL,
+	[tel] nvarchar(max) NULL,
+	[top_end_time] datetime NOT NULL,
+ CONSTRAINT [PK_Auto_zulin_price] PRIMARY KEY CLUSTERED ([zulin_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Auto_Zuo_Yi](
+	[Car_ID] int NOT NULL,
+	[真皮] nvarchar(max) NULL,
+	[运动座椅] nvarchar(max) NULL,
+	[座椅高低调节] nvarchar(max) NULL,
+	[腰部支撑调节] nvarchar(max) NULL,
+	[肩部支撑调节] nvarchar(max) NULL,
+	[副驾驶座电动调节] nvarchar(max) NULL,
+	[第二排靠背角度调节] nvarchar(max) NULL,
+	[第二排座椅移动] nvarchar(max) NULL,
+	[后排座椅电动调节] nvarchar(max) NULL,
+	[电动座椅记忆] nvarchar(max) NULL,
+	[前排座椅加热] nvarchar(max) NULL,
+	[后排座椅加热] nvarchar(max) NULL,
+	[前排座椅通风] nvarchar(max) NULL,
+	[前排座椅按摩] nvarchar(max) NULL,
+	[第三排座椅] nvarchar(max) NULL,
+	[前座中央扶手] nvarchar(max) NULL,
+	[后座中央扶手] nvarchar(max) NULL,
+	[后排杯架] nvarchar(max) NULL,
+	[电动后备厢] nvarchar(max) NULL,
+	[主驾驶座电动调节] nvarchar(max) NULL,
+	[后排座椅通风] nvarchar(max) NULL,
+	[后排座椅按摩] nvarchar(max) NULL,
+	[后排座椅放倒方式] nvarchar(max) NULL,
+ CONSTRAINT [PK_Auto_Zuo_Yi] PRIMARY KEY CLUSTERED ([Car_ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Cai_Ji_Brand](
+	[ID] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[Cai_Type] nvarchar(max) NULL,
+	[Brand_ID] int NOT NULL,
+	[If_execute] bit NOT NULL,
+ CONSTRAINT [PK_Cai_Ji_Brand] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Cai_Ji_Car](
+	[ID] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[Cai_Type] nvarchar(max) NULL,
+	[Car_ID] int NOT NULL,
+	[If_execute] bit NOT NULL,
+ CONSTRAINT [PK_Cai_Ji_Car] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+CREATE TABLE [dbo].[Cai_Ji_Photo](
+	[ID] int NOT NULL,
+	[Create_Time] datetime NOT NULL,
+	[Cai_Type] nvarchar(max) NULL,
+	[Photo_ID] int NOT NULL,
+	[If_execute] bit NOT NULL,
+ CONSTRAINT [PK_Cai_Ji_Photo] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_Sys_Config] ON
+INSERT INTO [dbo].[Auto_Sys_Config] ([ID], [Site_Domain], [mSite_Domain], [Site_Name], [Site_Title], [Site_Key_Words], [Site_Description], [Site_Copy_Right], [Site_Address], [Site_QQ], [Site_Tel], [Site_Bbs_Url], [Site_Stat], [Map_x], [Map_y], [Area_ID], [Site_Phone], [Business_Check], [Person_2car_NO], [Vister_2car_Check], [Person_2car_Check], [Company_2car_Check], [Email_Password], [If_Domain], [Email_Server], [Email_Port], [Email], [Email_Name], [Pic_Size], [Is_Shui_Yin], [Shui_Yin_Type_Wen], [Shui_Yin_Text], [Tou_Min_Du], [Site_Bbs_tu_JS], [Site_Bbs_JS], [Is_SMS], [SMS_Type], [SMS_uid], [SMS_pwd], [Is_400], [Site_400], [uid_400], [pwd_400], [Site_Violate_Url], [Top7_2car], [Top15_2car], [Check_2car], [Site_ershou_QQ], [Site_ershou_Tel], [Site_ershou_Brand], [Site_ershou_Brand_ID], [QQ_qun], [QQ_cyh], [Auto_photo_Check], [WEBID_800])
+VALUES (1, N'http://localhost', N'http://localhost', N'汽车网', N'汽车网', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', 0, 10, 0, 0, 0, N'', 0, N'', N'', N'', N'', 500, 0, 0, N'', 50, N'', N'', 0, N'', N'', N'', 0, N'', N'', N'', N'', 7, 15, 0, N'', N'', N'', N'', N'', N'', 0, N'')
+SET IDENTITY_INSERT [dbo].[Auto_Sys_Config] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_Role] ON
+INSERT INTO [dbo].[Auto_Role] ([ID], [Name], [Rank], [If_Dele]) VALUES (1, N'超级管理员', 0, 0)
+SET IDENTITY_INSERT [dbo].[Auto_Role] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_About] ON
+INSERT INTO [dbo].[Auto_About] ([ID], [Page_About], [Page_Advertising], [Page_Contact], [Page_Certificates], [Page_Copyright], [Page_Huoban], [Page_Jobs], [Page_Joinus], [Page_Payment], [Page_SiteMaps], [Page_Terms], [Page_Service], [Page_BM_huodong], [Page_BM_tishi], [Page_BM_wenti]) VALUES (1, N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'')
+SET IDENTITY_INSERT [dbo].[Auto_About] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_Sys_Wei_Bo] ON
+INSERT INTO [dbo].[Auto_Sys_Wei_Bo] ([ID], [Wei_Hang_Qing], [Wei_Zi_Xun], [Guan_Zhu], [Disuss], [share], [share_right]) VALUES (1, N'', N'', N'', N'', N'', N'')
+SET IDENTITY_INSERT [dbo].[Auto_Sys_Wei_Bo] OFF
+GO
