@@ -1,0 +1,119 @@
+using System.Configuration;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using data_services.admin.data_services;
+using DoMain.DB_Context;
+using DoMain.Models;
+using SeldaNor.install;
+using SeldaNor.Server.Serverce;
+using SeldaNor.update;
+using Xunit;
+
+namespace DoMain.Tests
+{
+    /// <summary>The installer (install_datainfo with the session that step4 fills), the updater, the area lists and the
+    /// admin's SQL handler, on the stand-in's TDS side.</summary>
+    public class InstallerTests : StandInDatabase
+    {
+        static readonly SqlConnectionStringBuilder Efctp = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["EFCTP"].ConnectionString);
+        static readonly string OkFile = Path.Combine(WebRoot, "install", "ok.txt");
+
+        void Step4(string password)
+        {
+            Session["sqltype"] = "SQL2008";
+            Session["ifdate"] = "2";
+            Session["txt_server"] = Efctp.DataSource;
+            Session["txt_sql"] = Efctp.InitialCatalog;
+            Session["txt_name"] = Efctp.UserID;
+            Session["password"] = password;
+            Session["txt_InternetName"] = "Star Cars";
+            Session["txt_Url"] = "http://cars.test";
+            Session["txt_admin"] = "boss";
+            Session["pwd"] = "secret9";
+        }
+
+        [Fact]
+        public void Install_makes_the_tables_writes_the_site_and_admin_and_ok_txt_then_runs_no_more()
+        {
+            File.Delete(OkFile);
+            Step4(Efctp.Password);
+            try
+            {
+                Assert.Equal("1", Send(new install_datainfo(), ""));
+                Assert.True(File.Exists(OkFile));
+                using (var db = new Soltato_DB())
+                {
+                    Auto_Sys_Config config = db.Auto_Sys_Configs.Single();
+                    Assert.Equal("Star Cars", config.Site_Name);
+                    Assert.Equal("http://cars.test", config.Site_Domain);
+                    Auto_User admin = db.Auto_Users.Single();
+                    Assert.Equal("boss", admin.User_Name);
+                    Assert.Equal(new Repository.Rep_EncryptPassword().EncryptPassword("secret9", "MD5"), admin.Pass_Word);
+                    Assert.Equal(2, db.Auto_Areas.Count());
+                }
+                Assert.Equal("0", Send(new install_datainfo(), ""));
+                using (var db = new Soltato_DB())
+                    Assert.Equal(1, db.Auto_Users.Count());
+            }
+            finally
+            {
+                File.Delete(OkFile);
+            }
+        }
+
+        [Fact]
+        public void Install_with_a_wrong_database_password_stops_before_dropping_anything()
+        {
+            File.Delete(OkFile);
+            Step4("wrong");
+            Assert.Equal("数据库连接失败", Send(new install_datainfo(), ""));
+            Assert.False(File.Exists(OkFile));
+            using (var db = new Soltato_DB())
+                Assert.Equal("汽车网", db.Auto_Sys_Configs.Single().Site_Name);
+        }
+
+        [Fact]
+        public void Update_adds_the_three_new_actions_and_their_rights_for_each_role_once()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Roles.Add(new Auto_Role { ID = 2, Name = "editor" });
+                db.Auto_Controller_Action_Roles.Add(new Auto_Controller_Action_Role { ID = 1, Role_ID = 1, Controller_Action_ID = 5, Is_Allowed = true });
+                db.SaveChanges();
+            }
+            Assert.Equal("1", Send(new update_datainfo(), ""));
+            Assert.Equal("1", Send(new update_datainfo(), ""));
+            using (var db = new Soltato_DB())
+            {
+                Assert.Equal(new[] { 122, 123, 124 }, db.Auto_Controller_Actions.Select(a => a.ID).OrderBy(id => id).ToArray());
+                var rights = db.Auto_Controller_Action_Roles.Where(r => r.ID > 1).ToList();
+                Assert.Equal(new[] { 122, 123, 124 }, rights.Where(r => r.Role_ID == 1 && r.Is_Allowed).Select(r => r.Controller_Action_ID).OrderBy(id => id).ToArray());
+                Assert.Equal(new[] { 123, 124 }, rights.Where(r => r.Role_ID == 2 && !r.Is_Allowed).Select(r => r.Controller_Action_ID).OrderBy(id => id).ToArray());
+            }
+        }
+
+        [Fact]
+        public void City_list_gives_the_provinces_cities_with_the_default_selected()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Provinces.Add(new Auto_Province { Province_ID = "330000", Name = "Zhejiang" });
+                db.Auto_Citys.Add(new Auto_City { City_ID = "330100", Name = "Hangzhou", Province_ID = "330000" });
+                db.Auto_Citys.Add(new Auto_City { City_ID = "330200", Name = "Ningbo", Province_ID = "330000" });
+                db.Auto_Citys.Add(new Auto_City { City_ID = "310100", Name = "Shanghai", Province_ID = "310000" });
+                db.SaveChanges();
+            }
+            Assert.Equal("<option  value=330100>Hangzhou</option><option selected  value=330200>Ningbo</option>", Send(new City(), "PARENTID=330000&def=330200"));
+            Assert.Equal("", Send(new City(), "PARENTID=440000"));
+        }
+
+        [Fact]
+        public void Tosql_check_connects_with_the_login_given()
+        {
+            string form = "type=check&ip=" + Efctp.DataSource + "&username=" + Efctp.UserID + "&name=" + Efctp.InitialCatalog + "&password=";
+            Assert.Equal("数据库连接成功", Send(new Tosql(), "", form + Efctp.Password));
+            Assert.Equal("数据库连接失败", Send(new Tosql(), "", form + "wrong"));
+        }
+    }
+}
