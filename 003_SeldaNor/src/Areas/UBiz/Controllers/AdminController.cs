@@ -62,7 +62,8 @@ namespace SeldaNor.Areas.UBiz.Controllers
             Auto_Sys_Config m_Config=bll_Config.Sele_Config();
             string Brand_ID = bll_Car.Get_Car_ID(ID);
             ViewData["Memory_Html"] = Main_Html;
-            ViewData["brand_ID"] = ViewData["Pic_Size"] = m_Config.Pic_Size.ToString() + "KB";
+            ViewData["brand_ID"] = Brand_ID;
+            ViewData["Pic_Size"] = m_Config.Pic_Size.ToString() + "KB";
             ViewData["If_Good"] = bll_Position.Sele_Is_Position(m_news.If_Good);
 
             ViewData["brand_list"] = bll_Brand.Sele_brand_list(Brand_ID);

@@ -4,14 +4,9 @@ using System.Web;
 using System.Web.Mvc;
 using DoMain.IRepository;
 using DoMain.Repository;
-using DoMain.Common;
-using My.TextWriter;
 using Unity;
-using DoMain.IBLL;
-using DoMain.BLL;
-using DoMain.ViewMoels;
+using Unity.Injection;
 using DoMain.Models;
-using SeldaNor.Areas.Home.Handler;
 
 namespace SeldaNor.Areas.Udealer.Controllers
 {
