@@ -1,9 +1,5 @@
 using IException;
 using Authorization;
-using DoMain.IConfig;
-using DoMain.Config;
-using DoMain.IServices;
-using DoMain.Service;
 using DoMain.IRepository;
 using DoMain.Repository;
 using Unity;
@@ -15,7 +11,6 @@ using System.Data.SqlClient;
 using System.Web.Mvc;
 using SeldaNor.Controllers;
 using DoMain.Models;
-using SeldaNor.Helper;
 using Newtonsoft.Json;
 using DomainRoute;
 

@@ -281,7 +281,7 @@ namespace SeldaNor.Areas.UErshou.Controllers
             var Rep_Auto_News = my_container.Resolve<Rep_Auto_News>();//调用Rep_Auto_News类
             var Rep_Auto_News_Class = my_container.Resolve<Rep_Auto_News_Class>();//调用IRep_News_Class类
             ViewData["Pid"] = Rep_Auto_News_Class.Sele_Dealer_News_Class(14);
-            ViewData["count"] = Rep_Auto_News.Get_Dealer_News_Count(Convert.ToInt32(Session["User_ID"]));
+            ViewData["count"] = Rep_Auto_News.Get_Dealer_News_Count(Convert.ToInt32(Session["d_User_ID"]));
             return View();
         }
 

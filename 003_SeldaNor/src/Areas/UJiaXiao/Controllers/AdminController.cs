@@ -7,7 +7,6 @@ using Authorization;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
-using DoMain.Helper;
 using Unity;
 
 

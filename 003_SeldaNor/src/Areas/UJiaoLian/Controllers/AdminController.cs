@@ -35,7 +35,7 @@ namespace SeldaNor.Areas.UJiaoLian.Controllers
             IRep_Auto_Teacher db2 = my_container.Resolve<Rep_Auto_Teacher>();
             IRep_Auto_Company_Info db1 = my_container.Resolve<Rep_Auto_Company_Info>();
 
-            Auto_Teacher AT = db2.Get_Entity(Teacher_Id: Teacher_ID);
+            Auto_Teacher AT = db2.Get_Entity(Teacher_ID);
 
             // AT is used without a null check, so a teacher with no record, or no matching
             // company, throws here.

@@ -33,7 +33,7 @@ namespace SeldaNor.Areas.UJiaoLian.Controllers
             my_container.RegisterType<IRep_Auto_Class, Rep_Auto_Class>();
 
             IRep_Auto_Class Rep_Auto_Class = my_container.Resolve<Rep_Auto_Class>();
-            DataTable lession = Rep_Auto_Class.Sele_Auto_Class_List(30);//30 科目
+            var lession = Rep_Auto_Class.Sele_Auto_Class_List(30);//30 科目
             
             ViewData["lession"] = lession;
            

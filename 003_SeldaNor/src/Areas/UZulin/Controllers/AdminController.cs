@@ -52,7 +52,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
             ViewData["brand_ID"] = ViewData["Pic_Size"] = config.Pic_Size.ToString() + "KB";
             ViewData["If_Good"] = obj_position.Sele_Is_Position(model.If_Good);
             ViewData["brand_list"] = obj_login.Sele_brand_list(brand_ID);
-            ViewData["Pid"] = objclass.Sele_zulin_News_Class_Selected(14, model.News_Class_ID);
+            ViewData["Pid"] = objclass.Sele_Dealer_News_Class_Selected(14, model.News_Class_ID);
             return View(model);
         }
 
