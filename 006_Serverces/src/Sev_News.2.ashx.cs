@@ -198,7 +198,7 @@ namespace Serverces
 
                 model.Source_Item = context.Request.Form["source"].ToString();
 
-                string st = GetNoHTMLString(context.Request["Memo_Sum"].ToString());
+                string st = Tools.stripHtml(context.Request["Memo_Sum"].ToString());
                 if (st.Length > 200) {
                     model.Memo_Sum=st.Substring(0, 200);
                 }
@@ -210,7 +210,7 @@ namespace Serverces
                     }
                     else if (context.Request["editorValue"] != null)
                     {
-                        st = GetNoHTMLString(context.Request["editorValue"].ToString());
+                        st = Tools.stripHtml(context.Request["editorValue"].ToString());
                     }
                     else
                     {
@@ -371,7 +371,7 @@ namespace Serverces
                         Link_Url = model.News_ID.ToString();
                         model.Link = "/news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()  + "/" + Link_Url + ".html";
                         syntable1.Update(model);
-                        fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "news\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+"\\";
+                        fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+"/";
                         if (!System.IO.Directory.Exists(fatherdir))
                         {
                             System.IO.Directory.CreateDirectory(fatherdir);
@@ -432,7 +432,7 @@ namespace Serverces
                             model.Link = "/news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + Link_Url + ".html";
                             syntable1.Update(model);
 
-                            fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "news\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+"\\";
+                            fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+"/";
                             if (!System.IO.Directory.Exists(fatherdir))
                             {
                                 System.IO.Directory.CreateDirectory(fatherdir);
@@ -779,7 +779,7 @@ namespace Serverces
                 }
                 else
                 {
-                    model.Memo_Sum = GetNoHTMLString(context.Request["Memo_Sum"].ToString());
+                    model.Memo_Sum = Tools.stripHtml(context.Request["Memo_Sum"].ToString());
                 }
                 if (context.Session["User_ID"] != null)
                 {
@@ -939,12 +939,12 @@ namespace Serverces
                 }
                 else if (context.Request["Memo_Sum"].ToString().Length > 200)
                 {
-                    string st = GetNoHTMLString(context.Request["Memo_Sum"].ToString());
+                    string st = Tools.stripHtml(context.Request["Memo_Sum"].ToString());
                     model.Memo_Sum = st.Substring(0, 200);
                 }
                 else
                 {
-                    model.Memo_Sum = GetNoHTMLString(context.Request["Memo_Sum"].ToString());
+                    model.Memo_Sum = Tools.stripHtml(context.Request["Memo_Sum"].ToString());
                 }
                 if (context.Session["User_ID"] != null)
                 {
@@ -1073,7 +1073,7 @@ namespace Serverces
                         model.Link = "/html/video/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+"/" + News_ID_str + ".html";
                         syntable1.Update(model);
 
-                        string fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\video\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+ "\\";
+                        string fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "html/video/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+ "/";
                         if (!System.IO.Directory.Exists(fatherdir))
                         {
                             System.IO.Directory.CreateDirectory(fatherdir);
@@ -1146,7 +1146,7 @@ namespace Serverces
                 else
                 {
                     model.If_Link = false;
-                    string st = GetNoHTMLString(context.Request["Memo_Sum"].ToString());
+                    string st = Tools.stripHtml(context.Request["Memo_Sum"].ToString());
                     if (st.Length > 200)
                     {
                         model.Memo_Sum = st.Substring(0, 200);
@@ -1155,7 +1155,7 @@ namespace Serverces
                     {
                         if (context.Request["editorValue"] != null)
                         {
-                            st = GetNoHTMLString(context.Request["editorValue"].ToString());
+                            st = Tools.stripHtml(context.Request["editorValue"].ToString());
                         }
                         else
                         {
@@ -1481,7 +1481,7 @@ namespace Serverces
                             model.Link = "/news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + News_ID_str + ".html";
                             syntable1.Update(model);
 
-                            string fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\news\\" + DateTime.Now.Year.ToString() +DateTime.Now.Month.ToString()+ "\\";
+                            string fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "html/news/" + DateTime.Now.Year.ToString() +DateTime.Now.Month.ToString()+ "/";
 
                             if (!System.IO.Directory.Exists(fatherdir))
                             {
@@ -1534,7 +1534,7 @@ namespace Serverces
                                 syntable1.Update(model);
 
 
-                                string fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\news\\" + DateTime.Now.Year.ToString() +DateTime.Now.Month.ToString()+ "\\";
+                                string fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "html/news/" + DateTime.Now.Year.ToString() +DateTime.Now.Month.ToString()+ "/";
                                 if (!System.IO.Directory.Exists(fatherdir))
                                 {
                                     System.IO.Directory.CreateDirectory(fatherdir);
@@ -1927,7 +1927,7 @@ namespace Serverces
                 }
                 else
                 {
-                    model.Memo_Sum = GetNoHTMLString(context.Request["Memo_Sum"].ToString());
+                    model.Memo_Sum = Tools.stripHtml(context.Request["Memo_Sum"].ToString());
                 }
                 if (context.Request["If_Post"].ToString() == "0")
                 {
@@ -2132,12 +2132,12 @@ namespace Serverces
                 }
                 else if (context.Request["Memo_Sum"].ToString().Length > 200)
                 {
-                    string st = GetNoHTMLString(context.Request["Memo_Sum"].ToString());
+                    string st = Tools.stripHtml(context.Request["Memo_Sum"].ToString());
                     model.Memo_Sum = st.Substring(0, 200);
                 }
                 else
                 {
-                    model.Memo_Sum = GetNoHTMLString(context.Request["Memo_Sum"].ToString());
+                    model.Memo_Sum = Tools.stripHtml(context.Request["Memo_Sum"].ToString());
                 }
                 if (context.Request["If_Post"].ToString() == "0")
                 {
@@ -2285,7 +2285,7 @@ namespace Serverces
                             model.Link = "/html/video/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + News_ID_str + ".html";
                             syntable1.Update(model);
 
-                            string fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\video\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+ "\\";
+                            string fatherdir = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "html/video/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString()+ "/";
                             if (!System.IO.Directory.Exists(fatherdir))
                             {
                                 System.IO.Directory.CreateDirectory(fatherdir);

@@ -67,7 +67,7 @@ namespace Serverces
                 Rep_Auto_News.Update(Entity);
 
                 //生成到指定的目录下
-                string path = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\tupian\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "\\";
+                string path = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "html/tupian/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
                 if (!System.IO.Directory.Exists(path))
                 {
                     System.IO.Directory.CreateDirectory(path);
@@ -400,8 +400,8 @@ namespace Serverces
                         + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
                     WebClient myWebClient = new WebClient();
                     //文件路径
-                    string folder = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "uploadfile\\News\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "\\"
-                        + DateTime.Now.Day.ToString() + "\\";
+                    string folder = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "uploadfile/News/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/"
+                        + DateTime.Now.Day.ToString() + "/";
                     if (!System.IO.Directory.Exists(folder))
                     {
                         System.IO.Directory.CreateDirectory(folder);

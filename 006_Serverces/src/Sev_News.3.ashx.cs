@@ -61,7 +61,7 @@ namespace Serverces
                     b = matImg.Groups[2].Value;
                     string strtime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
                     WebClient objWebClient = new WebClient();
-                    string UploadPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "uploadfile\\News\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "\\" + DateTime.Now.Day.ToString() + "\\";
+                    string UploadPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "uploadfile/News/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + DateTime.Now.Day.ToString() + "/";
                     if (!Directory.Exists(UploadPath))
                     {
                         Directory.CreateDirectory(UploadPath);
@@ -216,7 +216,7 @@ namespace Serverces
                     b = matImg.Groups[2].Value;
                     string strtime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
                     WebClient objWebClient = new WebClient();
-                    string UploadPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "uploadfile\\News\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "\\" + DateTime.Now.Day.ToString() + "\\";
+                    string UploadPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "uploadfile/News/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + DateTime.Now.Day.ToString() + "/";
                     if (!Directory.Exists(UploadPath))
                     {
                         Directory.CreateDirectory(UploadPath);
@@ -375,7 +375,7 @@ namespace Serverces
                     string strtime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
                     WebClient objWebClient = new WebClient();
 
-                    string UploadPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "uploadfile\\News\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "\\" + DateTime.Now.Day.ToString() + "\\";
+                    string UploadPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "uploadfile/News/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + DateTime.Now.Day.ToString() + "/";
                     if (!Directory.Exists(UploadPath))
                     {
                         Directory.CreateDirectory(UploadPath);

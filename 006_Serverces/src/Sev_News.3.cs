@@ -66,7 +66,7 @@ namespace Serverces
                     m = match2.Groups[2].Value;
                     string sj = DateTime.Now.Year + "" + DateTime.Now.Month + "" + DateTime.Now.Day + "" + DateTime.Now.Hour + "" + DateTime.Now.Minute + "" + DateTime.Now.Second;
                     System.Net.WebClient wc = new System.Net.WebClient();
-                    string truepath = (System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath)).ToLower() + "uploadfile\\News\\" + DateTime.Now.Year + "" + DateTime.Now.Month + "" + "\\" + DateTime.Now.Day + "" + "\\";
+                    string truepath = (System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath)) + "uploadfile/News/" + DateTime.Now.Year + "" + DateTime.Now.Month + "" + "/" + DateTime.Now.Day + "" + "/";
                     if (!System.IO.Directory.Exists(truepath))
                     {
                         System.IO.Directory.CreateDirectory(truepath);
@@ -170,7 +170,7 @@ namespace Serverces
                     m = match2.Groups[2].Value;
                     string sj = DateTime.Now.Year + "" + DateTime.Now.Month + "" + DateTime.Now.Day + "" + DateTime.Now.Hour + "" + DateTime.Now.Minute + "" + DateTime.Now.Second;
                     System.Net.WebClient wc = new System.Net.WebClient();
-                    string truepath = (System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath)).ToLower() + "uploadfile\\News\\" + DateTime.Now.Year + "" + DateTime.Now.Month + "" + "\\" + DateTime.Now.Day + "" + "\\";
+                    string truepath = (System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath)) + "uploadfile/News/" + DateTime.Now.Year + "" + DateTime.Now.Month + "" + "/" + DateTime.Now.Day + "" + "/";
                     if (!System.IO.Directory.Exists(truepath))
                     {
                         System.IO.Directory.CreateDirectory(truepath);
@@ -351,7 +351,7 @@ namespace Serverces
                     m = match2.Groups[2].Value;
                     string sj = DateTime.Now.Year + "" + DateTime.Now.Month + "" + DateTime.Now.Day + "" + DateTime.Now.Hour + "" + DateTime.Now.Minute + "" + DateTime.Now.Second;
                     System.Net.WebClient wc = new System.Net.WebClient();
-                    string truepath = (System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath)).ToLower() + "uploadfile\\News\\" + DateTime.Now.Year + "" + DateTime.Now.Month + "" + "\\" + DateTime.Now.Day + "" + "\\";
+                    string truepath = (System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath)) + "uploadfile/News/" + DateTime.Now.Year + "" + DateTime.Now.Month + "" + "/" + DateTime.Now.Day + "" + "/";
                     if (!System.IO.Directory.Exists(truepath))
                     {
                         System.IO.Directory.CreateDirectory(truepath);

@@ -81,7 +81,7 @@ namespace Serverces
                     System.Net.WebClient wc = new System.Net.WebClient();
 
 
-                    string filepath = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath).ToLower() + "uploadfile\\News\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "\\" + DateTime.Now.Day.ToString() + "\\";
+                    string filepath = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "uploadfile/News/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + DateTime.Now.Day.ToString() + "/";
                     if (!System.IO.Directory.Exists(filepath))
                     {
                         System.IO.Directory.CreateDirectory(filepath);

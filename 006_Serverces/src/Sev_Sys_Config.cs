@@ -564,7 +564,7 @@ namespace Serverces
                     IRep_Auto_Sys_Config rep_Sys_Config = container.Resolve<Rep_Auto_Sys_Config>();
                     rep_Sys_Config.Sele_Config();
                     String file_Name = rep_Auto_Public.RndNum(8);
-                    String filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + @"data\Backup\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "_" + file_Name + @"\";
+                    String filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + @"data/Backup/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "_" + file_Name + @"/";
 
                     System.IO.Directory.CreateDirectory(filePath);// 创建文件，用来备份  
                     string efctp = rep_Auto_Public.strEFCTP();
@@ -618,7 +618,7 @@ namespace Serverces
                         count_i = 0;
                     }
                     String[] backupFilePath = null;
-                    String filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + @"data\Backup\";
+                    String filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + @"data/Backup/";
                     backupFilePath = Directory.GetFileSystemEntries(filePath);
                     int file_count = backupFilePath.Length;
                     string info = "";
@@ -664,7 +664,7 @@ namespace Serverces
                     container.RegisterType<IRep_Auto_Public, Rep_Auto_Public>();
                     IRep_Auto_Public rep_Auto_Public = container.Resolve<Rep_Auto_Public>();
                     String file_Name = context.Request["filename"].ToString();
-                    String filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + @"data\Backup\" + file_Name + @"\";
+                    String filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + @"data/Backup/" + file_Name + @"/";
                     string efctp = rep_Auto_Public.strEFCTP();
                     string[] s_split = efctp.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                     string Data_Source = s_split[0].ToString();
@@ -688,7 +688,7 @@ namespace Serverces
                 }
                 else if (context.Request["type"].ToString() == "data_backup_delete")
                 {
-                    string filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + @"data\Backup\";
+                    string filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + @"data/Backup/";
                     String delete_file = context.Request["str_ID"].ToString();
                     string[] str_id = delete_file.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     for (int ii = 0; ii < str_id.Length; ii++)
@@ -723,10 +723,10 @@ namespace Serverces
 
         public void RegisterRoutes(RouteCollection routes)
         {
-            //只保留前7个路由
-            for (int i = RouteTable.Routes.Count; i > 7; i--)
+            //只保留前10个路由（8个区域路由和2个忽略路由）
+            for (int i = RouteTable.Routes.Count; i > 10; i--)
             {
-                RouteTable.Routes.RemoveAt(7);
+                RouteTable.Routes.RemoveAt(10);
             }
 
             routes.MapRoute("Default1",
@@ -734,6 +734,9 @@ namespace Serverces
                 new { controller = "xinwen", action = "list", id = UrlParameter.Optional },
                 new[] { "SeldaNor.Controllers" }
             );
+
+            routes.MapRoute("Default17", "tg/{action}/{id}", new { controller = "tg", action = "index", id = UrlParameter.Optional }, new[] { "SeldaNor.Controllers" });
+            routes.MapRoute("Default18", "huodong/{action}/{id}", new { controller = "huodong", action = "index", id = UrlParameter.Optional }, new[] { "SeldaNor.Controllers" });
 
             routes.MapRoute("Default2",
                 "news/company/{id}",
@@ -749,8 +752,6 @@ namespace Serverces
 
             RouteRegister Rr = new RouteRegister();
             Rr.Register_Start(routes);
-
-            routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
 
             routes.MapRoute(
                 "Default4", // Route name
@@ -771,7 +772,7 @@ namespace Serverces
             routes.MapRoute(
             "Default6",
             "{controller}/{id}/{action}",
-            new { controller = "Home", action = "Index", id = "\\d+" },
+            new { controller = "Home", action = "Index", id = "" },
             new[] { "SeldaNor.Controllers" }
             );
         }

@@ -239,7 +239,7 @@ namespace Serverces
                                         New_L[i].Link = "/news/" + DateTime.Now.Year + DateTime.Now.Month + "/" + strnews_id + ".html";
                                         repNews.Update(New_L[i]);
 
-                                        string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\news\\" + DateTime.Now.Year + DateTime.Now.Month + "\\";
+                                        string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "html/news/" + DateTime.Now.Year + DateTime.Now.Month + "/";
                                         if (!Directory.Exists(strPath))
                                         {
                                             Directory.CreateDirectory(strPath);
@@ -304,7 +304,7 @@ namespace Serverces
                                             New_L[i].Link = "/news/" + DateTime.Now.Year + DateTime.Now.Month + "/" + strnews_id + ".html";
                                             repNews.Update(New_L[i]);
 
-                                            string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "news\\" + DateTime.Now.Year + DateTime.Now.Month + "\\";
+                                            string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "news/" + DateTime.Now.Year + DateTime.Now.Month + "/";
                                             if (!Directory.Exists(strPath))
                                             {
                                                 Directory.CreateDirectory(strPath);
@@ -515,7 +515,7 @@ namespace Serverces
                                     New_L[i].Link = "/html/video/" + DateTime.Now.Year + DateTime.Now.Month + "/" + strnews_id + ".html";
                                     repNews.Update(New_L[i]);
 
-                                    string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\video\\" + DateTime.Now.Year + DateTime.Now.Month + "\\";
+                                    string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "html/video/" + DateTime.Now.Year + DateTime.Now.Month + "/";
                                     if (!Directory.Exists(strPath))
                                     {
                                         Directory.CreateDirectory(strPath);
@@ -727,7 +727,7 @@ namespace Serverces
                                     New_L[i].Html_Path = "/html/ershou/" + DateTime.Now.Year + DateTime.Now.Month + "/" + strnews_id + ".html";
                                     repAuto2car.Update_Html_Path(New_L[i]);
 
-                                    string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\ershou\\" + DateTime.Now.Year + DateTime.Now.Month + "\\";
+                                    string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "html/ershou/" + DateTime.Now.Year + DateTime.Now.Month + "/";
                                     if (!Directory.Exists(strPath))
                                     {
                                         Directory.CreateDirectory(strPath);
@@ -782,7 +782,7 @@ namespace Serverces
                                     New_L[i].Html_Path = "/html/ershou/" + DateTime.Now.Year + DateTime.Now.Month + "/" + strnews_id + ".html";
                                     repAuto2car.Update_Html_Path(New_L[i]);
 
-                                    string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\ershou\\" + DateTime.Now.Year + DateTime.Now.Month + "\\";
+                                    string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "html/ershou/" + DateTime.Now.Year + DateTime.Now.Month + "/";
                                     if (!Directory.Exists(strPath))
                                     {
                                         Directory.CreateDirectory(strPath);
@@ -1675,7 +1675,7 @@ namespace Serverces
                 News_E.Link = "/html/tupian/" + DateTime.Now.Year + DateTime.Now.Month + "/" + News_ID_tupian + ".html";
                 rep_Auto_News.Update(News_E);
 
-                string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath).ToLower() + "html\\tupian\\" + DateTime.Now.Year + DateTime.Now.Month + "\\";
+                string strPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "html/tupian/" + DateTime.Now.Year + DateTime.Now.Month + "/";
                 if (!Directory.Exists(strPath))
                 {
                     Directory.CreateDirectory(strPath);

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="Serverces.Sev_Auto_Class" %>
