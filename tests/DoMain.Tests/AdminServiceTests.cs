@@ -1,0 +1,246 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web.Mvc;
+using System.Web.Routing;
+using DoMain.DB_Context;
+using DoMain.Models;
+using DoMain.Repository;
+using Serverces;
+using Xunit;
+
+namespace DoMain.Tests
+{
+    /// <summary>006's admin services (/Server/Serverce/*.ashx), as the admin back end's requests reach them.</summary>
+    public class AdminServiceTests : StandInDatabase
+    {
+        const string Settings = "Email=a@example.com&Email_Name=Site&Email_Password=pw&Email_Port=25&Email_Server=127.0.0.1&Pic_Size=2048&Shui_Yin_Text=Mark" +
+            "&Site_Address=a&Site_Bbs_Url=&Site_Copy_Right=c&Site_Description=d&Site_Domain=http://127.0.0.1:8080&Site_Key_Words=k&Site_Name=Car+Portal" +
+            "&Site_Phone=1&Site_QQ=1&Site_Stat=&Site_Tel=2&Site_Title=t&Map_x=1&Map_y=2&Tou_Min_Du=80&Site_Bbs_tu_JS=&Site_Bbs_JS=&Area=330201&Site_400=" +
+            "&uid_400=&pwd_400=&Site_Violate_Url=&Top7_2car=1&Top15_2car=2&Check_2car=3&Site_ershou_QQ=&Site_ershou_Tel=&QQ_qun=&QQ_cyh=" +
+            "&Person_2car_Check=0&Shui_Yin_Type_Wen=0&Is_Shui_Yin=0&Is_400=1&Auto_photo_Check=1&WEBID_800=";
+        const string NewsList = "pageindex=1&news_type=article&News_Class_ID=&begin_time=&end_time=&itemname=&state=0";
+
+        public AdminServiceTests()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Provinces.Add(new Auto_Province { Province_ID = "330000", Name = "Zhejiang" });
+                db.Auto_Citys.Add(new Auto_City { City_ID = "3302", Name = "Ningbo", Province_ID = "330000" });
+                db.Auto_Areas.Add(new Auto_Area { Area_ID = "330201", Name = "Haishu", City_ID = "3302", If_Show = true });
+                db.Auto_Sys_Configs.Single().Area_ID = "330201";
+                db.SaveChanges();
+            }
+        }
+
+        [Fact]
+        public void An_sms_settings_update_is_read_back_and_sub_domains_need_a_www_address()
+        {
+            Assert.Contains("\"y\"", Send(new Sev_Sys_Config(), "type=Update_SMS", "SMS_uid=site&SMS_pwd=secret&Is_SMS=1&SMS_Type=" + Uri.EscapeDataString("短信通道二")));
+            System.Web.HttpRuntime.Cache.Remove("config");
+            Auto_Sys_Config config = new Rep_Auto_Sys_Config().Sele_Config();
+            Assert.True(config.Is_SMS);
+            Assert.Equal("site", config.SMS_uid);
+            Assert.Equal("短信通道二", config.SMS_Type);
+
+            // The whole settings form (type=Update) then opens the site's Web.config, which a test has not: only its refusals here.
+            Assert.Equal("{\"info\":\"无法启用二级域名\",\"status\":\"n\"}", Send(new Sev_Sys_Config(), "type=Update", Settings + "&If_Domain=0"));
+            Assert.Equal("{\"info\":\"域名不规范\",\"status\":\"n\"}", Send(new Sev_Sys_Config(), "type=Update", Settings.Replace("http://127.0.0.1:8080", "www.a.cn") + "&If_Domain=0"));
+        }
+
+        [Fact]
+        public void Switching_sub_domains_gives_the_route_table_of_a_start()
+        {
+            RouteTable.Routes.Clear();
+            foreach (Type t in typeof(SeldaNor.MvcApplication).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(AreaRegistration))))
+            {
+                var area = (AreaRegistration)Activator.CreateInstance(t);
+                area.RegisterArea(new AreaRegistrationContext(area.AreaName, RouteTable.Routes));
+            }
+            SeldaNor.MvcApplication.RegisterRoutes(RouteTable.Routes);
+            string start = Describe(RouteTable.Routes);
+
+            new Sev_Sys_Config().RegisterRoutes(RouteTable.Routes);
+            Assert.Equal(start, Describe(RouteTable.Routes));
+            RouteTable.Routes.Clear();
+        }
+
+        static string Describe(RouteCollection routes)
+        {
+            return string.Join("\n", routes.Select(r => r is Route route
+                ? route.GetType().Name + " " + route.Url + " " + string.Join(",", route.Defaults ?? new RouteValueDictionary()) + " " + string.Join(",", route.Constraints ?? new RouteValueDictionary())
+                : r.GetType().Name));
+        }
+
+        [Fact]
+        public void A_news_item_is_added_with_its_static_page_edited_posted_and_deleted()
+        {
+            Assert.Contains("\"y\"", Send(new Sev_Auto_News_Class(), "type=Add", "META_Description=d&META_Keywords=k&News_Class_Name=News&News_Class_Short_Name=n&Template_Type=list&Pid=0&Title=t&Rank=1"));
+            Assert.Contains("\"y\"", Send(new Sev_Auto_News_Class(), "type=Add", "META_Description=d&META_Keywords=k&News_Class_Name=Launches&News_Class_Short_Name=l&Template_Type=list&Pid=1&Title=t&Rank=1"));
+            const string item = "Item_Name_Duan=A4L&Link_Url=&Item_Color=&Area=330201&Memo_Sum=&News_Class_ID=2&Zhuan_Ti_ID=&Pic_Path=&News_Key=A4L" +
+                "&Create_Time=&Views=5&If_Good=0&brand_ID=&company_ID=&position_ID=&if_link=0";
+
+            Assert.Equal("{\"info\":\"添加成功\",\"status\":\"y\"}", Send(new Sev_News(), "type=Add",
+                item + "&Item_Name_Chang=A4L+launched&author=Li&source=Site&If_Post=0&editorValue=" + Uri.EscapeDataString("<p>First page</p>_baidu_page_break_tag_<p>Second page</p>")));
+            Auto_News news = Entity();
+            Assert.False(news.If_Post);
+            Assert.Equal("First page Second page", news.Memo_Sum.Replace(" _baidu_page_break_tag_", ""));
+            string page = Path.Combine(WebRoot, news.Link.TrimStart('/').Replace(".html", "_2.html"));
+            Assert.Contains("<h1>A4L launched</h1>", File.ReadAllText(page));
+            Assert.Contains("<p>Second page</p>", File.ReadAllText(page));
+
+            Assert.Contains("\"y\"", Send(new Sev_News(), "type=article_Edit",
+                item + "&News_ID=1&Item_Name_Chang=A4L+on+sale&Author_Name=Zhao&Source_Item=Site&If_Post=0&editorValue=" + Uri.EscapeDataString("<p>Edited</p>")));
+            Assert.Equal("Zhao", Entity().Author_Name);
+            Assert.Contains("<div><p>Edited</p></div>", File.ReadAllText(Path.Combine(WebRoot, news.Link.TrimStart('/'))));
+
+            Send(new Sev_News(), "type=Post", "Str_ID=1&" + NewsList);
+            Assert.True(Entity().If_Post);
+
+            Send(new Sev_News(), "type=News_article_Dele", "News_ID=1&" + NewsList);
+            using (var db = new Soltato_DB())
+            {
+                Assert.Empty(db.Auto_Newss);
+                Assert.Empty(db.Auto_News_Mains);
+            }
+        }
+
+        static Auto_News Entity()
+        {
+            using (var db = new Soltato_DB())
+            {
+                return db.Auto_Newss.Single();
+            }
+        }
+
+        [Fact]
+        public void A_role_and_an_admin_are_added_and_a_role_in_use_or_a_name_that_exists_is_refused()
+        {
+            Assert.Contains("\"y\"", Send(new Sev_Role(), "type=Add", "Name=Editor&Rank=2&quanxian=pingpai"));
+            Assert.Contains("\"y\"", Send(new Sev_Role(), "type=Add_Admin", "role=2&Rank=1&User_Name=editor&Pass_Word=123456"));
+            using (var db = new Soltato_DB())
+            {
+                Auto_User admin = db.Auto_Users.Single();
+                Assert.Equal(2, admin.Role_ID);
+                Assert.Equal("E10ADC3949BA59ABBE56E057F20F883E", admin.Pass_Word);
+                Assert.True(db.Auto_Controller_Action_Roles.Any(r => r.Role_ID == 2));
+            }
+
+            Assert.Equal("该角色名称已经存在！！", Send(new Sev_Role(), "name=Name&param=Editor"));
+            Assert.Equal("该用户名已经存在！！", Send(new Sev_Role(), "name=User_Name&param=editor"));
+            Assert.Equal("y", Send(new Sev_Role(), "name=User_Name&param=other"));
+            Assert.Contains("\"n\"", Send(new Sev_Role(), "type=Dele&ID=2"));
+        }
+
+        [Fact]
+        public void A_registered_dealer_is_approved()
+        {
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 1; i <= 5; i++)
+                {
+                    db.Auto_Classs.Add(new Auto_Class { Item_Name = "type " + i });
+                }
+                db.Auto_Logins.Add(new Auto_Login { User_ID = 1, User_Name = "star", User_Type = 5, Area_ID = "330201", Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
+                db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = 1, Company_Name = "Star 4S" });
+                db.Auto_Persons.Add(new Auto_Person { User_ID = 1, Name = "Li" });
+                db.SaveChanges();
+            }
+            const string waiting = "type=Sele_First&pageindex=1&username=&leixing=0&state=4&area=0&active=0";
+            Assert.Contains("\"Company_Name\":\"Star 4S\"", Send(new Sev_User_Company(), waiting));
+            Assert.Equal("该用户名已经存在！！", Send(new Sev_User_Company(), "name=User_Name&param=star"));
+
+            Assert.Contains("\"y\"", Send(new Sev_User_Company(), "type=Check", "User_ID=1"));
+            Assert.Equal("[{\"pagecount\":\"0\"}]", Send(new Sev_User_Company(), waiting));
+        }
+
+        [Fact]
+        public void A_backup_is_written_found_and_restored()
+        {
+            string backups = Path.Combine(WebRoot, "data", "Backup");
+            if (Directory.Exists(backups))
+            {
+                Directory.Delete(backups, true);
+            }
+            Send(new Sev_Sys_Config(), "type=data_backup_pt");
+            string name = Path.GetFileName(Directory.GetDirectories(backups).Single());
+            Assert.True(File.Exists(Path.Combine(backups, name, "sql_data.bak")));
+            Assert.Equal("[{\"filesname\":\"" + name + "\",\"pagecount\":\"1\",\"count\":\"1\"}]", Send(new Sev_Sys_Config(), "type=data_backup_search&pageindex=1"));
+
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Sys_Configs.Single().Site_Name = "changed";
+                db.SaveChanges();
+            }
+            Assert.Equal("数据库恢复完成", Send(new Sev_Sys_Config(), "type=data_backup_back&filename=" + name));
+            using (var db = new Soltato_DB())
+            {
+                Assert.NotEqual("changed", db.Auto_Sys_Configs.Single().Site_Name);
+            }
+            Assert.Equal("数据库恢复失败", Send(new Sev_Sys_Config(), "type=data_backup_back&filename=none"));
+
+            Send(new Sev_Sys_Config(), "type=data_backup_delete&str_ID=on," + name);
+            Assert.Empty(Directory.GetDirectories(backups));
+        }
+
+        [Fact]
+        public void A_news_page_is_collected_with_its_pictures_stored_and_watermarked()
+        {
+            using (var db = new Soltato_DB())
+            {
+                Auto_Sys_Config config = db.Auto_Sys_Configs.Single();
+                config.Is_Shui_Yin = true;
+                config.Shui_Yin_Type_Wen = true;
+                config.Shui_Yin_Text = "Mark";
+                db.SaveChanges();
+            }
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string site = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            Encoding gb2312 = Encoding.GetEncoding("GB2312");
+            byte[] article = gb2312.GetBytes(gb2312.GetString(File.ReadAllBytes("autohome-article.html")).Replace("http://127.0.0.1:18111/", site));
+            var picture = new MemoryStream();
+            new System.Drawing.Bitmap(120, 80).Save(picture, System.Drawing.Imaging.ImageFormat.Jpeg);
+
+            var listener = new HttpListener();
+            listener.Prefixes.Add(site);
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext c;
+                    try { c = listener.GetContext(); } catch (HttpListenerException) { return; }
+                    byte[] body = c.Request.Url.AbsolutePath.EndsWith(".jpg") ? picture.ToArray() : article;
+                    c.Response.OutputStream.Write(body, 0, body.Length);
+                    c.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                string[] fields = Send(new Sev_News(), "drpurl=" + Uri.EscapeDataString("汽车之家") + "&txturl=" + Uri.EscapeDataString(site + "article.html"))
+                    .Split(new[] { "-||-" }, StringSplitOptions.None);
+                Assert.Equal("全新奥迪A4L正式上市", fields[1]);
+                Assert.Equal("李明", fields[2]);
+                Assert.Equal("汽车之家", fields[4]);
+                Assert.StartsWith("<p>全新奥迪A4L今日上市，售价30.5万元起。</p><p><img src=\"/uploadfile/News/", fields[0]);
+
+                string stored = System.Text.RegularExpressions.Regex.Match(fields[0], "src=\"(/uploadfile/[^\"]+)\"").Groups[1].Value;
+                string marked = Path.Combine(WebRoot, stored.TrimStart('/'));
+                string original = Path.Combine(Path.GetDirectoryName(marked), Path.GetFileName(marked).Substring(1));
+                Assert.StartsWith("0auto", Path.GetFileName(marked));
+                Assert.Equal(picture.ToArray(), File.ReadAllBytes(original));
+                Assert.NotEqual(File.ReadAllBytes(original), File.ReadAllBytes(marked));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+    }
+}
