@@ -1289,3 +1289,8 @@ SET IDENTITY_INSERT [dbo].[Auto_Sys_Wei_Bo] ON
 INSERT INTO [dbo].[Auto_Sys_Wei_Bo] ([ID], [Wei_Hang_Qing], [Wei_Zi_Xun], [Guan_Zhu], [Disuss], [share], [share_right]) VALUES (1, N'', N'', N'', N'', N'', N'')
 SET IDENTITY_INSERT [dbo].[Auto_Sys_Wei_Bo] OFF
 GO
+
+SET IDENTITY_INSERT [dbo].[Auto_Advertising] ON
+INSERT INTO [dbo].[Auto_Advertising] ([ID], [home_Advertising1], [news_Advertising1], [news_Advertising2], [news_Advertising3], [news_Advertising4], [all_Advertising1]) VALUES (1, N'', N'', N'', N'', N'', N'')
+SET IDENTITY_INSERT [dbo].[Auto_Advertising] OFF
+GO

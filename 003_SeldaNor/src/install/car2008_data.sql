@@ -1290,6 +1290,11 @@ INSERT INTO [dbo].[Auto_Sys_Wei_Bo] ([ID], [Wei_Hang_Qing], [Wei_Zi_Xun], [Guan_
 SET IDENTITY_INSERT [dbo].[Auto_Sys_Wei_Bo] OFF
 GO
 
+SET IDENTITY_INSERT [dbo].[Auto_Advertising] ON
+INSERT INTO [dbo].[Auto_Advertising] ([ID], [home_Advertising1], [news_Advertising1], [news_Advertising2], [news_Advertising3], [news_Advertising4], [all_Advertising1]) VALUES (1, N'', N'', N'', N'', N'', N'')
+SET IDENTITY_INSERT [dbo].[Auto_Advertising] OFF
+GO
+
 INSERT INTO [dbo].[Auto_Province] ([Province_ID], [Name]) VALUES (N'330000', N'浙江省')
 INSERT INTO [dbo].[Auto_City] ([City_ID], [Name], [Province_ID]) VALUES (N'330200', N'宁波市', N'330000')
 INSERT INTO [dbo].[Auto_Area] ([Area_ID], [Name], [City_ID], [If_Show], [Rank]) VALUES (N'330203', N'海曙区', N'330200', 1, 1)
