@@ -18,6 +18,7 @@ namespace IisStandIn
         public static void Start()
         {
             HostingEnvironment.RegisterVirtualPathProvider(new CaseInsensitivePathProvider());
+            Recycle.Start();
         }
 
         public override bool FileExists(string virtualPath)
