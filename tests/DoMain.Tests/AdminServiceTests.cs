@@ -27,14 +27,7 @@ namespace DoMain.Tests
 
         public AdminServiceTests()
         {
-            using (var db = new Soltato_DB())
-            {
-                db.Auto_Provinces.Add(new Auto_Province { Province_ID = "330000", Name = "Zhejiang" });
-                db.Auto_Citys.Add(new Auto_City { City_ID = "3302", Name = "Ningbo", Province_ID = "330000" });
-                db.Auto_Areas.Add(new Auto_Area { Area_ID = "330201", Name = "Haishu", City_ID = "3302", If_Show = true });
-                db.Auto_Sys_Configs.Single().Area_ID = "330201";
-                db.SaveChanges();
-            }
+            SiteArea();
         }
 
         [Fact]

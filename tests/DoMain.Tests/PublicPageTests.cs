@@ -16,17 +16,9 @@ namespace DoMain.Tests
     /// <summary>The public pages of issue 12 (news, site pages, company search, tools, group buying, topics).</summary>
     public class PublicPageTests : StandInDatabase
     {
-        /// <summary>The site's area (Auto_Sys_Config.Area_ID), its city and province, as the installer leaves them.</summary>
         public PublicPageTests()
         {
-            using (var db = new Soltato_DB())
-            {
-                db.Auto_Provinces.Add(new Auto_Province { Province_ID = "330000", Name = "Zhejiang" });
-                db.Auto_Citys.Add(new Auto_City { City_ID = "3302", Name = "Ningbo", Province_ID = "330000" });
-                db.Auto_Areas.Add(new Auto_Area { Area_ID = "330201", Name = "Haishu", City_ID = "3302", If_Show = true });
-                db.Auto_Sys_Configs.Single().Area_ID = "330201";
-                db.SaveChanges();
-            }
+            SiteArea();
         }
 
         /// <summary>A news class under a parent class, and news in it; gives the class's id.</summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Configuration;
+using System.Linq;
 using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
@@ -10,6 +11,8 @@ using System.Web.Hosting;
 using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.SessionState;
+using DoMain.DB_Context;
+using DoMain.Models;
 using SqlServerStandIn;
 using Xunit;
 
@@ -47,6 +50,19 @@ namespace DoMain.Tests
             HttpRuntime.Cache.Remove("config");
         }
     
+        /// <summary>The site's area (Auto_Sys_Config.Area_ID), its city and province, as the installer leaves them.</summary>
+        protected static void SiteArea()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Provinces.Add(new Auto_Province { Province_ID = "330000", Name = "Zhejiang" });
+                db.Auto_Citys.Add(new Auto_City { City_ID = "3302", Name = "Ningbo", Province_ID = "330000" });
+                db.Auto_Areas.Add(new Auto_Area { Area_ID = "330201", Name = "Haishu", City_ID = "3302", If_Show = true });
+                db.Auto_Sys_Configs.Single().Area_ID = "330201";
+                db.SaveChanges();
+            }
+        }
+
         /// <summary>This test's session, kept across its requests as the host keeps it across a visitor's.</summary>
         protected readonly SessionStateItemCollection Session = new SessionStateItemCollection();
 
