@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
@@ -55,6 +56,29 @@ namespace DoMain.Tests
                 Assert.Equal("0", Send(new install_datainfo(), ""));
                 using (var db = new Soltato_DB())
                     Assert.Equal(1, db.Auto_Users.Count());
+            }
+            finally
+            {
+                File.Delete(OkFile);
+            }
+        }
+
+        [Fact]
+        public void A_dealer_registered_after_an_install_is_listed_with_its_type()
+        {
+            File.Delete(OkFile);
+            Step4(Efctp.Password);
+            try
+            {
+                Assert.Equal("1", Send(new install_datainfo(), ""));
+                using (var db = new Soltato_DB())
+                {
+                    db.Auto_Logins.Add(new Auto_Login { User_ID = 1, User_Name = "star", User_Type = 5, Area_ID = "330203", Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
+                    db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = 1, Company_Name = "Star 4S", Theme_ID = 4 });
+                    db.Auto_Persons.Add(new Auto_Person { User_ID = 1, Name = "Li" });
+                    db.SaveChanges();
+                }
+                Assert.Contains("\"company_type\":\"4S店\"", Send(new Serverces.Sev_User_Company(), "type=Sele_First&pageindex=1&username=&leixing=0&state=4&area=0&active=0"));
             }
             finally
             {
