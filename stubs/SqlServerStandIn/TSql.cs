@@ -24,11 +24,11 @@ namespace SqlServerStandIn
 
         const RegexOptions I = RegexOptions.IgnoreCase;
 
-        /// <summary>T-SQL to SQLite: last_rows_affected() to changes(), "select top n ..." to "select ... LIMIT n",
+        /// <summary>T-SQL to SQLite: last_rows_affected() to changes(), "select [distinct] top n ..." to "select [distinct] ... LIMIT n",
         /// SET IDENTITY_INSERT (SQLite takes explicit keys anyway) to a statement that does nothing, no [dbo]. and N''
         /// prefixes, a batch's statements that follow one another without ';' (an INSERT or UPDATE after a value) parted,
         /// INSERT without INTO, 'true'/'false' to 1/0, DATEDIFF(dd, ...) and substring to what SQLite has, SCOPE_IDENTITY(),
-        /// "if object_id('T') is not null drop table T", "use master", and CREATE TABLE as <see cref="Ddl"/> makes it.</summary>
+        /// "if object_id('T') is not null drop table T", "use master", date literals as DateTime writes them, and CREATE TABLE as <see cref="Ddl"/> makes it.</summary>
         public static string Translate(string sql)
         {
             sql = sql.Replace("last_rows_affected()", "changes()").Replace("[dbo].", "");
@@ -43,18 +43,22 @@ namespace SqlServerStandIn
             sql = Regex.Replace(sql, @"\bSCOPE_IDENTITY\s*\(\s*\)", "last_insert_rowid()", I);
             sql = Regex.Replace(sql, @"\bif\s+object_id\s*\(\s*'[^']*'\s*\)\s+is\s+not\s+null\s+drop\s+table\s+", "DROP TABLE IF EXISTS ", I);
             sql = Regex.Replace(sql, @"\buse\s+master\b", "", I);
+            // A date literal in the form DateTime.ToString() gives here ('12/13/2025 16:30:00'), which SQL Server converts
+            // when it meets a date column: to the text form that dates are stored in, so that they compare.
+            sql = Regex.Replace(sql, @"'\d{1,2}/\d{1,2}/\d{4} \d{1,2}:\d{2}:\d{2}( [AP]M)?'", d => "'" + DateTime.Parse(d.Value.Trim('\''),
+                CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'");
             if (Regex.IsMatch(sql, @"\bCREATE\s+TABLE\b", I))
                 sql = Ddl(sql);
             Match top;
-            while ((top = Regex.Match(sql, @"\bselect\s+top\s*\(?\s*(\d+)\s*\)?(\s|(?=\*))", I)).Success)
+            while ((top = Regex.Match(sql, @"\bselect\s+(distinct\s+)?top\s*\(?\s*(\d+)\s*\)?(\s|(?=\*))", I)).Success)
             {
                 int end = top.Index + top.Length, depth = 0;
                 for (; end < sql.Length && depth >= 0 && sql[end] != ';'; end++)
                     depth += sql[end] == '(' ? 1 : sql[end] == ')' ? -1 : 0;
                 if (depth < 0)
                     end--;
-                sql = sql.Substring(0, top.Index) + "select " + sql.Substring(top.Index + top.Length, end - top.Index - top.Length)
-                    + " LIMIT " + top.Groups[1].Value + sql.Substring(end);
+                sql = sql.Substring(0, top.Index) + "select " + top.Groups[1].Value + sql.Substring(top.Index + top.Length, end - top.Index - top.Length)
+                    + " LIMIT " + top.Groups[2].Value + sql.Substring(end);
             }
             return sql;
         }

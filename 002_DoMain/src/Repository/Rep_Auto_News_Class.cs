@@ -561,6 +561,22 @@ namespace DoMain.Repository
             return result;
         }
 
+        //标签向导的栏目下拉菜单：pid下的栏目，各带其子栏目
+        public List<SelectListItem> Sele_News_Class_label_By_ID(int pid)
+        {
+            List<SelectListItem> result = new List<SelectListItem>();
+            result.Add(new SelectListItem { Value = "", Text = "请选择新闻分类", Selected = true });
+            foreach (Auto_News_Class c in objDB.Auto_News_Classs.Where(c => c.Pid == pid).OrderBy(c => c.Rank).ToList())
+            {
+                result.Add(new SelectListItem { Value = c.News_Class_ID.ToString(), Text = c.News_Class_Name });
+                foreach (Auto_News_Class c2 in objDB.Auto_News_Classs.Where(x => x.Pid == c.News_Class_ID).OrderBy(x => x.Rank).ToList())
+                {
+                    result.Add(new SelectListItem { Value = c2.News_Class_ID.ToString(), Text = "├ " + c2.News_Class_Name });
+                }
+            }
+            return result;
+        }
+
         //经销商后台根据PID查询栏目 运用于已选择的数据重新加载赋值
         public List<SelectListItem> Sele_Dealer_News_Class_Selected(int pid, int news_class_ID)
         {

@@ -60,13 +60,13 @@ namespace SeldaNor.Areas.Manage.Controllers
                 html = objtemp.Convert_common_Tags("temp_top_nav.html");
                 html += objtemp.Convert_common_Tags("temp_index_daohang.html");
             }
-            using (StreamWriter sw = new StreamWriter(Server.MapPath("~/views/shared/header.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
+            using (StreamWriter sw = new StreamWriter(Server.MapPath("~/Views/Shared/header.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
             {
                 sw.Write(html);
             }
             //Footer
             html = objtemp.Convert_common_Tags("temp_footer.html");
-            using (StreamWriter s = new StreamWriter(Server.MapPath("~/views/shared/footer.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
+            using (StreamWriter s = new StreamWriter(Server.MapPath("~/Views/Shared/footer.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
             {
                 s.Write(html);
             }
@@ -78,7 +78,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             }
             //ershou
             html = objtemp.ConvertTags("temp_ershou.html");
-            using (StreamWriter s3 = new StreamWriter(Server.MapPath("~/views/ershou/index.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
+            using (StreamWriter s3 = new StreamWriter(Server.MapPath("~/Views/ershou/Index.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
             {
                 s3.Write(html);
             }
@@ -274,7 +274,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             template_cur tmp = objtempcur.get_cur("0");
             // File.Delete does nothing when the file is absent. The index entry is still removed,
             // so deleting an already-missing tag succeeds.
-            File.Delete(MapInside("~/template/" + tmp.value + "/tag/", id + ".html"));
+            System.IO.File.Delete(MapInside("~/template/" + tmp.value + "/tag/", id + ".html"));
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(Server.MapPath("~/template/" + tmp.value + "/tag/tag.xml"));
             XmlNode root = xmlDoc.DocumentElement;
@@ -299,7 +299,7 @@ namespace SeldaNor.Areas.Manage.Controllers
         public JsonResult dele_common_template(string id)
         {
             template_cur tmp = objtempcur.get_cur("0");
-            File.Delete(MapInside("~/template/" + tmp.value + "/common/", id + ".html"));
+            System.IO.File.Delete(MapInside("~/template/" + tmp.value + "/common/", id + ".html"));
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(Server.MapPath("~/template/" + tmp.value + "/common/Temp_Com.xml"));
             XmlNode root = xmlDoc.DocumentElement;
@@ -366,7 +366,7 @@ namespace SeldaNor.Areas.Manage.Controllers
         public JsonResult dele_css(string id)
         {
             template_cur tmp = objtempcur.get_cur("0");
-            File.Delete(MapInside("~/template/" + tmp.value + "/css/", id + ".css"));
+            System.IO.File.Delete(MapInside("~/template/" + tmp.value + "/css/", id + ".css"));
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(Server.MapPath("~/template/" + tmp.value + "/css/css.xml"));
             XmlNode root = xmlDoc.DocumentElement;
@@ -598,9 +598,9 @@ namespace SeldaNor.Areas.Manage.Controllers
                 }
             }
             xmlDoc.Save(Server.MapPath("~/template/TempCur.xml"));
-            // Removes the cached "template" entry so later reads pick up the new state values from
-            // the XML.
-            HttpRuntime.Cache.Remove("template");
+            // Removes the current theme that Rep_template_cur.get_cur("0") caches, so later reads pick
+            // up the new state values from the XML.
+            HttpRuntime.Cache.Remove("Rep_template_cur_get_cur_0");
             Server.MapPath("~/common/Process_Bar/Update_Index.htm");
             ttemplate.PageTemplate_s objtemp = new ttemplate.PageTemplate_s();
             //Header
@@ -625,13 +625,13 @@ namespace SeldaNor.Areas.Manage.Controllers
 
             // The generated views are overwritten, not appended, in UTF-8. Any hand edit to these
             // files is lost on each rebuild.
-            using (StreamWriter sw = new StreamWriter(Server.MapPath("~/views/shared/header.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
+            using (StreamWriter sw = new StreamWriter(Server.MapPath("~/Views/Shared/header.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
             {
                 sw.Write(html);
             }
             //Footer
             html = objtemp.Convert_common_Tags("temp_footer.html");
-            using (StreamWriter s = new StreamWriter(Server.MapPath("~/views/shared/footer.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
+            using (StreamWriter s = new StreamWriter(Server.MapPath("~/Views/Shared/footer.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
             {
                 s.Write(html);
             }
@@ -643,7 +643,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             }
             //ershou
             html = objtemp.ConvertTags("temp_ershou.html");
-            using (StreamWriter s3 = new StreamWriter(Server.MapPath("~/views/ershou/index.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
+            using (StreamWriter s3 = new StreamWriter(Server.MapPath("~/Views/ershou/Index.cshtml"), false, System.Text.Encoding.GetEncoding("utf-8")))
             {
                 s3.Write(html);
             }
