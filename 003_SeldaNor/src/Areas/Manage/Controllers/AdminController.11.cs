@@ -7,7 +7,6 @@ using System.IO;
 using Unity;
 using DoMain.IRepository;
 using DoMain.Models;
-using DoMain.ViewModels;
 using System.Web.Security;
 using System.Net.Mail;
 using System.Web.UI;
@@ -19,7 +18,7 @@ using System.Data;
 namespace SeldaNor.Areas.Manage.Controllers
 {
     [UserAuthorize]
-    public class AdminController : Controller
+    public partial class AdminController : Controller
     {
         /// <summary>
         /// Builds one static HTML page per image of a photo news item. The item's image list is a

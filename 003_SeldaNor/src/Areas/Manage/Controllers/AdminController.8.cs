@@ -7,23 +7,20 @@ namespace SeldaNor.Areas.Manage.Controllers
     using DoMain.Models;
     using DoMain.Repository;
     using Unity;
+    using Unity.Injection;
+    using Unity.Resolution;
     using System.Collections.Generic;
-    using SeldaNor.Collect;
     using System.Linq;
     using System.IO;
     using System.Net;
     using System.Text;
     using System.Web;
     using System.Web.Security;
-    using SeldaNor.Common;
-    using SeldaNor.Server_Caiji;
     using System.Threading;
     using System.Xml.XPath;
     using System.Web.Script.Serialization;
     using Newtonsoft.Json;
-    using SeldaNor.Models.JsonModel.BrandInfo;
     using IException;
-    using SeldaNor.Models;
 
 
 
@@ -33,7 +30,6 @@ namespace SeldaNor.Areas.Manage.Controllers
     using System.Web.Mvc;
 
 
-    using SeldaNor.Models.JsonModel.ZhiShangModels;
 
     public partial class AdminController : Controller
     {
@@ -148,7 +144,6 @@ namespace SeldaNor.Areas.Manage.Controllers
             this.myContainer.Resolve<Rep_Auto_Car_Brand>(new ResolverOverride[0]);
             this.myContainer.RegisterType<IRep_Auto_News_Main, Rep_Auto_News_Main>(new InjectionMember[0]);
             IRep_Auto_News_Main main2 = this.myContainer.Resolve<Rep_Auto_News_Main>(new ResolverOverride[0]);
-            Brand_CaijiSoapClient client = new Brand_CaijiSoapClient();
             Auto_Sys_Config config = config2.Sele_Config();
             DateTime now = DateTime.Now;
             DateTime time2 = DateTime.Now;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using DoMain.IRepository;
-using DoMain.Factory;
 using DoMain.Repository;
 using DoMain.Models;
 using System.IO;
@@ -127,13 +126,13 @@ namespace SeldaNor.Areas.Manage.Controllers
                                 // The old file is deleted first because File.AppendText appends;
                                 // without the delete the freshly fetched page would be added after
                                 // the previous copy.
-                                File.Delete(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString() + "/" + arrlink[arrlink.Length - 1].ToString()));
+                                System.IO.File.Delete(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString() + "/" + arrlink[arrlink.Length - 1].ToString()));
                             }
                             else
                             {
                                 Directory.CreateDirectory(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString()));
                             }
-                            StreamWriter SW = File.AppendText(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString() + "/" + arrlink[arrlink.Length - 1].ToString()));
+                            StreamWriter SW = System.IO.File.AppendText(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString() + "/" + arrlink[arrlink.Length - 1].ToString()));
                             SW.WriteLine(HtmlInHtml);
                             SW.Flush();
                             SW.Close();
@@ -171,13 +170,13 @@ namespace SeldaNor.Areas.Manage.Controllers
                             }
                             if (Directory.Exists(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString())))
                             {
-                                File.Delete(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString() + "/" + arrlink[arrlink.Length - 1].ToString()));
+                                System.IO.File.Delete(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString() + "/" + arrlink[arrlink.Length - 1].ToString()));
                             }
                             else
                             {
                                 Directory.CreateDirectory(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString()));
                             }
-                            StreamWriter SW = File.AppendText(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString() + "/" + arrlink[arrlink.Length - 1].ToString()));
+                            StreamWriter SW = System.IO.File.AppendText(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString() + "/" + arrlink[arrlink.Length - 1].ToString()));
                             SW.WriteLine(HtmlInHtml);
                             SW.Flush();
                             SW.Close();
@@ -484,13 +483,13 @@ namespace SeldaNor.Areas.Manage.Controllers
                                     }
                                     if (Directory.Exists(Server.MapPath("/html/video/" + arrlink[arrlink.Length - 2].ToString())))
                                     {
-                                        File.Delete(Server.MapPath("/html/video/" + arrlink[arrlink.Length - 2].ToString() + "/" + FileName));
+                                        System.IO.File.Delete(Server.MapPath("/html/video/" + arrlink[arrlink.Length - 2].ToString() + "/" + FileName));
                                     }
                                     else
                                     {
                                         Directory.CreateDirectory(Server.MapPath("/html/video/" + arrlink[arrlink.Length - 2].ToString()));
                                     }
-                                    StreamWriter SW = File.AppendText(Server.MapPath("/html/video/" + arrlink[arrlink.Length - 2].ToString() + "/" + FileName));
+                                    StreamWriter SW = System.IO.File.AppendText(Server.MapPath("/html/video/" + arrlink[arrlink.Length - 2].ToString() + "/" + FileName));
                                     SW.WriteLine(HtmlInHtml);
                                     SW.Flush();
                                     SW.Close();

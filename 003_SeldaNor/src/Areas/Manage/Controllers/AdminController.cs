@@ -11,7 +11,6 @@ using DoMain;
 using Authorization;
 using IException;
 using System.ServiceModel.Description;
-using SeldaNor.JyWcfServices;
 using System.ServiceModel;
 
 namespace SeldaNor.Areas.Manage.Controllers

@@ -4,8 +4,6 @@ using System.Web.Mvc;
 
 using Unity;
 using Authorization;
-using DoMain.IBLL;
-using DoMain.BLL;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
