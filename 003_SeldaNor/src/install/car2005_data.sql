@@ -1271,7 +1271,7 @@ GO
 
 SET IDENTITY_INSERT [dbo].[Auto_Sys_Config] ON
 INSERT INTO [dbo].[Auto_Sys_Config] ([ID], [Site_Domain], [mSite_Domain], [Site_Name], [Site_Title], [Site_Key_Words], [Site_Description], [Site_Copy_Right], [Site_Address], [Site_QQ], [Site_Tel], [Site_Bbs_Url], [Site_Stat], [Map_x], [Map_y], [Area_ID], [Site_Phone], [Business_Check], [Person_2car_NO], [Vister_2car_Check], [Person_2car_Check], [Company_2car_Check], [Email_Password], [If_Domain], [Email_Server], [Email_Port], [Email], [Email_Name], [Pic_Size], [Is_Shui_Yin], [Shui_Yin_Type_Wen], [Shui_Yin_Text], [Tou_Min_Du], [Site_Bbs_tu_JS], [Site_Bbs_JS], [Is_SMS], [SMS_Type], [SMS_uid], [SMS_pwd], [Is_400], [Site_400], [uid_400], [pwd_400], [Site_Violate_Url], [Top7_2car], [Top15_2car], [Check_2car], [Site_ershou_QQ], [Site_ershou_Tel], [Site_ershou_Brand], [Site_ershou_Brand_ID], [QQ_qun], [QQ_cyh], [Auto_photo_Check], [WEBID_800])
-VALUES (1, N'http://localhost', N'http://localhost', N'汽车网', N'汽车网', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', 0, 10, 0, 0, 0, N'', 0, N'', N'', N'', N'', 500, 0, 0, N'', 50, N'', N'', 0, N'', N'', N'', 0, N'', N'', N'', N'', 7, 15, 0, N'', N'', N'', N'', N'', N'', 0, N'')
+VALUES (1, N'http://localhost', N'http://localhost', N'汽车网', N'汽车网', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'330203', N'', 0, 10, 0, 0, 0, N'', 0, N'', N'', N'', N'', 500, 0, 0, N'', 50, N'', N'', 0, N'', N'', N'', 0, N'', N'', N'', N'', 7, 15, 0, N'', N'', N'', N'', N'', N'', 0, N'')
 SET IDENTITY_INSERT [dbo].[Auto_Sys_Config] OFF
 GO
 

@@ -78,7 +78,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                // pointing at a page that may not exist.
                _RepAuto_News.Update(_Auto_News);
 
-               string strFilepath = Server.MapPath(Request.ApplicationPath).ToLower() + "html\\tupian\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "\\";
+               string strFilepath = Server.MapPath(Request.ApplicationPath) + "html/tupian/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
                if (!Directory.Exists(strFilepath))
                {
                    Directory.CreateDirectory(strFilepath);//创建文件夹

@@ -283,8 +283,8 @@ namespace SeldaNor.Areas.Manage.Controllers
                         StreamReader indexsRstreamReader = new StreamReader(indexstream, indexencode);
                         RequestConTent = indexsRstreamReader.ReadToEnd();
                         // Written only when the fetch and read succeed, so a failed fetch leaves
-                        // the existing Index.html in place.
-                        WriteFile(HttpContext.Server.MapPath("~/Index.html"), RequestConTent);
+                        // the existing index.html in place.
+                        WriteFile(HttpContext.Server.MapPath("~/index.html"), RequestConTent);
                     }
                     catch (Exception e)
                     {
@@ -524,8 +524,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                 view_index.Auto_News_Shi_Pai_Tui_Jian = repauto_news.Sele_News_By_Position_ID(47, 2);
                 int[] autoNewsShiPaiID = { 28, 27 };
                 view_index.Auto_News_Shi_Pai_List = repauto_news.Sele_Index_News_list(4, autoNewsShiPaiID, 47);
-                // Same static snapshot as in home_index, but saved to "~/index.html" in lower
-                // case.
+                // Same static snapshot as in home_index, saved to "~/index.html".
                 string indexUrl = auto_config.Site_Domain + "/home/index";
                 string RequestConTent = "";
                 HttpWebRequest indexrequest = (HttpWebRequest)WebRequest.Create(indexUrl);

@@ -378,7 +378,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             // "20241" and October gives "202410".
                             list[i].Link = "/news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + newsId + ".html";
                             news2.Update(list[i]);
-                            string path3 = base.Server.MapPath(base.Request.ApplicationPath).ToLower() + @"html\news\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + @"\";
+                            string path3 = base.Server.MapPath(base.Request.ApplicationPath) + "html/news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
                             if (!Directory.Exists(path3))
                             {
                                 Directory.CreateDirectory(path3);
@@ -440,7 +440,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                                 // The folder is built from the application's physical path and
                                 // must match the "/news/..." path given to MapPath below. If they
                                 // differ, AppendText targets a folder that was never created.
-                                string str19 = base.Server.MapPath(base.Request.ApplicationPath).ToLower() + @"news\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + @"\";
+                                string str19 = base.Server.MapPath(base.Request.ApplicationPath) + "news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
                                 if (!Directory.Exists(str19))
                                 {
                                     Directory.CreateDirectory(str19);

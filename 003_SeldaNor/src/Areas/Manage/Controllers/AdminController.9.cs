@@ -197,7 +197,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         // This folder is built from the application root while the write below
                         // maps "/html/ershou/" from the site root; both point to the same place
                         // only when the application runs at the site root.
-                        string path = Server.MapPath(Request.ApplicationPath).ToLower() + "html\\ershou\\" + DateTime.Now.Year + DateTime.Now.Month + "\\";
+                        string path = Server.MapPath(Request.ApplicationPath) + "html/ershou/" + DateTime.Now.Year + DateTime.Now.Month + "/";
                         if (!Directory.Exists(path))
                         {
                             Directory.CreateDirectory(path);
@@ -509,7 +509,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             // new file even if every fetch fails.
                             List[i].Link = "/html/video/" + DateTime.Now.Year + DateTime.Now.Month + "/" + ID + ".html";
                             NewsRep.Update(List[i]);
-                            string path = Server.MapPath(Request.ApplicationPath).ToLower() + "html\\video\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "\\";
+                            string path = Server.MapPath(Request.ApplicationPath) + "html/video/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
                             if (!Directory.Exists(path))
                             {
                                 Directory.CreateDirectory(path);
