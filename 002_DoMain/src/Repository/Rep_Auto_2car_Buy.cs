@@ -223,8 +223,8 @@ namespace DoMain.Repository
                     int id = Convert.ToInt32(buy_ID[i]);
                     var model = objDB.Auto_2car_Buys.First(ID => ID.Buy_ID == id);
                     model.If_Post = post;
-                    objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
                     objDB.Auto_2car_Buys.Add(model);
+                    objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
                 }
             }
             if (objDB.SaveChanges() > 0)
