@@ -7,23 +7,20 @@ namespace SeldaNor.Areas.Manage.Controllers
     using DoMain.Models;
     using DoMain.Repository;
     using Unity;
+    using Unity.Injection;
+    using Unity.Resolution;
     using System.Collections.Generic;
-    using SeldaNor.Collect;
     using System.Linq;
     using System.IO;
     using System.Net;
     using System.Text;
     using System.Web;
     using System.Web.Security;
-    using SeldaNor.Common;
-    using SeldaNor.Server_Caiji;
     using System.Threading;
     using System.Xml.XPath;
     using System.Web.Script.Serialization;
     using Newtonsoft.Json;
-    using SeldaNor.Models.JsonModel.BrandInfo;
     using IException;
-    using SeldaNor.Models;
 
 
 
@@ -33,7 +30,6 @@ namespace SeldaNor.Areas.Manage.Controllers
     using System.Web.Mvc;
 
 
-    using SeldaNor.Models.JsonModel.ZhiShangModels;
 
     public partial class AdminController : Controller
     {
@@ -148,7 +144,6 @@ namespace SeldaNor.Areas.Manage.Controllers
             this.myContainer.Resolve<Rep_Auto_Car_Brand>(new ResolverOverride[0]);
             this.myContainer.RegisterType<IRep_Auto_News_Main, Rep_Auto_News_Main>(new InjectionMember[0]);
             IRep_Auto_News_Main main2 = this.myContainer.Resolve<Rep_Auto_News_Main>(new ResolverOverride[0]);
-            Brand_CaijiSoapClient client = new Brand_CaijiSoapClient();
             Auto_Sys_Config config = config2.Sele_Config();
             DateTime now = DateTime.Now;
             DateTime time2 = DateTime.Now;
@@ -383,7 +378,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             // "20241" and October gives "202410".
                             list[i].Link = "/news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + newsId + ".html";
                             news2.Update(list[i]);
-                            string path3 = base.Server.MapPath(base.Request.ApplicationPath).ToLower() + @"html\news\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + @"\";
+                            string path3 = base.Server.MapPath(base.Request.ApplicationPath) + "html/news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
                             if (!Directory.Exists(path3))
                             {
                                 Directory.CreateDirectory(path3);
@@ -445,7 +440,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                                 // The folder is built from the application's physical path and
                                 // must match the "/news/..." path given to MapPath below. If they
                                 // differ, AppendText targets a folder that was never created.
-                                string str19 = base.Server.MapPath(base.Request.ApplicationPath).ToLower() + @"news\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + @"\";
+                                string str19 = base.Server.MapPath(base.Request.ApplicationPath) + "news/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
                                 if (!Directory.Exists(str19))
                                 {
                                     Directory.CreateDirectory(str19);
