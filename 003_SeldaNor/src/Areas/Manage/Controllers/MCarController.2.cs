@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Entity;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -12,7 +13,6 @@ using DoMain.Models;
 using Unity;
 using DoMain.Repository;
 using Authorization;
-using DoMain.Helper;
 using DoMain.DB_Context;
 
 namespace SeldaNor.Areas.Manage.Controllers

@@ -112,12 +112,12 @@ namespace SeldaNor.Areas.Manage.Controllers
                     // The logo field is cut down to its host-relative path only after a download
                     // succeeds. If the file already exists locally, or the path is rejected, the
                     // field is saved exactly as received.
-                    if (item.Brand_Logo_Pic != null && item.Brand_Logo_Pic != "" && (item.Brand_Logo_Pic.Replace("http://media.vehiclepics.example", "") != "") && (localPath = Brand_Pic_Local_Path(item.Brand_Logo_Pic, item.Brand_Logo_Pic.Replace("http://media.vehiclepics.example", ""))) != null && File.Exists(localPath) == false)//判断图片是否存在
+                    if (item.Brand_Logo_Pic != null && item.Brand_Logo_Pic != "" && (item.Brand_Logo_Pic.Replace("http://media.vehiclepics.example", "") != "") && (localPath = Brand_Pic_Local_Path(item.Brand_Logo_Pic, item.Brand_Logo_Pic.Replace("http://media.vehiclepics.example", ""))) != null && System.IO.File.Exists(localPath) == false)//判断图片是否存在
                     {
                         wx.DownloadFile((item.Brand_Logo_Pic), localPath);
                         item.Brand_Logo_Pic = item.Brand_Logo_Pic.Replace("http://media.vehiclepics.example", "");
                     }
-                    if (item.Url1 != null && item.Url1 != "" && (localPath = Brand_Pic_Local_Path(item.Url1, item.Url1.Replace("http://media.vehiclepics.example", ""))) != null && File.Exists(localPath) == false)
+                    if (item.Url1 != null && item.Url1 != "" && (localPath = Brand_Pic_Local_Path(item.Url1, item.Url1.Replace("http://media.vehiclepics.example", ""))) != null && System.IO.File.Exists(localPath) == false)
                     {
                         try
                         {
@@ -130,7 +130,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         }
 
                     }
-                    if (item.Url2 != null && item.Url2 != "" && (localPath = Brand_Pic_Local_Path(item.Url2, item.Url2.Replace("http://media.vehiclepics.example", ""))) != null && File.Exists(localPath) == false)
+                    if (item.Url2 != null && item.Url2 != "" && (localPath = Brand_Pic_Local_Path(item.Url2, item.Url2.Replace("http://media.vehiclepics.example", ""))) != null && System.IO.File.Exists(localPath) == false)
                     {
                         try
                         {
@@ -142,7 +142,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             throw ex;
                         }
                     }
-                    if (item.Url3 != null && item.Url3 != "" && (localPath = Brand_Pic_Local_Path(item.Url3, item.Url3.Replace("http://media.vehiclepics.example", ""))) != null && File.Exists(localPath) == false)
+                    if (item.Url3 != null && item.Url3 != "" && (localPath = Brand_Pic_Local_Path(item.Url3, item.Url3.Replace("http://media.vehiclepics.example", ""))) != null && System.IO.File.Exists(localPath) == false)
                     {
                         try
                         {
@@ -155,7 +155,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                         }
 
                     }
-                    if (item.Url4 != null && item.Url4 != "" && (localPath = Brand_Pic_Local_Path(item.Url4, item.Url4.Replace("http://media.vehiclepics.example", ""))) != null && File.Exists(localPath) == false)
+                    if (item.Url4 != null && item.Url4 != "" && (localPath = Brand_Pic_Local_Path(item.Url4, item.Url4.Replace("http://media.vehiclepics.example", ""))) != null && System.IO.File.Exists(localPath) == false)
                     {
                         try
                         {
@@ -170,7 +170,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                     // Unlike the other fields, Url5 is treated as already relative. The host is
                     // prefixed only to build the download URL, and the stored value is never
                     // rewritten.
-                    if (item.Url5 != null && item.Url5 != "" && item.Url5.IndexOf("media.vehiclepics.example") > 0 && File.Exists(Server.MapPath(item.Url5.Replace("http://media.vehiclepics.example", ""))) == false && (localPath = Brand_Pic_Local_Path("http://media.vehiclepics.example" + item.Url5, item.Url5)) != null)
+                    if (item.Url5 != null && item.Url5 != "" && item.Url5.IndexOf("media.vehiclepics.example") > 0 && System.IO.File.Exists(Server.MapPath(item.Url5.Replace("http://media.vehiclepics.example", ""))) == false && (localPath = Brand_Pic_Local_Path("http://media.vehiclepics.example" + item.Url5, item.Url5)) != null)
                     {
                         try
                         {

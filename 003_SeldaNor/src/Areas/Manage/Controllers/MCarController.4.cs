@@ -5,7 +5,6 @@ using System.Web.Mvc;
 using DoMain.IRepository;
 using DoMain.Repository;
 using DoMain.Models;
-using DoMain.Context;
 using Authorization;
 using IException;
 using System.IO;
@@ -18,7 +17,7 @@ namespace SeldaNor.Areas.Manage.Controllers
     /// URL into this same controller, so renaming an action breaks the generated onclick links.
     /// </summary>
     [UserAuthorize]
-    public class MCarController : Controller
+    public partial class MCarController : Controller
     {
         /// <summary>
         /// Each controller instance builds its own container and re-registers types per action; the
@@ -534,5 +533,11 @@ namespace SeldaNor.Areas.Manage.Controllers
 
         }
 
+        // The time a collection took, for the progress page's SetTimeInfo("用时" + ...).
+        private string GetTimeSpan(DateTime begin, DateTime end)
+        {
+            TimeSpan ts = end - begin;
+            return (int)ts.TotalHours + "小时" + ts.Minutes + "分" + ts.Seconds + "秒";
+        }
     }
 }

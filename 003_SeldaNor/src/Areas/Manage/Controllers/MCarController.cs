@@ -14,14 +14,11 @@ using DoMain.Models;
 using System.Data;
 using System.Threading;
 using DoMain.DB_Context;
-using DoMain.Service;
 using System.Reflection.Emit;
 using System.Security.Cryptography;
 using System.Text;
-using DoMain.ValueTypes;
 
 using System.IO;
-using SeldaNor.Classes;
 
 
 namespace SeldaNor.Areas.Manage.Controllers

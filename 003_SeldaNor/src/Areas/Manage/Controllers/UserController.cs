@@ -5,8 +5,6 @@ using System.Web.Mvc;
 using Unity;
 using System.Web.UI;
 using DoMain.Models;
-using DoMain.IBLL;
-using DoMain.BLL;
 using DoMain.IRepository;
 using DoMain.Repository;
 using Newtonsoft.Json;
