@@ -386,8 +386,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             db.Add(entity);
             TempData["caozuo"] = "添加成功！！";
 
-            // TempData carries the success message across the redirect to Car_Model_add.
-            return Redirect("Car_Model_add");
+            // TempData carries the success message back to the add form (no Car_Model_add action exists).
+            return Redirect("Select_Car_Model_First");
         }
 
 
