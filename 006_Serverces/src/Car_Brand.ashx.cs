@@ -273,7 +273,7 @@ namespace Serverces
                     model.Brand_BBS = context.Request.Form["Brand_BBS"].ToString();
                     model.Rank = Convert.ToInt32(context.Request.Form["Rank"].ToString());
                     model.If_Good = Convert.ToInt32(context.Request.Form["If_Good"].ToString());
-                    model.Pid = 0;
+                    model.Pid = 1;
                     model.Brand_Type = 0;
                     model.Create_Time = DateTime.Now.ToLocalTime();
                     model.Max_Price = 0;

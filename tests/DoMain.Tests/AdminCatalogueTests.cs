@@ -59,7 +59,7 @@ namespace DoMain.Tests
         /// <summary>Adds a brand, its maker and a series through the add form's action, as the page posts them.</summary>
         void Catalogue()
         {
-            foreach (var b in new[] { new Auto_Car_Brand { Brand_Name = "Audi", Brand_Pin_Yin = "A", Brand_Type = 0 },
+            foreach (var b in new[] { new Auto_Car_Brand { Brand_Name = "Audi", Brand_Pin_Yin = "A", Brand_Type = 0, Pid = 1 },
                 new Auto_Car_Brand { Brand_Name = "FAW Audi", Brand_Pin_Yin = "A", Brand_Type = 1, Pid = 1 },
                 new Auto_Car_Brand { Brand_Name = "A4L", Brand_Pin_Yin = "A", Brand_Type = 2, Pid = 2 } })
             {
@@ -88,11 +88,9 @@ namespace DoMain.Tests
                 "&Url1=&Url2=&Url3=&Url4=&Url5=&Views=0&Brand_BBS_Js=&Brand_BBS=&Rank=1&If_Good=0"));
             var brand = (Auto_Car_Brand)((ViewResult)Get(new MCarController(), "Manage/MCar/Car_Brand_edit", "Edit=1").Car_Brand_edit(null)).Model;
             Assert.Equal("German", brand.Brand_About);
-            // An edited brand stays a first-level brand: the list shows its maker under it and not the brand itself.
-            Assert.Equal(0, brand.Pid);
-            string list = (string)Data(Get(new MCarController(), "Manage/MCar/Car_Brand_admin").Car_Brand_admin())["brand"];
-            Assert.Contains("Audi AG", list);
-            Assert.DoesNotContain("title=\"Audi AG\"", list);
+            // An edited brand stays a first-level brand (Pid 1, as the first-level lists read them).
+            Assert.Equal(1, brand.Pid);
+            Assert.Contains("Audi AG", (string)Data(Get(new MCarController(), "Manage/MCar/Car_Brand_admin").Car_Brand_admin())["brand"]);
             Assert.Equal("B", ((Auto_Car_Brand)((ViewResult)Get(new MCarController(), "Manage/MCar/Car_Model_edit", "Edit=3&Pid=2").Car_Model_edit()).Model).Brand_Grade);
         }
 

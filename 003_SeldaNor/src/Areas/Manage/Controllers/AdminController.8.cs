@@ -20,6 +20,7 @@ namespace SeldaNor.Areas.Manage.Controllers
     using System.Xml.XPath;
     using System.Web.Script.Serialization;
     using Newtonsoft.Json;
+    using SeldaNor.Server_Caiji;
     using IException;
 
 
@@ -144,6 +145,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             this.myContainer.Resolve<Rep_Auto_Car_Brand>(new ResolverOverride[0]);
             this.myContainer.RegisterType<IRep_Auto_News_Main, Rep_Auto_News_Main>(new InjectionMember[0]);
             IRep_Auto_News_Main main2 = this.myContainer.Resolve<Rep_Auto_News_Main>(new ResolverOverride[0]);
+            Brand_CaijiSoapClient client = new Brand_CaijiSoapClient();
             Auto_Sys_Config config = config2.Sele_Config();
             DateTime now = DateTime.Now;
             DateTime time2 = DateTime.Now;
