@@ -65,8 +65,8 @@ namespace DoMain.Tests
         {
             using (var db = new Soltato_DB())
             {
-                db.Auto_Controller_Actions.Add(new Auto_Controller_Action { ID = 1, Name = "ToSql", Controller_Name = "Admin" });
-                db.Auto_Controller_Action_Roles.Add(new Auto_Controller_Action_Role { Role_ID = 1, Controller_Action_ID = 1, Is_Allowed = true });
+                db.Auto_Controller_Actions.Add(new Auto_Controller_Action { ID = 2, Name = "ToSql", Controller_Name = "Admin" });
+                db.Auto_Controller_Action_Roles.Add(new Auto_Controller_Action_Role { Role_ID = 1, Controller_Action_ID = 2, Is_Allowed = true });
                 db.SaveChanges();
             }
             Func<string> authorize = () =>

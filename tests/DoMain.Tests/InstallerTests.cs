@@ -103,14 +103,13 @@ namespace DoMain.Tests
             using (var db = new Soltato_DB())
             {
                 db.Auto_Roles.Add(new Auto_Role { ID = 2, Name = "editor" });
-                db.Auto_Controller_Action_Roles.Add(new Auto_Controller_Action_Role { ID = 1, Role_ID = 1, Controller_Action_ID = 5, Is_Allowed = true });
                 db.SaveChanges();
             }
             Assert.Equal("1", Send(new update_datainfo(), ""));
             Assert.Equal("1", Send(new update_datainfo(), ""));
             using (var db = new Soltato_DB())
             {
-                Assert.Equal(new[] { 122, 123, 124 }, db.Auto_Controller_Actions.Select(a => a.ID).OrderBy(id => id).ToArray());
+                Assert.Equal(new[] { 122, 123, 124 }, db.Auto_Controller_Actions.Where(a => a.ID > 1).Select(a => a.ID).OrderBy(id => id).ToArray());
                 var rights = db.Auto_Controller_Action_Roles.Where(r => r.ID > 1).ToList();
                 Assert.Equal(new[] { 122, 123, 124 }, rights.Where(r => r.Role_ID == 1 && r.Is_Allowed).Select(r => r.Controller_Action_ID).OrderBy(id => id).ToArray());
                 Assert.Equal(new[] { 123, 124 }, rights.Where(r => r.Role_ID == 2 && !r.Is_Allowed).Select(r => r.Controller_Action_ID).OrderBy(id => id).ToArray());
@@ -122,13 +121,13 @@ namespace DoMain.Tests
         {
             using (var db = new Soltato_DB())
             {
-                db.Auto_Provinces.Add(new Auto_Province { Province_ID = "330000", Name = "Zhejiang" });
-                db.Auto_Citys.Add(new Auto_City { City_ID = "330100", Name = "Hangzhou", Province_ID = "330000" });
-                db.Auto_Citys.Add(new Auto_City { City_ID = "330200", Name = "Ningbo", Province_ID = "330000" });
+                db.Auto_Provinces.Add(new Auto_Province { Province_ID = "320000", Name = "Jiangsu" });
+                db.Auto_Citys.Add(new Auto_City { City_ID = "320100", Name = "Nanjing", Province_ID = "320000" });
+                db.Auto_Citys.Add(new Auto_City { City_ID = "320200", Name = "Wuxi", Province_ID = "320000" });
                 db.Auto_Citys.Add(new Auto_City { City_ID = "310100", Name = "Shanghai", Province_ID = "310000" });
                 db.SaveChanges();
             }
-            Assert.Equal("<option  value=330100>Hangzhou</option><option selected  value=330200>Ningbo</option>", Send(new City(), "PARENTID=330000&def=330200"));
+            Assert.Equal("<option  value=320100>Nanjing</option><option selected  value=320200>Wuxi</option>", Send(new City(), "PARENTID=320000&def=320200"));
             Assert.Equal("", Send(new City(), "PARENTID=440000"));
         }
 

@@ -98,8 +98,6 @@ namespace DoMain.Tests
         {
             using (var db = new Soltato_DB())
             {
-                foreach (int type in new[] { 5, 6, 7, 10, 11, 12, 13 })
-                    db.Database.ExecuteSqlCommand("insert into Auto_Class(Class_ID, Item_Name, Pid, Type, Rank) values(@p0, @p1, 0, 1, 0)", type, "type " + type);
                 db.Auto_Areas.Add(new Auto_Area { Area_ID = "330202", Name = "Jiangdong", City_ID = "3302", If_Show = true });
                 foreach (var c in new[] { Tuple.Create(1, "330201", 5), Tuple.Create(2, "330202", 5), Tuple.Create(3, "330201", 7) })
                 {

@@ -50,12 +50,11 @@ namespace DoMain.Tests
             HttpRuntime.Cache.Remove("config");
         }
     
-        /// <summary>The site's area (Auto_Sys_Config.Area_ID), its city and province, as the installer leaves them.</summary>
+        /// <summary>The site's area (Auto_Sys_Config.Area_ID) and its city, in the province that car2008.sql gives.</summary>
         protected static void SiteArea()
         {
             using (var db = new Soltato_DB())
             {
-                db.Auto_Provinces.Add(new Auto_Province { Province_ID = "330000", Name = "Zhejiang" });
                 db.Auto_Citys.Add(new Auto_City { City_ID = "3302", Name = "Ningbo", Province_ID = "330000" });
                 db.Auto_Areas.Add(new Auto_Area { Area_ID = "330201", Name = "Haishu", City_ID = "3302", If_Show = true });
                 db.Auto_Sys_Configs.Single().Area_ID = "330201";

@@ -29,7 +29,6 @@ namespace DoMain.Tests
                 config.Site_ershou_Brand_ID = "1";
                 db.Auto_Areas.Add(new Auto_Area { Area_ID = "1", Name = "Haidian", City_ID = "c1", If_Show = true });
                 db.Auto_Areas.Add(new Auto_Area { Area_ID = "2", Name = "Chaoyang", City_ID = "c1", If_Show = true });
-                db.Auto_User_Company_Themes.Add(new Auto_User_Company_Theme { Theme_Path = "/theme/1" });
                 db.Auto_Sys_Wei_Bos.Add(new Auto_Sys_Wei_Bo { share = "share" });
                 db.SaveChanges();
             }
@@ -40,7 +39,7 @@ namespace DoMain.Tests
             using (var db = new Soltato_DB())
             {
                 db.Auto_Logins.Add(new Auto_Login { User_ID = id, User_Name = name, User_Type = userType, Area_ID = "1", Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
-                db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = id, Company_Name = name, Company_Short_Name = name, Theme_ID = 1, Message_Count = 1, Vip_End_Time = DateTime.Now.AddDays(30) });
+                db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = id, Company_Name = name, Company_Short_Name = name, Theme_ID = 4, Message_Count = 1, Vip_End_Time = DateTime.Now.AddDays(30) });
                 db.Auto_Persons.Add(new Auto_Person { User_ID = id, Name = "Wang", Tel = "13800000005" });
                 db.SaveChanges();
             }

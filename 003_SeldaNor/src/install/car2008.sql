@@ -1271,7 +1271,7 @@ GO
 
 SET IDENTITY_INSERT [dbo].[Auto_Sys_Config] ON
 INSERT INTO [dbo].[Auto_Sys_Config] ([ID], [Site_Domain], [mSite_Domain], [Site_Name], [Site_Title], [Site_Key_Words], [Site_Description], [Site_Copy_Right], [Site_Address], [Site_QQ], [Site_Tel], [Site_Bbs_Url], [Site_Stat], [Map_x], [Map_y], [Area_ID], [Site_Phone], [Business_Check], [Person_2car_NO], [Vister_2car_Check], [Person_2car_Check], [Company_2car_Check], [Email_Password], [If_Domain], [Email_Server], [Email_Port], [Email], [Email_Name], [Pic_Size], [Is_Shui_Yin], [Shui_Yin_Type_Wen], [Shui_Yin_Text], [Tou_Min_Du], [Site_Bbs_tu_JS], [Site_Bbs_JS], [Is_SMS], [SMS_Type], [SMS_uid], [SMS_pwd], [Is_400], [Site_400], [uid_400], [pwd_400], [Site_Violate_Url], [Top7_2car], [Top15_2car], [Check_2car], [Site_ershou_QQ], [Site_ershou_Tel], [Site_ershou_Brand], [Site_ershou_Brand_ID], [QQ_qun], [QQ_cyh], [Auto_photo_Check], [WEBID_800])
-VALUES (1, N'http://localhost', N'http://localhost', N'汽车网', N'汽车网', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', 0, 10, 0, 0, 0, N'', 0, N'', N'', N'', N'', 500, 0, 0, N'', 50, N'', N'', 0, N'', N'', N'', 0, N'', N'', N'', N'', 7, 15, 0, N'', N'', N'', N'', N'', N'', 0, N'')
+VALUES (1, N'http://localhost', N'http://localhost', N'汽车网', N'汽车网', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'', N'330203', N'', 0, 10, 0, 0, 0, N'', 0, N'', N'', N'', N'', 500, 0, 0, N'', 50, N'', N'', 0, N'', N'', N'', 0, N'', N'', N'', N'', 7, 15, 0, N'', N'', N'', N'', N'', N'', 0, N'')
 SET IDENTITY_INSERT [dbo].[Auto_Sys_Config] OFF
 GO
 
@@ -1293,4 +1293,68 @@ GO
 SET IDENTITY_INSERT [dbo].[Auto_Advertising] ON
 INSERT INTO [dbo].[Auto_Advertising] ([ID], [home_Advertising1], [news_Advertising1], [news_Advertising2], [news_Advertising3], [news_Advertising4], [all_Advertising1]) VALUES (1, N'', N'', N'', N'', N'', N'')
 SET IDENTITY_INSERT [dbo].[Auto_Advertising] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_Class] ON
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (1, N'友情链接', N'', 0, 0, 1)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (4, N'商业分类', N'', 0, 0, 2)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (5, N'4S店', N'', 4, 0, 1)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (6, N'综合汽车经销店', N'', 4, 0, 2)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (7, N'二手车', N'', 4, 0, 3)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (8, N'驾校', N'', 4, 0, 4)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (9, N'租赁', N'', 4, 0, 5)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (10, N'装潢美容', N'', 4, 0, 6)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (11, N'保险', N'', 4, 0, 7)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (12, N'汽车俱乐部', N'', 4, 0, 8)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (13, N'汽车维修', N'', 4, 0, 9)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (18, N'来源', N'', 0, 0, 3)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (19, N'作者', N'', 0, 0, 4)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (24, N'颜色', N'', 0, 0, 5)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (25, N'变速箱', N'', 0, 0, 6)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (30, N'课程分类', N'', 0, 0, 7)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (34, N'排量', N'', 0, 0, 8)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (57, N'漆面情况', N'', 0, 0, 9)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (62, N'车身损伤情况', N'', 0, 0, 10)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (66, N'仪表台情况', N'', 0, 0, 11)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (69, N'座椅使用情况', N'', 0, 0, 12)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (75, N'年份', N'', 0, 0, 13)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (94, N'主题特刊', N'', 0, 0, 14)
+SET IDENTITY_INSERT [dbo].[Auto_Class] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_News_Class] ON
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (10, N'图片', N'图片', N'tupian', N'photo', N'', N'', N'', 0, 4)
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (12, N'视频', N'视频', N'video', N'vdieo', N'', N'', N'', 0, 5)
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (14, N'企业发布栏目', N'企业发布栏目', N'company', N'article', N'', N'', N'', 0, 6)
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (16, N'促销动态', N'促销动态', N'cuxiao', N'article', N'', N'', N'', 14, 1)
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (65, N'车论坛', N'车论坛', N'bbs', N'article', N'', N'', N'', 0, 7)
+SET IDENTITY_INSERT [dbo].[Auto_News_Class] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_User_Company_Theme] ON
+INSERT INTO [dbo].[Auto_User_Company_Theme] ([Theme_ID], [Theme_Name], [Theme_Path], [Rank], [Pid], [Type]) VALUES (4, N'车商', N'dealer', 1, 4, 0)
+SET IDENTITY_INSERT [dbo].[Auto_User_Company_Theme] OFF
+GO
+
+INSERT INTO [dbo].[Auto_Province] ([Province_ID], [Name]) VALUES (N'330000', N'浙江省')
+INSERT INTO [dbo].[Auto_City] ([City_ID], [Name], [Province_ID]) VALUES (N'330200', N'宁波市', N'330000')
+INSERT INTO [dbo].[Auto_Area] ([Area_ID], [Name], [City_ID], [If_Show], [Rank]) VALUES (N'330203', N'海曙区', N'330200', 1, 1)
+INSERT INTO [dbo].[Auto_Area] ([Area_ID], [Name], [City_ID], [If_Show], [Rank]) VALUES (N'330205', N'江北区', N'330200', 1, 2)
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_News_Class] ON
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (1, N'新闻', N'新闻', N'news', N'article', N'', N'', N'', 0, 1)
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (2, N'行情', N'行情', N'hangqing', N'article', N'', N'', N'', 1, 1)
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (3, N'视频', N'视频', N'video', N'vdieo', N'', N'', N'', 0, 2)
+SET IDENTITY_INSERT [dbo].[Auto_News_Class] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_Controller_Action] ON
+INSERT INTO [dbo].[Auto_Controller_Action] ([ID], [Name], [Is_Controller], [Is_Allowed_None_Roles], [Is_Allowed_All_Roles], [Controller_Name]) VALUES (1, N'Admin', 1, 0, 0, N'Admin')
+SET IDENTITY_INSERT [dbo].[Auto_Controller_Action] OFF
+GO
+
+SET IDENTITY_INSERT [dbo].[Auto_Controller_Action_Role] ON
+INSERT INTO [dbo].[Auto_Controller_Action_Role] ([ID], [Is_Allowed], [Role_ID], [Controller_Action_ID]) VALUES (1, 1, 1, 1)
+SET IDENTITY_INSERT [dbo].[Auto_Controller_Action_Role] OFF
 GO
