@@ -6,55 +6,47 @@
 // empty list, a count of 0, no entity). SOAP 1.1 on 127.0.0.1, body elements in http://tempuri.org/.
 using System;
 using System.IO;
-using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml;
+using StandIns;
 
 namespace CatalogueStandIn
 {
     public class Catalogue
     {
         const string Soap = "http://schemas.xmlsoap.org/soap/envelope/", Ns = "http://tempuri.org/";
-        readonly HttpListener listener = new HttpListener();
+        readonly int port;
 
         public Catalogue(int port)
         {
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            this.port = port;
         }
 
         public void Start()
         {
-            listener.Start();
-            new Thread(() =>
+            StandInListener.Serve(port, "text/xml; charset=utf-8", c =>
             {
-                while (listener.IsListening)
+                var request = new XmlDocument();
+                request.Load(c.Request.InputStream);
+                var ns = new XmlNamespaceManager(request.NameTable);
+                ns.AddNamespace("s", Soap);
+                ns.AddNamespace("t", Ns);
+                XmlNode body = request.SelectSingleNode("/s:Envelope/s:Body/*", ns);
+                XmlNode site = body.SelectSingleNode("t:site_url", ns);
+                var answer = new MemoryStream();
+                using (XmlWriter w = XmlWriter.Create(answer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
                 {
-                    HttpListenerContext c = listener.GetContext();
-                    var request = new XmlDocument();
-                    request.Load(c.Request.InputStream);
-                    var ns = new XmlNamespaceManager(request.NameTable);
-                    ns.AddNamespace("s", Soap);
-                    ns.AddNamespace("t", Ns);
-                    XmlNode body = request.SelectSingleNode("/s:Envelope/s:Body/*", ns);
-                    XmlNode site = body.SelectSingleNode("t:site_url", ns);
-                    var answer = new MemoryStream();
-                    using (XmlWriter w = XmlWriter.Create(answer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
-                    {
-                        w.WriteStartElement("soap", "Envelope", Soap);
-                        w.WriteStartElement("soap", "Body", Soap);
-                        w.WriteStartElement(body.LocalName + "Response", Ns);
-                        w.WriteElementString(body.LocalName + "Result", Ns, Answer(body.LocalName, site == null ? "" : site.InnerText,
-                            (body.SelectSingleNode("t:type", ns) ?? body).InnerText));
-                        w.WriteEndElement();
-                        w.WriteEndElement();
-                        w.WriteEndElement();
-                    }
-                    c.Response.ContentType = "text/xml; charset=utf-8";
-                    c.Response.OutputStream.Write(answer.ToArray(), 0, (int)answer.Length);
-                    c.Response.Close();
+                    w.WriteStartElement("soap", "Envelope", Soap);
+                    w.WriteStartElement("soap", "Body", Soap);
+                    w.WriteStartElement(body.LocalName + "Response", Ns);
+                    w.WriteElementString(body.LocalName + "Result", Ns, Answer(body.LocalName, site == null ? "" : site.InnerText,
+                        (body.SelectSingleNode("t:type", ns) ?? body).InnerText));
+                    w.WriteEndElement();
+                    w.WriteEndElement();
+                    w.WriteEndElement();
                 }
-            }) { IsBackground = true }.Start();
+                return answer.ToArray();
+            });
         }
 
         /// <summary>The result of an operation for the site: a refusal, or nothing to collect.</summary>

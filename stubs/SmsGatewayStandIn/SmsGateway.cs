@@ -7,23 +7,22 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
-using System.Threading;
 using System.Web;
+using StandIns;
 
 namespace SmsGatewayStandIn
 {
     public class SmsGateway
     {
         readonly string folder;
-        readonly HttpListener listener = new HttpListener();
+        readonly int port;
         readonly object gate = new object();
 
         public SmsGateway(string folder, int port)
         {
             this.folder = folder;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            this.port = port;
         }
 
         public string Accounts { get { return Path.Combine(folder, "accounts.txt"); } }
@@ -33,23 +32,15 @@ namespace SmsGatewayStandIn
         public void Start()
         {
             Directory.CreateDirectory(folder);
-            listener.Start();
-            new Thread(() =>
+            StandInListener.Serve(port, "text/plain; charset=utf-8", c =>
             {
-                while (listener.IsListening)
+                string form;
+                using (var r = new StreamReader(c.Request.InputStream, Encoding.UTF8))
                 {
-                    HttpListenerContext c = listener.GetContext();
-                    string form;
-                    using (var r = new StreamReader(c.Request.InputStream, Encoding.UTF8))
-                    {
-                        form = r.ReadToEnd();
-                    }
-                    byte[] answer = Encoding.UTF8.GetBytes(Answer(HttpUtility.ParseQueryString(form, Encoding.UTF8)));
-                    c.Response.ContentType = "text/plain; charset=utf-8";
-                    c.Response.OutputStream.Write(answer, 0, answer.Length);
-                    c.Response.Close();
+                    form = r.ReadToEnd();
                 }
-            }) { IsBackground = true }.Start();
+                return Encoding.UTF8.GetBytes(Answer(HttpUtility.ParseQueryString(form, Encoding.UTF8)));
+            });
         }
 
         /// <summary>The gateway's answer: "0" for a message sent, the balance for balance/getbasic, else a refusal.</summary>

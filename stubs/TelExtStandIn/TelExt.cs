@@ -12,11 +12,10 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
+using StandIns;
 
 namespace TelExtStandIn
 {
@@ -25,13 +24,13 @@ namespace TelExtStandIn
         const string Soap = "http://schemas.xmlsoap.org/soap/envelope/", Ns = "http://tempuri.org/", Time = "yyyy-MM-dd HH:mm:ss";
         static readonly string[] Columns = { "nID", "Number400", "ShortNum", "CallerID", "WorkerBeginTime", "Hold", "EndReason", "RecFile" };
         readonly string folder;
-        readonly HttpListener listener = new HttpListener();
+        readonly int port;
         readonly object gate = new object();
 
         public TelExt(string folder, int port)
         {
             this.folder = folder;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            this.port = port;
         }
 
         public string Accounts { get { return Path.Combine(folder, "accounts.txt"); } }
@@ -41,28 +40,21 @@ namespace TelExtStandIn
         public void Start()
         {
             Directory.CreateDirectory(folder);
-            listener.Start();
-            new Thread(() =>
+            StandInListener.Serve(port, "text/xml; charset=utf-8", c =>
             {
-                while (listener.IsListening)
+                var request = new XmlDocument();
+                request.Load(c.Request.InputStream);
+                var answer = new MemoryStream();
+                using (XmlWriter w = XmlWriter.Create(answer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
                 {
-                    HttpListenerContext c = listener.GetContext();
-                    var request = new XmlDocument();
-                    request.Load(c.Request.InputStream);
-                    var answer = new MemoryStream();
-                    using (XmlWriter w = XmlWriter.Create(answer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
-                    {
-                        w.WriteStartElement("soap", "Envelope", Soap);
-                        w.WriteStartElement("soap", "Body", Soap);
-                        c.Response.StatusCode = Answer(request, w) ? 200 : 500;
-                        w.WriteEndElement();
-                        w.WriteEndElement();
-                    }
-                    c.Response.ContentType = "text/xml; charset=utf-8";
-                    c.Response.OutputStream.Write(answer.ToArray(), 0, (int)answer.Length);
-                    c.Response.Close();
+                    w.WriteStartElement("soap", "Envelope", Soap);
+                    w.WriteStartElement("soap", "Body", Soap);
+                    c.Response.StatusCode = Answer(request, w) ? 200 : 500;
+                    w.WriteEndElement();
+                    w.WriteEndElement();
                 }
-            }) { IsBackground = true }.Start();
+                return answer.ToArray();
+            });
         }
 
         /// <summary>Writes the operation's response into the SOAP body; false when it is a fault.</summary>
