@@ -30,7 +30,7 @@ namespace SeldaNor.Areas.Manage.Controllers
         public ActionResult Html_Update(string id, string type)
         {
             myContainer.RegisterType<IRep_Auto_Public, Rep_Auto_Public>();
-            IRep_Auto_Public rep_auto_public = myContainer.Resolve<Rep_Auto_Public>();
+            IRep_Auto_Public repauto_public = myContainer.Resolve<Rep_Auto_Public>();
 
             // The progress page must be written and flushed first. It defines the BeginTrans
             // function that every later script fragment calls, and it is read as gb2312 to match
@@ -94,7 +94,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                 // Site configuration drives the area name, the domain used for every dealer link,
                 // and the URL fetched at the end.
                 Auto_Sys_Config auto_config = repauto_config.Sele_Config();
-                view_index.areaname = rep_auto_public.Sele_Name(auto_config.Area_ID);
+                view_index.areaname = repauto_public.Sele_Name(auto_config.Area_ID);
                 // The second argument picks a brand category and the first is the row count, so
                 // each of these nine calls fills one category block of up to 9 brands.
                 view_index.Auto_Car_Brand_jin_cou = repauto_brand.Sele_Brand_Good(9, "3");
@@ -382,7 +382,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                 Rep_Auto_News repauto_news1 = myContainer.Resolve<Rep_Auto_News>();
 
                 Auto_Sys_Config auto_config1 = repauto_config.Sele_Config();
-                view_index.areaname = rep_auto_public.Sele_Name(auto_config1.Area_ID);
+                view_index.areaname = repauto_public.Sele_Name(auto_config1.Area_ID);
                 view_index.Auto_Car_Brand_jin_cou = repauto_brand.Sele_Brand_Good(9, "3");
                 view_index.Auto_Car_Brand_zhong_xing = repauto_brand.Sele_Brand_Good(9, "4");
                 view_index.Auto_Car_Brand_xiao_xing = repauto_brand.Sele_Brand_Good(9, "2");
@@ -618,7 +618,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                 }
                 Auto_Area auto_Area1 = repauto_Area1.Get_Entity(auto_config.Area_ID);
                 string soltato_name1 = "";
-                soltato_name1 = rep_auto_public.Sele_Name(auto_config.Area_ID);
+                soltato_name1 = repauto_public.Sele_Name(auto_config.Area_ID);
 
                 // Throws if the configured Area_ID has no Auto_Area row, because City_ID is read
                 // from the result.
@@ -680,11 +680,11 @@ namespace SeldaNor.Areas.Manage.Controllers
                 if (auto_config.If_Domain)
                 {
                     // The pager base path follows the same If_Domain rule as ershoulistUrl above.
-                    ViewData["mypage"] = rep_auto_public.mypage2("/list", mypage_type, recordCount, pages, 20);
+                    ViewData["mypage"] = repauto_public.mypage2("/list", mypage_type, recordCount, pages, 20);
                 }
                 else
                 {
-                    ViewData["mypage"] = rep_auto_public.mypage2("/ershou/list", mypage_type, recordCount, pages, 20);
+                    ViewData["mypage"] = repauto_public.mypage2("/ershou/list", mypage_type, recordCount, pages, 20);
                 }
 
                 List<Auto_Company_Info> HotHyCate1 = repauto_Com_Info.Sele_entity_if_top(5, true, 7);
@@ -709,34 +709,34 @@ namespace SeldaNor.Areas.Manage.Controllers
                 ViewData["Site_Tel"] = auto_config.Site_Tel;
                 // Cache keys use the "ershou_index_" prefix. They are the same keys the
                 // ershou_index branch writes, so both paths refresh the same entries.
-                rep_auto_public.Set_Cach(view_Index1, "ershou_index_view");
-                rep_auto_public.Set_Cach(ViewData["Brand_pp"], "ershou_index_Brand_pp");
-                rep_auto_public.Set_Cach(ViewData["Brand_Pid"], "ershou_index_Brand_Pid");
-                rep_auto_public.Set_Cach(ViewData["Brand_Third"], "ershou_index_Brand_Third");
-                rep_auto_public.Set_Cach(ViewData["price"], "ershou_index_price");
-                rep_auto_public.Set_Cach(ViewData["carage"], "ershou_index_carage");
-                rep_auto_public.Set_Cach(ViewData["carbsq"], "ershou_index_carbsq");
-                rep_auto_public.Set_Cach(ViewData["city"], "ershou_index_city");
-                rep_auto_public.Set_Cach(ViewData["cartype"], "ershou_index_cartype");
-                rep_auto_public.Set_Cach(ViewData["orderby"], "ershou_index_orderby");
-                rep_auto_public.Set_Cach(ViewData["pages"], "ershou_index_pages");
-                rep_auto_public.Set_Cach(ViewData["all_count"], "ershou_index_all_count");
-                rep_auto_public.Set_Cach(ViewData["all_page"], "ershou_index_all_page");
-                rep_auto_public.Set_Cach(ViewData["mypage"], "ershou_index_mypage");
-                rep_auto_public.Set_Cach(ViewData["soltato_position"], "ershou_index_soltato_position");
-                rep_auto_public.Set_Cach(ViewData["title"], "ershou_index_title");
-                rep_auto_public.Set_Cach(ViewData["keywords"], "ershou_index_keywords");
-                rep_auto_public.Set_Cach(ViewData["description"], "ershou_index_description");
-                rep_auto_public.Set_Cach(ViewData["Top7_2car"], "ershou_index_Top7_2car");
-                rep_auto_public.Set_Cach(ViewData["Top15_2car"], "ershou_index_Top15_2car");
-                rep_auto_public.Set_Cach(ViewData["Check_2car"], "ershou_index_Check_2car");
-                rep_auto_public.Set_Cach(ViewData["Site_Tel"], "ershou_index_Site_Tel");
-                rep_auto_public.Set_Cach(ViewData["ershoulistUrl"], "ershou_index_ershoulistUrl");
+                repauto_public.Set_Cach(view_Index1, "ershou_index_view");
+                repauto_public.Set_Cach(ViewData["Brand_pp"], "ershou_index_Brand_pp");
+                repauto_public.Set_Cach(ViewData["Brand_Pid"], "ershou_index_Brand_Pid");
+                repauto_public.Set_Cach(ViewData["Brand_Third"], "ershou_index_Brand_Third");
+                repauto_public.Set_Cach(ViewData["price"], "ershou_index_price");
+                repauto_public.Set_Cach(ViewData["carage"], "ershou_index_carage");
+                repauto_public.Set_Cach(ViewData["carbsq"], "ershou_index_carbsq");
+                repauto_public.Set_Cach(ViewData["city"], "ershou_index_city");
+                repauto_public.Set_Cach(ViewData["cartype"], "ershou_index_cartype");
+                repauto_public.Set_Cach(ViewData["orderby"], "ershou_index_orderby");
+                repauto_public.Set_Cach(ViewData["pages"], "ershou_index_pages");
+                repauto_public.Set_Cach(ViewData["all_count"], "ershou_index_all_count");
+                repauto_public.Set_Cach(ViewData["all_page"], "ershou_index_all_page");
+                repauto_public.Set_Cach(ViewData["mypage"], "ershou_index_mypage");
+                repauto_public.Set_Cach(ViewData["soltato_position"], "ershou_index_soltato_position");
+                repauto_public.Set_Cach(ViewData["title"], "ershou_index_title");
+                repauto_public.Set_Cach(ViewData["keywords"], "ershou_index_keywords");
+                repauto_public.Set_Cach(ViewData["description"], "ershou_index_description");
+                repauto_public.Set_Cach(ViewData["Top7_2car"], "ershou_index_Top7_2car");
+                repauto_public.Set_Cach(ViewData["Top15_2car"], "ershou_index_Top15_2car");
+                repauto_public.Set_Cach(ViewData["Check_2car"], "ershou_index_Check_2car");
+                repauto_public.Set_Cach(ViewData["Site_Tel"], "ershou_index_Site_Tel");
+                repauto_public.Set_Cach(ViewData["ershoulistUrl"], "ershou_index_ershoulistUrl");
                 tx_content = "<script>BeginTrans('二手车首页更新完毕，开始图车型图库首页……');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
                 //树信息获取
-                string stringtree1 = rep_auto_public.stringtree();
+                string stringtree1 = repauto_public.stringtree();
                 // The result of this Split is discarded, so the call has no effect on the tree
                 // built below.
                 stringtree1.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
@@ -884,13 +884,13 @@ namespace SeldaNor.Areas.Manage.Controllers
                 ViewData["title"] = soltato_name11 + auto_config.Site_Name;
                 ViewData["keywords"] = "汽车图片,汽车图片大全";
                 ViewData["description"] = auto_config.Site_Name + "为您提供国产、进口等各种品牌汽车高清图片，包括车身外观图片、中控方向盘图片、车箱座椅图片等。看汽车图片，就上" + auto_config.Site_Name + "。";
-                rep_auto_public.Set_Cach(ViewData["title"], "photo_index_title");
-                rep_auto_public.Set_Cach(ViewData["keywords"], "photo_index_keywords");
-                rep_auto_public.Set_Cach(ViewData["description"], "photo_index_description");
-                rep_auto_public.Set_Cach(ViewData["tree"], "photo_index_tree");
-                rep_auto_public.Set_Cach(ViewData["Brand_ID2"], "photo_index_Brand_ID2");
-                rep_auto_public.Set_Cach(ViewData["Brand_ID"], "photo_index_Brand_ID");
-                rep_auto_public.Set_Cach(view_photo_Index1, "photo_index_view");
+                repauto_public.Set_Cach(ViewData["title"], "photo_index_title");
+                repauto_public.Set_Cach(ViewData["keywords"], "photo_index_keywords");
+                repauto_public.Set_Cach(ViewData["description"], "photo_index_description");
+                repauto_public.Set_Cach(ViewData["tree"], "photo_index_tree");
+                repauto_public.Set_Cach(ViewData["Brand_ID2"], "photo_index_Brand_ID2");
+                repauto_public.Set_Cach(ViewData["Brand_ID"], "photo_index_Brand_ID");
+                repauto_public.Set_Cach(view_photo_Index1, "photo_index_view");
                 tx_content = "<script>BeginTrans('车型图库首页更新完毕，开始更新视频首页……');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
@@ -937,12 +937,12 @@ namespace SeldaNor.Areas.Manage.Controllers
                     , Auto_News_List_Test3, Auto_News_Position_List1);
                 ViewData["soltato_position"] = "<div><a href=\"" + auto_config.Site_Domain + "\">" + auto_config.Site_Name + "</a> &gt; <a target=\"_self\" href=\"/video/\">视频</a></div>";
                 ViewData["title"] = "视频_" + auto_config.Site_Name;
-                rep_auto_public.Set_Cach(view_video_Index1, "video_index_view");
-                rep_auto_public.Set_Cach(ViewData["soltato_position"], "video_index_soltato_position");
-                rep_auto_public.Set_Cach(ViewData["title"], "video_index_title");
-                rep_auto_public.Set_Cach(ViewData["Pid"], "video_index_Pid");
-                rep_auto_public.Set_Cach(ViewData["videosearch"], "video_index_videosearch");
-                rep_auto_public.Set_Cach(ViewData["videourl"], "video_index_videourl");
+                repauto_public.Set_Cach(view_video_Index1, "video_index_view");
+                repauto_public.Set_Cach(ViewData["soltato_position"], "video_index_soltato_position");
+                repauto_public.Set_Cach(ViewData["title"], "video_index_title");
+                repauto_public.Set_Cach(ViewData["Pid"], "video_index_Pid");
+                repauto_public.Set_Cach(ViewData["videosearch"], "video_index_videosearch");
+                repauto_public.Set_Cach(ViewData["videourl"], "video_index_videourl");
                 tx_content = "<script>BeginTrans('视频首页更新完毕，开始更新图集首页……');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
@@ -954,9 +954,9 @@ namespace SeldaNor.Areas.Manage.Controllers
                 string cityid11 = repauto_Area.Sele_city_ID(areaid11);
                 var select1 = new SelectList(repauto_Area.Sele_Area(cityid11), "Area_ID", "Name");
                 ViewData["areas_name"] = "";
-                ViewData["areas_name"] = rep_auto_public.Sele_Name(areaid11);
+                ViewData["areas_name"] = repauto_public.Sele_Name(areaid11);
                 string citename11 = "";
-                citename11 = rep_auto_public.Sele_Name(areaid11);
+                citename11 = repauto_public.Sele_Name(areaid11);
                 string Area1 = "";
                 // Builds the area dropdown as raw option tags, with the configured area
                 // pre-selected.
@@ -1029,14 +1029,14 @@ namespace SeldaNor.Areas.Manage.Controllers
                 ViewData["keywords"] = citename11 + "看车团," + citename11 + "汽车团购," + citename11 + "汽车团购报名";
                 ViewData["description"] = auto_config.Site_Name + "看车团打造" + citename11 + "购车价格最低，服务最好的汽车团购平台！省时 省心 省钱 省力！报名热线：" + auto_config.Site_Tel;
                 View_Mode_Tg_Index view_tg_index1 = new View_Mode_Tg_Index(auto_Car_Tg1, Auto_Car_Brand_List11);
-                rep_auto_public.Set_Cach(ViewData["Area"], "tg_index_Area");
-                rep_auto_public.Set_Cach(ViewData["City_ID"], "tg_index_City_ID");
-                rep_auto_public.Set_Cach(ViewData["title"], "tg_index_title");
-                rep_auto_public.Set_Cach(ViewData["keywords"], "tg_index_keywords");
-                rep_auto_public.Set_Cach(ViewData["description"], "tg_index_description");
-                rep_auto_public.Set_Cach(ViewData["areas_name"], "tg_index_areas_name");
-                rep_auto_public.Set_Cach(ViewData["Pid"], "tg_index_Pid");
-                rep_auto_public.Set_Cach(view_tg_index1, "tg_index_view");
+                repauto_public.Set_Cach(ViewData["Area"], "tg_index_Area");
+                repauto_public.Set_Cach(ViewData["City_ID"], "tg_index_City_ID");
+                repauto_public.Set_Cach(ViewData["title"], "tg_index_title");
+                repauto_public.Set_Cach(ViewData["keywords"], "tg_index_keywords");
+                repauto_public.Set_Cach(ViewData["description"], "tg_index_description");
+                repauto_public.Set_Cach(ViewData["areas_name"], "tg_index_areas_name");
+                repauto_public.Set_Cach(ViewData["Pid"], "tg_index_Pid");
+                repauto_public.Set_Cach(view_tg_index1, "tg_index_view");
                 tx_content = "<script>BeginTrans('恭喜，全部更新完毕,本窗口将在三秒内关闭!!');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
@@ -1132,7 +1132,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                 }
                 Auto_Area auto_Area1 = repauto_Area1.Get_Entity(auto_config.Area_ID);
                 string soltato_name1 = "";
-                soltato_name1 = rep_auto_public.Sele_Name(auto_config.Area_ID);
+                soltato_name1 = repauto_public.Sele_Name(auto_config.Area_ID);
 
                 List<Auto_Area> auto_Area1_List1 = repauto_Area1.Sele_Area_Show(auto_Area1.City_ID);
 
@@ -1184,11 +1184,11 @@ namespace SeldaNor.Areas.Manage.Controllers
 
                 if (auto_config.If_Domain)
                 {
-                    ViewData["mypage"] = rep_auto_public.mypage2("/list", mypage_type, recordCount, pages, 20);
+                    ViewData["mypage"] = repauto_public.mypage2("/list", mypage_type, recordCount, pages, 20);
                 }
                 else
                 {
-                    ViewData["mypage"] = rep_auto_public.mypage2("/ershou/list", mypage_type, recordCount, pages, 20);
+                    ViewData["mypage"] = repauto_public.mypage2("/ershou/list", mypage_type, recordCount, pages, 20);
                 }
 
                 List<Auto_Company_Info> HotHyCate1 = repauto_Com_Info1.Sele_entity_if_top(5, true, 7);
@@ -1211,29 +1211,29 @@ namespace SeldaNor.Areas.Manage.Controllers
                 ViewData["Top15_2car"] = auto_config.Top15_2car;
                 ViewData["Check_2car"] = auto_config.Check_2car;
                 ViewData["Site_Tel"] = auto_config.Site_Tel;
-                rep_auto_public.Set_Cach(view_Index1, "ershou_index_view");
-                rep_auto_public.Set_Cach(ViewData["Brand_pp"], "ershou_index_Brand_pp");
-                rep_auto_public.Set_Cach(ViewData["Brand_Pid"], "ershou_index_Brand_Pid");
-                rep_auto_public.Set_Cach(ViewData["Brand_Third"], "ershou_index_Brand_Third");
-                rep_auto_public.Set_Cach(ViewData["price"], "ershou_index_price");
-                rep_auto_public.Set_Cach(ViewData["carage"], "ershou_index_carage");
-                rep_auto_public.Set_Cach(ViewData["carbsq"], "ershou_index_carbsq");
-                rep_auto_public.Set_Cach(ViewData["city"], "ershou_index_city");
-                rep_auto_public.Set_Cach(ViewData["cartype"], "ershou_index_cartype");
-                rep_auto_public.Set_Cach(ViewData["orderby"], "ershou_index_orderby");
-                rep_auto_public.Set_Cach(ViewData["pages"], "ershou_index_pages");
-                rep_auto_public.Set_Cach(ViewData["all_count"], "ershou_index_all_count");
-                rep_auto_public.Set_Cach(ViewData["all_page"], "ershou_index_all_page");
-                rep_auto_public.Set_Cach(ViewData["mypage"], "ershou_index_mypage");
-                rep_auto_public.Set_Cach(ViewData["soltato_position"], "ershou_index_soltato_position");
-                rep_auto_public.Set_Cach(ViewData["title"], "ershou_index_title");
-                rep_auto_public.Set_Cach(ViewData["keywords"], "ershou_index_keywords");
-                rep_auto_public.Set_Cach(ViewData["description"], "ershou_index_description");
-                rep_auto_public.Set_Cach(ViewData["Top7_2car"], "ershou_index_Top7_2car");
-                rep_auto_public.Set_Cach(ViewData["Top15_2car"], "ershou_index_Top15_2car");
-                rep_auto_public.Set_Cach(ViewData["Check_2car"], "ershou_index_Check_2car");
-                rep_auto_public.Set_Cach(ViewData["Site_Tel"], "ershou_index_Site_Tel");
-                rep_auto_public.Set_Cach(ViewData["ershoulistUrl"], "ershou_index_ershoulistUrl");
+                repauto_public.Set_Cach(view_Index1, "ershou_index_view");
+                repauto_public.Set_Cach(ViewData["Brand_pp"], "ershou_index_Brand_pp");
+                repauto_public.Set_Cach(ViewData["Brand_Pid"], "ershou_index_Brand_Pid");
+                repauto_public.Set_Cach(ViewData["Brand_Third"], "ershou_index_Brand_Third");
+                repauto_public.Set_Cach(ViewData["price"], "ershou_index_price");
+                repauto_public.Set_Cach(ViewData["carage"], "ershou_index_carage");
+                repauto_public.Set_Cach(ViewData["carbsq"], "ershou_index_carbsq");
+                repauto_public.Set_Cach(ViewData["city"], "ershou_index_city");
+                repauto_public.Set_Cach(ViewData["cartype"], "ershou_index_cartype");
+                repauto_public.Set_Cach(ViewData["orderby"], "ershou_index_orderby");
+                repauto_public.Set_Cach(ViewData["pages"], "ershou_index_pages");
+                repauto_public.Set_Cach(ViewData["all_count"], "ershou_index_all_count");
+                repauto_public.Set_Cach(ViewData["all_page"], "ershou_index_all_page");
+                repauto_public.Set_Cach(ViewData["mypage"], "ershou_index_mypage");
+                repauto_public.Set_Cach(ViewData["soltato_position"], "ershou_index_soltato_position");
+                repauto_public.Set_Cach(ViewData["title"], "ershou_index_title");
+                repauto_public.Set_Cach(ViewData["keywords"], "ershou_index_keywords");
+                repauto_public.Set_Cach(ViewData["description"], "ershou_index_description");
+                repauto_public.Set_Cach(ViewData["Top7_2car"], "ershou_index_Top7_2car");
+                repauto_public.Set_Cach(ViewData["Top15_2car"], "ershou_index_Top15_2car");
+                repauto_public.Set_Cach(ViewData["Check_2car"], "ershou_index_Check_2car");
+                repauto_public.Set_Cach(ViewData["Site_Tel"], "ershou_index_Site_Tel");
+                repauto_public.Set_Cach(ViewData["ershoulistUrl"], "ershou_index_ershoulistUrl");
                 tx_content = "<script>BeginTrans('恭喜，二手车首页更新成功,本窗口三秒后关闭!!');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
@@ -1245,7 +1245,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             else if (id == "photo_index")
             {
                 //树信息获取
-                string stringtree1 = rep_auto_public.stringtree();
+                string stringtree1 = repauto_public.stringtree();
                 // The Split result is discarded and has no effect.
                 stringtree1.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 myContainer.RegisterType<IRep_Auto_Car_Brand, Rep_Auto_Car_Brand>();
@@ -1388,13 +1388,13 @@ namespace SeldaNor.Areas.Manage.Controllers
                 ViewData["title"] = soltato_name11 + auto_config.Site_Name;
                 ViewData["keywords"] = "汽车图片,汽车图片大全";
                 ViewData["description"] = auto_config.Site_Name + "为您提供国产、进口等各种品牌汽车高清图片，包括车身外观图片、中控方向盘图片、车箱座椅图片等。看汽车图片，就上" + auto_config.Site_Name + "。";
-                rep_auto_public.Set_Cach(ViewData["title"], "photo_index_title");
-                rep_auto_public.Set_Cach(ViewData["keywords"], "photo_index_keywords");
-                rep_auto_public.Set_Cach(ViewData["description"], "photo_index_description");
-                rep_auto_public.Set_Cach(ViewData["tree"], "photo_index_tree");
-                rep_auto_public.Set_Cach(ViewData["Brand_ID2"], "photo_index_Brand_ID2");
-                rep_auto_public.Set_Cach(ViewData["Brand_ID"], "photo_index_Brand_ID");
-                rep_auto_public.Set_Cach(view_photo_Index1, "photo_index_view");
+                repauto_public.Set_Cach(ViewData["title"], "photo_index_title");
+                repauto_public.Set_Cach(ViewData["keywords"], "photo_index_keywords");
+                repauto_public.Set_Cach(ViewData["description"], "photo_index_description");
+                repauto_public.Set_Cach(ViewData["tree"], "photo_index_tree");
+                repauto_public.Set_Cach(ViewData["Brand_ID2"], "photo_index_Brand_ID2");
+                repauto_public.Set_Cach(ViewData["Brand_ID"], "photo_index_Brand_ID");
+                repauto_public.Set_Cach(view_photo_Index1, "photo_index_view");
                 tx_content = "<script>BeginTrans('恭喜，车型图库首页更新成功,本窗口三秒后关闭!!');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
@@ -1457,12 +1457,12 @@ namespace SeldaNor.Areas.Manage.Controllers
                     , Auto_News_List_Test3, Auto_News_Position_List1);
                 ViewData["soltato_position"] = "<div><a href=\"" + auto_config.Site_Domain + "\">" + auto_config.Site_Name + "</a> &gt; <a target=\"_self\" href=\"/video/\">视频</a></div>";
                 ViewData["title"] = "视频_" + auto_config.Site_Name;
-                rep_auto_public.Set_Cach(view_Index1, "video_index_view");
-                rep_auto_public.Set_Cach(ViewData["soltato_position"], "video_index_soltato_position");
-                rep_auto_public.Set_Cach(ViewData["title"], "video_index_title");
-                rep_auto_public.Set_Cach(ViewData["Pid"], "video_index_Pid");
-                rep_auto_public.Set_Cach(ViewData["videosearch"], "video_index_videosearch");
-                rep_auto_public.Set_Cach(ViewData["videourl"], "video_index_videourl");
+                repauto_public.Set_Cach(view_Index1, "video_index_view");
+                repauto_public.Set_Cach(ViewData["soltato_position"], "video_index_soltato_position");
+                repauto_public.Set_Cach(ViewData["title"], "video_index_title");
+                repauto_public.Set_Cach(ViewData["Pid"], "video_index_Pid");
+                repauto_public.Set_Cach(ViewData["videosearch"], "video_index_videosearch");
+                repauto_public.Set_Cach(ViewData["videourl"], "video_index_videourl");
                 tx_content = "<script>BeginTrans('恭喜，视频首页更新成功,本窗口三秒后关闭!!');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
@@ -1510,21 +1510,21 @@ namespace SeldaNor.Areas.Manage.Controllers
                 string mypage_type = "0";
                 if (auto_config.If_Domain)
                 {
-                    ViewData["mypage"] = rep_auto_public.mypage("/list", mypage_type, recordCount, pages, 32);
+                    ViewData["mypage"] = repauto_public.mypage("/list", mypage_type, recordCount, pages, 32);
                 }
                 else
                 {
-                    ViewData["mypage"] = rep_auto_public.mypage("/tupian/list", mypage_type, recordCount, pages, 32);
+                    ViewData["mypage"] = repauto_public.mypage("/tupian/list", mypage_type, recordCount, pages, 32);
                 }
                 ViewData["soltato_position"] = "<div><a href=\"" + auto_config.Site_Domain + "\">" + auto_config.Site_Name + "</a> &gt; <a target=\"_self\" href=\"/tupian/\">图片</a></div>";
                 ViewData["title"] = ViewData["News_Class_Name_list"].ToString() + "_" + auto_config.Site_Name;
 
-                rep_auto_public.Set_Cach(view_photo_index1, "tupian_index_view");
-                rep_auto_public.Set_Cach(ViewData["News_Class_Name_list"], "tupian_index_News_Class_Name_list");
-                rep_auto_public.Set_Cach(ViewData["News_Class_ID"], "tupian_index_News_Class_ID");
-                rep_auto_public.Set_Cach(ViewData["mypage"], "tupian_index_mypage");
-                rep_auto_public.Set_Cach(ViewData["soltato_position"], "tupian_index_soltato_position");
-                rep_auto_public.Set_Cach(ViewData["title"], "tupian_index_title");
+                repauto_public.Set_Cach(view_photo_index1, "tupian_index_view");
+                repauto_public.Set_Cach(ViewData["News_Class_Name_list"], "tupian_index_News_Class_Name_list");
+                repauto_public.Set_Cach(ViewData["News_Class_ID"], "tupian_index_News_Class_ID");
+                repauto_public.Set_Cach(ViewData["mypage"], "tupian_index_mypage");
+                repauto_public.Set_Cach(ViewData["soltato_position"], "tupian_index_soltato_position");
+                repauto_public.Set_Cach(ViewData["title"], "tupian_index_title");
                 tx_content = "<script>BeginTrans('恭喜，图集首页更新成功,本窗口三秒后关闭!!');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
@@ -1560,9 +1560,9 @@ namespace SeldaNor.Areas.Manage.Controllers
                 string cityid11 = repauto_area.Sele_city_ID(areaid11);
                 var select1 = new SelectList(repauto_area.Sele_Area(cityid11), "Area_ID", "Name");
                 ViewData["areas_name"] = "";
-                ViewData["areas_name"] = rep_auto_public.Sele_Name(areaid11);
+                ViewData["areas_name"] = repauto_public.Sele_Name(areaid11);
                 string citename11 = "";
-                citename11 = rep_auto_public.Sele_Name(areaid11);
+                citename11 = repauto_public.Sele_Name(areaid11);
                 string Area1 = "";
                 foreach (SelectListItem n in select1)
                 {
@@ -1628,14 +1628,14 @@ namespace SeldaNor.Areas.Manage.Controllers
                 ViewData["keywords"] = citename11 + "看车团," + citename11 + "汽车团购," + citename11 + "汽车团购报名";
                 ViewData["description"] = auto_config1.Site_Name + "看车团打造" + citename11 + "购车价格最低，服务最好的汽车团购平台！省时 省心 省钱 省力！报名热线：" + auto_config1.Site_Tel;
                 View_Mode_Tg_Index view_tg_index1 = new View_Mode_Tg_Index(auto_Car_Tg1, Auto_Car_Brand_List11);
-                rep_auto_public.Set_Cach(ViewData["Area"], "tg_index_Area");
-                rep_auto_public.Set_Cach(ViewData["City_ID"], "tg_index_City_ID");
-                rep_auto_public.Set_Cach(ViewData["title"], "tg_index_title");
-                rep_auto_public.Set_Cach(ViewData["keywords"], "tg_index_keywords");
-                rep_auto_public.Set_Cach(ViewData["description"], "tg_index_description");
-                rep_auto_public.Set_Cach(ViewData["areas_name"], "tg_index_areas_name");
-                rep_auto_public.Set_Cach(ViewData["Pid"], "tg_index_Pid");
-                rep_auto_public.Set_Cach(view_tg_index1, "tg_index_view");
+                repauto_public.Set_Cach(ViewData["Area"], "tg_index_Area");
+                repauto_public.Set_Cach(ViewData["City_ID"], "tg_index_City_ID");
+                repauto_public.Set_Cach(ViewData["title"], "tg_index_title");
+                repauto_public.Set_Cach(ViewData["keywords"], "tg_index_keywords");
+                repauto_public.Set_Cach(ViewData["description"], "tg_index_description");
+                repauto_public.Set_Cach(ViewData["areas_name"], "tg_index_areas_name");
+                repauto_public.Set_Cach(ViewData["Pid"], "tg_index_Pid");
+                repauto_public.Set_Cach(view_tg_index1, "tg_index_view");
                 tx_content = "<script>BeginTrans('恭喜，团购首页更新成功,本窗口三秒后关闭!!');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();
