@@ -16,8 +16,6 @@ namespace DoMain.Tests
     /// <summary>The member back ends of dealers (Udealer) and other businesses (UBiz), as a signed-in member reaches them.</summary>
     public class MemberAreaTests : StandInDatabase
     {
-        const string Md5Of123456 = "E10ADC3949BA59ABBE56E057F20F883E";
-
         public MemberAreaTests()
         {
             using (var db = new Soltato_DB())
@@ -31,9 +29,7 @@ namespace DoMain.Tests
                 }
                 for (int theme = 1; theme <= 4; theme++)
                     db.Auto_User_Company_Themes.Add(new Auto_User_Company_Theme { Theme_Path = "/theme/" + theme });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "Audi", Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 1, Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "A4L", Pid = 2, Create_Time = DateTime.Now });
+                AddAudiA4L(db);
                 db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 10, 车型名称 = "A4L 40 TFSI", 厂商指导价 = 30.5, Brand_ID = 3, If_Make = true, 发动机 = "2.0T", Create_Time = DateTime.Now });
                 db.Auto_DiPans.Add(new Auto_Di_Pan { Car_ID = 10 });
                 db.Auto_Sys_Configs.Find(1).Area_ID = "330201";

@@ -20,17 +20,13 @@ namespace DoMain.Tests
     /// rental companies (UZulin), as a logged-in member's request reaches them.</summary>
     public class MemberBackEndTests : StandInDatabase
     {
-        const string Md5Of123456 = "E10ADC3949BA59ABBE56E057F20F883E";
-
         public MemberBackEndTests()
         {
             using (var db = new Soltato_DB())
             {
                 db.Auto_Sys_Configs.Single().Area_ID = "1";
                 db.Auto_Areas.Add(new Auto_Area { Area_ID = "1", Name = "Haishu", City_ID = "c1", If_Show = true });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "Audi", Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 1, Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "A4L", Pid = 2, Create_Time = DateTime.Now });
+                AddAudiA4L(db);
                 db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 10, 车型名称 = "A4L 40 TFSI", 厂商指导价 = 30.5, Brand_ID = 3, Create_Time = DateTime.Now });
                 db.SaveChanges();
             }

@@ -16,7 +16,6 @@ namespace DoMain.Tests
     /// <summary>007's member services (/Server/User/*.ashx), as a request with query, form and session reaches them.</summary>
     public class MemberServiceTests : StandInDatabase
     {
-        const string Md5Of123456 = "E10ADC3949BA59ABBE56E057F20F883E";
         readonly string root = WebRoot;
         static void Dealer(int id, string name, bool check)
         {
@@ -33,9 +32,7 @@ namespace DoMain.Tests
         {
             using (var db = new Soltato_DB())
             {
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "Audi", Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 1, Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "A4L", Pid = 2, Create_Time = DateTime.Now });
+                AddAudiA4L(db);
                 db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 10, 车型名称 = "A4L 40 TFSI", 厂商指导价 = 30.5, Brand_ID = 3, Create_Time = DateTime.Now });
                 db.SaveChanges();
             }
