@@ -56,6 +56,8 @@ namespace DoMain.Tests
             Assert.Contains("40 TFSI", cars);
             Assert.Contains("href=\"/car/3/spec?page=102\">45 TFSI quattro", cars);
             Assert.Equal("Star Audi 4S", ((View_Mode_Car_Index)result.Model).Auto_Company_Info_4s.Single().Company_Name);
+            // The series page's tabs (/car/3/company, /car/3/video, ...) link by the model's Car_ID.
+            Assert.Equal("3", ((View_Mode_Car_Index)result.Model).Car_ID);
         }
 
         [Fact]

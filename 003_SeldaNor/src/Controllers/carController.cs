@@ -79,7 +79,7 @@ namespace SeldaNor.Controllers
             var
             auto_Car_Brand = _rep_Auto_Car_Brand.Sele_Brand_byID(id);
             View_Mode_Car_Index _View_Mode_Car_Index = new View_Mode_Car_Index();
-            _View_Mode_Car_Index.car_ID = id.ToString();
+            _View_Mode_Car_Index.Car_ID = id.ToString();
             _View_Mode_Car_Index.Pai_Hang = _rep_Auto_Car_Brand.Sele_The_Same_Grade(auto_Car_Brand.Brand_Grade, 10);
             if (Auto_Can_Shu != null)
             {
