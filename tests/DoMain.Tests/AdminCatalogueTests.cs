@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -108,6 +109,17 @@ namespace DoMain.Tests
             // The trial collection gets nothing to collect.
             Get(new MCarController(), "Manage/MCar/Brand_Caiji_test", "", new StringWriter()).Brand_Caiji_test();
             Assert.Equal(0, Row(db => db.Auto_Car_Brands.Count() + db.Auto_CanShus.Count() + db.Cai_Ji_Brands.Count()));
+        }
+
+        [Fact]
+        public void The_video_form_offers_the_classes_under_the_video_class_also_once_the_class_editor_saved_it()
+        {
+            // Class 12 is the video class that the install script gives.
+            Assert.Contains("\"y\"", Send(new Sev_Auto_News_Class(), "type=Add", "META_Description=&META_Keywords=&News_Class_Name=Launches&News_Class_Short_Name=l&Template_Type=list&Pid=12&Title=&Rank=1"));
+            var type = ((List<SelectListItem>)Data(Get(new NewsController(), "Manage/News/News_Class_Edit", "News_Class_ID=12").News_Class_Edit())["Template_Type"]).Single(i => i.Selected);
+            Assert.Contains("\"y\"", Send(new Sev_Auto_News_Class(), "type=Update", "META_Description=&META_Keywords=&News_Class_Name=Video&News_Class_Short_Name=v&Template_Type=" + type.Value + "&Pid=0&Title=&Rank=5&News_Class_ID=12"));
+
+            Assert.Matches("<optgroup label=\"Video\"><option value=\"\\d+\">\\s*Launches", (string)Data(Get(new NewsController(), "Manage/News/News_Video_Add").News_Video_Add())["News_Class_ID"]);
         }
 
         [Fact]

@@ -289,9 +289,8 @@ namespace DoMain.Repository
 
             SelectListItem item3 = new SelectListItem();
             item3.Text = "视频模型";
-            // The stored value for this option is "vdieo". A saved Template_Type is pre-selected
-            // only when it equals this exact string.
-            item3.Value = "vdieo";
+            // A saved Template_Type is pre-selected only when it equals this exact string.
+            item3.Value = "video";
             if (item3.Value == Template_Type)
             {
                 item3.Selected = true;

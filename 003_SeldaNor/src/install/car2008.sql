@@ -1324,7 +1324,7 @@ GO
 
 SET IDENTITY_INSERT [dbo].[Auto_News_Class] ON
 INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (10, N'图片', N'图片', N'tupian', N'photo', N'', N'', N'', 0, 4)
-INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (12, N'视频', N'视频', N'video', N'vdieo', N'', N'', N'', 0, 5)
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (12, N'视频', N'视频', N'video', N'video', N'', N'', N'', 0, 5)
 INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (14, N'企业发布栏目', N'企业发布栏目', N'company', N'article', N'', N'', N'', 0, 6)
 INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (16, N'促销动态', N'促销动态', N'cuxiao', N'article', N'', N'', N'', 14, 1)
 INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (65, N'车论坛', N'车论坛', N'bbs', N'article', N'', N'', N'', 0, 7)
@@ -1345,7 +1345,7 @@ GO
 SET IDENTITY_INSERT [dbo].[Auto_News_Class] ON
 INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (1, N'新闻', N'新闻', N'news', N'article', N'', N'', N'', 0, 1)
 INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (2, N'行情', N'行情', N'hangqing', N'article', N'', N'', N'', 1, 1)
-INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (3, N'视频', N'视频', N'video', N'vdieo', N'', N'', N'', 0, 2)
+INSERT INTO [dbo].[Auto_News_Class] ([News_Class_ID], [News_Class_Name], [News_Class_Short_Name], [News_Path], [Template_Type], [Title], [META_Keywords], [META_Description], [Pid], [Rank]) VALUES (3, N'视频', N'视频', N'video', N'video', N'', N'', N'', 0, 2)
 SET IDENTITY_INSERT [dbo].[Auto_News_Class] OFF
 GO
 

@@ -48,7 +48,7 @@ namespace SeldaNor.update
                 {
                     //执行文章页的修改
                     conn.Open();
-                    string strSql = @"update Auto_News_Class set template_type='vdieo' where news_class_id='34' update Auto_News_Class set template_type='vdieo' where news_class_id='39' update Auto_News_Class set template_type='vdieo' where news_class_id='40' update Auto_News_Class set template_type='vdieo' where news_class_id='37' update Auto_Controller_Action set Controller_Name='Admin' where ID=72 update Auto_Controller_Action set Controller_Name='Admin' where ID=121";
+                    string strSql = @"update Auto_News_Class set template_type='video' where news_class_id='34' update Auto_News_Class set template_type='video' where news_class_id='39' update Auto_News_Class set template_type='video' where news_class_id='40' update Auto_News_Class set template_type='video' where news_class_id='37' update Auto_Controller_Action set Controller_Name='Admin' where ID=72 update Auto_Controller_Action set Controller_Name='Admin' where ID=121";
                     SqlCommand cmd = new SqlCommand(strSql, conn);
                     cmd.ExecuteNonQuery();
                     conn.Close();
