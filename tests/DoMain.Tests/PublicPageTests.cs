@@ -142,7 +142,7 @@ namespace DoMain.Tests
         }
 
         [Fact]
-        public void An_event_page_shows_its_group_buy_with_the_cars_to_sign_up_for()
+        public void An_event_page_shows_its_group_buy_with_the_cars_to_sign_up_for_and_a_sign_up_with_its_pass_is_written()
         {
             Brands();
             using (var db = new Soltato_DB())
@@ -156,6 +156,12 @@ namespace DoMain.Tests
             Assert.Equal("A4L week", ((View_Mode_huodong_topic)topic.Model).Auto_Car_Tg.Tg_Name);
             Assert.Matches("<option value=\"3\">\\s*A4L\\s*</option>", (string)topic.ViewData["Pid"]);
             Assert.Equal("A4L week_汽车网", topic.ViewData["title"]);
+
+            string form = "tg_ID=1&City_ID=3302&brand=3&Pid=3&name=Li&sex=1&tel=13800138000&qq=&Area=330201&CreatePass=";
+            Assert.Equal("", Send(new Siteserver.Order_server(), "type=huodong", form + "WRONG"));
+            Assert.Contains("\"y\"", Send(new Siteserver.Order_server(), "type=huodong", form + topic.ViewData["CreatePass"]));
+            using (var db = new Soltato_DB())
+                Assert.Equal(new object[] { "Li", 3, 1 }, new object[] { db.Auto_Car_Tg_BMs.Single().Name, db.Auto_Car_Tg_BMs.Single().Pid, db.Auto_Car_Tgs.Single().Count });
         }
 
         [Fact]

@@ -52,6 +52,8 @@ namespace SeldaNor.Controllers
             ViewData["color"] = colorEngine.Sele_Color_Select(24);//外观颜色
             ViewData["City_ID"] = City_id;//当前城市编号
             ViewData["tg_ID"] = id;
+            ViewData["CreatePass"] = tgController.CreatePass(8);
+            Session["CreatePass"] = ViewData["CreatePass"];
             ViewData["title"] = TG.Tg_Name + "_" + config.Site_Name;
 
             //追踪促销专题
@@ -103,6 +105,8 @@ namespace SeldaNor.Controllers
             ViewData["color"] = colorEngine.Sele_Color_Select(24);//外观颜色
             ViewData["City_ID"] = City_id;//当前城市编号
             ViewData["tg_ID"] = id;
+            ViewData["CreatePass"] = tgController.CreatePass(8);
+            Session["CreatePass"] = ViewData["CreatePass"];
             ViewData["title"] = TG.Tg_Name + "_" + config.Site_Name;
 
             //追踪促销专题
