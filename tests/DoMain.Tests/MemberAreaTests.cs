@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -144,6 +146,21 @@ namespace DoMain.Tests
             var edit = (ViewResult)Get(new UBiz.AdminController(), "/UBiz/Admin/NewsEdit", "ID=1").NewsEdit();
             Assert.Equal("3,", edit.ViewData["brand_ID"]);
             Assert.EndsWith("KB", (string)edit.ViewData["Pic_Size"]);
+        }
+
+        [Fact]
+        public void A_members_news_shows_in_the_news_list_of_each_member_back_end()
+        {
+            SignIn(1, "dealer");
+            Assert.Contains("\"y\"", Send(new Serverces.Sev_News(), "type=Add_Dealer_News", "Item_Name_Chang=Spring+offer&Item_Name_Duan=Offer&Item_Color=&News_Class_ID=16&If_Good=0&Pic_Path=&brand_ID=3,&Create_Time=&Views=0&User_ID=1&editorValue=Body"));
+
+            // Each back end's list page posts its form's news_type to the list handler.
+            foreach (string page in new[] { "Udealer/Views/Website/NewsManage", "UBiz/Views/Admin/Index", "UErshou/Views/Admin/NewsManage", "UJiaXiao/Views/Admin/NewsManage", "UZulin/Views/Admin/news_admin" })
+            {
+                string markup = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../003_SeldaNor/src/Areas", page + ".cshtml"));
+                string newsType = Regex.Match(markup, "name=\"news_type\" value=\"(\\w*)\"").Groups[1].Value;
+                Assert.Contains("Spring offer", Send(new Serverces.Sev_News(), "type=First_Sele_Dealer", "pageindex=1&News_Class_ID=&begin_time=&end_time=&itemname=&state=0&news_type=" + newsType));
+            }
         }
     }
 }
