@@ -123,14 +123,24 @@ namespace DoMain.Tests
                 Assert.True(db.Auto_Xue_Che_Prices.Single().If_Post);
         }
 
-        [Fact]
-        public void A_coach_lists_the_sign_ups_of_the_course_and_sets_their_state()
+        /// <summary>School 2 with coach 4's course 1 (class 301).</summary>
+        static void Course()
         {
             Member(2, 8, "school");
             using (var db = new Soltato_DB())
             {
                 db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Price_ID = 1, Title = "C1", Class_ID = 301, Teacher_ID = 4, Company_ID = 2, Create_Time = DateTime.Now, End_Time = DateTime.Now, Vip_Begin_Time = DateTime.Now, Vip_End_Time = DateTime.Now });
                 db.Database.ExecuteSqlCommand("insert into Auto_Class(Class_ID, Item_Name, Pid, Type, Rank) values(301, 'Part 2', 30, 1, 0)");
+                db.SaveChanges();
+            }
+        }
+
+        [Fact]
+        public void A_coach_lists_the_sign_ups_of_the_course_and_sets_their_state()
+        {
+            Course();
+            using (var db = new Soltato_DB())
+            {
                 db.Auto_Xue_Che_BMs.Add(new Auto_Xue_Che_BM { Price_ID = 1, Teacher_ID = 4, User_Name = "Zhou", Tel = "13600000006", title = "C1", Create_Time = DateTime.Now });
                 db.SaveChanges();
             }
@@ -142,6 +152,19 @@ namespace DoMain.Tests
             Assert.Contains("修改成功", Send(new Sev_Teacher(), "type=BaoMin_Edit", "Bao_Min_ID=1&state=1&Remake=called"));
             using (var db = new Soltato_DB())
                 Assert.Equal(1, db.Auto_Xue_Che_BMs.Single().State);
+        }
+
+        [Fact]
+        public void Sign_ups_from_the_schools_public_and_mobile_pages_are_listed_for_the_coach()
+        {
+            Course();
+            Get(new jiaxiaoController(), "/jiaxiao/Car_Order_Add", "company_ID=2&price_ID=1&title=C1&price=3800&price_type=C1&Name=Zhou&Tel=13600000006&Remake=").Car_Order_Add();
+            Get(new wapController(), "/wap/add_xueche_order", "Company_ID=2&Price_ID=1&price=3800&price_type=C1&title=C1&name=Qian&tel=13500000007").add_xueche_order();
+            Session["d_User_ID"] = 4;
+
+            string list = Send(new Sev_Teacher(), "type=Sele_Bao_Ming_First");
+            Assert.Contains("\"User_Name\":\"Zhou\"", list);
+            Assert.Contains("\"User_Name\":\"Qian\"", list);
         }
 
         [Fact]

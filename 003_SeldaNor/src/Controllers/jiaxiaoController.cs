@@ -47,6 +47,7 @@ namespace SeldaNor.Controllers
             Auto_Xue_Che_BM info = new Auto_Xue_Che_BM();
             info.Create_Time = System.DateTime.Now.ToLocalTime();
             info.User_ID = Convert.ToInt32(Request["company_ID"]);
+            info.Price_ID = Convert.ToInt32(Request["price_ID"]);
             info.price = Convert.ToInt32(Request["price"]);
             info.price_type = Request["price_type"];
             info.Remake = Request["Remake"];

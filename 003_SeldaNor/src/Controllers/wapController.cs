@@ -51,6 +51,7 @@ namespace SeldaNor.Controllers
             model.Tel = Request["tel"];
             model.title = Request["title"];
             model.User_ID = Convert.ToInt32(Request["Company_ID"]);
+            model.Price_ID = Convert.ToInt32(Request["Price_ID"]);
             model.User_Name = Request["name"];
             if (objxuechebm.Add(model))
             {
