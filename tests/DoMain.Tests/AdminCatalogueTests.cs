@@ -95,6 +95,19 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_maker_is_added_under_a_brand_that_the_add_form_offers()
+        {
+            foreach (string name in new[] { "Audi", "BMW" })
+            {
+                Get(new MCarController(), "Manage/MCar/Car_Brand_model_first").Car_Brand_model_first(new Auto_Car_Brand { Brand_Name = name, Brand_Pin_Yin = name.Substring(0, 1), Brand_Type = 0, Pid = 1 });
+            }
+            var bmw = ((System.Collections.Generic.List<SelectListItem>)Data(Get(new MCarController(), "Manage/MCar/Select_Car_Model_First").Select_Car_Model_First())["Pid"]).Single(i => i.Text == "BMW");
+
+            Get(new MCarController(), "Manage/MCar/Car_Brand_model_first").Car_Brand_model_first(new Auto_Car_Brand { Brand_Name = "BMW Brilliance", Brand_Pin_Yin = "B", Brand_Type = 1, Pid = int.Parse(bmw.Value) });
+            Assert.Contains("<optgroup label='B BMW'><option value='3'>BMW Brilliance</option>", (string)Data(Get(new MCarController(), "Manage/MCar/Select_Car_Model_First").Select_Car_Model_First())["brand"]);
+        }
+
+        [Fact]
         public void Catalogue_collection_is_refused_with_the_services_message_and_nothing_is_written()
         {
             foreach (string action in new[] { "Car_Caiji_Add", "Brand_Caiji_add" })

@@ -360,7 +360,9 @@ namespace SeldaNor.Areas.Manage.Controllers
         {
             my_container.RegisterType<IRep_Auto_Car_Brand, Rep_Auto_Car_Brand>();
             IRep_Auto_Car_Brand db = my_container.Resolve<Rep_Auto_Car_Brand>();
+            // A series' parent is a maker (grouped by brand), a maker's a first-level brand.
             ViewData["brand"] = db.Sele_brand_group();
+            ViewData["Pid"] = db.Sele_Brand_first();
             this.Dispose();
             return View();
 
