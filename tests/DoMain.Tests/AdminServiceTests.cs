@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -124,8 +125,10 @@ namespace DoMain.Tests
             }
 
             Assert.Equal("该角色名称已经存在！！", Send(new Sev_Role(), "name=Name&param=Editor"));
-            Assert.Equal("该用户名已经存在！！", Send(new Sev_Role(), "name=User_Name&param=editor"));
-            Assert.Equal("y", Send(new Sev_Role(), "name=User_Name&param=other"));
+            // The admin add page (Sys_Admin_Add) asks the handler whether the name is in use before it adds.
+            string ask = Regex.Match(File.ReadAllText(Path.Combine(WebRoot, "Areas/Manage/Views/Admin/Sys_Admin_Add.cshtml")), "\"/Server/Serverce/Sev_Role.ashx\"\\);.*\"(name=User_Name&param=)\"", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Equal("该用户名已经存在！！", Send(new Sev_Role(), ask + "editor"));
+            Assert.Equal("y", Send(new Sev_Role(), ask + "other"));
             Assert.Contains("\"n\"", Send(new Sev_Role(), "type=Dele&ID=2"));
         }
 
