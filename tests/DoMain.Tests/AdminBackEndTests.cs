@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web.Mvc;
 using Authorization;
@@ -56,6 +57,11 @@ namespace DoMain.Tests
             Assert.Equal(1, view.ViewData["M_News_count"]);
             Assert.Equal(1, view.ViewData["D_News_count"]);
             Assert.Equal(0, view.ViewData["T_News_count"]);
+            // The page (Main.cshtml) shows today's count under 今天: its heads above the article row's counts.
+            string[] page = File.ReadAllLines(Path.Combine(WebRoot, "Areas/Manage/Views/Admin/Main.cshtml"));
+            var heads = Regex.Matches(page.Single(l => l.Contains("<th>")), "<th>(.*?)</th>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            var counts = Regex.Matches(page.Single(l => l.Contains("<td>文章</td>")), "<td>(.*?)</td>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal("@ViewData[\"D_News_count\"]", counts[heads.IndexOf("今天")]);
             Assert.Equal(2, view.ViewData["ALL_News_count"]);
             Assert.Equal(1, view.ViewData["ALL_News_Photo_count"]);
         }
