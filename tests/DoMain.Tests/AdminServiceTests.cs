@@ -219,7 +219,10 @@ namespace DoMain.Tests
             }) { IsBackground = true }.Start();
             try
             {
-                string[] fields = Send(new Sev_News(), "drpurl=" + Uri.EscapeDataString("汽车之家") + "&txturl=" + Uri.EscapeDataString(site + "article.html"))
+                // The article form's collection fields (News_Add), posted as its script posts them.
+                Match form = Regex.Match(File.ReadAllText(Path.Combine(WebRoot, "Areas/Manage/Views/News/News_Add.cshtml")),
+                    "action=\"/Server/Serverce/Sev_News.ashx\">\\s*<p>\\S+ <select name=\"(\\w+)\"><option>(汽车之家)</option>.*?<input name=\"(\\w+)\" />");
+                string[] fields = Send(new Sev_News(), "", form.Groups[1] + "=" + Uri.EscapeDataString(form.Groups[2].Value) + "&" + form.Groups[3] + "=" + Uri.EscapeDataString(site + "article.html"))
                     .Split(new[] { "-||-" }, StringSplitOptions.None);
                 Assert.Equal("全新奥迪A4L正式上市", fields[1]);
                 Assert.Equal("李明", fields[2]);
