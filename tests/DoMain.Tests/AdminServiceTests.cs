@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -124,8 +125,10 @@ namespace DoMain.Tests
             }
 
             Assert.Equal("该角色名称已经存在！！", Send(new Sev_Role(), "name=Name&param=Editor"));
-            Assert.Equal("该用户名已经存在！！", Send(new Sev_Role(), "name=User_Name&param=editor"));
-            Assert.Equal("y", Send(new Sev_Role(), "name=User_Name&param=other"));
+            // The admin add page (Sys_Admin_Add) asks the handler whether the name is in use before it adds.
+            string ask = Regex.Match(File.ReadAllText(Path.Combine(WebRoot, "Areas/Manage/Views/Admin/Sys_Admin_Add.cshtml")), "\"/Server/Serverce/Sev_Role.ashx\"\\);.*\"(name=User_Name&param=)\"", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Equal("该用户名已经存在！！", Send(new Sev_Role(), ask + "editor"));
+            Assert.Equal("y", Send(new Sev_Role(), ask + "other"));
             Assert.Contains("\"n\"", Send(new Sev_Role(), "type=Dele&ID=2"));
         }
 
@@ -216,7 +219,10 @@ namespace DoMain.Tests
             }) { IsBackground = true }.Start();
             try
             {
-                string[] fields = Send(new Sev_News(), "drpurl=" + Uri.EscapeDataString("汽车之家") + "&txturl=" + Uri.EscapeDataString(site + "article.html"))
+                // The article form's collection fields (News_Add), posted as its script posts them.
+                Match form = Regex.Match(File.ReadAllText(Path.Combine(WebRoot, "Areas/Manage/Views/News/News_Add.cshtml")),
+                    "action=\"/Server/Serverce/Sev_News.ashx\">\\s*<p>\\S+ <select name=\"(\\w+)\"><option>(汽车之家)</option>.*?<input name=\"(\\w+)\" />");
+                string[] fields = Send(new Sev_News(), "", form.Groups[1] + "=" + Uri.EscapeDataString(form.Groups[2].Value) + "&" + form.Groups[3] + "=" + Uri.EscapeDataString(site + "article.html"))
                     .Split(new[] { "-||-" }, StringSplitOptions.None);
                 Assert.Equal("全新奥迪A4L正式上市", fields[1]);
                 Assert.Equal("李明", fields[2]);
