@@ -39,6 +39,7 @@ namespace UserServerce
             ioc.RegisterType<IRep_Auto_Company_Info, Rep_Auto_Company_Info>();
             ioc.RegisterType<IRep_Auto_Company_Pic, Rep_Auto_Company_Pic>();
             ioc.RegisterType<IRep_Auto_Sys_Config, Rep_Auto_Sys_Config>();
+            ioc.RegisterType<IRep_Auto_Teacher, Rep_Auto_Teacher>();
             IRep_Auto_Company_Pic pic = ioc.Resolve<Rep_Auto_Company_Pic>();
             IRep_Auto_Company_Info info1 = ioc.Resolve<Rep_Auto_Company_Info>();
             IRep_Auto_Person person = ioc.Resolve<Rep_Auto_Person>();
@@ -49,6 +50,7 @@ namespace UserServerce
             IRep_Auto_Person person1 = ioc.Resolve<Rep_Auto_Person>();
             IRep_Auto_Company_Info info2 = ioc.Resolve<Rep_Auto_Company_Info>();
             IRep_Auto_Sys_Config config = ioc.Resolve<Rep_Auto_Sys_Config>();
+            IRep_Auto_Teacher teacher = ioc.Resolve<Rep_Auto_Teacher>();
 
             if (context.Request["type"] != null)
             {
@@ -204,7 +206,8 @@ namespace UserServerce
                                     {
                                         Auto_Company_Pic pi = new Auto_Company_Pic();
                                         pi.User_ID = info.User_ID;
-                                        if (pic.Add(pi))
+                                        //教练（会员类型14）：同时添加所选驾校的老师，待驾校审核
+                                        if (pic.Add(pi) && (login2.User_Type != 14 || teacher.Add(new Auto_Teacher { Teacher_ID = login2.User_ID, User_Name = login2.User_Name, Pass_Word = login2.Pass_Word, Company_ID = Convert.ToInt32(context.Request["Company"]), Name = person2.Name, Tel = person2.Tel, Email = person2.Email, Area_ID = login2.Area_ID, Pic_path = "", Create_Time = login2.Reg_Time, Last_Time = login2.Reg_Time })))
                                         {
                                             context.Response.Write("{\"info\":\"添加成功\",\"status\":\"y\"}");
                                         }

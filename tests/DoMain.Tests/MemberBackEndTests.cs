@@ -124,6 +124,33 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_coach_registers_at_its_school_which_approves_it_and_logs_in_to_its_back_end_that_refuses_the_school()
+        {
+            Member(2, 8, "school");
+            Session["reg_gif"] = "k7Pq";
+            Assert.Contains("添加成功", Send(new Sev_Auto_Company_Info(), "type=register", "User_Name=coach&Company_Type=14&Company=2&Pass_Word=123456" +
+                "&city=1&Name=Sun&Email=sun@example.com&Xiao_Shou_Tel=13900000003&Address=&Company_Name=Sun&seccode=k7pq"));
+            Session["d_User_ID"] = 2;
+            Send(new Sev_Teacher(), "type=Post", "teacher_ID=3&name=&state=0");
+            Assert.Contains("\"y\"", Send(new Serverces.Sev_User_Company(), "type=Check", "User_ID=3"));
+            using (var db = new Soltato_DB())
+            {
+                // the VIP that the admin gives at /Manage/User/User_Company_Edit
+                db.Auto_Logins.Find(3).If_Vip = true;
+                db.Auto_Company_Infos.Find(3).Vip_End_Time = DateTime.Now.AddDays(30);
+                db.SaveChanges();
+            }
+
+            Assert.Contains("\"status\":\"14\"", Send(new Sev_Image(), "type=Login_Check", "username=coach&password=123456"));
+            Assert.Null(Authorize(new JiaoLianAuthorizeAttribute()).Result);
+            var coach = (ViewResult)Get(new UJiaoLian.AdminController(), "/UJiaoLian/Admin/Index").Index();
+            Assert.Equal(new object[] { "school", true }, new object[] { coach.ViewData["School_Name"], ((Auto_Teacher)coach.Model).If_Post });
+
+            Login("school");
+            Assert.IsType<RedirectResult>(Authorize(new JiaoLianAuthorizeAttribute()).Result);
+        }
+
+        [Fact]
         public void A_coach_lists_the_sign_ups_of_the_course_and_sets_their_state()
         {
             Member(2, 8, "school");

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace DoMain.Models
 {
@@ -9,9 +10,11 @@ namespace DoMain.Models
     public class Auto_Teacher
     {
         /// <summary>
-        /// Teacher_ID is the primary key for Entity Framework.
+        /// Teacher_ID is the primary key for Entity Framework. DatabaseGeneratedOption.None: a coach
+        /// registers as a member, and its Teacher_ID is its User_ID (the session's d_User_ID).
         /// </summary>
         [Key]
+        [DatabaseGenerated(DatabaseGeneratedOption.None)]
         public Int32 Teacher_ID { get; set; }             //：老师ID  [主键]
 
         public String User_Name { get; set; }             //：登陆账号

@@ -1062,7 +1062,7 @@ CREATE TABLE [dbo].[Auto_Sys_Wei_Bo](
 GO
 
 CREATE TABLE [dbo].[Auto_Teacher](
-	[Teacher_ID] int IDENTITY(1,1) NOT NULL,
+	[Teacher_ID] int NOT NULL,
 	[User_Name] nvarchar(max) NULL,
 	[Pass_Word] nvarchar(max) NULL,
 	[Company_ID] int NOT NULL,
@@ -1307,6 +1307,7 @@ INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type],
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (11, N'保险', N'', 4, 0, 7)
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (12, N'汽车俱乐部', N'', 4, 0, 8)
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (13, N'汽车维修', N'', 4, 0, 9)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (14, N'教练', N'', 4, 0, 10)
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (18, N'来源', N'', 0, 0, 3)
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (19, N'作者', N'', 0, 0, 4)
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (24, N'颜色', N'', 0, 0, 5)

@@ -21,6 +21,9 @@ namespace SeldaNor.Areas.Passport.Controllers
             // which Convert.ToInt32 turns into 0.
             Session.Remove("d_pass_word");
             Session.Remove("d_User_ID");
+            // 注册：会员类型（Auto_Class 4 之下）与教练所属驾校
+            ViewData["Company_Type"] = new Rep_Auto_User_Company_Theme().Sele_List_User_Type();
+            ViewData["Company"] = new Rep_Auto_Company_Info().Sele_Jia_Xiao_Selected(0);
             return View();
         }
 
