@@ -330,11 +330,13 @@ namespace SqlServerStandIn
                 }
                 else if (transaction != null)
                 {
+                    // An ended SQLiteTransaction no longer holds its connection: it is kept here to be closed.
+                    SQLiteConnection db = transaction.Connection;
                     if (request == 7)
                         transaction.Commit();
                     else
                         transaction.Rollback();
-                    transaction.Connection.Dispose();
+                    db.Dispose();
                     transaction = null;
                     Token(0xE3, () => { U8(request == 7 ? 9 : 10); U8(0); U8(8); Bytes(descriptor); });
                 }

@@ -3,12 +3,16 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Web;
 using data_services.admin.data_services;
+using data_services.install.convert;
 using DoMain.DB_Context;
 using DoMain.Models;
 using SeldaNor.install;
 using SeldaNor.Server.Serverce;
 using SeldaNor.update;
+using SqlServerStandIn;
 using Xunit;
 
 namespace DoMain.Tests
@@ -95,6 +99,46 @@ namespace DoMain.Tests
             Assert.False(File.Exists(OkFile));
             using (var db = new Soltato_DB())
                 Assert.Equal("汽车网", db.Auto_Sys_Configs.Single().Site_Name);
+        }
+
+        [Fact]
+        public void Conversion_copies_the_old_news_of_a_mapped_class_with_their_cars_under_the_new_class()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Newss.Add(new Auto_News { Item_Name_Chang = "A4L arrives", News_Class_ID = 16, News_Class_Pid = 14, If_Post = true, Create_Time = DateTime.Now });
+                db.Auto_Newss.Add(new Auto_News { Item_Name_Chang = "A4L 30k off", News_Class_ID = 16, News_Class_Pid = 14, If_Post = true, Create_Time = DateTime.Now });
+                db.Auto_Newss.Add(new Auto_News { Item_Name_Chang = "Unmapped", News_Class_ID = 2, News_Class_Pid = 1, If_Post = true, Create_Time = DateTime.Now });
+                db.Auto_News_Cars.Add(new Auto_News_Car { News_ID = 1, Car_ID = 3, News_Class_ID = 16, News_Class_Pid = 14, Create_Time = DateTime.Now });
+                db.Auto_News_Cars.Add(new Auto_News_Car { News_ID = 2, Car_ID = 3, News_Class_ID = 16, News_Class_Pid = 14, Create_Time = DateTime.Now });
+                db.Auto_News_Mains.Add(new Auto_News_Main { News_ID = 1, News_Html = "<p>body</p>" });
+                db.SaveChanges();
+            }
+            // That database becomes the old one (catalog old), and the new one starts again from car2008.sql.
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            File.Copy(Path.Combine(dir, "stand-in.db"), Path.Combine(dir, "old.db"), true);
+            File.Delete(Path.Combine(dir, "stand-in.db"));
+            SqliteSchema.Create(Path.Combine(dir, "car2008.sql"), Path.Combine(dir, "stand-in.db"));
+            Session["orderip"] = Session["newip"] = Efctp.DataSource;
+            Session["orderusername"] = Session["newusername"] = Efctp.UserID;
+            Session["orderpassword"] = Session["newpassword"] = Efctp.Password;
+            Session["ordername"] = "old";
+            Session["newname"] = Efctp.InitialCatalog;
+            Session["Area_ID"] = "330203";
+            Session["strold_News_Class_ID"] = "2,16";
+            Session["strNews_Class_ID"] = ",2";
+            // The button's postback, on the page as the host hands it the request.
+            var page = new out_datainfo2();
+            HttpContext context = Request("data_services/install/convert/out_datainfo2.aspx", "", "next=开始转换");
+            typeof(System.Web.UI.Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { context });
+            typeof(out_datainfo2).GetMethod("next_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
+            Assert.EndsWith("out_datainfo3.aspx", context.Response.RedirectLocation);
+            using (var db = new Soltato_DB())
+            {
+                Assert.Equal(new[] { "1 A4L arrives 2 1 330203", "2 A4L 30k off 2 1 330203" }, db.Auto_Newss.OrderBy(n => n.News_ID).ToList().Select(n => n.News_ID + " " + n.Item_Name_Chang + " " + n.News_Class_ID + " " + n.News_Class_Pid + " " + n.City_ID));
+                Assert.Equal(new[] { "1 3 2 1", "2 3 2 1" }, db.Auto_News_Cars.OrderBy(c => c.News_ID).ToList().Select(c => c.News_ID + " " + c.Car_ID + " " + c.News_Class_ID + " " + c.News_Class_Pid));
+                Assert.Equal("<p>body</p>", db.Auto_News_Mains.Single(m => m.News_ID == 1).News_Html);
+            }
         }
 
         [Fact]

@@ -798,7 +798,7 @@ CREATE TABLE [dbo].[Auto_News](
 	[If_Gu_Ding] bit NOT NULL,
 	[Rank] int NOT NULL,
 	[News_Class_Pid] int NOT NULL,
-	[Postion_ID] int NOT NULL,
+	[Postion_ID] int NOT NULL DEFAULT 0,
 	[News_Class_Name] nvarchar(max) NULL,
  CONSTRAINT [PK_Auto_News] PRIMARY KEY CLUSTERED ([News_ID] ASC)
 )

@@ -25,7 +25,7 @@ namespace data_services.install.convert
 
         }
 
-        private static string BuildConnectionString(string server, string database, string user, string password)
+        internal static string BuildConnectionString(string server, string database, string user, string password)
         {
             SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
             builder.DataSource = server;
