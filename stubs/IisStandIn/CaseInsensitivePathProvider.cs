@@ -19,6 +19,7 @@ namespace IisStandIn
         {
             HostingEnvironment.RegisterVirtualPathProvider(new CaseInsensitivePathProvider());
             Recycle.Start();
+            HttpApplication.RegisterModule(typeof(DefaultDocument));
         }
 
         public override bool FileExists(string virtualPath)

@@ -1,10 +1,12 @@
 // Stand-in for IIS, the web host: builds xsp4fix.exe from Debian's xsp4.exe (xsp4 4.2 does not start on Mono 6.8).
 // The references to the 5 TLS types Mono 6 removed from Mono.Security are pointed at this assembly, and the
-// assembly is renamed so that it never resolves to the original xsp4.exe.
+// assembly is renamed so that it never resolves to the original xsp4.exe. Its pick of a directory's default document
+// before the application sees the request is left out: IIS does that after the routes (DefaultDocument.cs).
 // Usage (run by the build): mono IisStandIn.exe /usr/lib/mono/4.5/xsp4.exe bin/Debug/xsp4fix.exe
 using System;
 using System.Linq;
 using Mono.Cecil;
+using Mono.Cecil.Cil;
 
 namespace IisStandIn
 {
@@ -37,6 +39,10 @@ namespace IisStandIn
             }
             if (moved != RemovedTypes.Length)
                 Console.Error.WriteLine("warning: {0} of {1} TLS type references found in {2}", moved, RemovedTypes.Length, args[0]);
+            MethodBody tryDirectory = module.GetType("Mono.WebServer.XSPWorkerRequest").Methods.Single(m => m.Name == "TryDirectory").Body;
+            tryDirectory.Instructions.Clear();
+            tryDirectory.GetILProcessor().Emit(OpCodes.Ldc_I4_1);
+            tryDirectory.GetILProcessor().Emit(OpCodes.Ret);
             module.Assembly.Name.Name = "xsp4fix";
             module.Name = "xsp4fix.exe";
             module.Write(args[1]);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Principal;
 using System.Web;
+using System.Web.Hosting;
 using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.SessionState;
@@ -44,8 +45,16 @@ namespace DoMain.Tests
             Assert.Equal("Audi A4", model.Auto_Car_Brand_jin_cou.Single().Brand_Name);
         }
 
+        /// <summary>A request for "/" on this host name, as the host hands it on.</summary>
+        class Root : SimpleWorkerRequest
+        {
+            readonly string host;
+            public Root(string host) : base("", "", new StringWriter()) { this.host = host; }
+            public override string GetServerName() { return host; }
+        }
+
         [Fact]
-        public void A_dealers_bound_domain_gets_the_dealers_page()
+        public void Root_gives_a_dealers_bound_domain_the_dealers_page_and_the_sites_own_host_its_index_html()
         {
             using (var db = new Soltato_DB())
             {
@@ -56,11 +65,24 @@ namespace DoMain.Tests
                     db.Auto_User_Company_Themes.Add(new Auto_User_Company_Theme { Theme_Path = "/theme/" + theme });
                 db.SaveChanges();
             }
+            File.WriteAllText(Path.Combine(WebRoot, "index.html"), "static home");
+            var routes = new RouteCollection();
+            SeldaNor.MvcApplication.RegisterRoutes(routes);
+            Func<string, HttpContext> root = host =>
+            {
+                var context = new HttpContext(new Root(host));
+                new UrlRoutingModule { RouteCollection = routes }.PostResolveRequestCache(new HttpContextWrapper(context));
+                IisStandIn.DefaultDocument.Map(context);
+                return context;
+            };
+            HttpContext site = root("localhost"), dealer = root("star4s.example");
             var home = new homeController();
-            Request("http://star4s.example/", home);
+            home.ControllerContext = new ControllerContext(dealer.Request.RequestContext, home);
 
             var result = (ViewResult)home.Index();
 
+            Assert.Equal("/index.html", site.Request.FilePath);
+            Assert.Equal("/", dealer.Request.FilePath);
             Assert.Equal("~/views/dealer/index.cshtml", result.ViewName);
             Assert.Equal("Star 4S", ((Auto_Company_Info)result.Model).Company_Name);
         }
