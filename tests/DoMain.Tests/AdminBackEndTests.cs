@@ -63,26 +63,23 @@ namespace DoMain.Tests
         [Fact]
         public void An_admin_without_the_right_to_an_action_is_refused_and_one_without_a_session_sent_to_the_login()
         {
-            using (var db = new Soltato_DB())
-            {
-                db.Auto_Controller_Actions.Add(new Auto_Controller_Action { ID = 2, Name = "ToSql", Controller_Name = "Admin" });
-                db.Auto_Controller_Action_Roles.Add(new Auto_Controller_Action_Role { Role_ID = 1, Controller_Action_ID = 2, Is_Allowed = true });
-                db.SaveChanges();
-            }
+            // A role made on the role page without the site settings right (zdsz, action 44 of the install's rows).
+            Assert.Contains("\"y\"", Send(new Sev_Role(), "type=Add", "Name=Writer&Rank=2&quanxian=xinwen"));
+            Assert.Contains("\"y\"", Send(new Sev_Role(), "type=Add_Admin", "role=3&Rank=1&User_Name=writer&Pass_Word=123456"));
             Func<string> authorize = () =>
             {
                 var output = new StringWriter();
-                AdminController admin = Get(new AdminController(), "/Manage/Admin/ToSql", "", output);
+                AdminController admin = Get(new AdminController(), "/Manage/Admin/SysConfig", "", output);
                 admin.RouteData.Values["controller"] = "Admin";
-                admin.RouteData.Values["action"] = "ToSql";
-                var context = new AuthorizationContext(admin.ControllerContext, new ReflectedActionDescriptor(typeof(AdminController).GetMethod("ToSql"), "ToSql", new ReflectedControllerDescriptor(typeof(AdminController))));
+                admin.RouteData.Values["action"] = "SysConfig";
+                var context = new AuthorizationContext(admin.ControllerContext, new ReflectedActionDescriptor(typeof(AdminController).GetMethod("SysConfig"), "SysConfig", new ReflectedControllerDescriptor(typeof(AdminController))));
                 new UserAuthorizeAttribute().OnAuthorization(context);
                 admin.Response.Flush();
                 return output + (context.Result is RedirectResult redirect ? redirect.Url : "");
             };
 
             Assert.Equal("", authorize());
-            Login(2, "editor");
+            Login(3, "writer");
             Assert.Equal("无权访问", authorize());
             Session.Clear();
             Assert.Equal("~/Manage/login", authorize());
@@ -167,8 +164,8 @@ namespace DoMain.Tests
         {
             using (var db = new Soltato_DB())
             {
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "Audi", Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "A4L", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "Audi", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "A4L", Pid = 3, Create_Time = DateTime.Now });
                 db.SaveChanges();
             }
             Assert.Contains("\"y\"", Send(new Sev_Car_2Buy(), "type=Add", "Title=A4L+wanted&Price=20&Person_Name=Li&Tel=13800000001&Memo=m&brand=2&Area_ID=330201&End_Time=30"));

@@ -56,12 +56,12 @@ namespace DoMain.Tests
             return ((ViewResult)page).ViewData;
         }
 
-        /// <summary>Adds a brand, its maker and a series through the add form's action, as the page posts them.</summary>
+        /// <summary>Adds a brand (2, under the install's brand root 1), its maker (3) and a series (4) through the add form's action, as the page posts them.</summary>
         void Catalogue()
         {
             foreach (var b in new[] { new Auto_Car_Brand { Brand_Name = "Audi", Brand_Pin_Yin = "A", Brand_Type = 0, Pid = 1 },
-                new Auto_Car_Brand { Brand_Name = "FAW Audi", Brand_Pin_Yin = "A", Brand_Type = 1, Pid = 1 },
-                new Auto_Car_Brand { Brand_Name = "A4L", Brand_Pin_Yin = "A", Brand_Type = 2, Pid = 2 } })
+                new Auto_Car_Brand { Brand_Name = "FAW Audi", Brand_Pin_Yin = "A", Brand_Type = 1, Pid = 2 },
+                new Auto_Car_Brand { Brand_Name = "A4L", Brand_Pin_Yin = "A", Brand_Type = 2, Pid = 3 } })
             {
                 var added = (RedirectResult)Get(new MCarController(), "Manage/MCar/Car_Brand_model_first").Car_Brand_model_first(b);
                 Assert.Equal("Select_Car_Model_First", added.Url);
@@ -81,17 +81,27 @@ namespace DoMain.Tests
         public void A_brand_and_a_series_are_added_and_edited_by_hand()
         {
             Catalogue();
-            Assert.Contains("<option value='2'>FAW Audi</option>", (string)Data(Get(new MCarController(), "Manage/MCar/Select_Car_Model_First").Select_Car_Model_First())["brand"]);
+            Assert.Contains("<option value='3'>FAW Audi</option>", (string)Data(Get(new MCarController(), "Manage/MCar/Select_Car_Model_First").Select_Car_Model_First())["brand"]);
 
-            Assert.Contains("品牌修改成功", Send(new Car_Brand(), "", "caozuo=Car_Brand_edit&Brand_ID=1&Brand_Name=Audi+AG&Chan_Di=1&Url=&Brand_Logo_Pic=&Brand_About=German&Brand_BBS=&Rank=1&If_Good=0"));
-            Assert.Contains("车型修改成功", Send(new Car_Brand(), "", "caozuo=Car_Model_edit&Brand_ID=3&Brand_Name=A4L+2026&Brand_Grade=B&IfMake=1&User_ID=0" +
+            Assert.Contains("品牌修改成功", Send(new Car_Brand(), "", "caozuo=Car_Brand_edit&Brand_ID=2&Brand_Name=Audi+AG&Chan_Di=1&Url=&Brand_Logo_Pic=&Brand_About=German&Brand_BBS=&Rank=1&If_Good=0"));
+            Assert.Contains("车型修改成功", Send(new Car_Brand(), "", "caozuo=Car_Model_edit&Brand_ID=4&Brand_Name=A4L+2026&Brand_Grade=B&IfMake=1&User_ID=0" +
                 "&Url1=&Url2=&Url3=&Url4=&Url5=&Views=0&Brand_BBS_Js=&Brand_BBS=&Rank=1&If_Good=0"));
-            var brand = (Auto_Car_Brand)((ViewResult)Get(new MCarController(), "Manage/MCar/Car_Brand_edit", "Edit=1").Car_Brand_edit(null)).Model;
+            var brand = (Auto_Car_Brand)((ViewResult)Get(new MCarController(), "Manage/MCar/Car_Brand_edit", "Edit=2").Car_Brand_edit(null)).Model;
             Assert.Equal("German", brand.Brand_About);
             // An edited brand stays a first-level brand (Pid 1, as the first-level lists read them).
             Assert.Equal(1, brand.Pid);
             Assert.Contains("Audi AG", (string)Data(Get(new MCarController(), "Manage/MCar/Car_Brand_admin").Car_Brand_admin())["brand"]);
-            Assert.Equal("B", ((Auto_Car_Brand)((ViewResult)Get(new MCarController(), "Manage/MCar/Car_Model_edit", "Edit=3&Pid=2").Car_Model_edit()).Model).Brand_Grade);
+            Assert.Equal("B", ((Auto_Car_Brand)((ViewResult)Get(new MCarController(), "Manage/MCar/Car_Model_edit", "Edit=4&Pid=3").Car_Model_edit()).Model).Brand_Grade);
+        }
+
+        [Fact]
+        public void The_first_brand_added_lists_only_its_own_makers()
+        {
+            Catalogue();
+            Get(new MCarController(), "Manage/MCar/Car_Brand_model_first").Car_Brand_model_first(new Auto_Car_Brand { Brand_Name = "BMW", Brand_Pin_Yin = "B", Brand_Type = 0, Pid = 1 });
+            int audi = Row(db => db.Auto_Car_Brands.Single(b => b.Brand_Name == "Audi").Brand_ID);
+            string makers = Send(new Siteserver.Car_Brand(), "type=Sele_third_brand&Pid=" + audi);
+            Assert.Equal("<optgroup label=FAW Audi><option  value='http://localhost/car/4'>A4L</option></optgroup>", makers);
         }
 
         [Fact]
@@ -107,7 +117,7 @@ namespace DoMain.Tests
             }
             // The trial collection gets nothing to collect.
             Get(new MCarController(), "Manage/MCar/Brand_Caiji_test", "", new StringWriter()).Brand_Caiji_test();
-            Assert.Equal(0, Row(db => db.Auto_Car_Brands.Count() + db.Auto_CanShus.Count() + db.Cai_Ji_Brands.Count()));
+            Assert.Equal(1, Row(db => db.Auto_Car_Brands.Count() + db.Auto_CanShus.Count() + db.Cai_Ji_Brands.Count())); // the install's brand root alone
         }
 
         [Fact]

@@ -19,11 +19,11 @@ namespace DoMain.Tests
     {
         public CatalogueTests()
         {
-            // A brand (1) with its maker (2) and series (3, sold by dealer 7), two cars of the series with their specs.
+            // A brand (5, under the brand root 1) with its maker (2) and series (3, sold by dealer 7), two cars of the series with their specs.
             Sql("update Auto_Sys_Config set Area_ID='110108' where ID=1",
                 "insert into Auto_Area(Area_ID,Name,City_ID,If_Show,Rank) values('110108','Haidian','1101',1,1)",
                 "insert into Auto_Car_Brand(Brand_ID,Brand_Name,Brand_Pin_Yin,Pid,Chan_Di,Brand_Grade,IfMake,Max_Price,User_ID,If_Good,Min_Price,Views,Brand_Type,Rank,Factory_Min_Price,Factory_Max_Price,Photo_Count,Create_Time) values"
-                + "(1,'Audi','A',0,0,'',0,0,0,0,0,0,0,1,0,0,0,'2024-01-01'),(2,'FAW Audi','A',1,0,'',0,0,0,0,0,0,1,1,0,0,0,'2024-01-01'),(3,'Audi A4L','A',2,0,'4',0,40,7,0,30,0,2,1,28,39,0,'2024-01-01')",
+                + "(5,'Audi','A',1,0,'',0,0,0,0,0,0,0,1,0,0,0,'2024-01-01'),(2,'FAW Audi','A',5,0,'',0,0,0,0,0,0,1,1,0,0,0,'2024-01-01'),(3,'Audi A4L','A',2,0,'4',0,40,7,0,30,0,2,1,28,39,0,'2024-01-01')",
                 "insert into Auto_Can_Shu(Car_ID,车型名称,厂商指导价,Brand_ID,发动机,Year,If_Make,Create_Time) values(101,'40 TFSI',32.18,3,'2.0T 190hp',2024,1,'2024-01-01'),(102,'45 TFSI quattro',39.68,3,'2.0T 265hp',2024,1,'2024-01-01')",
                 "insert into Auto_Fa_Dong_Ji(Car_ID,最大马力,Pai_Liang) values(101,'190',2.0),(102,'265',2.0)");
             foreach (string table in new[] { "Di_Pan", "Che_Sheng", "Wai_Pei_Zhi", "Zuo_Yi", "Deng_Guang", "Gao_Ke_Ji", "Cao_Kong", "Bo_Li", "Nei_Pei_Zhi", "Duo_Mei_Ti", "Kong_Tiao", "An_Quan", "Bian_Su_Xiang", "Che_Lun" })
@@ -69,6 +69,19 @@ namespace DoMain.Tests
             Assert.Equal("265", spec.Auto_Fa_Dong_Ji.最大马力);
             Assert.Equal(102, spec.Auto_Kong_Tiao.Car_ID);
             Assert.Equal("A4L 30000 off", spec.Auto_Company_Info_4s.Single().Pic_Url1);
+        }
+
+        [Fact]
+        public void A_series_articles_page_lists_the_install_news_classes_and_an_article_of_one()
+        {
+            Sql("insert into Auto_News(Item_Name_Chang,Item_Name_Duan,If_Post,If_Good,Views,Create_Time,News_Class_ID,If_Link,User_ID,If_Gu_Ding,Rank,News_Class_Pid,Postion_ID) values('A4L prices','A4L prices',1,0,0,'2024-05-02',23,0,1,0,0,1,0)",
+                "insert into Auto_News_Car(Car_ID,News_ID,News_Class_ID,News_Class_Pid,Create_Time) values(3,2,23,1,'2024-05-02')");
+            var car = Get(new carController(), "/car/3/articles/23_1");
+
+            var page = (ViewResult)car.articles(3, "23_1");
+
+            Assert.Contains("href=\"/car/3/articles/29_1\">导购</a>", (string)page.ViewData["news_type"]);
+            Assert.Equal("A4L prices", ((View_Mode_Car_Articles)page.Model).Auto_Newss.Single().Auto_News.Item_Name_Chang);
         }
 
         [Fact]

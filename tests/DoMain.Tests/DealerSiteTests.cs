@@ -41,16 +41,15 @@ namespace DoMain.Tests
                 db.Auto_Persons.Add(new Auto_Person { User_ID = 1, Name = "Zhang", Tel = "13800000001" });
                 for (int theme = 1; theme <= 4; theme++)
                     db.Auto_User_Company_Themes.Add(new Auto_User_Company_Theme { Theme_Path = "/theme/" + theme });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "Audi", Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 4, Brand_Name = "Audi", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 4, Create_Time = DateTime.Now });
                 db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "A4L", Pid = 2, IfMake = 1, Create_Time = DateTime.Now });
                 db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 10, 车型名称 = "A4L 40 TFSI", 厂商指导价 = 30.5, Brand_ID = 3, If_Make = true, 发动机 = "2.0T", Create_Time = DateTime.Now });
                 db.Auto_DiPans.Add(new Auto_Di_Pan { Car_ID = 10 });
                 db.Auto_CheShengs.Add(new Auto_Che_Sheng { Car_ID = 10 });
                 db.Auto_News_Companys.Add(new Auto_News_Company { Company_ID = 1, News_ID = 1, Create_Time = DateTime.Now });
                 db.Auto_Car_Prices.Add(new Auto_Car_Price { Car_ID = 10, Brand_ID = 3, User_ID = 1, Car_Price = 30.5, Dealer_Price = 28.8, If_Post = true, Price_Date = DateTime.Now });
-                db.Auto_News_Classs.Add(new Auto_News_Class { News_Class_ID = 1, News_Class_Name = "Sales" });
-                db.Auto_Newss.Add(new Auto_News { User_ID = 1, Item_Name_Duan = "A4L 30k off", Item_Name_Chang = "A4L 30k off", News_Class_ID = 1, Memo_Sum = "30k off", If_Post = true, Create_Time = DateTime.Now });
+                db.Auto_Newss.Add(new Auto_News { User_ID = 1, Item_Name_Duan = "A4L 30k off", Item_Name_Chang = "A4L 30k off", News_Class_ID = 15, News_Class_Pid = 14, Memo_Sum = "30k off", If_Post = true, Create_Time = DateTime.Now });
                 db.Auto_Company_Workers.Add(new Auto_Company_Worker { Company_ID = 1, Name = "Li Na", Worker_Name = "Sales adviser", Tel = "13900000009", Create_Time = DateTime.Now });
                 db.Auto_Company_Messages.Add(new Auto_Company_Message { Company_ID = 1, Title = "Is the A4L in stock?", Reply = "Yes, in stock", If_Ok = true, Create_Time = DateTime.Now, Reply_Time = DateTime.Now });
                 db.SaveChanges();
@@ -93,8 +92,11 @@ namespace DoMain.Tests
         public void A_dealers_home_news_prices_staff_and_questions_come_from_the_database()
         {
             Sms(false);
-            Assert.Contains("Li Na", (string)((ViewResult)Get(new dealerController(), "/dealer/1").index(1)).ViewData["valuer_view"]);
-            Assert.Contains("A4L 30k off", (string)((ViewResult)Get(new dealerController(), "/dealer/1").news(1, "1_1")).ViewData["news_list"]);
+            var home = (ViewResult)Get(new dealerController(), "/dealer/1").index(1);
+            Assert.Contains("Li Na", (string)home.ViewData["valuer_view"]);
+            // The home page's news link opens the install's class 15.
+            Assert.EndsWith("/1/news/15_1", (string)home.ViewData["news_url"]);
+            Assert.Contains("A4L 30k off", (string)((ViewResult)Get(new dealerController(), "/dealer/1/news/15_1").news(1, "15_1")).ViewData["news_list"]);
             Assert.Contains("28.8", (string)((ViewResult)Get(new dealerController(), "/dealer/1").price(1)).ViewData["brand_list_price"]);
             Assert.Contains("Yes, in stock", (string)((ViewResult)Get(new dealerController(), "/dealer/1").onlineqa(1, 1)).ViewData["message"]);
         }

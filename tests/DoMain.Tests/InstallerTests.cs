@@ -103,14 +103,17 @@ namespace DoMain.Tests
             using (var db = new Soltato_DB())
             {
                 db.Auto_Roles.Add(new Auto_Role { ID = 2, Name = "editor" });
+                // A database from before the update: the install's rows without the three actions and their rights.
+                db.Auto_Controller_Actions.RemoveRange(db.Auto_Controller_Actions.Where(a => a.ID >= 122));
+                db.Auto_Controller_Action_Roles.RemoveRange(db.Auto_Controller_Action_Roles.Where(r => r.Controller_Action_ID >= 122));
                 db.SaveChanges();
             }
             Assert.Equal("1", Send(new update_datainfo(), ""));
             Assert.Equal("1", Send(new update_datainfo(), ""));
             using (var db = new Soltato_DB())
             {
-                Assert.Equal(new[] { 122, 123, 124 }, db.Auto_Controller_Actions.Where(a => a.ID > 1).Select(a => a.ID).OrderBy(id => id).ToArray());
-                var rights = db.Auto_Controller_Action_Roles.Where(r => r.ID > 1).ToList();
+                Assert.Equal(new[] { 122, 123, 124 }, db.Auto_Controller_Actions.Where(a => a.ID >= 122).Select(a => a.ID).OrderBy(id => id).ToArray());
+                var rights = db.Auto_Controller_Action_Roles.Where(r => r.Controller_Action_ID >= 122).ToList();
                 Assert.Equal(new[] { 122, 123, 124 }, rights.Where(r => r.Role_ID == 1 && r.Is_Allowed).Select(r => r.Controller_Action_ID).OrderBy(id => id).ToArray());
                 Assert.Equal(new[] { 123, 124 }, rights.Where(r => r.Role_ID == 2 && !r.Is_Allowed).Select(r => r.Controller_Action_ID).OrderBy(id => id).ToArray());
             }

@@ -185,7 +185,7 @@ namespace DoMain.Tests
             Auto_2car car;
             using (var db = new Soltato_DB())
                 car = db.Auto_2cars.Single();
-            Assert.Equal(new object[] { "A4L 2022", 18.5, 1, 3, 1 }, new object[] { car.Title, car.Price, car.User_ID, car.Brand_ID, car.Brand_Pid });
+            Assert.Equal(new object[] { "A4L 2022", 18.5, 1, 3, 4 }, new object[] { car.Title, car.Price, car.User_ID, car.Brand_ID, car.Brand_Pid });
             string page = root + car.Html_Path;
             Assert.True(File.Exists(page));
 

@@ -94,6 +94,15 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_friend_link_of_the_install_type_2_is_listed_by_the_admin_and_shown_on_the_link_page()
+        {
+            Assert.Contains("成功", Send(new Serverces.Sev_Auto_Firend_Link(), "", "caozuo=Add&Link_Name=Autohome&Link_Url=http%3A%2F%2Fa.example&Pid=2&Rank=1"));
+
+            Assert.Contains("\"Pid_Name\":\"友情链接\"", Send(new Serverces.Sev_Auto_Firend_Link(), "type=Sele_First&pageindex=1"));
+            Assert.Contains("Autohome", (string)((ViewResult)Get(new webController(), "/web/flink").flink()).ViewData["yqlj"]);
+        }
+
+        [Fact]
         public void Company_search_lists_the_companies_of_the_area_and_type_asked()
         {
             using (var db = new Soltato_DB())
@@ -137,7 +146,7 @@ namespace DoMain.Tests
             using (var db = new Soltato_DB())
             {
                 Auto_I_Tg_BM bm = db.Auto_I_Tg_BMs.Single();
-                Assert.Equal(new object[] { 3, 1, "Li", "13800138000", "330201" }, new object[] { bm.Brand_ID, bm.Pid, bm.Name, bm.Tel, bm.Area_ID });
+                Assert.Equal(new object[] { 3, 4, "Li", "13800138000", "330201" }, new object[] { bm.Brand_ID, bm.Pid, bm.Name, bm.Tel, bm.Area_ID });
             }
         }
 

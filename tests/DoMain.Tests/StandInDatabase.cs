@@ -53,11 +53,11 @@ namespace DoMain.Tests
         /// <summary>The stored password hash (MD5, upper hex) of "123456".</summary>
         protected const string Md5Of123456 = "E10ADC3949BA59ABBE56E057F20F883E";
 
-        /// <summary>A brand, its maker and its series (ids 1, 2, 3), added to the test's context.</summary>
+        /// <summary>A brand under the install's brand root 1, its maker and its series (ids 4, 2, 3), added to the test's context.</summary>
         protected static void AddAudiA4L(Soltato_DB db)
         {
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "Audi", Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 4, Brand_Name = "Audi", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW Audi", Pid = 4, Create_Time = DateTime.Now });
                 db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 3, Brand_Name = "A4L", Pid = 2, Create_Time = DateTime.Now });
         }
 

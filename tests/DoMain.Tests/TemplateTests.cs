@@ -34,8 +34,8 @@ namespace DoMain.Tests
             using (var db = new Soltato_DB())
             {
                 db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = 10, Company_Short_Name = "Audi 4S", Xiao_Shou_Tel = "0574-1111", Theme_ID = 4 });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "FAW-Audi", Pid = 1, Create_Time = DateTime.Now });
-                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 1, Brand_ID = 1, 车型名称 = "A4L 2.0T", 厂商指导价 = 30.5 });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 2, Brand_Name = "FAW-Audi", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 1, Brand_ID = 2, 车型名称 = "A4L 2.0T", 厂商指导价 = 30.5 });
                 db.Auto_Car_Prices.Add(new Auto_Car_Price { User_ID = 10, Car_ID = 1, Dealer_Price = 27.8, Sale_Info = "3000 off", Price_Date = DateTime.Now });
                 db.SaveChanges();
             }

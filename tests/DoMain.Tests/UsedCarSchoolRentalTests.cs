@@ -56,20 +56,20 @@ namespace DoMain.Tests
         {
             using (var db = new Soltato_DB())
             {
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 1, Brand_Name = "VW", Create_Time = DateTime.Now });
-                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 4, Brand_Name = "Jetta", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 5, Brand_Name = "VW", Pid = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 4, Brand_Name = "Jetta", Pid = 5, Create_Time = DateTime.Now });
                 for (int i = 0; i < 21; i++)
-                    db.Auto_2cars.Add(Car("Jetta " + i, 6 + i % 3, 1, "1"));
-                db.Auto_2cars.Add(Car("Jetta dear", 25, 1, "1"));
-                db.Auto_2cars.Add(Car("Jetta far", 6, 1, "2"));
+                    db.Auto_2cars.Add(Car("Jetta " + i, 6 + i % 3, 5, "1"));
+                db.Auto_2cars.Add(Car("Jetta dear", 25, 5, "1"));
+                db.Auto_2cars.Add(Car("Jetta far", 6, 5, "2"));
                 db.Auto_2cars.Add(Car("Corolla", 6, 2, "1"));
-                db.Auto_2cars.Add(Car("Jetta hidden", 6, 1, "1"));
+                db.Auto_2cars.Add(Car("Jetta hidden", 6, 5, "1"));
                 db.Auto_2cars.Local.Last().If_Post = false;
                 db.SaveChanges();
             }
-            var ershou = Get(new ershouController(), "/ershou/list/1_0_5l10_0_0_1_0_0_2");
+            var ershou = Get(new ershouController(), "/ershou/list/5_0_5l10_0_0_1_0_0_2");
 
-            var page2 = (ViewResult)ershou.list("1_0_5l10_0_0_1_0_0_2");
+            var page2 = (ViewResult)ershou.list("5_0_5l10_0_0_1_0_0_2");
 
             Assert.Equal(21, page2.ViewData["all_count"]);
             Assert.Equal(2, page2.ViewData["all_page"]);
