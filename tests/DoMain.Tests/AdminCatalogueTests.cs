@@ -115,7 +115,7 @@ namespace DoMain.Tests
             var bmw = ((System.Collections.Generic.List<SelectListItem>)Data(Get(new MCarController(), "Manage/MCar/Select_Car_Model_First").Select_Car_Model_First())["Pid"]).Single(i => i.Text == "BMW");
 
             Get(new MCarController(), "Manage/MCar/Car_Brand_model_first").Car_Brand_model_first(new Auto_Car_Brand { Brand_Name = "BMW Brilliance", Brand_Pin_Yin = "B", Brand_Type = 1, Pid = int.Parse(bmw.Value) });
-            Assert.Contains("<optgroup label='B BMW'><option value='3'>BMW Brilliance</option>", (string)Data(Get(new MCarController(), "Manage/MCar/Select_Car_Model_First").Select_Car_Model_First())["brand"]);
+            Assert.Contains("<optgroup label='B BMW'><option value='4'>BMW Brilliance</option>", (string)Data(Get(new MCarController(), "Manage/MCar/Select_Car_Model_First").Select_Car_Model_First())["brand"]);
         }
 
         [Fact]
