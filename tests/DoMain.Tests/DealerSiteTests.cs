@@ -102,6 +102,18 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_vip_dealers_page_without_its_own_picture_takes_the_banner_of_the_install_theme()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Company_Pics.Add(new Auto_Company_Pic { User_ID = 1 });
+                db.SaveChanges();
+            }
+            var contact = (ViewResult)Get(new vipController(), "/vip/1/contact").contact(1);
+            Assert.Equal("../../theme/dealer/images/defaut_banner.jpg", contact.ViewData["banner"]);
+        }
+
+        [Fact]
         public void A_price_enquiry_a_test_drive_and_an_order_are_written_and_each_texts_the_dealer()
         {
             Sms(true);

@@ -1322,9 +1322,9 @@ INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type],
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (69, N'座椅使用情况', N'', 0, 0, 12)
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (75, N'年份', N'', 0, 0, 13)
 INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (94, N'主题特刊', N'', 0, 0, 14)
-INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (95, N'新车', N'', 94, 0, 1)
-INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (96, N'企业', N'', 94, 0, 2)
-INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (97, N'车展', N'', 94, 0, 3)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (95, N'新车', N'95', 94, 0, 1)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (96, N'企业', N'96', 94, 0, 2)
+INSERT INTO [dbo].[Auto_Class] ([Class_ID], [Item_Name], [Value], [Pid], [Type], [Rank]) VALUES (97, N'车展', N'97', 94, 0, 3)
 SET IDENTITY_INSERT [dbo].[Auto_Class] OFF
 GO
 
@@ -1360,7 +1360,7 @@ SET IDENTITY_INSERT [dbo].[Auto_News_Class] OFF
 GO
 
 SET IDENTITY_INSERT [dbo].[Auto_User_Company_Theme] ON
-INSERT INTO [dbo].[Auto_User_Company_Theme] ([Theme_ID], [Theme_Name], [Theme_Path], [Rank], [Pid], [Type]) VALUES (4, N'车商', N'dealer', 1, 4, 0)
+INSERT INTO [dbo].[Auto_User_Company_Theme] ([Theme_ID], [Theme_Name], [Theme_Path], [Rank], [Pid], [Type]) VALUES (4, N'车商', N'~/theme/dealer/css/style.css', 1, 4, 0)
 SET IDENTITY_INSERT [dbo].[Auto_User_Company_Theme] OFF
 GO
 
