@@ -99,9 +99,11 @@ namespace DoMain.Repository
 		/// <param name="slidingExpiration">相对过期</param> 
 		public static void SetCacheSecond(string CacheKey, object objObject, int seconds, TimeSpan slidingExpiration)
 		{
-			// Unlike the other setters this one has no null check; with a nonzero
-			// slidingExpiration the Insert call is rejected because both expirations are set.
-			DateTime absoluteExpiration = DateTime.Now.AddSeconds(seconds);
+			// A null value is ignored like in the other setters; a nonzero slidingExpiration
+			// is used in place of the absolute expiration, since both cannot be set.
+			if (objObject == null)
+				return;
+			DateTime absoluteExpiration = slidingExpiration == System.Web.Caching.Cache.NoSlidingExpiration ? DateTime.Now.AddSeconds(seconds) : System.Web.Caching.Cache.NoAbsoluteExpiration;
 			System.Web.Caching.Cache objCache = System.Web.HttpRuntime.Cache;
 			objCache.Insert(CacheKey, objObject, null, absoluteExpiration, slidingExpiration);
 		}
