@@ -321,7 +321,10 @@ namespace DoMain.Repository
                     }
                 }
                 // Drops the trailing comma left by the last row before closing the array.
-                sb = sb.Remove(sb.Length - 1, 1);
+                if (sb[sb.Length - 1] == ',')
+                {
+                    sb = sb.Remove(sb.Length - 1, 1);
+                }
                 sb.Append("]");
             }
             else
