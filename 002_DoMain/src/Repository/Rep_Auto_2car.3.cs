@@ -119,7 +119,7 @@ namespace DoMain.Repository
                             "\"Html_Path\":\"" +AutoSys.Site_Domain+ entity.Html_Path + "\",\"Views\":\"" + entity.Views + "\"," +
                             "\"Car_Distance\":\"" + entity.Car_Distance + "\",\"Car_Bian_Su\":\"" + class_bian.Item_Name + "\"," +
                             "\"Create_Date\":\"" + entity.Create_Date + "\",\"Car_Pai_Liang\":\"" + class2.Item_Name + "\",\"Connect_Person\":\""
-                            +entity.Connect_Person+"\",\"count\":\"" + count + "\",\"pagecount\":\""+intcount+"\"},"); 
+                            +System.Web.HttpContext.Current.Server.HtmlEncode(entity.Connect_Person)+"\",\"count\":\"" + count + "\",\"pagecount\":\""+intcount+"\"},"); 
                     }
 
                 }
@@ -145,10 +145,10 @@ namespace DoMain.Repository
                             "\"Html_Path\":\"" +AutoSys.Site_Domain + entity.Html_Path + "\",\"Views\":\"" + entity.Views + "\"," +
                             "\"Car_Distance\":\"" + entity.Car_Distance + "\",\"Car_Bian_Su\":\"" + class_bian.Item_Name + "\"," +
                             "\"Create_Date\":\"" + entity.Create_Date + "\",\"Car_Pai_Liang\":\"" + class2.Item_Name + "\",\"Connect_Person\":\""
-                            + entity.Connect_Person + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},"); 
+                            + System.Web.HttpContext.Current.Server.HtmlEncode(entity.Connect_Person) + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},"); 
                     }
                 }
-                str = str.Remove(str.Length - 1, 1);
+                if (str[str.Length - 1] == ',') { str = str.Remove(str.Length - 1, 1); }
                 str.Append("]");
             }
             else { str.Append("[{\"pagecount\":\"0\"}]"); }
@@ -197,13 +197,13 @@ namespace DoMain.Repository
                         int month = entity.Che_Pai_Date.Month;
                         Auto_Class class2 = objDB.Auto_Classs.First(C => C.Class_ID == entity.Car_Pai_Liang);
                         jsonstr += ("{\"ID\":\"" + entity.ID + "\",\"Car_Bian_Su\":\"" + class_bian.Item_Name + "\"," +
-                            "\"Pin_Gu_Price\":\"" + entity.Pin_Gu_Price + "\",\"if_pingu\":\"" + if_pingu + "\",\"Tel\":\"" + entity.Tel + "\",\"year\":\"" + year + "\"," +
+                            "\"Pin_Gu_Price\":\"" + entity.Pin_Gu_Price + "\",\"if_pingu\":\"" + if_pingu + "\",\"Tel\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(entity.Tel) + "\",\"year\":\"" + year + "\"," +
                             "\"month\":\"" + month + "\"," +
                             "\"Title\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(entity.Title) + "\"," +
                             "\"Html_Path\":\"" + entity.Html_Path + "\",\"Views\":\"" + entity.Views + "\"," +
                             "\"Car_Distance\":\"" + entity.Car_Distance + "\"," +
                             "\"Create_Date\":\"" + entity.Create_Date + "\",\"Car_Pai_Liang\":\"" + class2.Item_Name + "\"" +
-                            ",\"count\":\"" + count + "\",\"Connect_Person\":\"" + entity.Connect_Person + "\",\"pagecount\":\"" + intcount + "\"},");
+                            ",\"count\":\"" + count + "\",\"Connect_Person\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(entity.Connect_Person) + "\",\"pagecount\":\"" + intcount + "\"},");
                     }
                 }
                 else
@@ -217,16 +217,16 @@ namespace DoMain.Repository
                         if (entity.Pin_Gu_State) { if_pingu = 1; }
                         Auto_Class class2 = objDB.Auto_Classs.First(C => C.Class_ID == entity.Car_Pai_Liang);
                         jsonstr += ("{\"ID\":\"" + entity.ID + "\",\"Car_Bian_Su\":\"" + class_bian.Item_Name + "\"," +
-                            "\"Pin_Gu_Price\":\"" + entity.Pin_Gu_Price + "\",\"if_pingu\":\"" + if_pingu + "\",\"Tel\":\"" + entity.Tel + "\",\"year\":\"" + year + "\"," +
+                            "\"Pin_Gu_Price\":\"" + entity.Pin_Gu_Price + "\",\"if_pingu\":\"" + if_pingu + "\",\"Tel\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(entity.Tel) + "\",\"year\":\"" + year + "\"," +
                             "\"month\":\"" + month + "\"," +
                             "\"Title\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(entity.Title) + "\"," +
                             "\"Html_Path\":\"" + entity.Html_Path + "\",\"Views\":\"" + entity.Views + "\"," +
                             "\"Car_Distance\":\"" + entity.Car_Distance + "\"," +
                             "\"Create_Date\":\"" + entity.Create_Date + "\",\"Car_Pai_Liang\":\"" + class2.Item_Name + "\"" +
-                            ",\"count\":\"" + count + "\",\"Connect_Person\":\"" + entity.Connect_Person + "\",\"pagecount\":\"1\"},");
+                            ",\"count\":\"" + count + "\",\"Connect_Person\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(entity.Connect_Person) + "\",\"pagecount\":\"1\"},");
                     }
                 }
-                jsonstr = jsonstr.Substring(0, jsonstr.Length - 1);
+                if (jsonstr.EndsWith(",")) { jsonstr = jsonstr.Substring(0, jsonstr.Length - 1); }
                 jsonstr += "]";
             }
             else { jsonstr = "[{\"pagecount\":\"0\"}]"; }
@@ -347,7 +347,7 @@ namespace DoMain.Repository
                             + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},");                        
                     }
                 }
-                str = str.Remove(str.Length - 1, 1);
+                if (str[str.Length - 1] == ',') { str = str.Remove(str.Length - 1, 1); }
                 str.Append("]");
             }
             else { str.Append("[{\"pagecount\":\"0\"}]"); }
