@@ -160,7 +160,7 @@ namespace DoMain.Repository
 
         public List<Auto_2car> Get_Any_News_Brand_ID(int Brand_ID, int count)
         {
-            List<Auto_2car> temp = objDB.Auto_2cars.Where(c => c.Brand_ID == Brand_ID).Take(count).OrderByDescending(c => c.Create_Date).ToList();
+            List<Auto_2car> temp = objDB.Auto_2cars.Where(c => c.Brand_ID == Brand_ID).OrderByDescending(c => c.Create_Date).Take(count).ToList();
             return temp;
         }
         public List<Auto_2car> Get_Any_News_Price(double Price, int count)
@@ -169,7 +169,7 @@ namespace DoMain.Repository
             // from 7 to 9 inclusive.
             double Price1 = Price - 1;
             double Price2 = Price + 1;
-            List<Auto_2car> temp = objDB.Auto_2cars.Where(c => c.Price >= Price1).Where(c => c.Price <= Price2).Take(count).OrderByDescending(c => c.Create_Date).ToList();
+            List<Auto_2car> temp = objDB.Auto_2cars.Where(c => c.Price >= Price1).Where(c => c.Price <= Price2).OrderByDescending(c => c.Create_Date).Take(count).ToList();
             return temp;
         }
     }
