@@ -34,34 +34,34 @@ namespace DoMain.Repository
                 //按排序类型查找
                 if (type == "mouren")
                 {
-                    // Ordinary ads exclude pinned ones with If_Top false, so an ad cannot appear
+                    // Ordinary ads exclude currently pinned ones, so an ad cannot appear
                     // twice on a page.
-                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && m.If_Top == false orderby m.Create_Date descending select m).Skip(skip).Take(lastcount);
+                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && (m.If_Top == false || m.End_Time <= now_time) orderby m.Create_Date descending select m).Skip(skip).Take(lastcount);
                     ixlist = (from m in ixtemp select new { Html_Path = m.Html_Path, Cover_Pic = m.Cover_Pic, Title = m.Title, Che_Pai_Date = m.Che_Pai_Date, Car_Distance = m.Car_Distance, Tel = m.Tel, Jianzhu = m.Jianzhu, Car_Bian_Su = m.Car_Bian_Su, If_Company = m.If_Company, If_Pics = m.If_Pics, If_attestation = m.If_attestation, Car_Color = m.Car_Color, Address = m.Address, Car_Pai_Liang = m.Car_Pai_Liang, Car_describe = m.Car_describe, If_Post = m.If_Post, If_Top = m.If_Top, Price = m.Price, Create_Date = m.Create_Date }).ToList();
 
                 }
                 else if (type == "didaogao")
                 {
-                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && m.If_Top == false orderby m.Price ascending select m).Skip(skip).Take(lastcount);
+                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && (m.If_Top == false || m.End_Time <= now_time) orderby m.Price ascending select m).Skip(skip).Take(lastcount);
                     ixlist = (from m in ixtemp select new { Html_Path = m.Html_Path, Cover_Pic = m.Cover_Pic, Title = m.Title, Che_Pai_Date = m.Che_Pai_Date, Car_Distance = m.Car_Distance, Tel = m.Tel, Jianzhu = m.Jianzhu, Car_Bian_Su = m.Car_Bian_Su, If_Company = m.If_Company, If_Pics = m.If_Pics, If_attestation = m.If_attestation, Car_Color = m.Car_Color, Address = m.Address, Car_Pai_Liang = m.Car_Pai_Liang, Car_describe = m.Car_describe, If_Post = m.If_Post, If_Top = m.If_Top, Price = m.Price, Create_Date = m.Create_Date }).ToList();
                 }
                 else if (type == "gaodaodi")
                 {
-                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && m.If_Top == false orderby m.Price descending select m).Skip(skip).Take(lastcount);
+                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && (m.If_Top == false || m.End_Time <= now_time) orderby m.Price descending select m).Skip(skip).Take(lastcount);
                     ixlist = (from m in ixtemp select new { Html_Path = m.Html_Path, Cover_Pic = m.Cover_Pic, Title = m.Title, Che_Pai_Date = m.Che_Pai_Date, Car_Distance = m.Car_Distance, Tel = m.Tel, Jianzhu = m.Jianzhu, Car_Bian_Su = m.Car_Bian_Su, If_Company = m.If_Company, If_Pics = m.If_Pics, If_attestation = m.If_attestation, Car_Color = m.Car_Color, Address = m.Address, Car_Pai_Liang = m.Car_Pai_Liang, Car_describe = m.Car_describe, If_Post = m.If_Post, If_Top = m.If_Top, Price = m.Price, Create_Date = m.Create_Date }).ToList();
                 }
                 else if (type == "jindaoyuan")
                 {
                     // Take here follows the projection instead of preceding it, but it still takes
                     // the same rows in the same order.
-                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && m.If_Top == false orderby m.Che_Pai_Date descending select m).Skip(skip);
+                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && (m.If_Top == false || m.End_Time <= now_time) orderby m.Che_Pai_Date descending select m).Skip(skip);
                     ixlist = (from m in ixtemp select new { Html_Path = m.Html_Path, Cover_Pic = m.Cover_Pic, Title = m.Title, Che_Pai_Date = m.Che_Pai_Date, Car_Distance = m.Car_Distance, Tel = m.Tel, Jianzhu = m.Jianzhu, Car_Bian_Su = m.Car_Bian_Su, If_Company = m.If_Company, If_Pics = m.If_Pics, If_attestation = m.If_attestation, Car_Color = m.Car_Color, Address = m.Address, Car_Pai_Liang = m.Car_Pai_Liang, Car_describe = m.Car_describe, If_Post = m.If_Post, If_Top = m.If_Top, Price = m.Price, Create_Date = m.Create_Date }).Take(lastcount).ToList();
                 }
                 else
                 {
                     // Any other type value, including null, falls back to the oldest registration
                     // date first.
-                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && m.If_Top == false orderby m.Che_Pai_Date select m).Skip(skip).Take(lastcount);
+                    var ixtemp = (from m in objDB.Auto_2cars where m.Brand_ID == brand_ID && m.If_ok == false && (m.If_Top == false || m.End_Time <= now_time) orderby m.Che_Pai_Date select m).Skip(skip).Take(lastcount);
                     ixlist = (from m in ixtemp select new { Html_Path = m.Html_Path, Cover_Pic = m.Cover_Pic, Title = m.Title, Che_Pai_Date = m.Che_Pai_Date, Car_Distance = m.Car_Distance, Tel = m.Tel, Jianzhu = m.Jianzhu, Car_Bian_Su = m.Car_Bian_Su, If_Company = m.If_Company, If_Pics = m.If_Pics, If_attestation = m.If_attestation, Car_Color = m.Car_Color, Address = m.Address, Car_Pai_Liang = m.Car_Pai_Liang, Car_describe = m.Car_describe, If_Post = m.If_Post, If_Top = m.If_Top, Price = m.Price, Create_Date = m.Create_Date }).ToList();
                 }
                 //合并置顶信息
