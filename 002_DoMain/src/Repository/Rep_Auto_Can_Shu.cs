@@ -338,7 +338,7 @@ namespace DoMain.Repository
                     }
                 }
                 // Drops the trailing comma after the last object before closing the array.
-                strDataHtml.Remove(strDataHtml.Length - 1, 1);
+                if (strDataHtml[strDataHtml.Length - 1] == ',') { strDataHtml.Remove(strDataHtml.Length - 1, 1); }
                 strDataHtml.Append("]");
             }
             else
@@ -452,7 +452,7 @@ namespace DoMain.Repository
                 }
                 // Removes the trailing comma; the opening bracket was appended before the count
                 // check.
-                strDataHtml.Remove(strDataHtml.Length - 1, 1);
+                if (strDataHtml[strDataHtml.Length - 1] == ',') { strDataHtml.Remove(strDataHtml.Length - 1, 1); }
                 strDataHtml.Append("]");
             }
             else
@@ -473,10 +473,11 @@ namespace DoMain.Repository
             bool if_danter = ting_chan;
             if (if_danter)
             {
-                // The loop stops before the last array element, so the last id is never processed.
-                for (int i = 0; i < ID.Length - 1; i++)
+                // Every array element is visited; empty entries (a trailing comma) and the select-all
+                // "on" entry are skipped.
+                for (int i = 0; i < ID.Length; i++)
                 {
-                    if (ID[i] != "on")
+                    if (ID[i] != "" && ID[i] != "on")
                     {
                         var idd = Convert.ToInt32(ID[i]);
                         Auto_Can_Shu ss = objDB.Auto_CanShus.FirstOrDefault(row => row.Car_ID == idd);
@@ -498,9 +499,9 @@ namespace DoMain.Repository
             }
             else
             {
-                for (int i = 0; i < ID.Length - 1; i++)
+                for (int i = 0; i < ID.Length; i++)
                 {
-                    if (ID[i] != "on")
+                    if (ID[i] != "" && ID[i] != "on")
                     {
                         var idd = Convert.ToInt32(ID[i]);
                         Auto_Can_Shu ss = objDB.Auto_CanShus.FirstOrDefault(row => row.Car_ID == idd);
@@ -753,7 +754,7 @@ namespace DoMain.Repository
             var a = objDB.Auto_CanShus.Count();
             var b = objDB.Auto_BianSuXiangs.Count();
             var c = objDB.Auto_BoLis.Count();
-            var d = objDB.Auto_CanShus.Count();
+            var d = objDB.Auto_AnQuans.Count();
             var e = objDB.Auto_CaoKongs.Count();
             var f = objDB.Auto_CheLuns.Count();
             var g = objDB.Auto_CheShengs.Count();
