@@ -48,9 +48,9 @@ namespace DoMain.Repository {
             hr.RenderEndTag();
 
             // Both lists must be non-empty; when either one is missing, only the placeholder
-            // option is written. dt is used without a null check, so a user with no company record
-            // throws here.
-            if(dt.Brand != "" && dt.Brand != null && dt.Car != "" && dt.Car != null) {
+            // option is written. A user with no company record also gets only the placeholder
+            // option.
+            if(dt != null && dt.Brand != "" && dt.Brand != null && dt.Car != "" && dt.Car != null) {
                 string[] brandn = dt.Brand.Split(',');
                 string[] carn = dt.Car.Split(',');
                 for(int i = 0; i < brandn.Length; i++) {
@@ -113,8 +113,8 @@ namespace DoMain.Repository {
             hr.WriteEncodedText("≡ 请选择车型 ≡");
             hr.RenderEndTag();
 
-            // u is dereferenced without a null check, so a Tg_ID that matches nothing throws.
-            if(u.Brand_ID != "" && u.Brand_ID != null) {
+            // A Tg_ID that matches nothing leaves only the placeholder option.
+            if(u != null && u.Brand_ID != "" && u.Brand_ID != null) {
                 string[] brandn = u.Brand_ID.Split(',');
                 for(int i = 0; i < brandn.Length; i++) {
                     if(brandn[i] != "") {
@@ -147,7 +147,7 @@ namespace DoMain.Repository {
             hr.WriteEncodedText("≡ 请选择品牌 ≡");
             hr.RenderEndTag();
 
-            if(dt.Brand != "" && dt.Brand != null && dt.Car != "" && dt.Car != null) {
+            if(dt != null && dt.Brand != "" && dt.Brand != null && dt.Car != "" && dt.Car != null) {
                 string[] brandn = dt.Brand.Split(',');
                 string[] carn = dt.Car.Split(',');
                 for(int i = 0; i < brandn.Length; i++) {
@@ -196,7 +196,7 @@ namespace DoMain.Repository {
             hr.WriteEncodedText("≡ 请选择品牌 ≡");
             hr.RenderEndTag();
 
-            if(dt.Brand != "" && dt.Brand != null && dt.Car != "" && dt.Car != null) {
+            if(dt != null && dt.Brand != "" && dt.Brand != null && dt.Car != "" && dt.Car != null) {
                 string[] brandn = dt.Brand.Split(',');
                 string[] carn = dt.Car.Split(',');
                 for(int i = 0; i < brandn.Length; i++) {
