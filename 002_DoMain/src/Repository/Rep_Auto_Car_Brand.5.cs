@@ -120,8 +120,8 @@ namespace DoMain.Repository
             // Options keep the brand Rank order of the series, not the order stored for the
             // dealer. A brand appears only if it is both in the series and in the dealer's list.
             var order = objDB.Auto_Car_Brands.Where(c => c.Pid == Pid).OrderBy(c => c.Rank).Select(c => new { c.Brand_Name, c.Brand_ID }).ToList();
-            // Throws when no company row exists for user_ID, because ToString is called on null.
-            string[] model_ID = auto_Car_Brand.ToString().Split(',');
+            // A missing company row or Car value gives an empty list, so no brand is listed.
+            string[] model_ID = Convert.ToString((object)auto_Car_Brand).Split(',');
             StringBuilder sb = new StringBuilder();
            
             sb.Append("<option value=\"\">≡ 请选择车系 ≡</option>");
@@ -401,9 +401,9 @@ namespace DoMain.Repository
         /// <returns></returns>
         public List<Auto_Car_Brand> Sele_Hot_Brand(int count)
         {
-            // Ascending Views puts the least-viewed brands of Brand_Type 2 first. Count caps the
+            // Descending Views puts the most-viewed brands of Brand_Type 2 first. Count caps the
             // result, and zero gives an empty list.
-            List<Auto_Car_Brand> orders = objDB.Auto_Car_Brands.Where(c => c.Brand_Type == 2).OrderBy(c => c.Views).Take(count).ToList();
+            List<Auto_Car_Brand> orders = objDB.Auto_Car_Brands.Where(c => c.Brand_Type == 2).OrderByDescending(c => c.Views).Take(count).ToList();
             return orders;
         }
 
