@@ -167,6 +167,10 @@ namespace DoMain.Repository
         public bool Update_Brand_Views(int brand_ID)
         {
             var brand = objDB.Auto_Car_Brands.Where(c => c.Brand_ID == brand_ID).FirstOrDefault();
+            if (brand == null)
+            {
+                return false;
+            }
             // Each call adds exactly one view.
             brand.Views = brand.Views + 1;
             objDB.Entry(brand).State = System.Data.Entity.EntityState.Modified;
@@ -277,6 +281,10 @@ namespace DoMain.Repository
         {
             // The reference car supplies the price ceiling and grade used below.
             var brand = objDB.Auto_Car_Brands.Where(c => c.Brand_ID == car_ID).FirstOrDefault();
+            if (brand == null)
+            {
+                return new List<Auto_Car_Brand>();
+            }
             // Same grade, level 2, IfMake 0, a non-zero minimum price, not the car itself, and a
             // maximum price no higher than the car's. The most expensive come first. For example,
             // if the car's max price is 20 and the candidates are 25, 18 and 15, the result is 18
