@@ -253,9 +253,9 @@ namespace DoMain.Repository
                         }
                     }
 
-                    // Drops the trailing comma left by the last element. The count > 0 check above
-                    // guarantees that at least one element was written.
-                    Json = Json.Substring(0, Json.Length - 1);
+                    // Drops the trailing comma left by the last element; a page past the last one
+                    // wrote none.
+                    if (Json.EndsWith(",")) { Json = Json.Substring(0, Json.Length - 1); }
                     Json += "]";
                 }
                 else
@@ -294,9 +294,10 @@ namespace DoMain.Repository
                         foreach (var VARIABLE in query.Skip(start).Take(15))
                         {
                             var query2 = objDB.Auto_Company_Infos.Where(b => b.User_ID == VARIABLE.User_ID).Select(b => new { Company_Name = b.Company_Name });
-                            // First() requires every running offer's dealer to have a company
-                            // record; unlike the "all" listing, there is no empty fallback here.
-                            string name = query2.First().Company_Name.ToString();
+                            // A dealer without a company record gets an empty Company_Name, as in
+                            // the "all" listing.
+                            var company = query2.FirstOrDefault();
+                            string name = company != null ? company.Company_Name.ToString() : "";
                             Json += "{\"Tg_ID\":\"" + VARIABLE.Tg_ID + "\",\"Company_Name\":\"" + Json_Text(name) + "\",\"Begin_Time\":\"" + VARIABLE.Begin_Time.ToString() + "\",\"End_Time\":\"" + VARIABLE.End_Time.ToString() + "\",\"Tg_Name\":\"" + Json_Text(VARIABLE.Tg_Name) + "\",\"Tg_Create_Time\":\"" + VARIABLE.Tg_Create_Time + "\",\"Count_No\":\"" + VARIABLE.Count + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + sum1 + "\"},";
                         }
                     }
@@ -305,12 +306,13 @@ namespace DoMain.Repository
                         foreach (var VARIABLE in query)
                         {
                             var query2 = objDB.Auto_Company_Infos.Where(b => b.User_ID == VARIABLE.User_ID).Select(b => new { Company_Name = b.Company_Name });
-                            string name = query2.First().Company_Name.ToString();
+                            var company = query2.FirstOrDefault();
+                            string name = company != null ? company.Company_Name.ToString() : "";
                             Json += "{\"Tg_ID\":\"" + VARIABLE.Tg_ID + "\",\"Company_Name\":\"" + Json_Text(name) + "\",\"Begin_Time\":\"" + VARIABLE.Begin_Time.ToString() + "\",\"End_Time\":\"" + VARIABLE.End_Time.ToString() + "\",\"Tg_Name\":\"" + Json_Text(VARIABLE.Tg_Name) + "\",\"Tg_Create_Time\":\"" + VARIABLE.Tg_Create_Time + "\",\"Count_No\":\"" + VARIABLE.Count + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                         }
                     }
 
-                    Json = Json.Substring(0, Json.Length - 1);
+                    if (Json.EndsWith(",")) { Json = Json.Substring(0, Json.Length - 1); }
                     Json += "]";
                 }
                 else
@@ -347,7 +349,8 @@ namespace DoMain.Repository
                         foreach (var VARIABLE in query.Skip(start).Take(15))
                         {
                             var query2 = objDB.Auto_Company_Infos.Where(b => b.User_ID == VARIABLE.User_ID).Select(b => new { Company_Name = b.Company_Name });
-                            string name = query2.First().Company_Name.ToString();
+                            var company = query2.FirstOrDefault();
+                            string name = company != null ? company.Company_Name.ToString() : "";
                             Json += "{\"Tg_ID\":\"" + VARIABLE.Tg_ID + "\",\"Company_Name\":\"" + Json_Text(name) + "\",\"Begin_Time\":\"" + VARIABLE.Begin_Time.ToString() + "\",\"End_Time\":\"" + VARIABLE.End_Time.ToString() + "\",\"Tg_Name\":\"" + Json_Text(VARIABLE.Tg_Name) + "\",\"Tg_Create_Time\":\"" + VARIABLE.Tg_Create_Time + "\",\"Count_No\":\"" + VARIABLE.Count + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + sum1 + "\"},";
                         }
                     }
@@ -356,12 +359,13 @@ namespace DoMain.Repository
                         foreach (var VARIABLE in query)
                         {
                             var query2 = objDB.Auto_Company_Infos.Where(b => b.User_ID == VARIABLE.User_ID).Select(b => new { Company_Name = b.Company_Name });
-                            string name = query2.First().Company_Name.ToString();
+                            var company = query2.FirstOrDefault();
+                            string name = company != null ? company.Company_Name.ToString() : "";
                             Json += "{\"Tg_ID\":\"" + VARIABLE.Tg_ID + "\",\"Company_Name\":\"" + Json_Text(name) + "\",\"Begin_Time\":\"" + VARIABLE.Begin_Time.ToString() + "\",\"End_Time\":\"" + VARIABLE.End_Time.ToString() + "\",\"Tg_Name\":\"" + Json_Text(VARIABLE.Tg_Name) + "\",\"Tg_Create_Time\":\"" + VARIABLE.Tg_Create_Time + "\",\"Count_No\":\"" + VARIABLE.Count + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                         }
                     }
 
-                    Json = Json.Substring(0, Json.Length - 1);
+                    if (Json.EndsWith(",")) { Json = Json.Substring(0, Json.Length - 1); }
                     Json += "]";
                 }
                 else
