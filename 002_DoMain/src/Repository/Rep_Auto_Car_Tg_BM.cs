@@ -16,6 +16,11 @@ namespace DoMain.Repository
     {
         DB_Context.Soltato_DB objDB = new DB_Context.Soltato_DB();
 
+        private static string Json_Str(object value)
+        {
+            return HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Convert.ToString(value)));
+        }
+
 
         #region 新建活动报名
         /// <summary>
@@ -215,7 +220,7 @@ namespace DoMain.Repository
                             str_sex = "女";
                         }
                         var xq = objDB.Auto_Classs.First(C => C.Class_ID == c.Color_ID);
-                        json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tg_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_tg) + "\",\"Brand_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_brand) + "\",\"Msg\":\"" + HttpContext.Current.Server.HtmlEncode(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + c.Tel + "\",\"color\":\"" + xq.Item_Name + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + c.QQ + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"" + pagecount + "\"},";
+                        json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + Json_Str(c.Name) + "\",\"Tg_Name\":\"" + Json_Str(str_tg) + "\",\"Brand_Name\":\"" + Json_Str(str_brand) + "\",\"Msg\":\"" + Json_Str(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + Json_Str(c.Tel) + "\",\"color\":\"" + Json_Str(xq.Item_Name) + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + Json_Str(c.QQ) + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"" + pagecount + "\"},";
                     }
                 }
                 else
@@ -223,7 +228,11 @@ namespace DoMain.Repository
                     foreach (Auto_Car_Tg_BM c in ce)
                     {
                         var TG = objDB.Auto_Car_Tgs.Where(g => g.Tg_ID == c.Tg_ID).Select(g => new { g.Tg_Name });
-                        string str_tg = TG.First().Tg_Name;
+                        string str_tg = "已删除";
+                        if (TG.Any())
+                        {
+                            str_tg = TG.First().Tg_Name;
+                        }
                         var b = objDB.Auto_CanShus.Where(k => k.Car_ID == c.Brand_ID).Select(k => new { k.车型名称 });
                         string str_brand = b.First().车型名称;
                         string str_fk = "";
@@ -266,10 +275,10 @@ namespace DoMain.Repository
                             str_sex = "女";
                         }
                         var xq = objDB.Auto_Classs.First(C => C.Class_ID == c.Color_ID);
-                        json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tg_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_tg) + "\",\"Brand_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_brand) + "\",\"Msg\":\"" + HttpContext.Current.Server.HtmlEncode(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + c.Tel + "\",\"color\":\"" + xq.Item_Name + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + c.QQ + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"1\"},";
+                        json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + Json_Str(c.Name) + "\",\"Tg_Name\":\"" + Json_Str(str_tg) + "\",\"Brand_Name\":\"" + Json_Str(str_brand) + "\",\"Msg\":\"" + Json_Str(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + Json_Str(c.Tel) + "\",\"color\":\"" + Json_Str(xq.Item_Name) + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + Json_Str(c.QQ) + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                json = json.Substring(0, json.Length - 1);
+                if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
                 json += "]";
             }
             else
@@ -363,7 +372,7 @@ namespace DoMain.Repository
                                 str_sex = "女";
                             }
                             var xq = objDB.Auto_Classs.First(C => C.Class_ID == c.Color_ID);
-                            json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tg_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_tg) + "\",\"Brand_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_brand) + "\",\"Msg\":\"" + HttpContext.Current.Server.HtmlEncode(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + c.Tel + "\",\"color\":\"" + xq.Item_Name + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + c.QQ + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"" + pagecount + "\"},";
+                            json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + Json_Str(c.Name) + "\",\"Tg_Name\":\"" + Json_Str(str_tg) + "\",\"Brand_Name\":\"" + Json_Str(str_brand) + "\",\"Msg\":\"" + Json_Str(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + Json_Str(c.Tel) + "\",\"color\":\"" + Json_Str(xq.Item_Name) + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + Json_Str(c.QQ) + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"" + pagecount + "\"},";
                         }
                     }
                     else
@@ -418,10 +427,10 @@ namespace DoMain.Repository
                                 str_sex = "女";
                             }
                             var xq = objDB.Auto_Classs.First(C => C.Class_ID == c.Color_ID);
-                            json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tg_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_tg) + "\",\"Brand_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_brand) + "\",\"Msg\":\"" + HttpContext.Current.Server.HtmlEncode(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + c.Tel + "\",\"color\":\"" + xq.Item_Name + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + c.QQ + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"1\"},";
+                            json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + Json_Str(c.Name) + "\",\"Tg_Name\":\"" + Json_Str(str_tg) + "\",\"Brand_Name\":\"" + Json_Str(str_brand) + "\",\"Msg\":\"" + Json_Str(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + Json_Str(c.Tel) + "\",\"color\":\"" + Json_Str(xq.Item_Name) + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + Json_Str(c.QQ) + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"1\"},";
                         }
                     }
-                    json = json.Substring(0, json.Length - 1);
+                    if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
                     json += "]";
                 }
                 else
@@ -497,7 +506,7 @@ namespace DoMain.Repository
                                 str_sex = "女";
                             }
                             var xq = objDB.Auto_Classs.First(C => C.Class_ID == c.Color_ID);
-                            json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tg_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_tg) + "\",\"Brand_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_brand) + "\",\"Msg\":\"" + HttpContext.Current.Server.HtmlEncode(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + c.Tel + "\",\"color\":\"" + xq.Item_Name + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + c.QQ + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"" + pagecount + "\"},";
+                            json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + Json_Str(c.Name) + "\",\"Tg_Name\":\"" + Json_Str(str_tg) + "\",\"Brand_Name\":\"" + Json_Str(str_brand) + "\",\"Msg\":\"" + Json_Str(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + Json_Str(c.Tel) + "\",\"color\":\"" + Json_Str(xq.Item_Name) + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + Json_Str(c.QQ) + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"" + pagecount + "\"},";
                         }
 
                     }
@@ -553,10 +562,10 @@ namespace DoMain.Repository
                                 str_sex = "女";
                             }
                             var xq = objDB.Auto_Classs.First(C => C.Class_ID == c.Color_ID);
-                            json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tg_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_tg) + "\",\"Brand_Name\":\"" + HttpContext.Current.Server.HtmlEncode(str_brand) + "\",\"Msg\":\"" + HttpContext.Current.Server.HtmlEncode(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + c.Tel + "\",\"color\":\"" + xq.Item_Name + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + c.QQ + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"1\"},";
+                            json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Name\":\"" + Json_Str(c.Name) + "\",\"Tg_Name\":\"" + Json_Str(str_tg) + "\",\"Brand_Name\":\"" + Json_Str(str_brand) + "\",\"Msg\":\"" + Json_Str(c.Msg) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + Json_Str(c.Tel) + "\",\"color\":\"" + Json_Str(xq.Item_Name) + "\",\"time\":\"" + c.Create_Time + "\",\"sex\":\"" + str_sex + "\",\"qq\":\"" + Json_Str(c.QQ) + "\",\"fukuan\":\"" + str_fk + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"1\"},";
                         }
                     }
-                    json = json.Substring(0, json.Length - 1);
+                    if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
                     json += "]";
                 }
                 else
@@ -664,7 +673,7 @@ namespace DoMain.Repository
                     {
                         var TG = objDB.Auto_Car_Tgs.Where(g => g.Tg_ID == c.Tg_ID).Select(g => new { g.Tg_Name });
 
-                        string tg_name = TG.First().Tg_Name;
+                        string tg_name = TG.Any() ? TG.First().Tg_Name : "已删除";
                         var b = objDB.Auto_Car_Brands.Where(k => k.Brand_ID == c.Brand_ID).Select(k => new { k.Brand_Name });
                         string str_brand = b.First().Brand_Name;
                         string work_name = "无";
@@ -700,7 +709,7 @@ namespace DoMain.Repository
                         {
                             make = "已建档";
                         }
-                        json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Remark\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remark) + "\",\"make\":\"" + make + "\",\"area\":\"" + area.Name + "\",\"work_name\":\"" + work_name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tg_Name\":\"" + HttpContext.Current.Server.HtmlEncode(tg_name) + "\",\"Brand_Name\":\"" + str_brand + "\",\"count\":\"" + count + "\",\"Tel\":\"" + c.Tel + "\",\"time\":\"" + c.Create_Time + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"" + pagecount + "\"},";
+                        json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Remark\":\"" + Json_Str(c.Remark) + "\",\"make\":\"" + make + "\",\"area\":\"" + Json_Str(area.Name) + "\",\"work_name\":\"" + Json_Str(work_name) + "\",\"Name\":\"" + Json_Str(c.Name) + "\",\"Tg_Name\":\"" + Json_Str(tg_name) + "\",\"Brand_Name\":\"" + Json_Str(str_brand) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + Json_Str(c.Tel) + "\",\"time\":\"" + c.Create_Time + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"" + pagecount + "\"},";
                     }
                 }
                 else
@@ -708,7 +717,7 @@ namespace DoMain.Repository
                     foreach (Auto_Car_Tg_BM c in bm)
                     {
                         var TG = objDB.Auto_Car_Tgs.Where(g => g.Tg_ID == c.Tg_ID).Select(g => new { g.Tg_Name });
-                        string tg_name = TG.First().Tg_Name;
+                        string tg_name = TG.Any() ? TG.First().Tg_Name : "已删除";
                         var b = objDB.Auto_Car_Brands.Where(k => k.Brand_ID == c.Brand_ID).Select(k => new { k.Brand_Name });
                         string str_brand = b.First().Brand_Name;
                         string work_name = "无";
@@ -744,10 +753,10 @@ namespace DoMain.Repository
                         {
                             make = "已建档";
                         }
-                        json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Remark\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remark) + "\",\"make\":\"" + make + "\",\"area\":\"" + area.Name + "\",\"work_name\":\"" + work_name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tg_Name\":\"" + HttpContext.Current.Server.HtmlEncode(tg_name) + "\",\"Brand_Name\":\"" + str_brand + "\",\"count\":\"" + count + "\",\"Tel\":\"" + c.Tel + "\",\"time\":\"" + c.Create_Time + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"1\"},";
+                        json += "{\"Bao_Min_ID\":\"" + c.Bao_Min_ID + "\",\"Remark\":\"" + Json_Str(c.Remark) + "\",\"make\":\"" + make + "\",\"area\":\"" + Json_Str(area.Name) + "\",\"work_name\":\"" + Json_Str(work_name) + "\",\"Name\":\"" + Json_Str(c.Name) + "\",\"Tg_Name\":\"" + Json_Str(tg_name) + "\",\"Brand_Name\":\"" + Json_Str(str_brand) + "\",\"count\":\"" + count + "\",\"Tel\":\"" + Json_Str(c.Tel) + "\",\"time\":\"" + c.Create_Time + "\",\"state\":\"" + str_state + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                json = json.Substring(0, json.Length - 1);
+                if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
                 json += "]";
             }
             else
