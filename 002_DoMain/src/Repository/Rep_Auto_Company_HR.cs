@@ -111,7 +111,7 @@ namespace DoMain.Repository
                     }
                 }
                 // Drops the trailing comma left by the last object.
-                json = json.Substring(0, json.Length - 1);
+                if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
                 json += "]";
             }
             else
@@ -172,9 +172,9 @@ namespace DoMain.Repository
                         int ids = item.User_ID;
                         // Runs one extra query per row to get the company short name.
                         // FirstOrDefault returns null when the company has no info row, and
-                        // reading the name from null throws.
+                        // the name is then left empty.
                         var shortname = from m in this.objDB.Auto_Company_Infos where m.User_ID == item.User_ID select new { m.Company_Short_Name };
-                        Short_Name = shortname.FirstOrDefault().Company_Short_Name;
+                        Short_Name = shortname.Select(s => s.Company_Short_Name).FirstOrDefault();
                         json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Company_Short_Name\":\"" + Short_Name + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecounts + "\"},";
                     }
                 }
@@ -190,11 +190,11 @@ namespace DoMain.Repository
                         string Short_Name = "";
                         int ids = item.User_ID;
                         var shortname = from m in this.objDB.Auto_Company_Infos where m.User_ID == item.User_ID select new { m.Company_Short_Name };
-                        Short_Name = shortname.FirstOrDefault().Company_Short_Name;
+                        Short_Name = shortname.Select(s => s.Company_Short_Name).FirstOrDefault();
                         json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Company_Short_Name\":\"" + Short_Name + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
                     }
                 }
-                json = json.Substring(0, json.Length - 1);
+                if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
                 json += "]";
             }
             else
@@ -251,7 +251,7 @@ namespace DoMain.Repository
                         json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
                     }
                 }
-                json = json.Substring(0, json.Length - 1);
+                if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
                 json += "]";
             }
             else
@@ -357,10 +357,10 @@ namespace DoMain.Repository
             foreach (var item in query)
             {
                 Auto_Company_Info m = this.objDB.Auto_Company_Infos.Where(c => c.User_ID == item.User_ID).FirstOrDefault();
-                item.Hr_Diploma = m.Company_Short_Name;
+                item.Hr_Diploma = m != null ? m.Company_Short_Name : "";
                 // A company with its own site links to its Erji_Dns. It gets Hr_ID 0, and Hr_Year
                 // "4" for theme 4, otherwise "1".
-                if (m.If_Open)
+                if (m != null && m.If_Open)
                 {
                     item.Hr_Work = m.Erji_Dns;
                     if (m.Theme_ID == 4)
