@@ -203,9 +203,9 @@ namespace DoMain.Repository
                         Auto_Company_Info user_Info = null;
                         if (abcd.Company_ID != 0)
                         {
-                            // Unlike the paged branch, this lookup uses First, so a nonzero
-                            // Company_ID with no matching company throws.
-                            user_Info = objDB.Auto_Company_Infos.First(C => C.User_ID == abcd.Company_ID);
+                            // As in the paged branch, a missing company gives null here, and the
+                            // "无" placeholder is written for Company_Name.
+                            user_Info = objDB.Auto_Company_Infos.Where(C => C.User_ID == abcd.Company_ID).FirstOrDefault();
                         }
                         Auto_Car_Brand brand = null;
                         if (abcd.Brand_ID != 0)
@@ -245,7 +245,7 @@ namespace DoMain.Repository
                     }
                 }
                 // Drops the trailing comma left by the last object before closing the array.
-                strTest = strTest.Substring(0, strTest.Length - 1);
+                if (strTest.EndsWith(",")) { strTest = strTest.Substring(0, strTest.Length - 1); }
                 strTest += "]";
             }
             else
@@ -354,7 +354,7 @@ namespace DoMain.Repository
                             strTest += "{\"Message_ID\":\"" + abcd.Message_ID + "\",\"Tel\":\"" + JsonText(abcd.Tel) + "\",\"User_Name\":\"" + JsonText(person_Name) + "\",\"State\":\"" + ifok + "\",\"Title\":\"" + JsonText(abcd.Title) + "\",\"Reply\":\"" + JsonText(abcd.Reply) + "\",\"Company_Name\":\"" + JsonText(user_Info.Company_Short_Name) + "\",\"Name\":\"" + JsonText(brand_name) + "\",\"Create_Time\":\"" + abcd.Create_Time + "\",\"count\":\"" + i + "\",\"pagecount\":\"1\"},";
                         }
                     }
-                    strTest = strTest.Substring(0, strTest.Length - 1);
+                    if (strTest.EndsWith(",")) { strTest = strTest.Substring(0, strTest.Length - 1); }
                     strTest += "]";
                 }
                 else
@@ -479,7 +479,7 @@ namespace DoMain.Repository
                         strTest += "{\"Message_ID\":\"" + abcd.Message_ID + "\",\"Tel\":\"" + JsonText(abcd.Tel) + "\",\"User_Name\":\"" + JsonText(person_name) + "\",\"State\":\"" + ifok + "\",\"Title\":\"" + JsonText(abcd.Title) + "\",\"Reply\":\"" + JsonText(abcd.Reply) + "\",\"Company_Name\":\"" + JsonText(user_Info.Company_Short_Name) + "\",\"Name\":\"" + JsonText(brand_name) + "\",\"Reply_Time\":\"" + abcd.Reply_Time + "\",\"Create_Time\":\"" + abcd.Create_Time + "\",\"count\":\"" + i + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                strTest = strTest.Substring(0, strTest.Length - 1);
+                if (strTest.EndsWith(",")) { strTest = strTest.Substring(0, strTest.Length - 1); }
                 strTest += "]";
             }
             else
@@ -608,7 +608,7 @@ namespace DoMain.Repository
                         strTest += "{\"Message_ID\":\"" + abcd.Message_ID + "\",\"Tel\":\"" + JsonText(abcd.Tel) + "\",\"User_Name\":\"" + JsonText(person_name) + "\",\"State\":\"" + ifok + "\",\"Title\":\"" + JsonText(abcd.Title) + "\",\"Reply\":\"" + JsonText(abcd.Reply) + "\",\"Company_Name\":\"" + JsonText(user_Info.Company_Short_Name) + "\",\"Name\":\"" + JsonText(brand_name) + "\",\"Reply_Time\":\"" + abcd.Reply_Time + "\",\"Create_Time\":\"" + abcd.Create_Time + "\",\"count\":\"" + i + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                strTest = strTest.Substring(0, strTest.Length - 1);
+                if (strTest.EndsWith(",")) { strTest = strTest.Substring(0, strTest.Length - 1); }
                 strTest += "]";
             }
             else
@@ -796,11 +796,11 @@ namespace DoMain.Repository
         }
         private static string JsonText(string value)
         {
-            // HtmlEncode turns quotes and angle brackets into entities. Doubling backslashes
-            // afterwards keeps the value a valid JSON string. This needs a live HttpContext, so it
+            // HtmlEncode turns quotes and angle brackets into entities. Doubling backslashes and
+            // escaping control characters afterwards keeps the value a valid JSON string. This needs a live HttpContext, so it
             // works only while a web request is being handled. A null value becomes "".
             string encoded = HttpContext.Current.Server.HtmlEncode(value);
-            return encoded == null ? "" : encoded.Replace("\\", "\\\\");
+            return encoded == null ? "" : System.Text.RegularExpressions.Regex.Replace(encoded.Replace("\\", "\\\\"), "[\\x00-\\x1f]", m => "\\u" + ((int)m.Value[0]).ToString("x4"));
         }
         /// <summary>
         /// One context per repository instance; every method shares it, so entities loaded in one
