@@ -129,11 +129,11 @@ namespace DoMain.Repository
 
                         if (shu != null)
                         {
-                            jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remake) + "\",\"Car_Name\":\"" + shu.车型名称 + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tel\":\"" + HttpContext.Current.Server.HtmlEncode(c.Tel) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpContext.Current.Server.HtmlEncode(c.Message) + "\",\"pagecount\":\"" + pagecount + "\"},";
+                            jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Remake)) + "\",\"Car_Name\":\"" + shu.车型名称 + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Name)) + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Tel)) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Message)) + "\",\"pagecount\":\"" + pagecount + "\"},";
                         }
                         else
                         {
-                            jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remake) + "\",\"Car_Name\":\"无\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tel\":\"" + HttpContext.Current.Server.HtmlEncode(c.Tel) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpContext.Current.Server.HtmlEncode(c.Message) + "\",\"pagecount\":\"" + pagecount + "\"},";
+                            jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Remake)) + "\",\"Car_Name\":\"无\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Name)) + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Tel)) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Message)) + "\",\"pagecount\":\"" + pagecount + "\"},";
                         }
                     }
                 }
@@ -164,16 +164,16 @@ namespace DoMain.Repository
                         }
                         if (shu != null)
                         {
-                            jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remake) + "\",\"Car_Name\":\"" + shu.车型名称 + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tel\":\"" + HttpContext.Current.Server.HtmlEncode(c.Tel) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpContext.Current.Server.HtmlEncode(c.Message) + "\",\"pagecount\":\"1\"},";
+                            jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Remake)) + "\",\"Car_Name\":\"" + shu.车型名称 + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Name)) + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Tel)) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Message)) + "\",\"pagecount\":\"1\"},";
                         }
                         else
                         {
-                            jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remake) + "\",\"Car_Name\":\"无\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tel\":\"" + HttpContext.Current.Server.HtmlEncode(c.Tel) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpContext.Current.Server.HtmlEncode(c.Message) + "\",\"pagecount\":\"1\"},";
+                            jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Remake)) + "\",\"Car_Name\":\"无\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Name)) + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Tel)) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Message)) + "\",\"pagecount\":\"1\"},";
                         }
                     }
 
                 }
-                jsonstring = jsonstring.Substring(0, jsonstring.Length - 1);//去掉逗号
+                if (jsonstring.EndsWith(",")) { jsonstring = jsonstring.Substring(0, jsonstring.Length - 1); }//去掉逗号
                 jsonstring += "]";
             }
             else
@@ -249,7 +249,7 @@ namespace DoMain.Repository
                     foreach (Auto_Driver c in tt.Skip(count).Take(15))
                     {
                         Auto_Company_Info cmp = objDB.Auto_Company_Infos.First(ID => ID.User_ID == c.Company_ID);
-                        Auto_Can_Shu shu = objDB.Auto_CanShus.First(C => C.Car_ID == c.Car_ID);
+                        Auto_Can_Shu shu = objDB.Auto_CanShus.Where(C => C.Car_ID == c.Car_ID).FirstOrDefault();
                         string wk = "无";
                         if (c.Worker_ID != -1)
                         {
@@ -280,7 +280,7 @@ namespace DoMain.Repository
                             sfjd = "已建档";
                         }
                         Auto_Area ar = objDB.Auto_Areas.First(C => C.Area_ID == c.Area_ID);
-                        jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"make\":\"" + sfjd + "\",\"work_name\":\"" + wk + "\",\"State\":\"" + CarStates + "\",\"area\":\"" + ar.Name + "\",\"Remake\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remake) + "\",\"Car_Name\":\"" + shu.车型名称 + "\",\"price\":\"" + shu.厂商指导价 + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tel\":\"" + HttpContext.Current.Server.HtmlEncode(c.Tel) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpContext.Current.Server.HtmlEncode(c.Message) + "\",\"pagecount\":\"" + pagecount + "\"},";
+                        jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"make\":\"" + sfjd + "\",\"work_name\":\"" + wk + "\",\"State\":\"" + CarStates + "\",\"area\":\"" + ar.Name + "\",\"Remake\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Remake)) + "\",\"Car_Name\":\"" + (shu != null ? shu.车型名称 : "无") + "\",\"price\":\"" + (shu != null ? Convert.ToString(shu.厂商指导价) : "无") + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Name)) + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Tel)) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Message)) + "\",\"pagecount\":\"" + pagecount + "\"},";
                     }
                 }
                 else
@@ -289,7 +289,7 @@ namespace DoMain.Repository
                     foreach (Auto_Driver c in tt)
                     {
                         Auto_Company_Info cmp = objDB.Auto_Company_Infos.First(ID => ID.User_ID == c.Company_ID);
-                        Auto_Can_Shu shu = objDB.Auto_CanShus.First(C => C.Car_ID == c.Car_ID);
+                        Auto_Can_Shu shu = objDB.Auto_CanShus.Where(C => C.Car_ID == c.Car_ID).FirstOrDefault();
                         string wk = "无";
                         if (c.Worker_ID != -1)
                         {
@@ -319,11 +319,11 @@ namespace DoMain.Repository
                             sfjd = "已建档";
                         }
                         Auto_Area ar = objDB.Auto_Areas.First(C => C.Area_ID == c.Area_ID);
-                        jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"make\":\"" + sfjd + "\",\"work_name\":\"" + wk + "\",\"State\":\"" + CarStates + "\",\"area\":\"" + ar.Name + "\",\"Remake\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remake) + "\",\"Car_Name\":\"" + shu.车型名称 + "\",\"price\":\"" + shu.厂商指导价 + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tel\":\"" + HttpContext.Current.Server.HtmlEncode(c.Tel) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpContext.Current.Server.HtmlEncode(c.Message) + "\",\"pagecount\":\"1\"},";
+                        jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"make\":\"" + sfjd + "\",\"work_name\":\"" + wk + "\",\"State\":\"" + CarStates + "\",\"area\":\"" + ar.Name + "\",\"Remake\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Remake)) + "\",\"Car_Name\":\"" + (shu != null ? shu.车型名称 : "无") + "\",\"price\":\"" + (shu != null ? Convert.ToString(shu.厂商指导价) : "无") + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Name)) + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Tel)) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Message)) + "\",\"pagecount\":\"1\"},";
                     }
 
                 }
-                jsonstring = jsonstring.Substring(0, jsonstring.Length - 1);//去掉逗号
+                if (jsonstring.EndsWith(",")) { jsonstring = jsonstring.Substring(0, jsonstring.Length - 1); }//去掉逗号
                 jsonstring += "]";
             }
             else
@@ -503,7 +503,7 @@ namespace DoMain.Repository
                         {
                             CarStates = "无效";
                         }
-                        jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remake) + "\",\"Car_Name\":\"" + (shu != null ? shu.车型名称 : "无") + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tel\":\"" + HttpContext.Current.Server.HtmlEncode(c.Tel) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpContext.Current.Server.HtmlEncode(c.Message) + "\",\"pagecount\":\"" + pagecount + "\"},";
+                        jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Remake)) + "\",\"Car_Name\":\"" + (shu != null ? shu.车型名称 : "无") + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Name)) + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Tel)) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Message)) + "\",\"pagecount\":\"" + pagecount + "\"},";
                     }
                 }
                 else
@@ -531,11 +531,11 @@ namespace DoMain.Repository
                         {
                             CarStates = "无效";
                         }
-                        jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpContext.Current.Server.HtmlEncode(c.Remake) + "\",\"Car_Name\":\"" + (shu != null ? shu.车型名称 : "无") + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpContext.Current.Server.HtmlEncode(c.Name) + "\",\"Tel\":\"" + HttpContext.Current.Server.HtmlEncode(c.Tel) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpContext.Current.Server.HtmlEncode(c.Message) + "\",\"pagecount\":\"1\"},";
+                        jsonstring += "{\"Driver_ID\":\"" + c.Driver_ID + "\",\"State\":\"" + CarStates + "\",\"Remake\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Remake)) + "\",\"Car_Name\":\"" + (shu != null ? shu.车型名称 : "无") + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"Company_Name\":\"" + cmp.Company_Short_Name + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Name)) + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Tel)) + "\",\"Driver_Time\":\"" + c.Driver_Time + "\",\"count\":\"" + num + "\",\"Message\":\"" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Server.HtmlEncode(c.Message)) + "\",\"pagecount\":\"1\"},";
                     }
 
                 }
-                jsonstring = jsonstring.Substring(0, jsonstring.Length - 1);//去掉逗号
+                if (jsonstring.EndsWith(",")) { jsonstring = jsonstring.Substring(0, jsonstring.Length - 1); }//去掉逗号
                 jsonstring += "]";
             }
             else
