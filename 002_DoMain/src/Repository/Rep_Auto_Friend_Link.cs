@@ -233,8 +233,8 @@ namespace DoMain.Repository
                         var w = auto.Select(a => new { a.Item_Name });
                         string Pid_Name = w.First().Item_Name;
                         // Every value is emitted as a JSON string, and each object repeats the
-                        // total count and page count. Values are concatenated without escaping.
-                        json += "{\"Link_ID\":\"" + link.Link_ID + "\",\"Link_Name\":\"" + link.Link_Name + "\",\"Pid_Name\":\"" + Pid_Name + "\",\"Link_Url\":\"" + link.Link_Url + "\",\"Rank\":\"" + link.Rank + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount2 + "\"},";   
+                        // total count and page count. Text values are JavaScript-string encoded.
+                        json += "{\"Link_ID\":\"" + link.Link_ID + "\",\"Link_Name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(link.Link_Name) + "\",\"Pid_Name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(Pid_Name) + "\",\"Link_Url\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(link.Link_Url) + "\",\"Rank\":\"" + link.Rank + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount2 + "\"},";   
                     }
                 }
                 else
@@ -244,13 +244,13 @@ namespace DoMain.Repository
                         IQueryable<Auto_Class> auto = objDB.Auto_Classs.Where(a => (a.Class_ID == link.Pid));
                         var w = auto.Select(a => new { a.Item_Name });
                         string Pid_Name = w.First().Item_Name;
-                        json += "{\"Link_ID\":\"" + link.Link_ID + "\",\"Link_Name\":\"" + link.Link_Name + "\",\"Pid_Name\":\"" + Pid_Name + "\",\"Link_Url\":\"" + link.Link_Url + "\",\"Rank\":\"" + link.Rank + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
+                        json += "{\"Link_ID\":\"" + link.Link_ID + "\",\"Link_Name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(link.Link_Name) + "\",\"Pid_Name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(Pid_Name) + "\",\"Link_Url\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(link.Link_Url) + "\",\"Rank\":\"" + link.Rank + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
 
                     }
                 }
               
                 // This removes the trailing comma left by the last object.
-                json = json.Substring(0, json.Length - 1);
+                if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
                 json += "]";
             }
             else
