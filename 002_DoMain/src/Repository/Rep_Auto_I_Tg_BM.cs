@@ -61,7 +61,7 @@ namespace DoMain.Repository
                     foreach (var item in find.Skip(skip).Take(15))
                     {
                         var Brand = objDB.Auto_Car_Brands.Where(b => b.Brand_ID == item.Brand_ID).FirstOrDefault();
-                        var pBrand = objDB.Auto_Car_Brands.Where(b => b.Brand_ID == item.Brand_ID).FirstOrDefault();
+                        var pBrand = objDB.Auto_Car_Brands.Where(b => b.Brand_ID == item.Pid).FirstOrDefault();
                         var areaa = objDB.Auto_Areas.Where(b => b.Area_ID == item.Area_ID).FirstOrDefault();
                         string t = "";
                         string K = "";
@@ -78,7 +78,7 @@ namespace DoMain.Repository
                         {
                             L = areaa.Name;
                         }
-                        str += "{\"BM_ID\":\"" + item.BM_ID + "\",\"city\":\"" + L + "\",\"Create_Time\":\"" + item.Create_Time + "\",\"Price_Type\":\"" + item.Price_Type + "\",\"QQ\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.QQ) + "\",\"Price\":\"" + item.Price + "\",\"Message\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Message) + "\",\"Brand_Name\":\"" + K + "\",\"Name\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Name) + "\",\"Brand\":\"" + t + "\",\"Tel\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Tel) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount1 + "\"},";
+                        str += "{\"BM_ID\":\"" + item.BM_ID + "\",\"city\":\"" + L + "\",\"Create_Time\":\"" + item.Create_Time + "\",\"Price_Type\":\"" + item.Price_Type + "\",\"QQ\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.QQ)) + "\",\"Price\":\"" + item.Price + "\",\"Message\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Message)) + "\",\"Brand_Name\":\"" + K + "\",\"Name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Name)) + "\",\"Brand\":\"" + t + "\",\"Tel\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Tel)) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount1 + "\"},";
                     }
 
                 }
@@ -87,7 +87,7 @@ namespace DoMain.Repository
                     foreach (var item in find)
                     {
                         var Brand = objDB.Auto_Car_Brands.Where(b => b.Brand_ID == item.Brand_ID).FirstOrDefault();
-                        var pBrand = objDB.Auto_Car_Brands.Where(b => b.Brand_ID == item.Brand_ID).FirstOrDefault();
+                        var pBrand = objDB.Auto_Car_Brands.Where(b => b.Brand_ID == item.Pid).FirstOrDefault();
                         var areaa = objDB.Auto_Areas.Where(b => b.Area_ID == item.Area_ID).FirstOrDefault();
                         string t = "";
                         string K = "";
@@ -104,10 +104,10 @@ namespace DoMain.Repository
                         {
                             L = areaa.Name;
                         }
-                        str += "{\"BM_ID\":\"" + item.BM_ID + "\",\"Name\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Name) + "\",\"city\":\"" + L + "\",\"Create_Time\":\"" + item.Create_Time + "\",\"Price_Type\":\"" + item.Price_Type + "\",\"QQ\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.QQ) + "\",\"Price\":\"" + item.Price + "\",\"Message\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Message) + "\",\"Brand_Name\":\"" + K + "\",\"Brand\":\"" + t + "\",\"Tel\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Tel) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
+                        str += "{\"BM_ID\":\"" + item.BM_ID + "\",\"Name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Name)) + "\",\"city\":\"" + L + "\",\"Create_Time\":\"" + item.Create_Time + "\",\"Price_Type\":\"" + item.Price_Type + "\",\"QQ\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.QQ)) + "\",\"Price\":\"" + item.Price + "\",\"Message\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Message)) + "\",\"Brand_Name\":\"" + K + "\",\"Brand\":\"" + t + "\",\"Tel\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Tel)) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
                     }
                 }
-                str = str.Substring(0, str.Length - 1);
+                if (str.EndsWith(",")) { str = str.Substring(0, str.Length - 1); }
                 str += "]";
             }
             else
@@ -213,7 +213,7 @@ namespace DoMain.Repository
                         var Brand = objDB.Auto_Car_Brands.First(ID => ID.Brand_ID == item.Brand_ID);
                         var pBrand = objDB.Auto_Car_Brands.First(ID => ID.Brand_ID == item.Pid);
                         var areaa = objDB.Auto_Areas.First(ID => ID.Area_ID == item.Area_ID);
-                        str += "{\"BM_ID\":\"" + item.BM_ID + "\",\"city\":\"" + areaa.Name + "\",\"Create_Time\":\"" + item.Create_Time + "\",\"Price_Type\":\"" + item.Price_Type + "\",\"QQ\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.QQ) + "\",\"Price\":\"" + item.Price + "\",\"Message\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Message) + "\",\"Brand_Name\":\"" + Brand.Brand_Name + "\",\"Name\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Name) + "\",\"Brand\":\"" + pBrand.Brand_Name + "\",\"Tel\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Tel) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount1 + "\"},";
+                        str += "{\"BM_ID\":\"" + item.BM_ID + "\",\"city\":\"" + areaa.Name + "\",\"Create_Time\":\"" + item.Create_Time + "\",\"Price_Type\":\"" + item.Price_Type + "\",\"QQ\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.QQ)) + "\",\"Price\":\"" + item.Price + "\",\"Message\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Message)) + "\",\"Brand_Name\":\"" + Brand.Brand_Name + "\",\"Name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Name)) + "\",\"Brand\":\"" + pBrand.Brand_Name + "\",\"Tel\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Tel)) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount1 + "\"},";
                     }
 
                 }
@@ -224,10 +224,10 @@ namespace DoMain.Repository
                         var Brand = objDB.Auto_Car_Brands.First(ID => ID.Brand_ID == item.Brand_ID);
                         var pBrand = objDB.Auto_Car_Brands.First(ID => ID.Brand_ID == item.Pid);
                         var areaa = objDB.Auto_Areas.First(ID => ID.Area_ID == item.Area_ID);
-                        str += "{\"BM_ID\":\"" + item.BM_ID + "\",\"Name\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Name) + "\",\"city\":\"" + areaa.Name + "\",\"Create_Time\":\"" + item.Create_Time + "\",\"Price_Type\":\"" + item.Price_Type + "\",\"QQ\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.QQ) + "\",\"Price\":\"" + item.Price + "\",\"Message\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Message) + "\",\"Brand_Name\":\"" + Brand.Brand_Name + "\",\"Brand\":\"" + pBrand.Brand_Name + "\",\"Tel\":\"" + System.Web.HttpContext.Current.Server.HtmlEncode(item.Tel) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
+                        str += "{\"BM_ID\":\"" + item.BM_ID + "\",\"Name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Name)) + "\",\"city\":\"" + areaa.Name + "\",\"Create_Time\":\"" + item.Create_Time + "\",\"Price_Type\":\"" + item.Price_Type + "\",\"QQ\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.QQ)) + "\",\"Price\":\"" + item.Price + "\",\"Message\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Message)) + "\",\"Brand_Name\":\"" + Brand.Brand_Name + "\",\"Brand\":\"" + pBrand.Brand_Name + "\",\"Tel\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpContext.Current.Server.HtmlEncode(item.Tel)) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
                     }
                 }
-                str = str.Substring(0, str.Length - 1);
+                if (str.EndsWith(",")) { str = str.Substring(0, str.Length - 1); }
                 str += "]";
             }
             else
