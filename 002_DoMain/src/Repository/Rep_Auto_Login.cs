@@ -123,7 +123,7 @@ public bool Update_Active_Value(int Company_ID)
                                 If_Disable = "禁用";
                             else
                                 If_Disable = "启用";
-                            result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + a.User_Name + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Last_Login_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"" + pageindex2 + "\"},";
+                            result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + HttpUtility.JavaScriptStringEncode(a.User_Name) + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Last_Login_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"" + pageindex2 + "\"},";
                         }
                     }
                     else
@@ -135,10 +135,10 @@ public bool Update_Active_Value(int Company_ID)
                                 If_Disable = "禁用";
                             else
                                 If_Disable = "启用";
-                            result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + a.User_Name + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"1\"},";
+                            result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + HttpUtility.JavaScriptStringEncode(a.User_Name) + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"1\"},";
                         }
                     }
-                    result = result.Substring(0, result.Length - 1);
+                    if (result.EndsWith(",")) { result = result.Substring(0, result.Length - 1); }
                      result += "]";
                 }
                 else
@@ -169,7 +169,7 @@ public bool Update_Active_Value(int Company_ID)
                                 If_Disable = "禁用";
                             else
                                 If_Disable = "启用";
-                            result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + a.User_Name + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"" + pageindex2 + "\"},";
+                            result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + HttpUtility.JavaScriptStringEncode(a.User_Name) + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"" + pageindex2 + "\"},";
                         }
                     }
                     else
@@ -181,10 +181,10 @@ public bool Update_Active_Value(int Company_ID)
                                 If_Disable = "禁用";
                             else
                                 If_Disable = "启用";
-                            result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + a.User_Name + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"1\"},";
+                            result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + HttpUtility.JavaScriptStringEncode(a.User_Name) + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"1\"},";
                         }
                     }
-                    result = result.Substring(0, result.Length - 1);
+                    if (result.EndsWith(",")) { result = result.Substring(0, result.Length - 1); }
                     result += "]";
                 }
                 else
@@ -224,7 +224,7 @@ public bool Update_Active_Value(int Company_ID)
                             If_Disable = "禁用";
                         else
                             If_Disable = "启用";
-                        result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + a.User_Name + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"" + pageindex2 + "\"},";
+                        result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + HttpUtility.JavaScriptStringEncode(a.User_Name) + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"" + pageindex2 + "\"},";
                     }
                 }
                 else
@@ -236,10 +236,10 @@ public bool Update_Active_Value(int Company_ID)
                             If_Disable = "禁用";
                         else
                             If_Disable = "启用";
-                        result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + a.User_Name + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"1\"},";
+                        result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + HttpUtility.JavaScriptStringEncode(a.User_Name) + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time.ToString() + "\",\"last_login\":\"" + a.Reg_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                result = result.Substring(0, result.Length - 1);
+                if (result.EndsWith(",")) { result = result.Substring(0, result.Length - 1); }
                 result += "]";
             }
             else
@@ -259,7 +259,7 @@ public bool Update_Active_Value(int Company_ID)
             int num = 1;
             int Skip_count = (num - 1) * 15;
             
-            var b = objDB.Auto_Logins.Where(kg => kg.User_Name.Contains(searchname));
+            var b = objDB.Auto_Logins.Where(kg => kg.User_Name.Contains(searchname)).OrderByDescending(c => c.User_ID);
             int count = b.Count();
             string result = "";
             if (count > 0)
@@ -279,7 +279,7 @@ public bool Update_Active_Value(int Company_ID)
                             If_Disable = "禁用";
                         else
                             If_Disable = "启用";
-                        result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + a.User_Name + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time + "\",\"last_login\":\"" + a.Last_Login_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"" + pageindex2 + "\"},";
+                        result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + HttpUtility.JavaScriptStringEncode(a.User_Name) + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time + "\",\"last_login\":\"" + a.Last_Login_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"" + pageindex2 + "\"},";
                     }
                 }
                 else
@@ -291,7 +291,7 @@ public bool Update_Active_Value(int Company_ID)
                             If_Disable = "禁用";
                         else
                             If_Disable = "启用";
-                        result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + a.User_Name + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time + "\",\"last_login\":\"" + a.Last_Login_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"1\"},";
+                        result += "{\"User_ID\":\"" + a.User_ID + "\",\"User_Name\":\"" + HttpUtility.JavaScriptStringEncode(a.User_Name) + "\",\"count\":\"" + count + "\",\"count_NO\":\"" + a.Count + "\",\"value\":\"" + a.Active_Value + "\",\"time\":\"" + a.Reg_Time + "\",\"last_login\":\"" + a.Last_Login_Time + "\",\"If_Disable\":\"" + If_Disable + "\",\"pagecount\":\"1\"},";
                     }
                 }
                 result = result.Substring(0, result.Length - 1);
@@ -563,7 +563,7 @@ public bool Update_Active_Value(int Company_ID)
                         htmlwriter.RenderEndTag();
                         htmlwriter.AddAttribute(HtmlTextWriterAttribute.Onclick, "Clear_brand('cc" + strs_brand[i] + "');");
                         htmlwriter.AddAttribute(HtmlTextWriterAttribute.Class, "l-icon-delete3");
-                        htmlwriter.WriteEncodedText(brand.Brand_Name);
+                        htmlwriter.WriteEncodedText(brand != null ? brand.Brand_Name : "");
                         htmlwriter.RenderBeginTag(HtmlTextWriterTag.Span);
                         htmlwriter.RenderEndTag();
                         htmlwriter.RenderEndTag();
