@@ -221,7 +221,7 @@ namespace DoMain.Repository
                 // form; every other theme gets the vip form.
                 if (sys_query.If_Domain)
                 {
-                    if (home_query.Theme_ID==4)
+                    if (home_query != null && home_query.Theme_ID==4)
                     {
                         n.Auto_News.Link = "dealer." + sys_query.Site_Domain + "/" + n.Company_ID + "/shownews/" + n.News_ID;
                     }
@@ -232,7 +232,7 @@ namespace DoMain.Repository
                 }
                 else
                 {
-                    if (home_query.Theme_ID == 4)
+                    if (home_query != null && home_query.Theme_ID == 4)
                     {
                         n.Auto_News.Link = sys_query.Site_Domain + "/dealer/" + n.Company_ID + "/shownews/" + n.News_ID;
                     }
