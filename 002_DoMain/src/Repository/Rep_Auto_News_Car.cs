@@ -23,7 +23,7 @@ namespace DoMain.Repository
         #region IRep_Auto_News_Car 成员
 
         /// <summary>
-        /// Deletes the first link row of each given news ID and returns true only if at least one
+        /// Deletes every link row of each given news ID and returns true only if at least one
         /// row was removed.
         /// </summary>
         public bool Dele_All(string[] cars_ID)
@@ -35,10 +35,9 @@ namespace DoMain.Repository
                 if (cars_ID[i] != "" && cars_ID[i] != "on")
                 {
                     int id = Convert.ToInt32(cars_ID[i]);
-                    // Only the first matching link is taken, so a news item linked to several cars
-                    // loses just one row per call.
-                    var auto_news_car = objDB.Auto_News_Cars.Where(c => c.News_ID == id).FirstOrDefault();
-                    if (auto_news_car != null)
+                    // Every matching link is taken, so a news item linked to several cars
+                    // loses all its rows in one call.
+                    foreach (var auto_news_car in objDB.Auto_News_Cars.Where(c => c.News_ID == id).ToList())
                     {
                         // Adding and then setting the state to Deleted makes SaveChanges issue a
                         // DELETE for the row.
