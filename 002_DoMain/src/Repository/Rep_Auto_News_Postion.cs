@@ -36,8 +36,8 @@ namespace DoMain.Repository
                 if (cars_ID[i]!=""&&cars_ID[i]!="on")
                 {
                     int id = Convert.ToInt32(cars_ID[i]);
-                    Auto_News_Postion position = objDB.Auto_News_Postions.Where(c => c.News_ID == id).FirstOrDefault();
-                    if (position!=null)
+                    List<Auto_News_Postion> positions = objDB.Auto_News_Postions.Where(c => c.News_ID == id).ToList();
+                    foreach (Auto_News_Postion position in positions)
                     {
                         objDB.Auto_News_Postions.Add(position);
                         objDB.Entry(position).State = EntityState.Deleted;
