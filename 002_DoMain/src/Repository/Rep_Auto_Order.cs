@@ -174,10 +174,10 @@ namespace DoMain.Repository
                              // characters are escaped there.
                              remake = c.Remake.ToString().Replace("\"", "");
                          }
-                          // Only the Remake, Name, Tel and Message values pass through JsonText.
-                          // The other values are concatenated as they are, and dates use the
-                          // server culture's ToString format.
-                          returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"Color_ID\":\"" + color_name + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + car_name + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"Company_Name\":\"" + Company_Name + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\""+count+"\",\"Message\":\"" + JsonText(Message) + "\",\"pagecount\":\""+pagecount+"\"},";
+                          // The Remake, colour, car, company, Name, Tel and Message values pass
+                          // through JsonText. The other values are concatenated as they are, and
+                          // dates use the server culture's ToString format.
+                          returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"Color_ID\":\"" + JsonText(color_name) + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + JsonText(car_name) + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"Company_Name\":\"" + JsonText(Company_Name) + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\""+count+"\",\"Message\":\"" + JsonText(Message) + "\",\"pagecount\":\""+pagecount+"\"},";
 
                         }
                         catch (Exception er)
@@ -243,11 +243,11 @@ namespace DoMain.Repository
                                 remake = c.Remake.ToString().Replace("\"","");
                             }
                             // Single-page result, so pagecount is fixed at "1".
-                            returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"Color_ID\":\"" + color_name + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + car_name + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"Company_Name\":\"" + Company_Name + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"Message\":\"" + JsonText(Message) + "\",\"pagecount\":\"1\"},";
+                            returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"Color_ID\":\"" + JsonText(color_name) + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + JsonText(car_name) + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"Company_Name\":\"" + JsonText(Company_Name) + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"Message\":\"" + JsonText(Message) + "\",\"pagecount\":\"1\"},";
                     }
                 }
                 // Drops the trailing comma that follows the last object.
-                returnstr = returnstr.Substring(0, returnstr.Length - 1);
+                if (returnstr.EndsWith(",")) { returnstr = returnstr.Substring(0, returnstr.Length - 1); }
                 returnstr += "]";
 
             }
@@ -340,11 +340,10 @@ namespace DoMain.Repository
                         {
                             stastr = "无效";
                         }
-                        // First requires a company row whose User_ID equals the order's
-                        // Company_ID, and a parameter row for the car. Unlike Sele_Admin, this
-                        // method has no special case for Company_ID 0 or for a missing car.
-                        Auto_Company_Info gongsi = objDB.Auto_Company_Infos.Where(ID => ID.User_ID == c.Company_ID).First();
-                        Auto_Can_Shu cheshu = objDB.Auto_CanShus.Where(C => C.Car_ID == c.Car_ID).First();
+                        // A missing company row (as for Company_ID 0) or a missing parameter row
+                        // for the car gives an empty company or car name.
+                        Auto_Company_Info gongsi = objDB.Auto_Company_Infos.Where(ID => ID.User_ID == c.Company_ID).FirstOrDefault() ?? new Auto_Company_Info();
+                        Auto_Can_Shu cheshu = objDB.Auto_CanShus.Where(C => C.Car_ID == c.Car_ID).FirstOrDefault() ?? new Auto_Can_Shu();
                         var cols = (from p in objDB.Auto_Classs
                                     where p.Class_ID == c.Color_ID
                                     select new { Item_Name = p.Item_Name }).FirstOrDefault();
@@ -360,7 +359,7 @@ namespace DoMain.Repository
                         }
                         // Message goes through JsonText directly here. A null message becomes an
                         // empty string in the output.
-                        returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"Color_ID\":\"" + color_name + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + cheshu.车型名称 + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"Company_Name\":\"" + gongsi.Company_Short_Name + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"Message\":\"" + JsonText(c.Message) + "\",\"pagecount\":\"" + pagecount + "\"},";
+                        returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"Color_ID\":\"" + JsonText(color_name) + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + JsonText(cheshu.车型名称) + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"Company_Name\":\"" + JsonText(gongsi.Company_Short_Name) + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"Message\":\"" + JsonText(c.Message) + "\",\"pagecount\":\"" + pagecount + "\"},";
                     }
                 }
                 else
@@ -384,8 +383,8 @@ namespace DoMain.Repository
                         {
                             stastr = "无效";
                         }
-                        Auto_Company_Info gongsi = objDB.Auto_Company_Infos.Where(ID => ID.User_ID == c.Company_ID).First();
-                        Auto_Can_Shu cheshu = objDB.Auto_CanShus.Where(C => C.Car_ID == c.Car_ID).First();
+                        Auto_Company_Info gongsi = objDB.Auto_Company_Infos.Where(ID => ID.User_ID == c.Company_ID).FirstOrDefault() ?? new Auto_Company_Info();
+                        Auto_Can_Shu cheshu = objDB.Auto_CanShus.Where(C => C.Car_ID == c.Car_ID).FirstOrDefault() ?? new Auto_Can_Shu();
                         var cols = (from p in objDB.Auto_Classs
                                     where p.Class_ID == c.Color_ID
                                     select new { Item_Name = p.Item_Name }).FirstOrDefault();
@@ -399,10 +398,10 @@ namespace DoMain.Repository
                         {
                             remake = c.Remake.ToString().Replace("\"", "");
                         }
-                        returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"Color_ID\":\"" + color_name + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + cheshu.车型名称 + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"Company_Name\":\"" + gongsi.Company_Short_Name + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"Message\":\"" + JsonText(c.Message) + "\",\"pagecount\":\"1\"},";
+                        returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"Color_ID\":\"" + JsonText(color_name) + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + JsonText(cheshu.车型名称) + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"Company_Name\":\"" + JsonText(gongsi.Company_Short_Name) + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"Message\":\"" + JsonText(c.Message) + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                returnstr = returnstr.Substring(0, returnstr.Length - 1);
+                if (returnstr.EndsWith(",")) { returnstr = returnstr.Substring(0, returnstr.Length - 1); }
                 returnstr += "]";
 
             }
@@ -706,7 +705,7 @@ namespace DoMain.Repository
                          // The dealer row format carries make, work_name, area, price and
                          // Discount_Money, and has no Company_Name field. Shop_Time repeats
                          // Ti_Che_Time.
-                         returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"make\":\"" + make + "\",\"Color\":\"" + color_name + "\",\"work_name\":\"" + wer_name + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + car_name + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"area\":\"" + Area_Name + "\",\"price\":\"" + car_price + "\",\"Ti_Che_Time\":\"" + c.Ti_Che_Time + "\",\"Discount_Money\":\"" + c.Discount_Money + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount + "\"},";
+                         returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"make\":\"" + make + "\",\"Color\":\"" + JsonText(color_name) + "\",\"work_name\":\"" + JsonText(wer_name) + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + JsonText(car_name) + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"area\":\"" + Area_Name + "\",\"price\":\"" + car_price + "\",\"Ti_Che_Time\":\"" + c.Ti_Che_Time + "\",\"Discount_Money\":\"" + c.Discount_Money + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount + "\"},";
                     }
                 }
                 else
@@ -771,7 +770,7 @@ namespace DoMain.Repository
                          {
                              remake = c.Remake.ToString().Replace("\"","");
                          }
-                         returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"make\":\"" + make + "\",\"Color\":\"" + color_name + "\",\"work_name\":\"" + wer_name + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + car_name + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"area\":\"" + Area_Name + "\",\"price\":\"" + car_price + "\",\"Ti_Che_Time\":\"" + c.Ti_Che_Time + "\",\"Discount_Money\":\"" + c.Discount_Money + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
+                         returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"make\":\"" + make + "\",\"Color\":\"" + JsonText(color_name) + "\",\"work_name\":\"" + JsonText(wer_name) + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + JsonText(car_name) + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"area\":\"" + Area_Name + "\",\"price\":\"" + car_price + "\",\"Ti_Che_Time\":\"" + c.Ti_Che_Time + "\",\"Discount_Money\":\"" + c.Discount_Money + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                         }
                         catch (Exception ec)
                         {
@@ -779,7 +778,7 @@ namespace DoMain.Repository
                         }
                     }
                 }
-                returnstr = returnstr.Substring(0, returnstr.Length - 1);
+                if (returnstr.EndsWith(",")) { returnstr = returnstr.Substring(0, returnstr.Length - 1); }
                 returnstr += "]";
 
             }
@@ -886,7 +885,7 @@ namespace DoMain.Repository
                         {
                             remake = c.Remake.ToString().Replace("\"", "");
                         }
-                        returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"make\":\"" + make + "\",\"Color\":\"" + color_name + "\",\"work_name\":\"" + wer_name + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + car_name + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"area\":\"" + Area_Name + "\",\"price\":\"" + car_price + "\",\"Ti_Che_Time\":\"" + c.Ti_Che_Time + "\",\"Discount_Money\":\"" + c.Discount_Money + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount + "\"},";
+                        returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"make\":\"" + make + "\",\"Color\":\"" + JsonText(color_name) + "\",\"work_name\":\"" + JsonText(wer_name) + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + JsonText(car_name) + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"area\":\"" + Area_Name + "\",\"price\":\"" + car_price + "\",\"Ti_Che_Time\":\"" + c.Ti_Che_Time + "\",\"Discount_Money\":\"" + c.Discount_Money + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount + "\"},";
                     }
                 }
                 else
@@ -951,7 +950,7 @@ namespace DoMain.Repository
                             {
                                 remake = c.Remake.ToString().Replace("\"", "");
                             }
-                            returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"make\":\"" + make + "\",\"Color\":\"" + color_name + "\",\"work_name\":\"" + wer_name + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + car_name + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"area\":\"" + Area_Name + "\",\"price\":\"" + car_price + "\",\"Ti_Che_Time\":\"" + c.Ti_Che_Time + "\",\"Discount_Money\":\"" + c.Discount_Money + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
+                            returnstr += "{\"Order_ID\":\"" + c.Order_ID + "\",\"Payment\":\"" + c.Payment + "\",\"make\":\"" + make + "\",\"Color\":\"" + JsonText(color_name) + "\",\"work_name\":\"" + JsonText(wer_name) + "\",\"State\":\"" + stastr + "\",\"Remake\":\"" + JsonText(remake) + "\",\"Car_Name\":\"" + JsonText(car_name) + "\",\"Order_Time\":\"" + c.Order_Time + "\",\"area\":\"" + Area_Name + "\",\"price\":\"" + car_price + "\",\"Ti_Che_Time\":\"" + c.Ti_Che_Time + "\",\"Discount_Money\":\"" + c.Discount_Money + "\",\"Name\":\"" + JsonText(c.Name) + "\",\"Tel\":\"" + JsonText(c.Tel) + "\",\"Shop_Time\":\"" + c.Ti_Che_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                         }
                         catch (Exception ec)
                         {
@@ -959,7 +958,7 @@ namespace DoMain.Repository
                         }
                     }
                 }
-                returnstr = returnstr.Substring(0, returnstr.Length - 1);
+                if (returnstr.EndsWith(",")) { returnstr = returnstr.Substring(0, returnstr.Length - 1); }
                 returnstr += "]";
 
             }
