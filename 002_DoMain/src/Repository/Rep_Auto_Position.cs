@@ -243,7 +243,7 @@ namespace DoMain.Repository
             foreach (var item in All)
             {
                 strAll += "<li><input  type=\"checkbox\" class=\"radio_style\" id=\"" + item.Position_ID +
-                        "\" name=\"position\" />" + item.Position_Name+"</li>";
+                        "\" name=\"position\" />" + System.Web.HttpUtility.HtmlEncode(item.Position_Name)+"</li>";
             }
             strAll += "</ul>";
             return strAll;
@@ -274,7 +274,7 @@ namespace DoMain.Repository
                         break;
                     }
                 }
-                strAll += " />" + item.Position_Name+"</li>";
+                strAll += " />" + System.Web.HttpUtility.HtmlEncode(item.Position_Name)+"</li>";
             }
             strAll += "</ul>";
             return strAll;
