@@ -62,9 +62,11 @@ namespace DoMain.Repository
                         ja = ja + "{\"ID\":\"" + c.ID + "\",\"Contents\":\"" + Json_Escape(c.Contents) + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"count\":\"" + count + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"pagecount\":\"" + i + "\"},";
                     }
                 }
-                // Drops the trailing comma after the last object; count > 0 guarantees there is
-                // one.
-                ja = ja.Substring(0, ja.Length - 1);
+                // Drops the trailing comma after the last object, when any object was written.
+                if (ja.EndsWith(","))
+                {
+                    ja = ja.Substring(0, ja.Length - 1);
+                }
                 ja += "]";
             }
             else
@@ -110,6 +112,10 @@ namespace DoMain.Repository
         public bool Dele(int fbID)
         {
             var model = objDB.Auto_Sys_Feedback.FirstOrDefault(ID => ID.ID == fbID);
+            if (model == null)
+            {
+                return false;
+            }
             objDB.Auto_Sys_Feedback.Add(model);
             objDB.Entry<Models.Auto_Sys_Feedback>(model).State = System.Data.Entity.EntityState.Deleted;
             if (objDB.SaveChanges() > 0)
