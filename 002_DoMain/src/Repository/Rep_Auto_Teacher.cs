@@ -5,6 +5,7 @@ using DoMain.IRepository;
 using DoMain.Models;
 using System.Data;
 using System.Data.Entity;
+using System.Web;
 using System.Web.Mvc;
 
 namespace DoMain.Repository
@@ -70,8 +71,8 @@ namespace DoMain.Repository
                                 state = 1;
                             }
                             var model22 = objDB.Auto_Company_Infos.Where(C => C.User_ID == mo.Company_ID).First();
-                            re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"State\":\"" + state + "\",\"Tel\":\"" + mo.Tel + "\",\"Year\":\"" + mo.Year +
-                           "\",\"Company_Name\":\"" + model22.Company_Short_Name + "\",\"Name\":\"" + mo.Name +
+                            re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"State\":\"" + state + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(mo.Tel) + "\",\"Year\":\"" + mo.Year +
+                           "\",\"Company_Name\":\"" + HttpUtility.JavaScriptStringEncode(model22.Company_Short_Name) + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(mo.Name) +
                            "\",\"Create_Time\":\"" + mo.Create_Time.ToShortDateString() + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + m + "\"},";
                         }
                     }
@@ -85,12 +86,12 @@ namespace DoMain.Repository
                                 state = 1;
                             }
                             var model22 = objDB.Auto_Company_Infos.Where(C => C.User_ID == mo.Company_ID).First();
-                            re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"State\":\"" + state + "\",\"Tel\":\"" + mo.Tel + "\",\"Year\":\"" + mo.Year +
-                              "\",\"Company_Name\":\"" + model22.Company_Short_Name + "\",\"Name\":\"" + mo.Name +
+                            re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"State\":\"" + state + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(mo.Tel) + "\",\"Year\":\"" + mo.Year +
+                              "\",\"Company_Name\":\"" + HttpUtility.JavaScriptStringEncode(model22.Company_Short_Name) + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(mo.Name) +
                               "\",\"Create_Time\":\"" + mo.Create_Time.ToShortDateString() + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                         }
                     }
-                    re = re.Substring(0, re.Length - 1);
+                    if (re.EndsWith(",")) { re = re.Substring(0, re.Length - 1); }
                     re += "]";
                 }
                 else
@@ -145,8 +146,8 @@ namespace DoMain.Repository
                             teacher_state = 1;
                         }
                         var modelC = objDB.Auto_Company_Infos.Where(C => C.User_ID == mo.Company_ID).First();
-                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"State\":\"" + teacher_state + "\",\"Tel\":\"" + mo.Tel + "\",\"Year\":\"" + mo.Year +
-                       "\",\"Company_Name\":\"" + modelC.Company_Short_Name + "\",\"Name\":\"" + mo.Name +
+                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"State\":\"" + teacher_state + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(mo.Tel) + "\",\"Year\":\"" + mo.Year +
+                       "\",\"Company_Name\":\"" + HttpUtility.JavaScriptStringEncode(modelC.Company_Short_Name) + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(mo.Name) +
                        "\",\"Create_Time\":\"" + mo.Create_Time.ToShortDateString() + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + m + "\"},";
                     }
                 }
@@ -160,12 +161,12 @@ namespace DoMain.Repository
                             teacher_state = 1;
                         }
                         var modelC = objDB.Auto_Company_Infos.Where(C => C.User_ID == mo.Company_ID).First();
-                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"State\":\"" + teacher_state + "\",\"Tel\":\"" + mo.Tel + "\",\"Year\":\"" + mo.Year +
-                       "\",\"Company_Name\":\"" + modelC.Company_Short_Name + "\",\"Name\":\"" + mo.Name +
+                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"State\":\"" + teacher_state + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(mo.Tel) + "\",\"Year\":\"" + mo.Year +
+                       "\",\"Company_Name\":\"" + HttpUtility.JavaScriptStringEncode(modelC.Company_Short_Name) + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(mo.Name) +
                        "\",\"Create_Time\":\"" + mo.Create_Time.ToShortDateString() + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                re = re.Substring(0, re.Length - 1);
+                if (re.EndsWith(",")) { re = re.Substring(0, re.Length - 1); }
                 re += "]";
             }
             else
@@ -256,8 +257,11 @@ namespace DoMain.Repository
                         var model1 = objDB.Auto_Xue_Che_Prices.OrderByDescending(C=>C.Create_Time).Where(C => C.Teacher_ID == mo.Teacher_ID).FirstOrDefault();
                         string lession = "";
                         if (model1 != null) { lession = model1.Title; }
-                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"lession\":\"" + lession + "\",\"pic_path\":\"" + pic_path + "\",\"Tel\":\"" + mo.Tel + "\"" +
-                       ",\"Name\":\"" + mo.Name +
+                        int teacher_state = 0;
+                        if (mo.If_Post == true)
+                            teacher_state = 1;
+                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"lession\":\"" + lession + "\",\"State\":\"" + teacher_state + "\",\"pic_path\":\"" + pic_path + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(mo.Tel) + "\"" +
+                       ",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(mo.Name) +
                        "\",\"Create_Time\":\"" + mo.Create_Time.ToShortDateString() + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + m + "\"},";
                     }
                 }
@@ -273,12 +277,12 @@ namespace DoMain.Repository
                         var model1 = objDB.Auto_Xue_Che_Prices.OrderByDescending(C => C.Create_Time).Where(C => C.Teacher_ID == mo.Teacher_ID).FirstOrDefault();
                         string lession = "";
                         if (model1 != null) { lession = model1.Title; }
-                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"lession\":\"" + lession + "\",\"State\":\"" + teacher_state + "\",\"pic_path\":\"" + pic_path + "\",\"Tel\":\"" + mo.Tel + "\"" +
-                           ",\"Name\":\"" + mo.Name +
+                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"lession\":\"" + lession + "\",\"State\":\"" + teacher_state + "\",\"pic_path\":\"" + pic_path + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(mo.Tel) + "\"" +
+                           ",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(mo.Name) +
                            "\",\"Create_Time\":\"" + mo.Create_Time.ToShortDateString() + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                re = re.Substring(0, re.Length - 1);
+                if (re.EndsWith(",")) { re = re.Substring(0, re.Length - 1); }
                 re += "]";
             }
             else
@@ -342,9 +346,12 @@ namespace DoMain.Repository
                         if (mo.Pic_path != null) { pic_path = mo.Pic_path; }
                         var model1 = objDB.Auto_Xue_Che_Prices.OrderByDescending(C => C.Create_Time).Where(C => C.Teacher_ID == mo.Teacher_ID).FirstOrDefault();
                         string lession = "";
+                        int teacher_state = 0;
+                        if (mo.If_Post == true)
+                            teacher_state = 1;
                         if (model1 != null) { lession = model1.Title; }
-                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"lession\":\"" + lession + "\",\"pic_path\":\"" + pic_path + "\",\"Tel\":\"" + mo.Tel + "\"" +
-                       ",\"Name\":\"" + mo.Name +
+                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"lession\":\"" + lession + "\",\"State\":\"" + teacher_state + "\",\"pic_path\":\"" + pic_path + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(mo.Tel) + "\"" +
+                       ",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(mo.Name) +
                        "\",\"Create_Time\":\"" + mo.Create_Time.ToShortDateString() + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + m + "\"},";
                     }
                 }
@@ -360,12 +367,12 @@ namespace DoMain.Repository
                         var model1 = objDB.Auto_Xue_Che_Prices.OrderByDescending(C => C.Create_Time).Where(C => C.Teacher_ID == mo.Teacher_ID).FirstOrDefault();
                         string lession = "";
                         if (model1 != null) { lession = model1.Title; }
-                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"lession\":\"" + lession + "\",\"State\":\"" + teacher_state + "\",\"pic_path\":\"" + pic_path + "\",\"Tel\":\"" + mo.Tel + "\"" +
-                           ",\"Name\":\"" + mo.Name +
+                        re += "{\"Teacher_ID\":\"" + mo.Teacher_ID + "\",\"lession\":\"" + lession + "\",\"State\":\"" + teacher_state + "\",\"pic_path\":\"" + pic_path + "\",\"Tel\":\"" + HttpUtility.JavaScriptStringEncode(mo.Tel) + "\"" +
+                           ",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(mo.Name) +
                            "\",\"Create_Time\":\"" + mo.Create_Time.ToShortDateString() + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                re = re.Substring(0, re.Length - 1);
+                if (re.EndsWith(",")) { re = re.Substring(0, re.Length - 1); }
                 re += "]";
             }
             else
@@ -405,7 +412,7 @@ namespace DoMain.Repository
         public List<SelectListItem> Sele_Teacher_Year(int year)
         {
             List<SelectListItem> selectlist = new List<SelectListItem>();
-            for (int i = 1980; i < 2013; i++)
+            for (int i = 1980; i <= DateTime.Now.Year; i++)
             {
                 SelectListItem list = new SelectListItem();
                 if (i == year)
