@@ -151,9 +151,9 @@ namespace DoMain.Repository
                     {
                         //通过pid查询父栏目
                         var pname = objDB.Auto_Classs.Where(k => k.Class_ID == item.Pid);
-                        // FirstOrDefault returns null when no class matches the theme's Pid, and
-                        // reading Item_Name then throws.
-                        string pid = pname.FirstOrDefault().Item_Name;
+                        // The name is null when no class matches the theme's Pid, and is then
+                        // written as an empty name.
+                        string pid = pname.Select(k => k.Item_Name).FirstOrDefault();
                         // Every row repeats the total count and the page count, so the admin
                         // screen can read paging from any element. Values are concatenated as is,
                         // so a quote in a name ends up inside the JSON text unescaped.
@@ -169,14 +169,14 @@ namespace DoMain.Repository
                     {
                         //通过pid查询父栏目
                         var pname = objDB.Auto_Classs.Where(k => k.Class_ID == item.Pid);
-                        string pid = pname.FirstOrDefault().Item_Name;
+                        string pid = pname.Select(k => k.Item_Name).FirstOrDefault();
                         str += "{\"Theme_ID\":\"" + item.Theme_ID + "\",\"Theme_Name\":\"" + item.Theme_Name + "\",\"Theme_Path\":\"" + item.Theme_Path + "\",\"Pid_Name\":\"" + pid
                             + "\",\"Rank\":\"" + item.Rank + "\",\"count\":\"" + countall + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                // Drops the trailing comma left by the last row before closing the array; safe
-                // only because countall > 0 guarantees at least one row.
-                str = str.Substring(0, str.Length - 1);
+                // Drops the trailing comma left by the last row, if any, before closing the
+                // array; a page with no rows gives an empty array.
+                str = str.TrimEnd(',');
                 str += "]";
             }
             else
@@ -302,8 +302,12 @@ namespace DoMain.Repository
                return selectlist;
            }
                // The current theme gives the Pid whose sibling templates are listed; an unknown
-               // themeid makes theme null and the next line throws.
+               // themeid returns the list empty.
                var theme = objDB.Auto_User_Company_Themes.FirstOrDefault(ID => ID.Theme_ID == themeid);
+               if (theme == null)
+               {
+                   return selectlist;
+               }
                var allthemes = objDB.Auto_User_Company_Themes.Where(c => c.Pid == theme.Pid).OrderBy(c => c.Rank);
                var query = from ct in allthemes select new { Theme_ID = ct.Theme_ID, Theme_Name = ct.Theme_Name};
                foreach (var item in query)
