@@ -249,10 +249,10 @@ namespace DoMain.Repository
                         {
                             if_top = 1;
                         }
-                        // The remaining-days text comes from the length of the pinned period (end
-                        // minus begin), not from the current time. A span of zero or fewer whole
-                        // days gives the expired text and forces if_top to 1.
-                        TimeSpan vip = c.Vip_End_Time - c.Vip_Begin_Time;
+                        // The remaining-days text counts from the current local time to
+                        // Vip_End_Time. Zero or fewer whole days left gives the expired text and
+                        // forces if_top to 1.
+                        TimeSpan vip = c.Vip_End_Time - DateTime.Now.ToLocalTime();
                         int day = vip.Days;
                         string dd = "置顶已过期";
                         if (day > 0)
@@ -289,7 +289,7 @@ namespace DoMain.Repository
                         {
                             if_top = 1;
                         }
-                        TimeSpan vip = c.Vip_End_Time - c.Vip_Begin_Time;
+                        TimeSpan vip = c.Vip_End_Time - DateTime.Now.ToLocalTime();
                         int day = vip.Days;
                         string dd = "置顶已过期";
                         if (day > 0)
@@ -307,9 +307,9 @@ namespace DoMain.Repository
                     }
                 }
                 // Every object above ends with a comma, so the last character is dropped before
-                // closing the array. This is reached only when count > 0, so at least one object
-                // was written and the cut never removes the opening bracket.
-                a = a.Substring(0, a.Length - 1);
+                // closing the array, if any object was written: a page past the last one wrote
+                // none, and the opening bracket must stay.
+                if (a.EndsWith(",")) { a = a.Substring(0, a.Length - 1); }
                 a += "]";
                 return a;
             }
@@ -342,7 +342,7 @@ namespace DoMain.Repository
             if (company.Count() > 0)
             {
                 Auto_Company_Info com = company.First();
-                var pri_andr = objDB.Auto_Xue_Che_Prices.Where(c => c.Company_ID == com.User_ID);
+                var pri_andr = objDB.Auto_Xue_Che_Prices.Where(c => c.Company_ID == com.User_ID).OrderByDescending(c => c.Create_Time);
                 int count = pri_andr.Count();
                 if (count > 0)
                 {
@@ -368,7 +368,7 @@ namespace DoMain.Repository
                             {
                                 if_top = 1;
                             }
-                            TimeSpan vip = c.Vip_End_Time - c.Vip_Begin_Time;
+                            TimeSpan vip = c.Vip_End_Time - DateTime.Now.ToLocalTime();
                             int day = vip.Days;
                             string dd = "置顶已过期";
                             if (day > 0)
@@ -399,7 +399,7 @@ namespace DoMain.Repository
                             {
                                 if_top = 1;
                             }
-                            TimeSpan vip = c.Vip_End_Time - c.Vip_Begin_Time;
+                            TimeSpan vip = c.Vip_End_Time - DateTime.Now.ToLocalTime();
                             int day = vip.Days;
                             string dd = "置顶已过期";
                             if (day > 0)
@@ -416,7 +416,7 @@ namespace DoMain.Repository
                             a += "{\"Price_ID\":\"" + c.Price_ID + "\",\"day\":\"" + dd + "\",\"if_good\":\"" + if_good + "\",\"type\":\"" + HttpUtility.JavaScriptStringEncode(cla.Item_Name) + "\",\"if_top\":\"" + if_top + "\",\"Title\":\"" + HttpUtility.JavaScriptStringEncode(c.Title) + "\",\"Price\":\"" + c.Price + "\",\"Name\":\"" + HttpUtility.JavaScriptStringEncode(tea.Name) + "\",\"End_Time\":\"" + c.End_Time.ToShortDateString() + "\",\"No\":\"" + c.Count + "\",\"Views\":\"" + c.Views + "\",\"Company_Name\":\"" + HttpUtility.JavaScriptStringEncode(cc.Company_Short_Name) + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";
                         }
                     }
-                    a = a.Substring(0, a.Length - 1);
+                    if (a.EndsWith(",")) { a = a.Substring(0, a.Length - 1); }
                     a += "]";
                     return a;
 
@@ -555,7 +555,7 @@ namespace DoMain.Repository
                 start = (pageindex - 1) * 15;
             }
             string a = "";
-            var pris = objDB.Auto_Xue_Che_Prices.Where(c => c.Teacher_ID == Teacher_ID);
+            var pris = objDB.Auto_Xue_Che_Prices.Where(c => c.Teacher_ID == Teacher_ID).OrderByDescending(c => c.Create_Time);
             int count = pris.Count();
             if (count > 0)
             {
@@ -581,7 +581,7 @@ namespace DoMain.Repository
                         {
                             if_top = 1;
                         }
-                        TimeSpan vip = c.Vip_End_Time - c.Vip_Begin_Time;
+                        TimeSpan vip = c.Vip_End_Time - DateTime.Now.ToLocalTime();
                         int day = vip.Days;
                         // Unlike the other listings, an expired pin leaves the day text empty
                         // here.
@@ -621,9 +621,7 @@ namespace DoMain.Repository
                         {
                             if_top = 1;
                         }
-                        // Only in this branch (15 rows or fewer) are the days counted from now to
-                        // Vip_End_Time, so one price can show a different day count depending on
-                        // how many prices the teacher has.
+                        // As in the branch above, the days are counted from now to Vip_End_Time.
                         TimeSpan vip = c.Vip_End_Time - DateTime.Now.ToLocalTime();
                         int day = vip.Days;
                         string dd = "";
@@ -647,7 +645,7 @@ namespace DoMain.Repository
                     }
                 }
 
-                a = a.Substring(0, a.Length - 1);
+                if (a.EndsWith(",")) { a = a.Substring(0, a.Length - 1); }
                 a += "]";
                 return a;
             }
@@ -769,7 +767,7 @@ namespace DoMain.Repository
         #region 课程置顶状态修改
         /// <summary>
         /// Copies only If_Top and Vip_End_Time from p; Vip_Begin_Time is left unchanged. The
-        /// listings measure the pinned span from it.
+        /// listings count the remaining pinned days up to Vip_End_Time.
         /// </summary>
         public Boolean Set_Top_State(Auto_Xue_Che_Price p)
         {
