@@ -92,8 +92,8 @@ namespace DoMain.Repository
                     }
                 }
                 // Removes the trailing comma; if the page is beyond the end, nothing was added and
-                // this removes the "[" too, leaving "]".
-                str = str.Substring(0, str.Length - 1);
+                // the "[" stays.
+                if (str.EndsWith(",")) { str = str.Substring(0, str.Length - 1); }
                 str += "]";
             }
             else
@@ -230,10 +230,9 @@ namespace DoMain.Repository
             }
             List<Auto_zulin_price> list = new List<Auto_zulin_price>();
             list.AddRange(listTop);
-            // The page is filled to 20 with non-pinned rows, but this query does not exclude
-            // pinned ones, so a pinned row can appear twice; more than 20 pinned rows makes the
-            // Take count negative, which takes nothing.
-            list.AddRange(objDB.Auto_zulin_prices.OrderByDescending(c => c.create_time).Skip(localindex).Take(20 - listTop.Count).ToList());
+            // The page then takes 20 of the other rows, so no pinned row appears twice and no row
+            // is skipped between pages, as Rep_Auto_Xue_Che_Price.sele_list does.
+            list.AddRange(objDB.Auto_zulin_prices.Where(c => !(c.if_top == 1 && c.top_end_time >= current)).OrderByDescending(c => c.create_time).Skip(localindex).Take(20).ToList());
             return list;
         }
         #endregion
@@ -291,8 +290,8 @@ namespace DoMain.Repository
                         str += "{\"create_time\":\"" + c.create_time.ToString() + "\",\"zulin_ID\":\"" + c.zulin_ID.ToString() + "\",\"day_price\":\"" + c.day_price.ToString() + "\",\"week_price\":\"" + c.week_price.ToString() + "\",\"month_price\":\"" + c.month_price.ToString() + "\",\"yajing\":\"" + c.yajing.ToString() + "\",\"baoxianfei\":\"" + c.baoxianfei + "\",\"company_name\":\"" + c.company_name + "\",\"tel\":\"" + c.tel + "\",\"brand_name\":\"" + c.brand_name + "\",\"count\":\"" + ccc + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                // As in Sele_Admin_price, a page past the end leaves only "]".
-                str = str.Substring(0, str.Length - 1);
+                // As in Sele_Admin_price, a page past the end gives "[]".
+                if (str.EndsWith(",")) { str = str.Substring(0, str.Length - 1); }
                 str += "]";
             }
             else
