@@ -30,9 +30,9 @@ namespace DoMain.Repository
             }
             else
             {
-                // The day count always comes from the current year and month, not from the month
-                // argument; in a 30-day month this yields "[1,2,...,30]" under any key.
-                int days = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
+                // The day count comes from the month argument in the current year; for a 30-day
+                // month this yields "[1,2,...,30]".
+                int days = DateTime.DaysInMonth(DateTime.Now.Year, month);
                 string strid = "[";
                 for (int i = 1; i <= days; i++)
                 {
@@ -83,8 +83,8 @@ namespace DoMain.Repository
                     // 14; users with none still get a row showing 0.
                     var listTitle = objdb.Auto_Newss.Where(c => c.Create_Time.Year == year && c.Create_Time.Month == month && c.User_ID == u.User_ID && c.If_Post==true&&c.News_Class_Pid!=14);
                     strData.Append("<tr >");
-                    // User_Name is written into the HTML as is, without encoding.
-                    strData.Append("<td style=\"text-align:left; padding-left:8px;\">" + u.User_Name + "</td>");
+                    // User_Name is HTML-encoded before it is written into the HTML.
+                    strData.Append("<td style=\"text-align:left; padding-left:8px;\">" + System.Web.HttpUtility.HtmlEncode(u.User_Name) + "</td>");
                     strData.Append("<td>" +listTitle.Count()+ "</td></tr>");
                 }
                 DataCache.SetCache("Rep_News_Analyze_get_data_" + month.ToString() + "_" + year.ToString(), strData.ToString(), System.Web.Caching.Cache.NoAbsoluteExpiration, TimeSpan.FromHours(6));
