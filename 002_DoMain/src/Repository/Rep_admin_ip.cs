@@ -47,10 +47,10 @@ namespace DoMain.Repository
                     foreach (var item in q.Skip(end).Take(15))
                     {
 
-                        // Values are inserted without escaping, so a quote in user_name or
-                        // city_name breaks the JSON. create_time uses the server culture's date
+                        // user_name and city_name are escaped before being inserted.
+                        // create_time uses the server culture's date
                         // format.
-                        userpara = userpara + "{\"ID\":\"" + item.ID + "\",\"user_name\":\"" + item.user_name + "\",\"IP\":\"" + item.ipp + "\",\"city_name\":\"" + item.city_name + "\",\"create_time\":\"" + item.create_time + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + page + "\"},";//组合JSON字符串
+                        userpara = userpara + "{\"ID\":\"" + item.ID + "\",\"user_name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.user_name) + "\",\"IP\":\"" + item.ipp + "\",\"city_name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.city_name) + "\",\"create_time\":\"" + item.create_time + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + page + "\"},";//组合JSON字符串
                     }
 
                 }
@@ -59,12 +59,12 @@ namespace DoMain.Repository
                     // With 15 rows or fewer, every row is returned and pageindex is ignored.
                     foreach (var item in q)
                     {
-                        userpara = userpara + "{\"ID\":\"" + item.ID + "\",\"user_name\":\"" + item.user_name + "\",\"IP\":\"" + item.ipp + "\",\"city_name\":\"" + item.city_name + "\",\"create_time\":\"" + item.create_time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";//组合JSON字符串
+                        userpara = userpara + "{\"ID\":\"" + item.ID + "\",\"user_name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.user_name) + "\",\"IP\":\"" + item.ipp + "\",\"city_name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.city_name) + "\",\"create_time\":\"" + item.create_time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";//组合JSON字符串
                     }
                 }
                 //-------------------循环结束-----------
                 //去除尾部","
-                userpara = userpara.Substring(0, (userpara.Length - 1));
+                if (userpara.EndsWith(",")) { userpara = userpara.Substring(0, (userpara.Length - 1)); }
                 userpara += "]";
             }
             else
@@ -111,7 +111,7 @@ namespace DoMain.Repository
                     foreach (var item in q.Skip(end).Take(15))
                     {
 
-                        userpara = userpara + "{\"ID\":\"" + item.ID + "\",\"user_name\":\"" + item.user_name + "\",\"IP\":\"" + item.ipp + "\",\"city_name\":\"" + item.city_name + "\",\"create_time\":\"" + item.create_time + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + page + "\"},";//组合JSON字符串
+                        userpara = userpara + "{\"ID\":\"" + item.ID + "\",\"user_name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.user_name) + "\",\"IP\":\"" + item.ipp + "\",\"city_name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.city_name) + "\",\"create_time\":\"" + item.create_time + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + page + "\"},";//组合JSON字符串
                     }
 
                 }
@@ -119,12 +119,12 @@ namespace DoMain.Repository
                 {//如果不够15条则 总页数为1
                     foreach (var item in q)
                     {
-                        userpara = userpara + "{\"ID\":\"" + item.ID + "\",\"user_name\":\"" + item.user_name + "\",\"IP\":\"" + item.ipp + "\",\"city_name\":\"" + item.city_name + "\",\"create_time\":\"" + item.create_time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";//组合JSON字符串
+                        userpara = userpara + "{\"ID\":\"" + item.ID + "\",\"user_name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.user_name) + "\",\"IP\":\"" + item.ipp + "\",\"city_name\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.city_name) + "\",\"create_time\":\"" + item.create_time + "\",\"count\":\"" + count + "\",\"pagecount\":\"1\"},";//组合JSON字符串
                     }
                 }
                 //-------------------循环结束-----------
                 //去除尾部","
-                userpara = userpara.Substring(0, (userpara.Length - 1));
+                if (userpara.EndsWith(",")) { userpara = userpara.Substring(0, (userpara.Length - 1)); }
                 userpara += "]";
             }
             else
