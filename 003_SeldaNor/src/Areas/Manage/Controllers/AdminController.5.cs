@@ -56,8 +56,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             ViewData["M_News_count"] = rns.Get_News_Count("article", t1, t2);
 
             //本周文章数量
-            t1 = ((DateTime.Now)).AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_News_count"] = rns.Get_News_Count("article", t1, t2);
             //昨日文章数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -85,11 +85,11 @@ namespace SeldaNor.Areas.Manage.Controllers
             ViewData["M_News_Photo_count"] = rns.Get_News_Count("photo", t1, t2);
 
             //本周图片数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            // Unlike the article week above, this uses Date, so t1 is midnight of that Sunday. On
-            // Wednesday 3, t2 is today plus 3 days, Saturday at 00:00:00. Every later week block
-            // computes the range the same way.
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            // As in the article week above, t1 is midnight of this week's Sunday. On
+            // Wednesday 3, t2 is today plus 4 days less one second, Saturday at 23:59:59. Every later week
+            // block computes the range the same way.
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_News_Photo_count"] = rns.Get_News_Count("photo", t1, t2);
             //昨日图片数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -111,8 +111,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             ViewData["M_News_Video_count"] = rns.Get_News_Count("video", t1, t2);
 
             //本周视频数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_News_Video_count"] = rns.Get_News_Count("video", t1, t2);
             //昨日视频数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -138,8 +138,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             // Logins use the same five periods as the news counts, through the login repository.
             ViewData["M_Login_count"] = lrs.Get_Auto_Login_Count(t1, t2);
             //本周登录数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_Login_count"] = lrs.Get_Auto_Login_Count(t1, t2);
             //昨日登录数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -164,8 +164,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             // This block counts race drivers through the same five ranges.
             ViewData["M_Can_Shu_count"] = csrs.Get_Car_Count(t1, t2);
             //本周参赛车手数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_Can_Shu_count"] = csrs.Get_Car_Count(t1, t2);
             //昨日参赛车手数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -191,8 +191,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             // "photo" count above.
             ViewData["M_Photo_count"] = prs.Get_Photo_Count(t1, t2);
             //本周家居照片数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_Photo_count"] = prs.Get_Photo_Count(t1, t2);
             //昨日家居照片数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -219,8 +219,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             // This block counts car trades through the same five ranges.
             ViewData["M_2car_count"] = c2rs.Get_2Car_Count(t1, t2);
             //本周买卖车辆数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_2car_count"] = c2rs.Get_2Car_Count(t1, t2);
             //昨日买卖车辆数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -248,8 +248,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             // This block counts company notices through the same five ranges.
             ViewData["M_Company_Message_count"] = cmrs.Get_Company_Message_Count(t1, t2);
             //本周企业信息发布数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_Company_Message_count"] = cmrs.Get_Company_Message_Count(t1, t2);
             //昨日企业信息发布数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -276,8 +276,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             // This block counts orders through the same five ranges.
             ViewData["M_Order_count"] = ors.Get_Order_Count(t1, t2);
             //本周订单数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_Order_count"] = ors.Get_Order_Count(t1, t2);
             //昨日订单数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -304,8 +304,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             // This block counts drivers through the same five ranges.
             ViewData["M_Driver_count"] = drs.Get_Driver_Count(t1, t2);
             //本周司机数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_Driver_count"] = drs.Get_Driver_Count(t1, t2);
             //昨日司机数量
             t1 = DateTime.Now.Date.AddDays(-1);
@@ -332,8 +332,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             // This block counts promotion sign-ups through the same five ranges.
             ViewData["M_Car_Tg_count"] = ibtbrs.Get_Auto_I_Tg_BM_Count(t1, t2);
             //本周车辆天罡数量
-            t1 = DateTime.Now.Date.AddDays(-(int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
-            t2 = DateTime.Now.Date.AddDays(6 - (int)(DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek));
+            t1 = DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek);
+            t2 = DateTime.Now.Date.AddDays(7 - (int)DateTime.Now.DayOfWeek).AddSeconds(-1);
             ViewData["W_Car_Tg_count"] = ibtbrs.Get_Auto_I_Tg_BM_Count(t1, t2);
             //昨日车辆天罡数量
             t1 = DateTime.Now.Date.AddDays(-1);
