@@ -117,6 +117,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             {
                                 Response.Write("<script>BeginTrans('" + List[i].ID + "生成失败,第" + i + "条数据," + ErrorUrl + "');</script>");
                                 Response.Flush();
+                                continue;
                             }
                             // arrlink must have at least two segments; a stored path with fewer
                             // makes arrlink.Length - 2 negative and throws outside the try, which
@@ -167,6 +168,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             {
                                 Response.Write("<script>BeginTrans('" + List[i].ID + "生成失败,第" + i + "条数据," + ErrorUrl + "');</script>");
                                 Response.Flush();
+                                continue;
                             }
                             if (Directory.Exists(Server.MapPath("/html/ershou/" + arrlink[arrlink.Length - 2].ToString())))
                             {
@@ -464,6 +466,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                                 {
                                     Response.Write("<script>BeginTrans('" + List[i].News_ID + "生成失败,第" + i + "条数据," + ErrorUrl + "');</script>");
                                     Response.Flush();
+                                    continue;
                                 }
                                 // arrlink.Length > 0 is checked, but arrlink.Length - 2 below
                                 // still needs at least two segments.
@@ -543,9 +546,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                                     }
                                     else
                                     {
-                                        // Without If_Domain this URL ends in an extra "/" after
-                                        // the ID, unlike the branch for existing links.
-                                        StrLink = Config.Site_Domain + "/video/Showvideo?News_ID=" + List[i].News_ID + "/";
+                                        StrLink = Config.Site_Domain + "/video/Showvideo?News_ID=" + List[i].News_ID;
                                     }
                                     ErrorUrl = StrLink;
                                     System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(StrLink);
