@@ -368,13 +368,13 @@ namespace SeldaNor.Areas.Manage.Controllers
                                         btmodel.Url4 = btmodel.Url4.Replace("http://images.carpics.example", "");
                                     }
                                     // Url5 goes through a different rule from the other fields.
-                                    // The host text must appear after position 0. The value is
-                                    // checked and used as a local path exactly as given, and the
-                                    // download URL is built by putting the host in front of it.
+                                    // The host text must appear after position 0. The value with
+                                    // the host prefix removed is checked and used as a local path,
+                                    // and the download URL is the value as given.
                                     // The Url5 field itself is never rewritten here.
-                                    if (btmodel.Url5 != null && btmodel.Url5 != "" && btmodel.Url5.IndexOf("images.carpics.example") > 0 && !System.IO.File.Exists(Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", ""))) && IsUnderBrandUploadFolder(btmodel.Url5))
+                                    if (btmodel.Url5 != null && btmodel.Url5 != "" && btmodel.Url5.IndexOf("images.carpics.example") > 0 && !System.IO.File.Exists(Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", ""))) && IsUnderBrandUploadFolder(btmodel.Url5.Replace("http://images.carpics.example", "")))
                                     {
-                                        MyWebClient.DownloadFile("http://images.carpics.example" + btmodel.Url5, Server.MapPath(btmodel.Url5));
+                                        MyWebClient.DownloadFile(btmodel.Url5, Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", "")));
                                     }
                                     if (autocarbrand.Add(btmodel) > 0)
                                     {
@@ -410,9 +410,9 @@ namespace SeldaNor.Areas.Manage.Controllers
                                         MyWebClient.DownloadFile(btmodel.Url4, Server.MapPath(btmodel.Url4.Replace("http://images.carpics.example", "")));
                                         btmodel.Url4 = btmodel.Url4.Replace("http://images.carpics.example", "");
                                     }
-                                    if (btmodel.Url5 != null && btmodel.Url5 != "" && btmodel.Url5.IndexOf("images.carpics.example") > 0 && !System.IO.File.Exists(Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", ""))) && IsUnderBrandUploadFolder(btmodel.Url5))
+                                    if (btmodel.Url5 != null && btmodel.Url5 != "" && btmodel.Url5.IndexOf("images.carpics.example") > 0 && !System.IO.File.Exists(Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", ""))) && IsUnderBrandUploadFolder(btmodel.Url5.Replace("http://images.carpics.example", "")))
                                     {
-                                        MyWebClient.DownloadFile("http://images.carpics.example" + btmodel.Url5, Server.MapPath(btmodel.Url5));
+                                        MyWebClient.DownloadFile(btmodel.Url5, Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", "")));
                                     }
 
                                     if (autocarbrand.Cai_Ji_Update_Entity(btmodel))
@@ -497,9 +497,9 @@ namespace SeldaNor.Areas.Manage.Controllers
                                     MyWebClient.DownloadFile(btmodel.Url4, Server.MapPath(btmodel.Url4.Replace("http://images.carpics.example", "")));
                                     btmodel.Url4 = btmodel.Url4.Replace("http://images.carpics.example", "");
                                 }
-                                if (btmodel.Url5 != null && btmodel.Url5 != "" && btmodel.Url5.IndexOf("images.carpics.example") > 0 && !System.IO.File.Exists(Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", ""))) && IsUnderBrandUploadFolder(btmodel.Url5))
+                                if (btmodel.Url5 != null && btmodel.Url5 != "" && btmodel.Url5.IndexOf("images.carpics.example") > 0 && !System.IO.File.Exists(Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", ""))) && IsUnderBrandUploadFolder(btmodel.Url5.Replace("http://images.carpics.example", "")))
                                 {
-                                    MyWebClient.DownloadFile("http://images.carpics.example" + btmodel.Url5, Server.MapPath(btmodel.Url5));
+                                    MyWebClient.DownloadFile(btmodel.Url5, Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", "")));
                                 }
                                 if (autocarbrand.Add(btmodel) > 0)
                                 {
@@ -535,9 +535,9 @@ namespace SeldaNor.Areas.Manage.Controllers
                                     MyWebClient.DownloadFile(btmodel.Url4, Server.MapPath(btmodel.Url4.Replace("http://images.carpics.example", "")));
                                     btmodel.Url4 = btmodel.Url4.Replace("http://images.carpics.example", "");
                                 }
-                                if (btmodel.Url5 != null && btmodel.Url5 != "" && btmodel.Url5.IndexOf("images.carpics.example") > 0 && !System.IO.File.Exists(Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", ""))) && IsUnderBrandUploadFolder(btmodel.Url5))
+                                if (btmodel.Url5 != null && btmodel.Url5 != "" && btmodel.Url5.IndexOf("images.carpics.example") > 0 && !System.IO.File.Exists(Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", ""))) && IsUnderBrandUploadFolder(btmodel.Url5.Replace("http://images.carpics.example", "")))
                                 {
-                                    MyWebClient.DownloadFile("http://images.carpics.example" + btmodel.Url5, Server.MapPath(btmodel.Url5));
+                                    MyWebClient.DownloadFile(btmodel.Url5, Server.MapPath(btmodel.Url5.Replace("http://images.carpics.example", "")));
                                 }
 
                                 if (autocarbrand.Cai_Ji_Update_Entity(btmodel))
