@@ -316,9 +316,9 @@ namespace SeldaNor.Areas.Manage.Controllers
 
             double count = db.Sele_All_Car_Count();
 
-            // Page count assumes 15 cars per page and rounds to the nearest whole number, for
-            // example 44 cars gives 2.93, shown as 3, while 31 gives 2.07, shown as 2.
-            int count_xx = Convert.ToInt32(count / 15);
+            // Page count assumes 15 cars per page and rounds up to a whole number, for
+            // example 44 cars gives 2.93, shown as 3, and 31 gives 2.07, also shown as 3.
+            int count_xx = Convert.ToInt32(Math.Ceiling(count / 15));
 
 
 
