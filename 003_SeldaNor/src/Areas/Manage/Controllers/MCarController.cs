@@ -1287,14 +1287,15 @@ namespace SeldaNor.Areas.Manage.Controllers
                                     can_shu.Auto_ZuoYis.Add(mode_Auto_Zuo_Yi);
                                     can_shu.Entry(mode_Auto_Zuo_Yi).State = EntityState.Added;
 
-                                    // The queue row is marked executed before SaveChanges runs on
-                                    // this context. If the save below throws, the row stays marked
-                                    // and Get_NO_Excute will not return it again.
-                                    rep_Auto_Cai_Ji_Car.Update(item.ID);
-                                    // The return value is not checked. A save that writes zero
-                                    // rows still counts toward the progress bar and the final
-                                    // total.
-                                    can_shu.SaveChanges();
+                                    // The queue row is marked executed only after this context
+                                    // saves. If the save throws or writes nothing, the row stays
+                                    // unexecuted and Get_NO_Excute returns it again.
+                                    // A save that writes zero rows still counts toward the
+                                    // progress bar and the final total.
+                                    if (can_shu.SaveChanges() > 0)
+                                    {
+                                        rep_Auto_Cai_Ji_Car.Update(item.ID);
+                                    }
                                 }
                             }
                             else if (item.Cai_Type == "update")
@@ -1385,9 +1386,11 @@ namespace SeldaNor.Areas.Manage.Controllers
                                     can_shu.Entry(mode_Auto_Zuo_Yi).State = EntityState.Modified;
 
                                     // As in the add branch, the queue row is marked executed
-                                    // before this context saves.
-                                    rep_Auto_Cai_Ji_Car.Update(item.ID);
-                                    can_shu.SaveChanges();
+                                    // only after this context saves.
+                                    if (can_shu.SaveChanges() > 0)
+                                    {
+                                        rep_Auto_Cai_Ji_Car.Update(item.ID);
+                                    }
                                 }
                             }
 
@@ -1547,10 +1550,12 @@ namespace SeldaNor.Areas.Manage.Controllers
                                 can_shu.Auto_ZuoYis.Add(mode_Auto_Zuo_Yi);
                                 can_shu.Entry(mode_Auto_Zuo_Yi).State = EntityState.Added;
 
-                                // The queue row is marked executed before this context's
-                                // SaveChanges.
-                                rep_Auto_Cai_Ji_Car.Update(item.ID);
-                                can_shu.SaveChanges();
+                                // The queue row is marked executed only after this context's
+                                // SaveChanges writes rows.
+                                if (can_shu.SaveChanges() > 0)
+                                {
+                                    rep_Auto_Cai_Ji_Car.Update(item.ID);
+                                }
                             }
 
 
@@ -1637,10 +1642,11 @@ namespace SeldaNor.Areas.Manage.Controllers
                                 can_shu.Auto_ZuoYis.Add(mode_Auto_Zuo_Yi);
                                 can_shu.Entry(mode_Auto_Zuo_Yi).State = EntityState.Modified;
 
-                                // The queue row is marked executed ahead of the save, matching the
-                                // other branches.
-                                rep_Auto_Cai_Ji_Car.Update(item.ID);
-                                can_shu.SaveChanges();
+                                // As in the other branches, the queue row is marked executed only after the save.
+                                if (can_shu.SaveChanges() > 0)
+                                {
+                                    rep_Auto_Cai_Ji_Car.Update(item.ID);
+                                }
                             }
 
                         }
