@@ -167,10 +167,11 @@ namespace SeldaNor.Areas.Manage.Controllers
                             js = "<script>SetTimeInfo('用时" + GetTimeSpan(dt1, end) + "');</script>";
                             Response.Write(js);
                             Response.Flush();
-                            // The failure branch reports elapsed time and closes the response, but
-                            // it does not leave the loop. Later batches and tables are still
-                            // fetched and saved.
+                            // The failure branch reports elapsed time, closes the response and
+                            // leaves the action. Later batches and tables are not fetched or
+                            // saved.
                             Response.Close();
+                            return View();
                         }
                     }
 
@@ -229,6 +230,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_An_Quan表数据采集结束！');</script>";
@@ -280,6 +282,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Bian_Su_Xiang表数据采集结束！');</script>";
@@ -331,6 +334,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Bo_Li表数据采集结束！');</script>";
@@ -382,6 +386,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Cao_Kong表数据采集结束！');</script>";
@@ -433,6 +438,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Che_Lun表数据采集结束！');</script>";
@@ -484,6 +490,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Che_Sheng表数据采集结束！');</script>";
@@ -535,6 +542,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Deng_Guang表数据采集结束！');</script>";
@@ -586,6 +594,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Di_Pan表数据采集结束！');</script>";
@@ -637,6 +646,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Dian_Dong_Ji表数据采集结束！');</script>";
@@ -688,6 +698,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Duo_Mei_Ti表数据采集结束！');</script>";
@@ -739,6 +750,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Gao_Ke_Ji表数据采集结束！');</script>";
@@ -790,6 +802,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Kong_Tiao表数据采集结束！');</script>";
@@ -841,6 +854,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Nei_Pei_Zhi表数据采集结束！');</script>";
@@ -894,6 +908,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Wai_Pei_Zhi表数据采集结束！');</script>";
@@ -945,6 +960,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                             Response.Write(js);
                             Response.Flush();
                             Response.Close();
+                            return View();
                         }
                     }
                     js = "<script>EndTrans('Auto_Zuo_Yi表数据采集结束！');</script>";
@@ -952,8 +968,8 @@ namespace SeldaNor.Areas.Manage.Controllers
                     Response.Flush();
                     #endregion
 
-                    // This point is reached once every table's loop has finished, whether or not
-                    // any batch reported failure.
+                    // This point is reached once every table's loop has finished and no batch
+                    // reported failure.
                     js = "<script>EndTrans('车型数据采集结束！');</script>";
                     Response.Write(js);
                     Response.Flush();
