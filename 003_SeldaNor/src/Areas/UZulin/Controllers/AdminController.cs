@@ -49,7 +49,8 @@ namespace SeldaNor.Areas.UZulin.Controllers
             Auto_Sys_Config config = DbSessionFactory.Get_Config();
             string brand_ID = objnewscar.Get_Car_ID(id);
             ViewData["Memory_Html"] = memory;
-            ViewData["brand_ID"] = ViewData["Pic_Size"] = config.Pic_Size.ToString() + "KB";
+            ViewData["brand_ID"] = brand_ID;
+            ViewData["Pic_Size"] = config.Pic_Size.ToString() + "KB";
             ViewData["If_Good"] = obj_position.Sele_Is_Position(model.If_Good);
             ViewData["brand_list"] = obj_login.Sele_brand_list(brand_ID);
             ViewData["Pid"] = objclass.Sele_Dealer_News_Class_Selected(14, model.News_Class_ID);
