@@ -335,7 +335,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
                 string[] _adad = _entity.Pic.Split(',');
                 for (int i = 0; i < _adad.Length - 1; i++)
                 {
-                    _DD += "<li id='cc" + i + "'><div><a><img alt='" + _entity.Title + "' src='" + _adad[i] + "'  /></a></div><em><a onclick=\"Clear_image('cc" + i + "');\" >删除</a></em></li>";
+                    _DD += "<li id='cc" + i + "'><div><a><img alt='" + HttpUtility.HtmlEncode(_entity.Title) + "' src='" + HttpUtility.HtmlEncode(_adad[i]) + "'  /></a></div><em><a onclick=\"Clear_image('cc" + i + "');\" >删除</a></em></li>";
                 }
             }
             ViewData["photo_list"] = _DD;
@@ -344,7 +344,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
            string _DD1 = "";
            if(_entity.Cover_Pic != null)
             {
-                _DD1 += "<li id=\"first\"><div><a><img alt='" + _entity.Title + "' src='" + _entity.Cover_Pic + "'  /></a></div><em><a onclick=\"Clear_image1('first');\" >删除</a></em></li>";
+                _DD1 += "<li id=\"first\"><div><a><img alt='" + HttpUtility.HtmlEncode(_entity.Title) + "' src='" + HttpUtility.HtmlEncode(_entity.Cover_Pic) + "'  /></a></div><em><a onclick=\"Clear_image1('first');\" >删除</a></em></li>";
             }
             
             ViewData["photo_first"] = _DD1;
