@@ -522,11 +522,11 @@ namespace SeldaNor.Controllers
               courtdedit = s_id[1].ToString();
           }
             
-          ViewData["orderby"] = "<span class='fl'><span><a  href='" + searchs + "/" + HttpUtility.HtmlEncode(s_id[0].ToString()) + "_" + HttpUtility.HtmlEncode(s_id[1].ToString()) + "_0'>最新发布</a></span>|<a href='" + urls + "/" + HttpUtility.HtmlEncode(s_id[0].ToString()) + "_" + HttpUtility.HtmlEncode(s_id[1].ToString()) + "_1/search'>播放最多</a></span>";
+          ViewData["orderby"] = "<span class='fl'><span><a  href='" + searchs + "/" + HttpUtility.HtmlEncode(s_id[0].ToString()) + "_" + HttpUtility.HtmlEncode(s_id[1].ToString()) + "_0'>最新发布</a></span>|<a href='" + searchs + "/" + HttpUtility.HtmlEncode(s_id[0].ToString()) + "_" + HttpUtility.HtmlEncode(s_id[1].ToString()) + "_1'>播放最多</a></span>";
          string orderby="";
          if (s_id[2].ToString()!="0"){
 
-             ViewData["orderby"] = "<span class='fl'><a  href='" + searchs + "/" + HttpUtility.HtmlEncode(s_id[0].ToString()) + "_" + HttpUtility.HtmlEncode(s_id[1].ToString()) + "_0'>最新发布</a>|<span><a href='" + urls + "/" + HttpUtility.HtmlEncode(s_id[0].ToString()) + "_" + HttpUtility.HtmlEncode(s_id[1].ToString()) + "_1/search'>播放最多</a></span></span>";
+             ViewData["orderby"] = "<span class='fl'><a  href='" + searchs + "/" + HttpUtility.HtmlEncode(s_id[0].ToString()) + "_" + HttpUtility.HtmlEncode(s_id[1].ToString()) + "_0'>最新发布</a>|<span><a href='" + searchs + "/" + HttpUtility.HtmlEncode(s_id[0].ToString()) + "_" + HttpUtility.HtmlEncode(s_id[1].ToString()) + "_1'>播放最多</a></span></span>";
           orderby = s_id[2].ToString();
          }
           int PageIndex=1;
@@ -561,11 +561,11 @@ namespace SeldaNor.Controllers
           currentpage = s_id[0].ToString() + "_" + s_id[1].ToString() + "_" + s_id[2].ToString();
           if (en_s_c.If_Domain)
           {
-              ViewData["mypage"] = rep_a_p.mypage("/List", currentpage, total, PageIndex, 20);
+              ViewData["mypage"] = rep_a_p.mypage("/Search", currentpage, total, PageIndex, 20);
           }
           else
           {
-              ViewData["mypage"] = rep_a_p.mypage("/video/List", currentpage, total, PageIndex, 20);
+              ViewData["mypage"] = rep_a_p.mypage("/video/Search", currentpage, total, PageIndex, 20);
           }
           
 
