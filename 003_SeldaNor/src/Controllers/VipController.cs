@@ -813,11 +813,12 @@ namespace SeldaNor.Controllers
             for (int i = 0; i < list_view.Count; i++)
             {
 
-                list += "<li><p>" + list_view[i].Title + "</p><div class=\"from\"><span>网友 提问于</span><q>" + list_view[i].Create_Time + "</q></div>";
+                list += "<li><p>" + HttpUtility.HtmlEncode(list_view[i].Title) + "</p><div class=\"from\"><span>网友 提问于</span><q>" + list_view[i].Create_Time + "</q></div>";
                 if (list_view[i].If_Ok)
                 {
-                    list += " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + list_view[i].Reply + "<div></div>";
+                    list += " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(list_view[i].Reply) + "</div></div>";
                 }
+                list += "</li>";
             }
 
             string pages = "";
