@@ -204,7 +204,7 @@ namespace SeldaNor.Controllers
             this.Dispose();
             return View(v);
         }
-        [OutputCache(CacheProfile = "Cache30min")]
+        [OutputCache(NoStore = true, Duration = 0, VaryByParam = "*")]
         public ActionResult OnlineQAsub(int id)
         {
             // A fresh 8-character code goes to the view and to Session; the posted form is
@@ -217,7 +217,7 @@ namespace SeldaNor.Controllers
             this.Dispose();
             return View();
         }
-        [OutputCache(CacheProfile = "Cache30min")]
+        [OutputCache(NoStore = true, Duration = 0, VaryByParam = "*")]
         //发送报价
         public ActionResult Order(string id)//id=车型id_经销商id
         {
