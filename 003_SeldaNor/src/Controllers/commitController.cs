@@ -192,12 +192,16 @@ namespace SeldaNor.Controllers
                         (System.Net.HttpWebRequest)System.Net.WebRequest.Create(str);
                     http_request_true.Timeout = 30000;//设置连接超时时间（30秒）
                     http_request_true.Headers.Set("Pragma", "no-cache");
-                    System.Net.HttpWebResponse http_response_true =
-                        (System.Net.HttpWebResponse)http_request_true.GetResponse();
-                    System.IO.Stream response_stream_true = http_response_true.GetResponseStream();
-                    System.Text.Encoding encoding_true = System.Text.Encoding.GetEncoding("utf-8");
-                    System.IO.StreamReader stream_reader_true = new System.IO.StreamReader(response_stream_true, encoding_true);
-                    html = stream_reader_true.ReadToEnd();
+                    using (System.Net.HttpWebResponse http_response_true =
+                        (System.Net.HttpWebResponse)http_request_true.GetResponse())
+                    using (System.IO.Stream response_stream_true = http_response_true.GetResponseStream())
+                    {
+                        System.Text.Encoding encoding_true = System.Text.Encoding.GetEncoding("utf-8");
+                        using (System.IO.StreamReader stream_reader_true = new System.IO.StreamReader(response_stream_true, encoding_true))
+                        {
+                            html = stream_reader_true.ReadToEnd();
+                        }
+                    }
                 }
                 catch
                 {
