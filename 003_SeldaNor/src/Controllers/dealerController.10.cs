@@ -75,7 +75,7 @@ namespace SeldaNor.Controllers
             ViewData["sitename"] = syscon.Site_Name;
             ViewData["Url"] = user_small.Theme_Path;
             // Car holds a comma-separated list of brand IDs, for example "12,15,".
-            string[] one = model.Car.Split(',');
+            string[] one = model.Car != null ? model.Car.Split(',') : new string[0];
             Uri url = new Uri(Request.Url.ToString());
             string host = url.Host;
             char[] splitchar = new char[] { '.' };
@@ -106,15 +106,16 @@ namespace SeldaNor.Controllers
                         // and the parent's parent (entity_pp). The grandparent gives the logo
                         // block and the parent gives the h3 heading.
                         Auto_Car_Brand entity = carbrand.Sele_Brand_byID(Convert.ToInt32(two[i]));
-                        Auto_Car_Brand entity_P = carbrand.Sele_Brand_byID(entity.Pid);
-                        Auto_Car_Brand entity_pp = carbrand.Sele_Brand_byID(entity_P.Pid);
+                        Auto_Car_Brand entity_P = entity != null ? carbrand.Sele_Brand_byID(entity.Pid) : null;
+                        Auto_Car_Brand entity_pp = entity_P != null ? carbrand.Sele_Brand_byID(entity_P.Pid) : null;
+                        if (entity_pp == null) continue;
                         string brand_name = HttpUtility.HtmlEncode(entity.Brand_Name);
                         string brand_p_name = HttpUtility.HtmlEncode(entity_P.Brand_Name);
                         string brand_pp_name = HttpUtility.HtmlEncode(entity_pp.Brand_Name);
                         string brand_pp_logo = HttpUtility.HtmlEncode(entity_pp.Brand_Logo_Pic);
                         // The first entry opens the first <dl> block and records the current
                         // grandparent and parent names.
-                        if (i == 0)
+                        if (brand_list == "")
                         {
                             // Values that come from the brand records are HTML-encoded before they
                             // are concatenated into markup.
