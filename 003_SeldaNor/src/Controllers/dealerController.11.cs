@@ -84,8 +84,9 @@ namespace SeldaNor.Controllers
                         // middle level, and that one's Pid gives the top level whose logo is
                         // shown.
                         Auto_Car_Brand brand2 = brand.Sele_Brand_byID(Convert.ToInt32(brand_str[k]));
-                        Auto_Car_Brand brand3 = brand.Sele_Brand_byID(brand2.Pid);
-                        Auto_Car_Brand brand4 = brand.Sele_Brand_byID(brand3.Pid);
+                        Auto_Car_Brand brand3 = brand2 != null ? brand.Sele_Brand_byID(brand2.Pid) : null;
+                        Auto_Car_Brand brand4 = brand3 != null ? brand.Sele_Brand_byID(brand3.Pid) : null;
+                        if (brand4 == null) continue;
                         String name2 = HttpUtility.HtmlEncode(brand2.Brand_Name);
                         String name3 = HttpUtility.HtmlEncode(brand3.Brand_Name);
                         String name4 = HttpUtility.HtmlEncode(brand4.Brand_Name);
@@ -95,7 +96,7 @@ namespace SeldaNor.Controllers
                         // parent must be listed next to each other. For example, "12,13,20", where
                         // 12 and 13 share a middle brand, gives one h3 with two links, while 20
                         // starts a new group.
-                        if (k != 0)
+                        if (brand_s != "")
                         {
                             // The middle-level name is the same as the previous entry's, so only
                             // the model link is added under the current h3.
@@ -175,7 +176,7 @@ namespace SeldaNor.Controllers
             return View(info2);
         }
 
-        [OutputCache(CacheProfile = "Cache30min")]
+        [OutputCache(NoStore = true, Duration = 0, VaryByParam = "None")]
         public ActionResult OnlineQAsub(int id)
         {
             this.ViewData["CreatePass"] = CreatePass(8);
