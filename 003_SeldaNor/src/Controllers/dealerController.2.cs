@@ -45,6 +45,7 @@ namespace SeldaNor.Controllers
             
 
                 Auto_Company_Info model = company.Sele_entity(id);//载入厂商的基本信息
+                if (model == null) return HttpNotFound();
                 Auto_Sys_Config SysModel = sys_config.Sele_Config();//载入系统参数
                 if (model.Theme_ID == 4)//载入经销商专用经销商页面
                 {
@@ -78,9 +79,10 @@ namespace SeldaNor.Controllers
                             if (s[inde] != "")
                             {
                                 DoMain.Models.Auto_Car_Brand car_brand = brand.Sele_Brand_byID(Convert.ToInt32(s[inde]));//传品牌Id查其自己的信息
-                                DoMain.Models.Auto_Car_Brand car_brand1 = brand.Sele_Brand_byID(car_brand.Pid);//查父品牌信息
-                                DoMain.Models.Auto_Car_Brand car_brand2 = brand.Sele_Brand_byID(car_brand1.Pid);//查父品牌的父信息
-                                if (inde == 0)
+                                DoMain.Models.Auto_Car_Brand car_brand1 = car_brand != null ? brand.Sele_Brand_byID(car_brand.Pid) : null;//查父品牌信息
+                                DoMain.Models.Auto_Car_Brand car_brand2 = car_brand1 != null ? brand.Sele_Brand_byID(car_brand1.Pid) : null;//查父品牌的父信息
+                                if (car_brand2 == null) continue;
+                                if (ss == "")
                                 {
                                     ss = "<dl class=\"brand\"><dt><img title=" + car_brand2.Brand_Name + " alt=" + car_brand2.Brand_Name + " src=" + car_brand2.Brand_Logo_Pic + " /><span title=" + car_brand2.Brand_Name + ">" + car_brand2.Brand_Name + "</span> </dt><dd>";
                                     ss = ss + "<h3 title=" + car_brand1.Brand_Name + ">" + car_brand1.Brand_Name + "</h3>";
@@ -164,12 +166,12 @@ namespace SeldaNor.Controllers
                     string a1 = "";
                     foreach (Auto_Company_Worker cw in company_worder)
                     {
-                        a1 = a1 + "  <li><div class=\"staff\"><img src=" + cw.Pic_Path + " width=\"60\" height=\"80\" alt=" + cw.Name + " /></div><p>" + cw.Name + "</p><p>" + cw.Tel + "</p><p>" + cw.Worker_Name + "</p></li>";
+                        a1 = a1 + "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(cw.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(cw.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(cw.Name) + "</p><p>" + HttpUtility.HtmlEncode(cw.Tel) + "</p><p>" + HttpUtility.HtmlEncode(cw.Worker_Name) + "</p></li>";
                     }
-                    ViewData["light"] = "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + model.Pic_Url1 + "\"><img src=" + model.Pic_Url1_Path + "></a></div></li>" +
-                                  "<li><div class=\"pic\"><a  target=\"_blank\" href=\"" + model.Pic_Url2 + "\"><img src=" + model.Pic_Url2_Path + "></a></div></li>" +
-                                  "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + model.Pic_Url3 + "\"><img src=" + model.Pic_Url3_Path + "></a></div></li>" +
-                                  "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + model.Pic_Url4 + "\"><img src=" + model.Pic_Url4_Path + "></a></div></li>";
+                    ViewData["light"] = "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + HttpUtility.HtmlAttributeEncode(model.Pic_Url1) + "\"><img src=\"" + HttpUtility.HtmlAttributeEncode(model.Pic_Url1_Path) + "\"></a></div></li>" +
+                                  "<li><div class=\"pic\"><a  target=\"_blank\" href=\"" + HttpUtility.HtmlAttributeEncode(model.Pic_Url2) + "\"><img src=\"" + HttpUtility.HtmlAttributeEncode(model.Pic_Url2_Path) + "\"></a></div></li>" +
+                                  "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + HttpUtility.HtmlAttributeEncode(model.Pic_Url3) + "\"><img src=\"" + HttpUtility.HtmlAttributeEncode(model.Pic_Url3_Path) + "\"></a></div></li>" +
+                                  "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + HttpUtility.HtmlAttributeEncode(model.Pic_Url4) + "\"><img src=\"" + HttpUtility.HtmlAttributeEncode(model.Pic_Url4_Path) + "\"></a></div></li>";
 
                     ViewData["valuer_view"] = a1;//评估师在页面的显示
 
@@ -230,7 +232,7 @@ namespace SeldaNor.Controllers
                         var di_pan_model = ref_di.Get_Entity(pm.Car_ID);
                         var brand_model = brand.Sele_Brand_byID(pm.Brand_ID);
                         var che_sheng_model = car.Get_Entity(pm.Car_ID);
-                        if (car_model != null)
+                        if (car_model != null && di_pan_model != null && brand_model != null && che_sheng_model != null)
                         {
                             if (model.If_Open == true)
                             {
@@ -266,7 +268,7 @@ namespace SeldaNor.Controllers
                         msStrVariable = msStrVariable + "<li><p>" + HttpUtility.HtmlEncode(am.Title) + "</p><div class=\"from\"> <span>" + SysModel.Site_Name + "网友 提问于</span> <q>" + am.Create_Time + "</q></div>";
                         if (am.If_Ok == true)
                         {
-                            msStrVariable = msStrVariable + "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + am.Reply + "</div></div></li>";
+                            msStrVariable = msStrVariable + "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(am.Reply) + "</div></div></li>";
                         }
                     }
 
