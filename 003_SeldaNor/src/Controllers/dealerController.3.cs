@@ -64,7 +64,7 @@ namespace SeldaNor.Controllers
             string valuer_view = "";
             foreach (Auto_Company_Worker Entity_Worker in Worker)
             {
-                valuer_view += "  <li><div class=\"staff\"><img src=" + Entity_Worker.Pic_Path + " width=\"60\" height=\"80\" alt=" + Entity_Worker.Name + " /></div><p>" + Entity_Worker.Name + "</p><p>" + Entity_Worker.Tel + "</p><p>" + Entity_Worker.Worker_Name + "</p></li>";
+                valuer_view += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(Entity_Worker.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(Entity_Worker.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(Entity_Worker.Name) + "</p><p>" + HttpUtility.HtmlEncode(Entity_Worker.Tel) + "</p><p>" + HttpUtility.HtmlEncode(Entity_Worker.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer_view;
 
@@ -157,7 +157,7 @@ namespace SeldaNor.Controllers
             string valuer_view = "";
             foreach (Auto_Company_Worker Entity_Worker in Worker)
             {
-                valuer_view += "  <li><div class=\"staff\"><img src=" + Entity_Worker.Pic_Path + " width=\"60\" height=\"80\" alt=" + Entity_Worker.Name + " /></div><p>" + Entity_Worker.Name + "</p><p>" + Entity_Worker.Tel + "</p><p>" + Entity_Worker.Worker_Name + "</p></li>";
+                valuer_view += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(Entity_Worker.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(Entity_Worker.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(Entity_Worker.Name) + "</p><p>" + HttpUtility.HtmlEncode(Entity_Worker.Tel) + "</p><p>" + HttpUtility.HtmlEncode(Entity_Worker.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer_view;
             List<Auto_Company_Message> Message = Rep_msg.Dealer_Message(id,page);
@@ -174,8 +174,9 @@ namespace SeldaNor.Controllers
                 string1 = string1 + "<li><p>" + HttpUtility.HtmlEncode(Message[i].Title) + "</p><div class=\"from\"><span>" + config.Site_Name + "网友  提问于</span><q>" + Message[i].Create_Time + "</q></div>";
                 if (Message[i].If_Ok)
                 {
-                    string1 = string1 + " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + Message[i].Reply + "<div></div>";
+                    string1 = string1 + " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(Message[i].Reply) + "</div></div>";
                 }
+                string1 = string1 + "</li>";
             }
             string string2 = "";
             if (page == 1)
