@@ -28,7 +28,7 @@ namespace SeldaNor.Controllers
           /// 整车管理
           /// </summary>
           /// <returns></returns>
-          [OutputCache(CacheProfile = "Cache30min")]//测试静态化开关
+          [OutputCache(NoStore = true, Duration = 0, VaryByParam = "*")]//测试静态化开关
         public ActionResult drive(int id)
         {
               // The same 8-character code is put in ViewData for rendering and in Session for
@@ -96,10 +96,11 @@ namespace SeldaNor.Controllers
                           // Convert.ToInt32 throws on any non-numeric entry such as " 3" with a
                           // space trimmed out or "3a", which fails the whole page.
                           Auto_Car_Brand entity = rep_car_brand.Sele_Brand_byID(Convert.ToInt32(brandArray[i]));
-                          // Each model needs a parent and grandparent brand record; a missing
-                          // record leads to a null dereference on the next line.
-                          Auto_Car_Brand entity_parent = rep_car_brand.Sele_Brand_byID(entity.Pid);
-                          Auto_Car_Brand entity_p = rep_car_brand.Sele_Brand_byID(entity_parent.Pid);
+                          // Each model needs a parent and grandparent brand record; an entry
+                          // missing one is skipped.
+                          Auto_Car_Brand entity_parent = entity != null ? rep_car_brand.Sele_Brand_byID(entity.Pid) : null;
+                          Auto_Car_Brand entity_p = entity_parent != null ? rep_car_brand.Sele_Brand_byID(entity_parent.Pid) : null;
+                          if (entity_p == null) continue;
                           string p_name = HttpUtility.HtmlEncode(entity_p.Brand_Name);
                           string p_logo = HttpUtility.HtmlEncode(entity_p.Brand_Logo_Pic);
                           string parent_name = HttpUtility.HtmlEncode(entity_parent.Brand_Name);
@@ -108,11 +109,8 @@ namespace SeldaNor.Controllers
                           // ids must be stored with the same grandparent and parent brands next to
                           // each other; otherwise the same heading is emitted again in a new
                           // block.
-                          if (i == 0)
+                          if (sys_car_brand == "")
                           {
-                              // The first non-empty id must sit at index 0; if Car starts with an
-                              // empty entry, i == 0 is never reached for a real id and the opening
-                              // dl is missing while the closing tags are still appended.
                               sys_car_brand = "<dl class=\"brand\"><dt><img title=\"" + p_name + "\" alt=\"" + p_name + "\" src=\"" + p_logo + "\" /><span title=\"" + p_name + "\">" + p_name + "</span> </dt><dd>";
                               sys_car_brand = sys_car_brand + "<h3 title=\"" + parent_name + "\">" + parent_name + "</h3>";
                               if (flag)
@@ -262,8 +260,8 @@ namespace SeldaNor.Controllers
                   company_info.Shou_Hou_Tel = config_info.Site_400 + "转" + company_info.Tel_400_2;
               }
               ViewData["site_url"] = config_info.Site_Domain;
-              // The view counter is raised on each execution of the action; with the 30-minute
-              // output cache, cached responses do not reach this line.
+              // The view counter is raised on each execution of the action; responses are not
+              // output-cached, so every request reaches this line.
               rep_info.Update_Dealer_Views(id);
               // The controller is disposed before View is returned; the view result only gets
               // company_info and ViewData, both already filled.
