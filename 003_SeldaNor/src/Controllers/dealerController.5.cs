@@ -12,12 +12,11 @@ namespace SeldaNor.Controllers
 {
     public partial class dealerController : Controller
     {
-        [OutputCache(CacheProfile = "Cache30min")]
+        [OutputCache(NoStore = true, Duration = 0, VaryByParam = "None")]
         public ActionResult drives(int id, string page)
         {
-            // The same generated value goes into the view and the session. With OutputCache, a
-            // cached response skips this action, so the value in a cached page and the session
-            // value are set only when the action actually runs.
+            // The same generated value goes into the view and the session. The response is not
+            // output-cached, so each request sets the value in its page and its own session.
             ViewData["CreatePass"] = CreatePass(8);
             Session["CreatePass"] = ViewData["CreatePass"];
 
@@ -100,12 +99,13 @@ namespace SeldaNor.Controllers
                     if (Car_arry[i] != "")
                     {
                         Auto_Car_Brand model_brand = bll_car_brand.Sele_Brand_byID(Convert.ToInt32(Car_arry[i]));
-                        Auto_Car_Brand model_parent = bll_car_brand.Sele_Brand_byID(model_brand.Pid);
-                        Auto_Car_Brand model_parent_1 = bll_car_brand.Sele_Brand_byID(model_parent.Pid);
-                        // Index 0 opens the first block with the top brand logo, the series
-                        // heading and the first model link. Later entries assume this block is
+                        Auto_Car_Brand model_parent = model_brand != null ? bll_car_brand.Sele_Brand_byID(model_brand.Pid) : null;
+                        Auto_Car_Brand model_parent_1 = model_parent != null ? bll_car_brand.Sele_Brand_byID(model_parent.Pid) : null;
+                        if (model_parent_1 == null) continue;
+                        // The first listed entry opens the first block with the top brand logo,
+                        // the series heading and the first model link. Later entries assume this block is
                         // already open.
-                        if (i == 0)
+                        if (brand_list == "")
                         {
 
                             brand_list = "<dl class=\"brand\"><dt><img title=\"" + HttpUtility.HtmlEncode(model_parent_1.Brand_Name) + "\" alt=\"" + HttpUtility.HtmlEncode(model_parent_1.Brand_Name) + "\" src=\"" + HttpUtility.HtmlEncode(model_parent_1.Brand_Logo_Pic) + "\" /><span title=\"" + HttpUtility.HtmlEncode(model_parent_1.Brand_Name) + "\">" + HttpUtility.HtmlEncode(model_parent_1.Brand_Name) + "</span> </dt><dd>";
@@ -286,8 +286,7 @@ namespace SeldaNor.Controllers
 
             ViewData["site_url"] = model_config.Site_Domain;
 
-            // The view counter is bumped only when the action body runs. Requests served from the
-            // 30-minute output cache don't reach this line.
+            // The view counter is bumped only when the action body runs.
             bll.Update_Dealer_Views(id);
             // Dispose runs before View is returned. Anything the view needs must already be in
             // ViewData or model_c.
@@ -296,7 +295,7 @@ namespace SeldaNor.Controllers
         }
 
 
-        [OutputCache(CacheProfile = "Cache30min")]
+        [OutputCache(NoStore = true, Duration = 0, VaryByParam = "None")]
         public ActionResult inquery(int id)
         {
             
@@ -365,9 +364,10 @@ namespace SeldaNor.Controllers
                     if (Car_arry[i] != "")
                     {
                         Auto_Car_Brand model_brand = bll_car_brand.Sele_Brand_byID(Convert.ToInt32(Car_arry[i]));
-                        Auto_Car_Brand model_parent = bll_car_brand.Sele_Brand_byID(model_brand.Pid);
-                        Auto_Car_Brand model_parent_1 = bll_car_brand.Sele_Brand_byID(model_parent.Pid);
-                        if (i == 0)
+                        Auto_Car_Brand model_parent = model_brand != null ? bll_car_brand.Sele_Brand_byID(model_brand.Pid) : null;
+                        Auto_Car_Brand model_parent_1 = model_parent != null ? bll_car_brand.Sele_Brand_byID(model_parent.Pid) : null;
+                        if (model_parent_1 == null) continue;
+                        if (brand_list == "")
                         {
                             // Opens with a dt and dd only. The later closing step appends just
                             // "</dd>".
