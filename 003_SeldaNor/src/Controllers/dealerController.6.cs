@@ -19,6 +19,7 @@ namespace SeldaNor.Controllers
         [OutputCache(CacheProfile = "Cache30min")]
         public ActionResult inquerys(int id,string page)
         {
+            Response.Cache.SetCacheability(HttpCacheability.NoCache);
             ViewData["CreatePass"] = CreatePass(8);
             Session["CreatePass"] = ViewData["CreatePass"];
             my_container.RegisterType<IRep_Auto_Company_Info, Rep_Auto_Company_Info>();
@@ -65,13 +66,14 @@ namespace SeldaNor.Controllers
                     if (str_splitid_car[j] != "")
                     {
                         Auto_Car_Brand model = dao_Auto_Car_Brand.Sele_Brand_byID(Convert.ToInt32(str_splitid_car[j]));
-                        Auto_Car_Brand modelClass = dao_Auto_Car_Brand.Sele_Brand_byID(model.Pid);//品牌
-                        Auto_Car_Brand modelOne = dao_Auto_Car_Brand.Sele_Brand_byID(modelClass.Pid);//一级目录
-                        if (j == 0)
+                        Auto_Car_Brand modelClass = model != null ? dao_Auto_Car_Brand.Sele_Brand_byID(model.Pid) : null;//品牌
+                        Auto_Car_Brand modelOne = modelClass != null ? dao_Auto_Car_Brand.Sele_Brand_byID(modelClass.Pid) : null;//一级目录
+                        if (modelOne == null) continue;
+                        if (str_car_html == "")
                         {
-                            str_car_html = "<dt><img title=" + modelOne.Brand_Name + " alt=" + modelOne.Brand_Name + " src=" + modelOne.Brand_Logo_Pic + " /><span title=" + modelOne.Brand_Name + ">" + modelOne.Brand_Name + "</span> </dt><dd>";
-                            str_car_html = str_car_html + "<h3 title=" + modelClass.Brand_Name + ">" + modelClass.Brand_Name + "</h3>";
-                            str_car_html = str_car_html + "<a title=" + model.Brand_Name + " href=\"\">" + model.Brand_Name + "</a> ";
+                            str_car_html = "<dt><img title=\"" + HttpUtility.HtmlAttributeEncode(modelOne.Brand_Name) + "\" alt=\"" + HttpUtility.HtmlAttributeEncode(modelOne.Brand_Name) + "\" src=\"" + HttpUtility.HtmlAttributeEncode(modelOne.Brand_Logo_Pic) + "\" /><span title=\"" + HttpUtility.HtmlAttributeEncode(modelOne.Brand_Name) + "\">" + HttpUtility.HtmlEncode(modelOne.Brand_Name) + "</span> </dt><dd>";
+                            str_car_html = str_car_html + "<h3 title=\"" + HttpUtility.HtmlAttributeEncode(modelClass.Brand_Name) + "\">" + HttpUtility.HtmlEncode(modelClass.Brand_Name) + "</h3>";
+                            str_car_html = str_car_html + "<a title=\"" + HttpUtility.HtmlAttributeEncode(model.Brand_Name) + "\" href=\"\">" + HttpUtility.HtmlEncode(model.Brand_Name) + "</a> ";
                             strBrand = modelOne.Brand_Name;
                             strClass = modelClass.Brand_Name;
                         }
@@ -81,20 +83,20 @@ namespace SeldaNor.Controllers
                             {
                                 strBrand = modelOne.Brand_Name;
                                 strClass = modelClass.Brand_Name;
-                                str_car_html = str_car_html + "</dd><dt><img title=" + modelOne.Brand_Name + " alt=" + modelOne.Brand_Name + " src=" + modelOne.Brand_Logo_Pic + " /><span title=" + modelOne.Brand_Name + ">" + modelOne.Brand_Name + "</span> </dt><dd>";
-                                str_car_html = str_car_html + "<h3 title=" + modelClass.Brand_Name + ">" + modelClass.Brand_Name + "</h3>";
-                                str_car_html = str_car_html + "<a title=" + model.Brand_Name + " href=\"\">" + model.Brand_Name + "</a> ";
+                                str_car_html = str_car_html + "</dd><dt><img title=\"" + HttpUtility.HtmlAttributeEncode(modelOne.Brand_Name) + "\" alt=\"" + HttpUtility.HtmlAttributeEncode(modelOne.Brand_Name) + "\" src=\"" + HttpUtility.HtmlAttributeEncode(modelOne.Brand_Logo_Pic) + "\" /><span title=\"" + HttpUtility.HtmlAttributeEncode(modelOne.Brand_Name) + "\">" + HttpUtility.HtmlEncode(modelOne.Brand_Name) + "</span> </dt><dd>";
+                                str_car_html = str_car_html + "<h3 title=\"" + HttpUtility.HtmlAttributeEncode(modelClass.Brand_Name) + "\">" + HttpUtility.HtmlEncode(modelClass.Brand_Name) + "</h3>";
+                                str_car_html = str_car_html + "<a title=\"" + HttpUtility.HtmlAttributeEncode(model.Brand_Name) + "\" href=\"\">" + HttpUtility.HtmlEncode(model.Brand_Name) + "</a> ";
                             }
                             else
                             {
                                 strClass = modelClass.Brand_Name;
-                                str_car_html = str_car_html + "<h3 title=" + modelClass.Brand_Name + ">" + modelClass.Brand_Name + "</h3>";
-                                str_car_html = str_car_html + "<a title=" + model.Brand_Name + " href=\"\">" + model.Brand_Name + "</a> ";
+                                str_car_html = str_car_html + "<h3 title=\"" + HttpUtility.HtmlAttributeEncode(modelClass.Brand_Name) + "\">" + HttpUtility.HtmlEncode(modelClass.Brand_Name) + "</h3>";
+                                str_car_html = str_car_html + "<a title=\"" + HttpUtility.HtmlAttributeEncode(model.Brand_Name) + "\" href=\"\">" + HttpUtility.HtmlEncode(model.Brand_Name) + "</a> ";
                             }
                         }
                         else
                         {
-                            str_car_html = str_car_html + "<a title=" + model.Brand_Name + " href=\"\">" + model.Brand_Name + "</a> ";
+                            str_car_html = str_car_html + "<a title=\"" + HttpUtility.HtmlAttributeEncode(model.Brand_Name) + "\" href=\"\">" + HttpUtility.HtmlEncode(model.Brand_Name) + "</a> ";
                         }
                     }
                 }
