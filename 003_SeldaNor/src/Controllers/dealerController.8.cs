@@ -88,14 +88,15 @@ namespace SeldaNor.Controllers
                     if (cars[i] != "")
                     {
                         // Each car id is a model. Its Pid gives the series (brand2), and the
-                        // series' Pid gives the make (brand3). The ids must really sit three
-                        // levels deep, or the parent lookups will fail.
+                        // series' Pid gives the make (brand3). An id that does not sit three
+                        // levels deep is skipped.
                         DoMain.Models.Auto_Car_Brand brand = iCarBrand.Sele_Brand_byID(Convert.ToInt32(cars[i]));
-                        DoMain.Models.Auto_Car_Brand brand2 = iCarBrand.Sele_Brand_byID(brand.Pid);
-                        DoMain.Models.Auto_Car_Brand brand3 = iCarBrand.Sele_Brand_byID(brand2.Pid);
-                        // The first entry always opens a make block with logo and name, then a
+                        DoMain.Models.Auto_Car_Brand brand2 = brand != null ? iCarBrand.Sele_Brand_byID(brand.Pid) : null;
+                        DoMain.Models.Auto_Car_Brand brand3 = brand2 != null ? iCarBrand.Sele_Brand_byID(brand2.Pid) : null;
+                        if (brand3 == null) continue;
+                        // The first listed entry opens a make block with logo and name, then a
                         // series heading, then the model link.
-                        if (i == 0)
+                        if (listcar == "")
                         {
                             listcar = @"<dl class=""brand""><dt><img title=""" + HtmlText(brand3.Brand_Name) + @""" alt=""" + HtmlText(brand3.Brand_Name) + @""" src=""" + HtmlText(brand3.Brand_Logo_Pic) + @""" /><span title=""" + HtmlText(brand3.Brand_Name) + @""">" + HtmlText(brand3.Brand_Name) + "</span> </dt><dd>";
                             retTag = listcar;
@@ -155,8 +156,7 @@ namespace SeldaNor.Controllers
                                 else
                                 {
                                     cname = brand2.Brand_Name;
-                                    retTag = listcar;
-                                    listcar = retTag + @"<h3 title=""" + HtmlText(brand2.Brand_Name) + @""">" + HtmlText(brand2.Brand_Name) + "</h3>";
+                                    listcar = listcar + @"<h3 title=""" + HtmlText(brand2.Brand_Name) + @""">" + HtmlText(brand2.Brand_Name) + "</h3>";
                                     if (urltype)
                                     {
                                         listcar = listcar + @"<a title=""" + HtmlText(brand.Brand_Name) + @""" href=""/dealer/" + id + "/car/" + brand.Brand_ID + @""">" + HtmlText(brand.Brand_Name) + @"</a> ";
@@ -234,7 +234,8 @@ namespace SeldaNor.Controllers
                     if (cars[i] != "")
                     {
                         DoMain.Models.Auto_Car_Brand brand = iCarBrand.Sele_Brand_byID(Convert.ToInt32(cars[i]));
-                        DoMain.Models.Auto_Car_Brand brand2 = iCarBrand.Sele_Brand_byID(brand.Pid);
+                        DoMain.Models.Auto_Car_Brand brand2 = brand != null ? iCarBrand.Sele_Brand_byID(brand.Pid) : null;
+                        if (brand2 == null) continue;
                         // The first model opens a series header and a list. Later models open a
                         // new list only when the series name changes, closing the previous one.
                         // The last list is closed after the loop.
