@@ -65,7 +65,7 @@ namespace SeldaNor.Controllers
             ViewData["sitename"] = _Auto_Sys_Config.Site_Name;
             ViewData["Url"] = _Auto_User_Company_Theme.Theme_Path;//经销商页面主题路径
 
-            string[] car_id_array = _Auto_Company_Info.Car.Split(',');//获取经销商可报价车型车型
+            string[] car_id_array = (_Auto_Company_Info.Car ?? "").Split(',');//获取经销商可报价车型车型
 
             Uri uriResult = new Uri(Request.Url.ToString());    //获取域名
 
@@ -91,9 +91,10 @@ namespace SeldaNor.Controllers
                     if (brand_id_array[i] != "")
                     {
                        Auto_Car_Brand _Auto_Car_Brand1 = _IRep_Auto_Car_Brand.Sele_Brand_byID(Convert.ToInt32( brand_id_array[i]));//车型
-                        Auto_Car_Brand _Auto_Car_Brand2 = _IRep_Auto_Car_Brand.Sele_Brand_byID(_Auto_Car_Brand1.Pid);//品牌
-                        Auto_Car_Brand _Auto_Car_Brand3 = _IRep_Auto_Car_Brand.Sele_Brand_byID(_Auto_Car_Brand2.Pid);//厂商                    
-                        if (i == 0)
+                        Auto_Car_Brand _Auto_Car_Brand2 = _Auto_Car_Brand1 != null ? _IRep_Auto_Car_Brand.Sele_Brand_byID(_Auto_Car_Brand1.Pid) : null;//品牌
+                        Auto_Car_Brand _Auto_Car_Brand3 = _Auto_Car_Brand2 != null ? _IRep_Auto_Car_Brand.Sele_Brand_byID(_Auto_Car_Brand2.Pid) : null;//厂商                    
+                        if (_Auto_Car_Brand3 == null) continue;
+                        if (brand_list == "")
                         {
                             brand_list = "<dl class=\"brand\"><dt><img title=" + _Auto_Car_Brand3.Brand_Name + " alt=" + _Auto_Car_Brand3.Brand_Name + " src=" + _Auto_Car_Brand3.Brand_Logo_Pic + " /><span title=" + _Auto_Car_Brand3.Brand_Name + ">" + _Auto_Car_Brand3.Brand_Name + "</span> </dt><dd>";
                             brand_list += "<h3 title=" + _Auto_Car_Brand2.Brand_Name + ">" + _Auto_Car_Brand2.Brand_Name + "</h3>";
@@ -365,7 +366,7 @@ namespace SeldaNor.Controllers
             List<Auto_News_Car> video_list = IRep_Auto_News.Sele_News_By_Types("video", 5, page.ToString());
             foreach (Auto_News_Car _Auto_News_Car1 in video_list)
             {
-                video_str = video_str + "    <li><a title=\"" + car_brand.Brand_Name + "\" target=\"_blank\" href=" + _Auto_Sys_Config.Site_Domain + _Auto_News_Car1.Auto_News.Link + "> <img width=\"120\" height=\"90\" src=" + _Auto_News_Car1.Auto_News.Pic_Path + "></a><p><a target=\"_blank\" href=\"" + _Auto_Sys_Config.Site_Domain + _Auto_News_Car1.Auto_News.Link + "\">" + HttpUtility.HtmlEncode(_Auto_News_Car1.Auto_News.Item_Name_Chang) + "<span></span></a></p></li>";
+                video_str = video_str + "    <li><a title=\"" + HttpUtility.HtmlAttributeEncode(car_brand.Brand_Name) + "\" target=\"_blank\" href=\"" + HttpUtility.HtmlAttributeEncode(_Auto_Sys_Config.Site_Domain + _Auto_News_Car1.Auto_News.Link) + "\"> <img width=\"120\" height=\"90\" src=\"" + HttpUtility.HtmlAttributeEncode(_Auto_News_Car1.Auto_News.Pic_Path) + "\"></a><p><a target=\"_blank\" href=\"" + HttpUtility.HtmlAttributeEncode(_Auto_Sys_Config.Site_Domain + _Auto_News_Car1.Auto_News.Link) + "\">" + HttpUtility.HtmlEncode(_Auto_News_Car1.Auto_News.Item_Name_Chang) + "<span></span></a></p></li>";
             }
 
             ViewData["video_str"] = video_str;
