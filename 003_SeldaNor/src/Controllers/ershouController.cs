@@ -789,11 +789,11 @@ namespace SeldaNor.Controllers
             {
                 // The brand link points to the search action with the brand name as keyword and
                 // three zero segments, matching search's four-segment id.
-                ViewData["soltato_position"] = "<div class=\"where\">当前位置：首页 > <a target=\"_self\" href=\"" + mdasc.Site_Domain.Replace("www.", "ershou.") + "\">" + soltato_name + "二手车</a> > <a href=\"" + mdasc.Site_Domain.Replace("www.", "ershou.") + "/search/" + mdac.Brand_Name + "_0_0_0\">" + mdac.Brand_Name + "</a> > " + mdaucs.车型名称 + "</div>";
+                ViewData["soltato_position"] = "<div class=\"where\">当前位置：首页 > <a target=\"_self\" href=\"" + mdasc.Site_Domain.Replace("www.", "ershou.") + "\">" + soltato_name + "二手车</a> > <a href=\"" + mdasc.Site_Domain.Replace("www.", "ershou.") + "/search/" + (string.IsNullOrEmpty(mdac.Brand_Name) ? "0" : mdac.Brand_Name) + "_0_0_0\">" + mdac.Brand_Name + "</a> > " + mdaucs.车型名称 + "</div>";
             }
             else
             {
-                ViewData["soltato_position"] = "<div class=\"where\">当前位置：首页 > <a target=\"_self\" href=\"/ershou/\">" + soltato_name + "二手车</a> > <a href=\"/ershou/search/" + mdac.Brand_Name + "_0_0_0\">" + mdac.Brand_Name + "</a> > " + mdaucs.车型名称 + "</div>";
+                ViewData["soltato_position"] = "<div class=\"where\">当前位置：首页 > <a target=\"_self\" href=\"/ershou/\">" + soltato_name + "二手车</a> > <a href=\"/ershou/search/" + (string.IsNullOrEmpty(mdac.Brand_Name) ? "0" : mdac.Brand_Name) + "_0_0_0\">" + mdac.Brand_Name + "</a> > " + mdaucs.车型名称 + "</div>";
             }
 
             if (mdasc.If_Domain)
@@ -1077,11 +1077,11 @@ namespace SeldaNor.Controllers
             soltato_name = icom.Sele_Name(mdasc.Area_ID);
             if (mdasc.If_Domain)
             {
-                ViewData["soltato_position"] = "<div class=\"where\">当前位置：首页 > <a target=\"_self\" href=\"" + mdasc.Site_Domain.Replace("www.", "ershou.") + "\">" + soltato_name + "二手车</a> > <a href=\"" + mdasc.Site_Domain.Replace("www.", "ershou.") + "/search/" + mdac.Brand_Name + "_0_0_0\">" + mdac.Brand_Name + "</a> > " + mdaucs.车型名称 + "</div>";
+                ViewData["soltato_position"] = "<div class=\"where\">当前位置：首页 > <a target=\"_self\" href=\"" + mdasc.Site_Domain.Replace("www.", "ershou.") + "\">" + soltato_name + "二手车</a> > <a href=\"" + mdasc.Site_Domain.Replace("www.", "ershou.") + "/search/" + (string.IsNullOrEmpty(mdac.Brand_Name) ? "0" : mdac.Brand_Name) + "_0_0_0\">" + mdac.Brand_Name + "</a> > " + mdaucs.车型名称 + "</div>";
             }
             else
             {
-                ViewData["soltato_position"] = "<div class=\"where\">当前位置：首页 > <a target=\"_self\" href=\"/ershou/\">" + soltato_name + "二手车</a> > <a href=\"/ershou/search/" + mdac.Brand_Name + "_0_0_0\">" + mdac.Brand_Name + "</a> > " + mdaucs.车型名称 + "</div>";
+                ViewData["soltato_position"] = "<div class=\"where\">当前位置：首页 > <a target=\"_self\" href=\"/ershou/\">" + soltato_name + "二手车</a> > <a href=\"/ershou/search/" + (string.IsNullOrEmpty(mdac.Brand_Name) ? "0" : mdac.Brand_Name) + "_0_0_0\">" + mdac.Brand_Name + "</a> > " + mdaucs.车型名称 + "</div>";
             }
 
             if (mdasc.If_Domain)
@@ -1300,8 +1300,8 @@ namespace SeldaNor.Controllers
             ViewData["all_count"] = each;
             // This is ceiling division by 10: 11 rows give 2 pages.
             ViewData["all_page"] = each % 10 == 0 ? each / 10 : (each / 10) + 1;
-            // Unlike the list pages, this pager path includes the page segment as well.
-            string catstr = carStr[0].ToString() + "_" + carStr[1].ToString() + "_" + carStr[2].ToString() + "_" + carStr[3].ToString() ;
+            // As on the list pages, the page segment is left out so the pager can add it.
+            string catstr = carStr[0].ToString() + "_" + carStr[1].ToString() + "_" + carStr[2].ToString() ;
             if (mdasc.If_Domain)
             {
                 ViewData["mypage"] = icom.mypage2("/search", catstr, each, pages, 10);
