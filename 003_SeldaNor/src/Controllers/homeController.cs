@@ -77,6 +77,10 @@ namespace SeldaNor.Controllers
                             {
                                 ss = "0_0_0_0";
                             }
+                            else if (ss.IndexOf('_') < 0)
+                            {
+                                ss = ss + "_0_0_0";
+                            }
                             string[] a = new string[1] { "_" };
                             string[] b = ss.Split(a, StringSplitOptions.RemoveEmptyEntries);
                             int id = 0;
@@ -268,7 +272,7 @@ namespace SeldaNor.Controllers
                                             }
 
 
-                                            Auto_Car_Brand l2c5 = Rep_Auto_Car_Brand.Sele_Brand_byID(l2c.Pid);
+                                            Auto_Car_Brand l2c5 = l2c != null ? Rep_Auto_Car_Brand.Sele_Brand_byID(l2c.Pid) : null;
                                             if (l2c5 != null)
                                             {
                                                 brand_pname += l2c5.Brand_Name + "|";
@@ -542,7 +546,7 @@ namespace SeldaNor.Controllers
                                 List<Auto_Company_Worker> acwl = Rep_Auto_Company_Worker.Get_List_By_ID(Convert.ToInt32(ss));
                                 foreach (Auto_Company_Worker acw in acwl)
                                 {
-                                    ss_people += "  <li><div class=\"staff\"><img src=" + acw.Pic_Path + " width=\"60\" height=\"80\" alt=" + acw.Name + " /></div><p>" + acw.Name + "</p><p>" + acw.Tel + "</p><p>" + acw.Worker_Name + "</p></li>";
+                                    ss_people += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(acw.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(acw.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(acw.Name) + "</p><p>" + HttpUtility.HtmlEncode(acw.Tel) + "</p><p>" + HttpUtility.HtmlEncode(acw.Worker_Name) + "</p></li>";
                                 }
                                 ViewData["light"] = "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + c4.Pic_Url1 + "\"><img src=" + c4.Pic_Url1_Path + "></a></div></li><li><div class=\"pic\"><a  target=\"_blank\" href=\"" + c4.Pic_Url2 + "\"><img src=" + c4.Pic_Url2_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + c4.Pic_Url3 + "\"><img src=" + c4.Pic_Url3_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + c4.Pic_Url4 + "\"><img src=" + c4.Pic_Url4_Path + "></a></div></li>";
 
@@ -639,7 +643,7 @@ namespace SeldaNor.Controllers
                                     ss_ques += "<li><p>" + HttpUtility.HtmlEncode(acm.Title) + "</p><div class=\"from\"> <span>" + sc.Site_Name + "网友 提问于</span> <q>" + acm.Create_Time + "</q></div>";
                                     if (acm.If_Ok)
                                     {
-                                        ss_ques += "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + acm.Reply + "</div></div></li>";
+                                        ss_ques += "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(acm.Reply) + "</div></div></li>";
                                     }
                                 }
 
@@ -670,7 +674,7 @@ namespace SeldaNor.Controllers
                                             }
 
 
-                                            Auto_Car_Brand l2c5 = Rep_Auto_Car_Brand.Sele_Brand_byID(l2c.Pid);
+                                            Auto_Car_Brand l2c5 = l2c != null ? Rep_Auto_Car_Brand.Sele_Brand_byID(l2c.Pid) : null;
                                             if (l2c5 != null)
                                             {
                                                 title_brand_pname += l2c5.Brand_Name;
@@ -770,7 +774,7 @@ namespace SeldaNor.Controllers
                             string ss_people = "";
                             foreach (Auto_Company_Worker acw in acwl)
                             {
-                                ss_people += "  <li><div class=\"staff\"><img src=" + acw.Pic_Path + " width=\"60\" height=\"80\" alt=" + acw.Name + " /></div><p>" + acw.Name + "</p><p>" + acw.Tel + "</p><p>" + acw.Worker_Name + "</p></li>";
+                                ss_people += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(acw.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(acw.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(acw.Name) + "</p><p>" + HttpUtility.HtmlEncode(acw.Tel) + "</p><p>" + HttpUtility.HtmlEncode(acw.Worker_Name) + "</p></li>";
                             }
                             ViewData["light"] = "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + c.Pic_Url1 + "\"><img src=" + c.Pic_Url1_Path + "></a></div></li><li><div class=\"pic\"><a  target=\"_blank\" href=\"" + c.Pic_Url2 + "\"><img src=" + c.Pic_Url2_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + c.Pic_Url3 + "\"><img src=" + c.Pic_Url3_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + c.Pic_Url4 + "\"><img src=" + c.Pic_Url4_Path + "></a></div></li>";
 
@@ -811,7 +815,7 @@ namespace SeldaNor.Controllers
                                 ss_ques += "<li><p>" + HttpUtility.HtmlEncode(acm.Title) + "</p><div class=\"from\"> <span>" + sc.Site_Name + "网友 提问于</span> <q>" + acm.Create_Time + "</q></div>";
                                 if (acm.If_Ok)
                                 {
-                                    ss_ques += "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + acm.Reply + "</div></div></li>";
+                                    ss_ques += "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(acm.Reply) + "</div></div></li>";
                                 }
                             }
 
