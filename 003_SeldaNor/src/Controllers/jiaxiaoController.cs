@@ -141,7 +141,6 @@ namespace SeldaNor.Controllers
 
 
 
-        [OutputCache(CacheProfile = "Cachezidingyi")]
         public ActionResult inquery(int id ,int page )
         {
             ViewData["price_ID"] = page;
@@ -166,8 +165,8 @@ namespace SeldaNor.Controllers
             string valuer = "";
             foreach (Auto_Company_Worker item in worker_info)
             {
-                valuer += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>"
-                + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>"
+                + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer;
            string sheng =  objarea.Sele_city_ID(sys_config.Area_ID);
@@ -404,8 +403,8 @@ namespace SeldaNor.Controllers
             string valuer = "";
             foreach (Auto_Company_Worker item in worker_info)
             {
-                valuer += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>"
-                + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>"
+                + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             string up_light = "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + info.Pic_Url1 + "\"><img src=" + info.Pic_Url1_Path + "></a></div></li><li><div class=\"pic\"><a  target=\"_blank\" href=\"" + info.Pic_Url2 + "\"><img src=" + info.Pic_Url2_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + info.Pic_Url3 + "\"><img src=" + info.Pic_Url3_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + info.Pic_Url4 + "\"><img src=" + info.Pic_Url4_Path + "></a></div></li>";
             ViewData["light"] = up_light;
@@ -417,7 +416,7 @@ namespace SeldaNor.Controllers
             {
                 foreach (Auto_News item in aa1)
                 {
-                    ViewData["tuijian"] = "<h1 class=\"headingTle\"><a target=\"_blank\" href=\"" + Url.Action("shownews", "jiaxiao", new { id = id, page2 = item.News_ID }) + "\">" + item.Item_Name_Duan + "</a></h1>";
+                    ViewData["tuijian"] = "<h1 class=\"headingTle\"><a target=\"_blank\" href=\"" + Url.Action("shownews", "jiaxiao", new { id = id, page = item.News_ID }) + "\">" + item.Item_Name_Duan + "</a></h1>";
                 }
             }
             else
@@ -432,7 +431,7 @@ namespace SeldaNor.Controllers
             foreach (Auto_News item in aa2)
             {
                 string id1 = "jiaxiao";
-                newsinfo = newsinfo + "<li><span>" + item.Create_Time.Month.ToString() + "-" + item.Create_Time.Day.ToString() + "</span><a href=\"" + Url.Action("shownews", id1, new { id = id, page2 = item.News_ID }) + "\">" + item.Item_Name_Chang + "</a></li>";
+                newsinfo = newsinfo + "<li><span>" + item.Create_Time.Month.ToString() + "-" + item.Create_Time.Day.ToString() + "</span><a href=\"" + Url.Action("shownews", id1, new { id = id, page = item.News_ID }) + "\">" + item.Item_Name_Chang + "</a></li>";
             }
             ViewData["news_list"] = newsinfo;
             //最新驾校留言
@@ -445,7 +444,7 @@ namespace SeldaNor.Controllers
                 messageinfo = messageinfo + "<li><p>" + HttpUtility.HtmlEncode(item.Title) + "</p><div class=\"from\"> <span>" + sys_config.Site_Name + "网友 提问于</span> <q>" + item.Create_Time.ToString() + "</q></div>";
                 if (item.If_Ok)
                 {
-                    messageinfo = messageinfo + "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + item.Reply + "</div></div></li>";
+                    messageinfo = messageinfo + "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(item.Reply) + "</div></div></li>";
                 }
             }
             ViewData["page_list"] = messageinfo;
@@ -543,8 +542,8 @@ namespace SeldaNor.Controllers
             string valuer = "";
             foreach (Auto_Company_Worker item in worker_info)
             {
-                valuer += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>"
-                + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>"
+                + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer;
             Auto_Login thelogin = objlogin.Sele_by_ID(id);
@@ -599,8 +598,8 @@ namespace SeldaNor.Controllers
             string valuer = "";
             foreach (Auto_Company_Worker item in worker_info)
             {
-                valuer += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>"
-                + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>"
+                + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer;
 
@@ -642,7 +641,7 @@ namespace SeldaNor.Controllers
                 allpage = allpage + 1;
             }
 
-            ViewData["page"] = objpublic.mypage(Url.Action("news", "dealer", new { id }), page1[0], allcount, Convert.ToInt32(page1[1]), Convert.ToInt32(10));
+            ViewData["page"] = objpublic.mypage(Url.Action("news", "jiaxiao", new { id }), page1[0], allcount, Convert.ToInt32(page1[1]), Convert.ToInt32(10));
             Auto_Login thelogin = objlogin.Sele_by_ID(id);
             Auto_Area valuearea = objarea.Get_Entity(thelogin.Area_ID);
             if (news_class_id == 0)
@@ -711,8 +710,8 @@ namespace SeldaNor.Controllers
             string valuer = "";
             foreach (Auto_Company_Worker item in worker_info)
             {
-                valuer += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>"
-                + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>"
+                + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer;
 
@@ -773,8 +772,8 @@ namespace SeldaNor.Controllers
             string valuer = "";
             foreach (Auto_Company_Worker item in worker_info)
             {
-                valuer += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>"
-                + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>"
+                + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer;
 
@@ -820,7 +819,7 @@ namespace SeldaNor.Controllers
             string liststring = "";
             foreach (Auto_News rs in list_news)
             {
-                liststring = liststring + "<dd><a href=\"" + Url.Action("shownews", "jiaxiao", new { id = id, page2 = rs.News_ID }) + "\">"
+                liststring = liststring + "<dd><a href=\"" + Url.Action("shownews", "jiaxiao", new { id = id, page = rs.News_ID }) + "\">"
                + rs.Item_Name_Duan
                + "</a><span>" + rs.Create_Time.Month.ToString() + "-" + rs.Create_Time.Day.ToString() + "</span></dd>";
             }
@@ -873,8 +872,8 @@ namespace SeldaNor.Controllers
             string valuer = "";
             foreach (Auto_Company_Worker item in worker_info)
             {
-                valuer += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>"
-                + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>"
+                + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer;
 
@@ -896,8 +895,9 @@ namespace SeldaNor.Controllers
                 message = message + "<li><p>" + HttpUtility.HtmlEncode(list[i].Title) + "</p><div class=\"from\"><span>" + sys_config.Site_Name + "网友  提问于</span><q>" + list[i].Create_Time.ToString() + "</q></div>";
                 if (list[i].If_Ok)
                 {
-                    message = message + " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + list[i].Reply + "<div></div>";
+                    message = message + " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(list[i].Reply) + "</div></div>";
                 }
+                message = message + "</li>";
             }
 
             string page2 = "";
