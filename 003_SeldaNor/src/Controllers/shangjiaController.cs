@@ -64,7 +64,7 @@ namespace SeldaNor.Controllers
             string valuer_view = "";
             foreach (Auto_Company_Worker item in worker_model)
             {
-                valuer_view += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>" + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer_view += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["light"] = "<li><div class=\"pic\"><a target=\"_blank\" href=\"" + dealer_model.Pic_Url1 + "\"><img src=" + dealer_model.Pic_Url1_Path + "></a></div></li><li><div class=\"pic\"><a  target=\"_blank\" href=\"" + dealer_model.Pic_Url2 + "\"><img src=" + dealer_model.Pic_Url2_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + dealer_model.Pic_Url3 + "\"><img src=" + dealer_model.Pic_Url3_Path + "></a></div></li><li><div class=\"pic\"><a target=\"_blank\" href=\"" + dealer_model.Pic_Url4 + "\"><img src=" + dealer_model.Pic_Url4_Path + "></a></div></li>";
             ViewData["valuer_view"] = valuer_view;
@@ -101,7 +101,7 @@ namespace SeldaNor.Controllers
 
                     if (item.If_Ok == true)//有回复
                     {
-                        page_list += "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + item.Reply + "</div></div></li>";
+                        page_list += "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(item.Reply) + "</div></div></li>";
                     }
                 }
                 ViewData["page_list"] = page_list;
@@ -221,7 +221,7 @@ namespace SeldaNor.Controllers
             string valuer_view = "";
             foreach (Auto_Company_Worker item in worker_model)
             {
-                valuer_view += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>" + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer_view += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer_view;
 
@@ -304,7 +304,7 @@ namespace SeldaNor.Controllers
             string valuer_view = "";
             foreach (Auto_Company_Worker item in worker_model)
             {
-                valuer_view += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>" + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer_view += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer_view;
             {
@@ -352,7 +352,7 @@ namespace SeldaNor.Controllers
                 {
                     pagess = pagess + 1;
                 }
-                ViewData["page"] = mypage.mypage(Url.Action("news", "dealer", new { id = id }), menus[0], count, Convert.ToInt32(menus[1]), 10);
+                ViewData["page"] = mypage.mypage(Url.Action("news", "shangjia", new { id = id }), menus[0], count, Convert.ToInt32(menus[1]), 10);
 
                 //所在地
                 Auto_Login login_model = login.Sele_by_ID(id);
@@ -443,7 +443,7 @@ namespace SeldaNor.Controllers
             string valuer_view = "";
             foreach (Auto_Company_Worker item in worker_model)
             {
-                valuer_view += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>" + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer_view += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer_view;
 
@@ -518,7 +518,7 @@ namespace SeldaNor.Controllers
             string valuer_view = "";
             foreach (Auto_Company_Worker item in worker_model)
             {
-                valuer_view += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>" + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer_view += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer_view;
             string Cityname = area.Sele_city_ID(config_model.Area_ID);
@@ -648,7 +648,7 @@ namespace SeldaNor.Controllers
             string valuer_view = "";
             foreach (Auto_Company_Worker item in worker_model)
             {
-                valuer_view += "  <li><div class=\"staff\"><img src=" + item.Pic_Path + " width=\"60\" height=\"80\" alt=" + item.Name + " /></div><p>" + item.Name + "</p><p>" + item.Tel + "</p><p>" + item.Worker_Name + "</p></li>";
+                valuer_view += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(item.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(item.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(item.Name) + "</p><p>" + HttpUtility.HtmlEncode(item.Tel) + "</p><p>" + HttpUtility.HtmlEncode(item.Worker_Name) + "</p></li>";
             }
             ViewData["valuer_view"] = valuer_view;
             {
@@ -666,8 +666,9 @@ namespace SeldaNor.Controllers
                     message = message + "<li><p>" + HttpUtility.HtmlEncode(company_message[i].Title) + "</p><div class=\"from\"><span>" + config_model.Site_Name + "网友  提问于</span><q>" + company_message[i].Create_Time + "</q></div>";
                     if (company_message[i].If_Ok == true)//有回复
                     {
-                        message += " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + company_message[i].Reply + "<div></div>";
+                        message += " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(company_message[i].Reply) + "</div></div>";
                     }
+                    message += "</li>";
                 }
                 //分页标签
                 string page_all = "";
