@@ -427,7 +427,7 @@ namespace SeldaNor.Controllers
                                                   System.Web.Caching.Cache.NoAbsoluteExpiration,
                                     TimeSpan.FromMinutes(30));
                 ViewData["all_page"] = News_Html.Length;
-                ViewData["html"] = System.Web.HttpRuntime.Cache["news_main_" + news_id + "_" + page].ToString();
+                ViewData["html"] = Convert.ToString(System.Web.HttpRuntime.Cache["news_main_" + news_id + "_" + page]);
             }
             else
             {
@@ -1269,7 +1269,7 @@ namespace SeldaNor.Controllers
                 "zhongkong",
                 "zuoyi",
                 "xijie",
-                "gufang",
+                "guanfang",
                 "huodong"
             };
 
@@ -1505,7 +1505,7 @@ namespace SeldaNor.Controllers
                 var listBrand = objbrand.Brand_Pin_Yin_PP(str);
                 foreach (var item in listBrand)
                 {
-                    sb.Append("<li><p><a href=\"" + conf.mSite_Domain + "/wap/car_search/" + item.Brand_ID + "_" + strs[1] + "_" + strs[2] + "_" + strs[3] + "_0_" + strs[5] + "\"><img src=\"" + item.Brand_Logo_Pic + "\" /></a></p><p class=\"black14b\"><a href=\"" + conf.mSite_Domain + "/wap/car_search/" + item.Brand_ID + "_" + strs[1] + "_" + strs[2] + "_" + strs[3] + "_0_" + strs[5] + "\">" + item.Brand_Name + "</a></p></li>");
+                    sb.Append("<li><p><a href=\"" + conf.mSite_Domain + "/wap/car_search/" + item.Brand_ID + "_" + HttpUtility.HtmlEncode(strs[1]) + "_" + HttpUtility.HtmlEncode(strs[2]) + "_" + HttpUtility.HtmlEncode(strs[3]) + "_0_" + HttpUtility.HtmlEncode(strs[5]) + "\"><img src=\"" + item.Brand_Logo_Pic + "\" /></a></p><p class=\"black14b\"><a href=\"" + conf.mSite_Domain + "/wap/car_search/" + item.Brand_ID + "_" + HttpUtility.HtmlEncode(strs[1]) + "_" + HttpUtility.HtmlEncode(strs[2]) + "_" + HttpUtility.HtmlEncode(strs[3]) + "_0_" + HttpUtility.HtmlEncode(strs[5]) + "\">" + item.Brand_Name + "</a></p></li>");
                 }
                 sb.Append("</ul>");
             }
@@ -1533,7 +1533,7 @@ namespace SeldaNor.Controllers
                 var listBrand = objbrand.Brand_Pin_Yin_PP(str);
                 foreach (var item in listBrand)
                 {
-                    sb.Append("<li><p><a href=\"" + conf.mSite_Domain + "/wap/dealer/" + item.Brand_ID + "_" + strs[1] + "_" + strs[2] + "\"><img src=\"" + item.Brand_Logo_Pic + "\" /></a></p><p class=\"black14b\"><a href=\"" + conf.mSite_Domain + "/wap/dealer/" + item.Brand_ID + "_" + strs[1] + "_" + strs[2] + "\">" + item.Brand_Name + "</a></p></li>");
+                    sb.Append("<li><p><a href=\"" + conf.mSite_Domain + "/wap/dealer/" + item.Brand_ID + "_" + HttpUtility.HtmlEncode(strs[1]) + "_" + HttpUtility.HtmlEncode(strs[2]) + "\"><img src=\"" + item.Brand_Logo_Pic + "\" /></a></p><p class=\"black14b\"><a href=\"" + conf.mSite_Domain + "/wap/dealer/" + item.Brand_ID + "_" + HttpUtility.HtmlEncode(strs[1]) + "_" + HttpUtility.HtmlEncode(strs[2]) + "\">" + item.Brand_Name + "</a></p></li>");
                 }
                 sb.Append("</ul>");
             }
