@@ -499,13 +499,13 @@ namespace SeldaNor.Controllers
                         dnslink = aComource.Erji_Dns;
                         if (aComource.Theme_ID == 4)
                         {
-                            dnslink = "/dealer/" + aComource.User_ID;
-                            dealer = aComource.Erji_Dns + dnslink + "/contact";
+                            dnslink = aComource.Erji_Dns + "/dealer/" + aComource.User_ID;
+                            dealer = dnslink + "/contact";
                         }
                         else
                         {
-                            dnslink = "/vip/" + aComource.User_ID;
-                            dealer = aComource.Erji_Dns + dnslink + "/contact";
+                            dnslink = aComource.Erji_Dns + "/vip/" + aComource.User_ID;
+                            dealer = dnslink + "/contact";
                         }
                     }
                     else
