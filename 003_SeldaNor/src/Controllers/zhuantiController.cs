@@ -169,10 +169,9 @@ namespace SeldaNor.Controllers
              return sb.ToString();
          }
          /// <summary>
-         /// With output caching, cached responses do not run this body, so the session code and the
-         /// view counter are only set on cache misses.
+         /// The response is not output cached, so the session code and the view counter are set on
+         /// every request.
          /// </summary>
-         [OutputCache(CacheProfile = "Cache30min")]
          public ActionResult newcar(int id)
          {
              // A fresh code is made on each run of this action and stored in the session, so the
@@ -249,10 +248,9 @@ namespace SeldaNor.Controllers
          }
 
          /// <summary>
-         /// Output caching means the session code, the view counter and the brand list are produced
-         /// only when the cached page has expired.
+         /// The response is not output cached, so the session code, the view counter and the brand
+         /// list are produced on every request.
          /// </summary>
-         [OutputCache(CacheProfile = "Cache30min")]
          public ActionResult kaiye(int id)
          {
              // Same session code pattern as newcar: the view and the session receive the same
