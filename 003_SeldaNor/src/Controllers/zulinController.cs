@@ -213,7 +213,7 @@ namespace SeldaNor.Controllers
             string result = "";
             foreach (var m in c)
             {
-                result += "  <li><div class=\"staff\"><img src=" + m.Pic_Path + " width=\"60\" height=\"80\" alt=" + m.Name + " /></div><p>" + m.Name + "</p><p>" + m.Tel + "</p><p>" + m.Worker_Name + "</p></li>";
+                result += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(m.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(m.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(m.Name) + "</p><p>" + HttpUtility.HtmlEncode(m.Tel) + "</p><p>" + HttpUtility.HtmlEncode(m.Worker_Name) + "</p></li>";
 
             }
 
@@ -248,7 +248,7 @@ namespace SeldaNor.Controllers
 
                 if (m.If_Ok)
                 {
-                    result2 += "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + m.Reply + "</div></div></li>";
+                    result2 += "<div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(m.Reply) + "</div></div></li>";
                 }
 
 
@@ -341,7 +341,7 @@ namespace SeldaNor.Controllers
             string result = "";
             foreach (var m in c)
             {
-                result += "  <li><div class=\"staff\"><img src=" + m.Pic_Path + " width=\"60\" height=\"80\" alt=" + m.Name + " /></div><p>" + m.Name + "</p><p>" + m.Tel + "</p><p>" + m.Worker_Name + "</p></li>";
+                result += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(m.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(m.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(m.Name) + "</p><p>" + HttpUtility.HtmlEncode(m.Tel) + "</p><p>" + HttpUtility.HtmlEncode(m.Worker_Name) + "</p></li>";
 
             }
             ViewData["valuer_view"] = result;
@@ -385,7 +385,7 @@ namespace SeldaNor.Controllers
             string result = "";
             foreach (var m in c)
             {
-                result += "  <li><div class=\"staff\"><img src=" + m.Pic_Path + " width=\"60\" height=\"80\" alt=" + m.Name + " /></div><p>" + m.Name + "</p><p>" + m.Tel + "</p><p>" + m.Worker_Name + "</p></li>";
+                result += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(m.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(m.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(m.Name) + "</p><p>" + HttpUtility.HtmlEncode(m.Tel) + "</p><p>" + HttpUtility.HtmlEncode(m.Worker_Name) + "</p></li>";
 
             }
             ViewData["valuer_view"] = result;
@@ -430,7 +430,7 @@ namespace SeldaNor.Controllers
             int count_new = objnews.Get_Dealer_Count(id.ToString(), news_class);
             ViewData["count"] = count_new;
 
-            ViewData["page"] = objpublic.mypage(Url.Action("news", "dealer", new { id = id }), pages[0], count_new, Convert.ToInt32(pages[1]), 10);
+            ViewData["page"] = objpublic.mypage(Url.Action("news", "zulin", new { id = id }), pages[0], count_new, Convert.ToInt32(pages[1]), 10);
 
 
             Auto_Login area_ID = objlogin.Sele_by_ID(id);//查询所在城市
@@ -481,7 +481,7 @@ namespace SeldaNor.Controllers
             string result = "";
             foreach (var m in c)
             {
-                result += "  <li><div class=\"staff\"><img src=" + m.Pic_Path + " width=\"60\" height=\"80\" alt=" + m.Name + " /></div><p>" + m.Name + "</p><p>" + m.Tel + "</p><p>" + m.Worker_Name + "</p></li>";
+                result += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(m.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(m.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(m.Name) + "</p><p>" + HttpUtility.HtmlEncode(m.Tel) + "</p><p>" + HttpUtility.HtmlEncode(m.Worker_Name) + "</p></li>";
 
             }
             ViewData["valuer_view"] = result;
@@ -528,7 +528,7 @@ namespace SeldaNor.Controllers
             string result = "";
             foreach (var m in c)
             {
-                result += "  <li><div class=\"staff\"><img src=" + m.Pic_Path + " width=\"60\" height=\"80\" alt=" + m.Name + " /></div><p>" + m.Name + "</p><p>" + m.Tel + "</p><p>" + m.Worker_Name + "</p></li>";
+                result += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(m.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(m.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(m.Name) + "</p><p>" + HttpUtility.HtmlEncode(m.Tel) + "</p><p>" + HttpUtility.HtmlEncode(m.Worker_Name) + "</p></li>";
 
             }
             ViewData["valuer_view"] = result;
@@ -596,7 +596,7 @@ namespace SeldaNor.Controllers
             string result = "";
             foreach (var m in c)
             {
-                result += "  <li><div class=\"staff\"><img src=" + m.Pic_Path + " width=\"60\" height=\"80\" alt=" + m.Name + " /></div><p>" + m.Name + "</p><p>" + m.Tel + "</p><p>" + m.Worker_Name + "</p></li>";
+                result += "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlAttributeEncode(m.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlAttributeEncode(m.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(m.Name) + "</p><p>" + HttpUtility.HtmlEncode(m.Tel) + "</p><p>" + HttpUtility.HtmlEncode(m.Worker_Name) + "</p></li>";
 
             }
             ViewData["valuer_view"] = result;
@@ -616,8 +616,9 @@ namespace SeldaNor.Controllers
 
                 if (message_list[i].If_Ok)
                 {
-                    messages += " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + message_list[i].Reply + "<div></div>";
+                    messages += " <div class=\"answer\"><div class=\"poptip\"> <span class=\"poptip-arrow poptip-arrow-top\"><em>◆</em><i>◆</i></span><strong>回复：</strong><br />" + HttpUtility.HtmlEncode(message_list[i].Reply) + "</div></div>";
                 }
+                messages += "</li>";
 
             }
             string page_form = "";
