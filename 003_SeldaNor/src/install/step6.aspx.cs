@@ -13,7 +13,10 @@ namespace SeldaNor.install
         {
             string Server = "Data Source=" + Session["txt_server"] + ";" + "Initial Catalog=" + Session["txt_sql"] + ";"
                + "Integrated Security=false;" + "MultipleActiveResultSets=TRUE;" + "User ID=" + Session["txt_name"] + ";" + "password=" + Session["password"] + "";
-            ReadXml(Server);
+            if (!ReadXml(Server))
+            {
+                throw new InvalidOperationException("Web.Config could not be updated with the connection string.");
+            }
         }
 
 
