@@ -71,7 +71,7 @@ namespace Siteserver
 
             if (context.Request["type"].ToString() == "add")//添加
             {
-                if (context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
+                if (context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
                 {
                     DoMain.Models.Auto_Order entity = new Auto_Order();
                     entity.State = 1;
@@ -93,6 +93,7 @@ namespace Siteserver
                     entity.Remake = "";
                     entity.Payment = context.Request["Payment"];
                     entity.Order_Time = DateTime.Now;
+                    context.Session.Remove("CreatePass");
                     if (rep_Auto_Order.Add(entity))
                     {
                         int company_id = Convert.ToInt32(context.Request["Company_ID"].ToString()); container.RegisterType<IRep_Auto_Sys_Config, Rep_Auto_Sys_Config>();
@@ -144,7 +145,7 @@ namespace Siteserver
                     context.Response.Write("{\"info\":\"验证失效，请刷新页面\",\"status\":\"n\"}");
                 }
             }
-            if (context.Request["type"].ToString() == "tg_add" && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())//团购
+            if (context.Request["type"].ToString() == "tg_add" && context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())//团购
             {
                 DoMain.Models.Auto_I_Tg_BM entity = new Auto_I_Tg_BM();
                 entity.Brand_ID = Convert.ToInt32(context.Request["car_ID"]);
@@ -171,6 +172,7 @@ namespace Siteserver
                 entity.Area_ID = context.Request["Area"];
                 entity.Ti_Che_Time = context.Request["orderBuyTime"];
                 entity.Message = context.Request["Message"];
+                context.Session.Remove("CreatePass");
                 if (rep_Auto_I_Tg_BM.Add(entity))
                 {
                     context.Response.Write("{\"info\":\"恭喜您已成功提交信息，我们的工作人员将会尽快与您联系！\",\"status\":\"y\"}");
@@ -180,7 +182,7 @@ namespace Siteserver
                     context.Response.Write("{\"info\":\"保存失败\",\"status\":\"n\"}");
                 }
             }
-            if (context.Request["type"].ToString() == "huodong" && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())//团购
+            if (context.Request["type"].ToString() == "huodong" && context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())//团购
             {
                 DoMain.Models.Auto_Car_Tg_BM entity = new Auto_Car_Tg_BM();
                 entity.User_ID = 0;
@@ -201,6 +203,7 @@ namespace Siteserver
                 entity.Remark = "";
                 entity.If_Make = true;
                 entity.Pid = Convert.ToInt32(context.Request["Pid"]);
+                context.Session.Remove("CreatePass");
                 if (Car_Tg_BM.Add(entity))
                 {
                     DoMain.Models.Auto_Car_Tg entity_CarTg = Car_Tg.Sele_entity(Convert.ToInt32(entity.Tg_ID));
@@ -215,7 +218,7 @@ namespace Siteserver
             }
             if (context.Request["type"].ToString() == "add_Order")//添加
             {
-                if (context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
+                if (context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
                 {
                     int company_id = Convert.ToInt32(context.Request["Company_ID"]);
                     string color = "";
@@ -250,6 +253,7 @@ namespace Siteserver
                         entity.Remake = "";
                         entity.Payment = context.Request["Payment"];
                         entity.Order_Time = DateTime.Now;
+                        context.Session.Remove("CreatePass");
                         if (rep_Auto_Order.Add(entity))
                         {
                             int binding_id = Convert.ToInt32(context.Request["Company_ID"].ToString()); container.RegisterType<IRep_Auto_Sys_Config, Rep_Auto_Sys_Config>();
@@ -345,6 +349,7 @@ namespace Siteserver
                         entity.Remake = "";
                         entity.Payment = context.Request["Payment"];
                         entity.Order_Time = DateTime.Now;
+                        context.Session.Remove("CreatePass");
                         if (rep_Auto_Order.Add(entity))
                         {
                             context.Response.Write("{\"info\":\"恭喜您已成功提交信息，我们的工作人员将会尽快与您联系！\",\"status\":\"y\"}");
@@ -360,7 +365,7 @@ namespace Siteserver
 
             if (context.Request["type"].ToString() == "BM_add")//团购报名
             {
-                if (context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
+                if (context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
                 {
                     DoMain.Models.Auto_I_Tg_BM entity = new Auto_I_Tg_BM();
                     entity.Name = context.Request["name"].ToString();
@@ -394,6 +399,7 @@ namespace Siteserver
                     entity.QQ = "";
                     entity.Message = "";
                     entity.Price = "";
+                    context.Session.Remove("CreatePass");
                     if (rep_Auto_I_Tg_BM.Add(entity))
                     {
                         context.Response.Write("{\"info\":\"恭喜您已成功提交信息，我们的工作人员将会尽快与您联系！\",\"status\":\"y\"}");
