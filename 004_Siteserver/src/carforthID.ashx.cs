@@ -114,6 +114,11 @@ namespace Siteserver
                 }
                 else if (context.Request["type"].ToString() == "Car_Order_Add")
                 {
+                    if ((context.Request["CreatePass"] == null) || (context.Session["CreatePass"] == null))
+                    {
+                        context.Response.Write("{\"info\":\"添加失败\",\"status\":\"n\"}");
+                        return;
+                    }
                     context.Request["CreatePass"].ToString();
                     context.Session["CreatePass"].ToString();
                     if (context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
@@ -163,6 +168,7 @@ namespace Siteserver
                         {
                             order.User_ID = 0;
                         }
+                        context.Session.Remove("CreatePass");
                         if (order_d.Add(order))
                         {
                             Auto_Company_Info info = company_info.Sele_entity(order.Company_ID);
@@ -227,7 +233,7 @@ namespace Siteserver
                 }
                 else if (context.Request["type"].ToString() == "Driver_Add")
                 {
-                    if (context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
+                    if (context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
                     {
                         Auto_Driver drive = new Auto_Driver();
                         drive.Area_ID = context.Request["city"].ToString();
@@ -280,6 +286,7 @@ namespace Siteserver
                         }
                         string[] strs = context.Request["Company_ID"].Split(new char[] { ',' });
                         drive.Company_ID = Convert.ToInt32(strs[0].ToString());
+                        context.Session.Remove("CreatePass");
                         if (driver.Add(drive))
                         {
                             Auto_Company_Info info = company_info.Sele_entity(drive.Company_ID);
@@ -344,7 +351,7 @@ namespace Siteserver
                 }
                 else if (context.Request["type"].ToString() == "Add_Message")
                 {
-                    if (context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
+                    if (context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
                     {
                         Auto_Company_Message message = new Auto_Company_Message();
                         if (context.Request["Pid"] != null)
@@ -380,6 +387,7 @@ namespace Siteserver
                         }
                         message.Title = context.Request["Title"].ToString();
                         message.User_Name = context.Request["User_Name"].ToString();
+                        context.Session.Remove("CreatePass");
                         if (company_Message.Add(message))
                         {
                             Auto_Company_Info info = company_info.Sele_entity(message.Company_ID);
@@ -441,7 +449,7 @@ namespace Siteserver
                 }
                 else if (context.Request["type"].ToString() == "Add_Car_Message")
                 {
-                    if (context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
+                    if (context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString() == context.Session["CreatePass"].ToString())
                     {
                         Auto_Company_Message message = new Auto_Company_Message();
                         message.Brand_ID = Convert.ToInt32(context.Request["Pid"]);
@@ -470,6 +478,7 @@ namespace Siteserver
                         }
                         message.Title = context.Request["Title"].ToString();
                         message.User_Name = context.Request["User_Name"].ToString();
+                        context.Session.Remove("CreatePass");
                         if (company_Message.Add(message))
                         {
                             context.Response.Write("{\"info\":\"添加成功\",\"status\":\"y\"}");
