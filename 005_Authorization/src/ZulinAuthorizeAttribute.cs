@@ -12,7 +12,6 @@ namespace Authorization
 {
     public class ZulinAuthorizeAttribute : AuthorizeAttribute
     {
-        private Soltato_DB objDB = new Soltato_DB();
         private Rep_EncryptPassword objpassword = new Rep_EncryptPassword();
         public override void OnAuthorization(AuthorizationContext filterContext)
         {
@@ -22,7 +21,10 @@ namespace Authorization
             {
                 var username = objpassword.DecryptDES(authcookie["ulogin_name"], "CHANGEME");
                 var password = objpassword.DecryptDES(authcookie["ulogin_password"], "CHANGEME");
-                objUsers = objDB.Auto_Logins.FirstOrDefault(c => c.User_Name == username && c.Pass_Word == password);
+                using (var objDB = new Soltato_DB())
+                {
+                    objUsers = objDB.Auto_Logins.FirstOrDefault(c => c.User_Name == username && c.Pass_Word == password);
+                }
                 if (objUsers==null)
                 {
                     base.OnAuthorization(filterContext);
