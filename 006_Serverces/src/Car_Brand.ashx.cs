@@ -80,7 +80,11 @@ namespace Serverces
                 {
                     HttpPostedFile file = context.Request.Files[0];
                     string extension = Path.GetExtension(file.FileName);
-                    string filename = "~/uploadfile/CarBrand/Car_Pic/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + extension;
+                    if (!IsImageExtension(extension))
+                    {
+                        throw new HttpException(400, "Invalid file type");
+                    }
+                    string filename = "~/uploadfile/CarBrand/Car_Pic/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + Guid.NewGuid().ToString("N") + extension;
                     string fileurl = context.Server.MapPath(filename);
                     file.SaveAs(fileurl);
                     context.Response.Write(filename.Replace("~", ""));
@@ -89,7 +93,11 @@ namespace Serverces
                 {
                     HttpPostedFile file = context.Request.Files[0];
                     string extension = Path.GetExtension(file.FileName);
-                    string filename = "~/uploadfile/CarBrand/Car_Pic/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + extension;
+                    if (!IsImageExtension(extension))
+                    {
+                        throw new HttpException(400, "Invalid file type");
+                    }
+                    string filename = "~/uploadfile/CarBrand/Car_Pic/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + Guid.NewGuid().ToString("N") + extension;
                     string fileurl = context.Server.MapPath(filename);
                     file.SaveAs(fileurl);
                     context.Response.Write(filename.Replace("~", ""));
@@ -173,7 +181,7 @@ namespace Serverces
                         string savefiledan = "~/uploadfile/CarPhoto/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
                         FileInfo info = new FileInfo(context.Server.MapPath(savefiledan));
                         Directory.CreateDirectory(context.Server.MapPath(savefiledan));
-                        process.StartInfo.Arguments = "x -inul -y -o+ " + context.Server.MapPath(yasuofile) + " " + context.Server.MapPath(savefiledan);
+                        process.StartInfo.Arguments = "x -inul -y -o+ \"" + context.Server.MapPath(yasuofile) + "\" \"" + context.Server.MapPath(savefiledan) + "\"";
                         process.Start();
                         while (!process.HasExited)
                         {
@@ -183,7 +191,7 @@ namespace Serverces
                         #endregion
                         #region   计算图片地址
                         //获取图片集合
-                        string[] files = Directory.GetFiles(context.Server.MapPath(savefiledan));
+                        string[] files = Directory.GetFiles(context.Server.MapPath(savefiledan)).Where(f => IsImageExtension(Path.GetExtension(f))).ToArray();
                         string[] fileurlbig = new string[files.Length];
                         string[] fileurlsmall = new string[files.Length];
                         //根据循环截取后缀
@@ -230,6 +238,10 @@ namespace Serverces
                         #region  不是包单张添加文件
                         //不是压缩包文件则直接添加
                         string fileurl = filename;
+                        if (!IsImageExtension(extension))
+                        {
+                            throw new HttpException(400, "Invalid file type");
+                        }
                         filename = fileurl + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + extension;
                         file.SaveAs(context.Server.MapPath(filename));
                         //获取缩略图名称
@@ -283,7 +295,7 @@ namespace Serverces
                     {
                         if (model.Brand_Logo_Pic != b.Brand_Logo_Pic)
                         {
-                            if (File.Exists(context.Server.MapPath(b.Brand_Logo_Pic)))
+                            if (File.Exists(context.Server.MapPath(b.Brand_Logo_Pic)) && IsUploadedFile(context, b.Brand_Logo_Pic))
                             {
                                 File.Delete(context.Server.MapPath(b.Brand_Logo_Pic));
                             }
@@ -345,21 +357,21 @@ namespace Serverces
                     Auto_Car_Brand bw = brand.Sele_Brand_byID(model.Brand_ID);
                     if (bw.Url1 != null && bw.Url1 != "")
                     {
-                        if (model.Url1 != bw.Url1)
+                        if (model.Url1 != bw.Url1 && IsUploadedFile(context, bw.Url1))
                         {
                             File.Delete(context.Server.MapPath(bw.Url1));
                         }
                     }
                     if (bw.Url2 != null && bw.Url2 != "")
                     {
-                        if (model.Url2 != bw.Url2)
+                        if (model.Url2 != bw.Url2 && IsUploadedFile(context, bw.Url2))
                         {
                             File.Delete(context.Server.MapPath(bw.Url2));
                         }
                     }
                     if (bw.Url3 != null && bw.Url3 != "")
                     {
-                        if (model.Url3 != bw.Url3)
+                        if (model.Url3 != bw.Url3 && IsUploadedFile(context, bw.Url3))
                         {
                             File.Delete(context.Server.MapPath(bw.Url3));
                         }
@@ -388,6 +400,18 @@ namespace Serverces
             string root = baseDir.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             string full = path.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static bool IsImageExtension(string extension)
+        {
+            string ext = (extension ?? "").ToLowerInvariant();
+            return ext == ".jpg" || ext == ".jpeg" || ext == ".png" || ext == ".gif" || ext == ".bmp";
+        }
+
+        private static bool IsUploadedFile(HttpContext context, string url)
+        {
+            string root = Path.GetFullPath(context.Server.MapPath("~/uploadfile/"));
+            return IsWithinFolder(root, Path.GetFullPath(context.Server.MapPath(url)));
         }
 
 
