@@ -37,7 +37,7 @@ namespace Serverces
                     model.Create_Time = DateTime.Now.ToLocalTime();
                     int days = Convert.ToInt32(context.Request["End_Time"]);
                     model.Days = days;
-                    model.End_Time = DateTime.Now.AddDays(-days);
+                    model.End_Time = DateTime.Now.AddDays(days);
                     model.Views = 0;
                     model.User_ID = 1;
                     model.Title = context.Request["Title"].ToString();
@@ -100,7 +100,7 @@ namespace Serverces
                     model.Create_Time = DateTime.Now.ToLocalTime();
                     int days = Convert.ToInt32(context.Request["End_Time"]);
                     model.Days = days;
-                    model.End_Time = DateTime.Now.AddDays(-days);
+                    model.End_Time = DateTime.Now.AddDays(days);
                     model.Views = 0;
                     model.User_ID = 1;
                     model.Title = context.Request["Title"].ToString();
