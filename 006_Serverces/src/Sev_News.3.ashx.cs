@@ -90,7 +90,14 @@ namespace Serverces
                     }
                     else
                     {
-                        objWebClient.DownloadFile(b, filenameb);
+                        try
+                        {
+                            objWebClient.DownloadFile(new Uri(new Uri(Url), b), filenameb);
+                        }
+                        catch
+                        {
+                            continue;
+                        }
                         strnamea = "/uploadfile/News/" + System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString() + "/" + System.DateTime.Now.Day.ToString() + "/auto" + strtime + ic + ".jpg";
                     }
                     tempa = tempa.Replace(b, strnamea);
@@ -214,7 +221,7 @@ namespace Serverces
                 foreach (Match matImg in matchesImg)
                 {
                     b = matImg.Groups[2].Value;
-                    string strtime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
+                    string strtime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + Guid.NewGuid().ToString("N");
                     WebClient objWebClient = new WebClient();
                     string UploadPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "uploadfile/News/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + DateTime.Now.Day.ToString() + "/";
                     if (!Directory.Exists(UploadPath))
@@ -372,7 +379,7 @@ namespace Serverces
                 foreach (Match matImg in matchesImg)
                 {
                     b = matImg.Groups[2].Value;
-                    string strtime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
+                    string strtime = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + Guid.NewGuid().ToString("N");
                     WebClient objWebClient = new WebClient();
 
                     string UploadPath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) + "uploadfile/News/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/" + DateTime.Now.Day.ToString() + "/";
