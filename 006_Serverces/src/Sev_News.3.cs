@@ -349,7 +349,7 @@ namespace Serverces
                 foreach (System.Text.RegularExpressions.Match match2 in match1)
                 {
                     m = match2.Groups[2].Value;
-                    string sj = DateTime.Now.Year + "" + DateTime.Now.Month + "" + DateTime.Now.Day + "" + DateTime.Now.Hour + "" + DateTime.Now.Minute + "" + DateTime.Now.Second;
+                    string sj = DateTime.Now.Year + "" + DateTime.Now.Month + "" + DateTime.Now.Day + "" + DateTime.Now.Hour + "" + DateTime.Now.Minute + "" + DateTime.Now.Second + "" + Guid.NewGuid().ToString("N");
                     System.Net.WebClient wc = new System.Net.WebClient();
                     string truepath = (System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath)) + "uploadfile/News/" + DateTime.Now.Year + "" + DateTime.Now.Month + "" + "/" + DateTime.Now.Day + "" + "/";
                     if (!System.IO.Directory.Exists(truepath))
