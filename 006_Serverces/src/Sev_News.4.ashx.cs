@@ -23,6 +23,21 @@ namespace Serverces
         public string auto_keywords = "";
         public string source = "";
 
+        private static bool IsPublicHttpUrl(string src)
+        {
+            Uri uri;
+            if (!Uri.TryCreate(src, UriKind.Absolute, out uri) || (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)) return false;
+            System.Net.IPAddress[] addrs;
+            try { addrs = System.Net.Dns.GetHostAddresses(uri.DnsSafeHost); } catch { return false; }
+            foreach (System.Net.IPAddress a in addrs)
+            {
+                if (System.Net.IPAddress.IsLoopback(a) || a.IsIPv6LinkLocal || a.IsIPv6SiteLocal) return false;
+                byte[] b = a.GetAddressBytes();
+                if (b.Length == 4 && (b[0] == 0 || b[0] == 10 || b[0] == 127 || (b[0] == 172 && b[1] >= 16 && b[1] <= 31) || (b[0] == 192 && b[1] == 168) || (b[0] == 169 && b[1] == 254))) return false;
+            }
+            return addrs.Length > 0;
+        }
+
         public void ifengGetDatacontentpage1(string Url)
         {
             IUnityContainer container = new UnityContainer();
@@ -74,6 +89,7 @@ namespace Serverces
                 foreach (System.Text.RegularExpressions.Match sma in ms)
                 {
                     src = sma.Groups[2].Value;
+                    if (!IsPublicHttpUrl(src)) continue;
 
                     //获取图片到本地
                     string url = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
