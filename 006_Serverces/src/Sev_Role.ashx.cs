@@ -1190,8 +1190,6 @@ namespace Serverces
                         }
                         catch (Exception)
                         {
-                            Rep_Admin_Controller_Action.Dele(model.ID);
-                            Rep_Admin_Role.Dele(model.ID);
                             context.Response.Write("{\"info\":\"添加失败\",\"status\":\"n\"}");
                         }
                     }
