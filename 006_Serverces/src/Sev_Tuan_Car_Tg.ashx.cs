@@ -72,7 +72,7 @@ namespace Serverces
                     {
                         context.Response.Write("{\"info\":\"添加成功\",\"status\":\"y\"}");
                     }
-                    else { context.Response.Write("{\"info\":\"添加失败\",\"status\":\"y\"}"); }
+                    else { context.Response.Write("{\"info\":\"添加失败\",\"status\":\"n\"}"); }
                 }
                 if (context.Request["type"].ToString() == "Sele_First")
                 {
@@ -142,7 +142,7 @@ namespace Serverces
                     {
                         context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
                     }
-                    else { context.Response.Write("{\"info\":\"修改失败\",\"status\":\"y\"}"); }
+                    else { context.Response.Write("{\"info\":\"修改失败\",\"status\":\"n\"}"); }
                 }
             }
         }
