@@ -289,7 +289,7 @@ namespace UserServerce
                     Microsoft.Office.Interop.Excel.Workbook CurBook = excel.Workbooks[1];
                     CurBook.RefreshAll();
                     DateTime date = DateTime.Now;
-                    string brand = (date.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Millisecond + "_用户资料.xls");
+                    string brand = (date.ToString("yyyyMMddHHmmssfff") + "_用户资料.xls");
                     CurBook.SaveAs("D:\\Documents and Settings\\Administrator\\桌面\\" + brand, missingType, missingType, missingType, missingType, missingType, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, missingType, missingType, missingType, missingType, missingType);
                     this.Dispose(CurSheet, CurBook, excel);
                     context.Response.Write("{\"info\":\"导出成功\",\"status\":\"y\"}");
