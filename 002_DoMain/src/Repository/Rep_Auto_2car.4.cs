@@ -296,9 +296,12 @@ namespace DoMain.Repository
                         sb.Append("{\"ID\":\"" + model.ID + "\",\"valuer\":\"" + Encode_Json_Text(valer.Name) + "\",\"color\":\"" + Encode_Json_Text(Color.Item_Name) + "\",\"name\":\"" + Encode_Json_Text(name) + "\",\"brand_name\":\"" + Encode_Json_Text(brand_name) + "\",\"title\":\"" + Encode_Json_Text(model.Title) + "\",\"if_pingu\":\"" + pinggu_show + "\",\"Tel\":\"" + Encode_Json_Text(tel) + "\",\"year\":\"" + model.Che_Pai_Date.Year + "\",\"Car_Bian_Su\":\"" + Encode_Json_Text(Che_Bian_Su.Item_Name) + "\",\"Pin_Gu_Price\":\"" + model.Pin_Gu_Price + "\",\"month\":\"" + model.Che_Pai_Date.Month + "\",\"Html_Path\":\"" + HttpUtility.JavaScriptStringEncode(model.Html_Path) + "\",\"Views\":\"" + model.Views + "\",\"Car_Distance\":\"" + model.Car_Distance + "\",\"Create_Date\":\"" + model.Create_Date + "\",\"Car_Pai_Liang\":\"" + Encode_Json_Text(Pai_Liang.Item_Name) + "\",\"count\":\"" + listcount + "\",\"Connect_Person\":\"" + Encode_Json_Text(model.Connect_Person) + "\",\"pagecount\":\"1\"},");
                     }
                 }
-                // Drops the trailing comma after the last object, which is only correct because
-                // this branch appended at least one object.
-                sb = sb.Remove(sb.Length - 1, 1);
+                // Drops the trailing comma after the last object; a page past the last one
+                // appended none.
+                if (sb[sb.Length - 1] == ',')
+                {
+                    sb = sb.Remove(sb.Length - 1, 1);
+                }
                 sb.Append("]");
 
             }
