@@ -219,5 +219,55 @@ namespace DoMain.Tests
                 Assert.Equal(new object[] { 6, 3, "Two days", "Wang", false }, new object[] { booking.Company_ID, booking.Brand_ID, booking.Title, booking.User_Name, booking.If_Ok });
             }
         }
+
+        [Fact]
+        public void Used_car_lists_paged_past_their_last_page_answer_an_empty_json_array()
+        {
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 0; i < 16; i++)
+                {
+                    db.Auto_2cars.Add(Car("Jetta " + i, 6, 5, "1"));
+                    db.Auto_2cars.Local.Last().User_ID = 9;
+                    db.Auto_2cars.Add(Car("Valued " + i, 6, 5, "1"));
+                    db.Auto_2cars.Local.Last().User_ID = 9;
+                    db.Auto_2cars.Local.Last().If_Pin_Gu = true;
+                }
+                db.SaveChanges();
+            }
+
+            Assert.Equal("[]", new Rep_Auto_2car().Sele_Manage_Admin(3, "", "", 0, "", 0, 0, 0));
+            Assert.Equal("[]", new Rep_Auto_2car().Sele_PingGu_Admin(3, "", 0));
+            Assert.Equal("[]", new Rep_Auto_2car().Sele_Admin(3, 9, false));
+            Assert.Equal("[]", new Rep_Auto_2car().Sele_Dealer_Search(3, 9, false, "", DateTime.MinValue, DateTime.MinValue));
+            Assert.Equal("[]", new Rep_Auto_2car().Sele_Dealer_Pinggu(3, 9, "", "", DateTime.MinValue, DateTime.MinValue));
+        }
+
+        [Fact]
+        public void A_brands_used_cars_come_newest_first_and_include_one_whose_pinning_has_ended()
+        {
+            using (var db = new Soltato_DB())
+            {
+                var name = new Auto_Class { Item_Name = "1.6L" };
+                db.Auto_Classs.Add(name);
+                db.SaveChanges();
+                var older = Car("Jetta older", 6, 5, "1");
+                older.Create_Date = DateTime.Now.AddDays(-2);
+                var pinned = Car("Jetta pinned until yesterday", 6, 5, "1");
+                pinned.Create_Date = DateTime.Now.AddDays(-1);
+                pinned.If_Top = true;
+                pinned.End_Time = DateTime.Now.AddDays(-1);
+                foreach (var car in new[] { older, pinned })
+                {
+                    car.Brand_ID = 7;
+                    car.Car_Pai_Liang = car.Car_Bian_Su = car.Car_Color = name.Class_ID;
+                    db.Auto_2cars.Add(car);
+                }
+                db.SaveChanges();
+            }
+
+            Assert.Equal("Jetta pinned until yesterday", new Rep_Auto_2car().Get_Any_News_Brand_ID(7, 1).Single().Title);
+            Assert.Equal(new[] { "Jetta pinned until yesterday", "Jetta older" }, new Rep_Auto_2car().Sele_2car_By_Brand_ID("mouren", 7, 1, 10).Select(c => c.Title));
+        }
     }
 }
