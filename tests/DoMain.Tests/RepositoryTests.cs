@@ -94,6 +94,24 @@ namespace DoMain.Tests
             Assert.DoesNotContain("BMW", json);
         }
 
+        [Fact]
+        public void Stopping_production_changes_every_posted_model()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 10, If_Make = true, Create_Time = DateTime.Now });
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 11, If_Make = true, Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+
+            Assert.True(new Rep_Auto_Can_Shu().Ting_Chan(new[] { "10" }, true));
+            Assert.True(new Rep_Auto_Can_Shu().Ting_Chan("on,11,".Split(','), true));
+            using (var db = new Soltato_DB())
+            {
+                Assert.False(db.Auto_CanShus.Any(c => c.If_Make));
+            }
+        }
+
         static Auto_News News(string title, int classId, DateTime created, bool posted)
         {
             return new Auto_News { Item_Name_Chang = title, News_Class_ID = classId, Create_Time = created, If_Post = posted, News_type = "article" };
