@@ -202,8 +202,7 @@ namespace DoMain.Repository
                 if (cars_ID[i] != "" && cars_ID[i] != "on")
                 {
                     int news_ID = Convert.ToInt32(cars_ID[i]);
-                    var news_Company = objDB.Auto_News_Companys.Where(c => c.News_ID == news_ID).FirstOrDefault();
-                    if (news_Company != null)
+                    foreach (var news_Company in objDB.Auto_News_Companys.Where(c => c.News_ID == news_ID).ToList())
                     {
                         objDB.Auto_News_Companys.Add(news_Company);
                         objDB.Entry(news_Company).State = System.Data.Entity.EntityState.Deleted;
