@@ -103,6 +103,25 @@ namespace DoMain.Tests
             }
         }
 
+        [Fact]
+        public void A_batch_delete_removes_every_car_position_and_company_link_of_a_news_item()
+        {
+            Assert.Contains("\"y\"", Send(new Sev_Auto_News_Class(), "type=Add", "META_Description=d&META_Keywords=k&News_Class_Name=News&News_Class_Short_Name=n&Template_Type=list&Pid=0&Title=t&Rank=1"));
+            Assert.Contains("\"y\"", Send(new Sev_News(), "type=Add", "Item_Name_Duan=A4L&Link_Url=&Item_Color=&Area=330201&Memo_Sum=&News_Class_ID=1&Zhuan_Ti_ID=&Pic_Path=&News_Key=A4L" +
+                "&Create_Time=&Views=5&If_Good=0&brand_ID=3,4&company_ID=5,6&position_ID=1,2&if_link=0&Item_Name_Chang=A4L+launched&author=Li&source=Site&If_Post=1&editorValue=Body"));
+            Func<string> links = () =>
+            {
+                using (var db = new Soltato_DB())
+                {
+                    return db.Auto_News_Cars.Count() + " " + db.Auto_News_Postions.Count() + " " + db.Auto_News_Companys.Count();
+                }
+            };
+            Assert.Equal("2 2 2", links());
+
+            Send(new Sev_News(), "type=Dele_All", "Str_ID=1,&" + NewsList);
+            Assert.Equal("0 0 0", links());
+        }
+
         static Auto_News Entity()
         {
             using (var db = new Soltato_DB())
