@@ -172,6 +172,24 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_running_group_buy_without_a_dealer_record_is_listed_and_its_sign_ups_outlive_it()
+        {
+            Assert.Contains("添加成功", Send(new Sev_Tuan_Car_Tg(), "type=Add", "Tg_Name=A4L+week&Short_Name=A4L&Link_Url=&Begin_Time=2020-01-01&End_Time=2099-01-31" +
+                "&If_Post=1&Pic_Path=&Pic_Path2=&User_ID=9&brand_ID=3&css=&editorValue=Join"));
+            Assert.Contains("\"Tg_Name\":\"A4L week\"", Send(new Sev_Tuan_Car_Tg(), "type=Sele_First&state=2&pageindex=1"));
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 10, 车型名称 = "A4L 40 TFSI", Brand_ID = 3, Create_Time = DateTime.Now });
+                db.Auto_Car_Tg_BMs.Add(new Auto_Car_Tg_BM { Tg_ID = 1, Brand_ID = 10, Color_ID = 1, Name = "Li", Tel = "138", QQ = "", Msg = "", State = 2, Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+
+            Send(new Sev_Tuan_Car_Tg(), "type=Dele&state=2&pageindex=1&Tg_ID=1");
+            Assert.Equal(0, Row(db => db.Auto_Car_Tgs.Count()));
+            Assert.Contains("\"Tg_Name\":\"已删除\"", Send(new Serverces.Sev_Auto_Car_Tg_BM(), "type=Sele_First&state=0&pageindex=1"));
+        }
+
+        [Fact]
         public void A_dealer_is_approved_and_its_jobs_are_listed()
         {
             Dealer();
