@@ -190,6 +190,36 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_test_drive_whose_message_has_a_line_break_is_listed_as_a_json_string()
+        {
+            Dealer();
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Drivers.Add(new Auto_Driver { Company_ID = 1, Car_ID = 99, Name = "Qian", Tel = "138", Message = "Call me\nafter six", Remake = "", Driver_Time = "", State = 1, Worker_ID = -1, Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+
+            Assert.Contains("\"Message\":\"Call me\\nafter six\"", Send(new Serverces.Sev_Dealer_Price(), "type=Sele_Driver&state=0&pageindex=1"));
+        }
+
+        [Fact]
+        public void A_member_search_matching_more_than_fifteen_names_gives_its_first_page()
+        {
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 1; i <= 16; i++)
+                {
+                    db.Auto_Logins.Add(new Auto_Login { User_ID = 100 + i, User_Name = "li" + i, Pass_Word = Md5Of123456, Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
+                }
+                db.SaveChanges();
+            }
+
+            string page = Send(new Sev_User_Person(), "type=search&search=li");
+            Assert.Contains("\"User_Name\":\"li16\"", page);
+            Assert.Contains("\"pagecount\":\"2\"", page);
+        }
+
+        [Fact]
         public void A_dealer_is_approved_and_its_jobs_are_listed()
         {
             Dealer();
