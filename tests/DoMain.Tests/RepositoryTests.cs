@@ -126,5 +126,30 @@ namespace DoMain.Tests
                 db.SaveChanges();
             }
         }
+
+        [Fact]
+        public void Admin_order_search_by_brand_lists_unassigned_orders_of_a_car_named_with_quotes_on_one_page_or_many()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 10, 车型名称 = "A4L \"40 TFSI\"", Brand_ID = 3, Create_Time = DateTime.Now });
+                db.Auto_Orders.Add(new Auto_Order { Brand_ID = 3, Car_ID = 10, Company_ID = 0, State = 1, Name = "Li", Order_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+            Func<Newtonsoft.Json.Linq.JArray> search = () => Newtonsoft.Json.Linq.JArray.Parse(new Rep_Auto_Order().Sele_Admin_Search(1, 0, 3));
+
+            var one = search();
+            Assert.Equal("", (string)one.Single()["Company_Name"]);
+            Assert.Contains("40 TFSI", (string)one.Single()["Car_Name"]);
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 0; i < 15; i++)
+                    db.Auto_Orders.Add(new Auto_Order { Brand_ID = 3, Car_ID = 10, Company_ID = 0, State = 1, Name = "Li", Order_Time = DateTime.Now.AddMinutes(-i - 1) });
+                db.SaveChanges();
+            }
+            var first = search();
+            Assert.Equal(15, first.Count);
+            Assert.Equal(new[] { "16", "2" }, new[] { (string)first[0]["count"], (string)first[0]["pagecount"] });
+        }
     }
 }
