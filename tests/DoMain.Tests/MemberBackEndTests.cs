@@ -228,5 +228,31 @@ namespace DoMain.Tests
             Login("rental");
             Assert.IsType<RedirectResult>(Authorize(new ErShouAuthorizeAttribute()).Result);
         }
+
+        [Fact]
+        public void A_coach_with_more_than_15_courses_lists_them_newest_first_with_the_days_left_of_a_pin()
+        {
+            Member(2, 8, "school");
+            var teacher = new Auto_Teacher { User_Name = "coach", Name = "Sun", Company_ID = 2, Area_ID = "1", Pic_path = "", Create_Time = DateTime.Now, Last_Time = DateTime.Now };
+            var c1 = new Auto_Class { Item_Name = "C1" };
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Teachers.Add(teacher);
+                db.Auto_Classs.Add(c1);
+                db.SaveChanges();
+                // Course 15, the newest, was pinned ten days ago until three days from now.
+                for (int i = 0; i < 16; i++)
+                    db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Title = "course " + i, Teacher_ID = teacher.Teacher_ID, Company_ID = 2, Class_ID = c1.Class_ID, Create_Time = DateTime.Now.AddMinutes(i),
+                        End_Time = DateTime.Now, If_Top = i == 15, Vip_Begin_Time = DateTime.Now.AddDays(-10), Vip_End_Time = i == 15 ? DateTime.Now.AddDays(3).AddHours(1) : DateTime.Now.AddDays(-1) });
+                db.SaveChanges();
+            }
+            Session["d_User_ID"] = teacher.Teacher_ID;
+
+            var rows = Newtonsoft.Json.Linq.JArray.Parse(Send(new Sev_Teacher(), "type=Sele_Lession_First"));
+
+            Assert.Equal(15, rows.Count);
+            Assert.Equal(new[] { "course 15", "course 14" }, rows.Take(2).Select(r => (string)r["Title"]));
+            Assert.Equal(new[] { "置顶还剩3天", "" }, rows.Take(2).Select(r => (string)r["day"]));
+        }
     }
 }
