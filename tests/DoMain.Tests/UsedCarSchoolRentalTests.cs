@@ -269,5 +269,23 @@ namespace DoMain.Tests
             Assert.Equal("Jetta pinned until yesterday", new Rep_Auto_2car().Get_Any_News_Brand_ID(7, 1).Single().Title);
             Assert.Equal(new[] { "Jetta pinned until yesterday", "Jetta older" }, new Rep_Auto_2car().Sele_2car_By_Brand_ID("mouren", 7, 1, 10).Select(c => c.Title));
         }
+
+        [Fact]
+        public void The_rental_list_puts_prices_pinned_until_later_first_on_every_page_and_each_other_price_once()
+        {
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 0; i < 22; i++)
+                    db.Auto_zulin_prices.Add(new Auto_zulin_price { brand_name = "rent " + i, create_time = DateTime.Now.AddMinutes(i), top_end_time = DateTime.Now });
+                db.Auto_zulin_prices.Add(new Auto_zulin_price { brand_name = "pinned", create_time = DateTime.Now.AddDays(1), if_top = 1, top_end_time = DateTime.Now.AddDays(5) });
+                db.SaveChanges();
+            }
+
+            var page1 = new Rep_Auto_zulin_price().sele_list(1).Select(p => p.brand_name).ToList();
+            var page2 = new Rep_Auto_zulin_price().sele_list(2).Select(p => p.brand_name).ToList();
+
+            Assert.Equal(new[] { "pinned" }.Concat(Enumerable.Range(2, 20).Reverse().Select(i => "rent " + i)), page1);
+            Assert.Equal(new[] { "pinned", "rent 1", "rent 0" }, page2);
+        }
     }
 }
