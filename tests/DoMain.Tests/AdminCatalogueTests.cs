@@ -246,5 +246,22 @@ namespace DoMain.Tests
             Assert.Equal(8, ((string)page.ViewData["password"]).Length);
             Assert.Equal(1, Data(Get(new UserController(), "Manage/User/User_Company_Admin").User_Company_Admin())["allcount"]);
         }
+
+        [Fact]
+        public void A_members_page_opens_when_its_theme_is_gone_and_the_theme_list_shows_a_theme_whose_class_is_gone()
+        {
+            Dealer();
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Company_Infos.Single(c => c.User_ID == 1).Theme_ID = 999;
+                db.Auto_User_Company_Themes.Add(new Auto_User_Company_Theme { Theme_Name = "Blue", Theme_Path = "/blue", Pid = 999, Rank = 99 });
+                db.SaveChanges();
+            }
+
+            var page = (ViewResult)Get(new UserController(), "Manage/User/User_Company_Edit", "User_ID=1").User_Company_Edit();
+            Assert.Empty((List<SelectListItem>)page.ViewData["Theme_ID"]);
+            var themes = Newtonsoft.Json.Linq.JArray.Parse(Send(new Sev_Auto_User_Company_Theme(), "type=Sele_First&pageindex=1"));
+            Assert.Equal("", (string)themes.Single(t => (string)t["Theme_Name"] == "Blue")["Pid_Name"]);
+        }
     }
 }
