@@ -67,6 +67,55 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void The_dashboards_week_counts_run_from_this_sundays_midnight_to_the_end_of_saturday()
+        {
+            DateTime saturday = DateTime.Now.Date.AddDays(6 - (int)DateTime.Now.DayOfWeek).AddHours(12);
+            using (var db = new Soltato_DB())
+            {
+                foreach (string type in new[] { "article", "photo", "video" })
+                {
+                    db.Auto_Newss.Add(new Auto_News { Item_Name_Chang = "This week", News_type = type, Create_Time = saturday });
+                    db.Auto_Newss.Add(new Auto_News { Item_Name_Chang = "Last week", News_type = type, Create_Time = saturday.AddDays(-7) });
+                }
+                db.SaveChanges();
+            }
+            var view = (ViewResult)Get(new AdminController(), "/Manage/Admin/Main").Main();
+
+            Assert.Equal(new object[] { 1, 1, 1 }, new[] { view.ViewData["W_News_count"], view.ViewData["W_News_Photo_count"], view.ViewData["W_News_Video_count"] });
+        }
+
+        [Fact]
+        public void Regenerating_the_used_car_pages_keeps_a_page_whose_fetch_failed()
+        {
+            // The site's address (Site_Domain) is a port where nothing listens, so every fetch fails.
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string folder = Path.Combine(WebRoot, "html", "ershou", "20261");
+            Directory.CreateDirectory(folder);
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Sys_Configs.Single().Site_Domain = "http://127.0.0.1:" + port;
+                foreach (bool company in new[] { true, false })
+                {
+                    string name = (company ? "company" : "person") + ".html";
+                    File.WriteAllText(Path.Combine(folder, name), "<h1>" + name + "</h1>");
+                    db.Auto_2cars.Add(new Auto_2car { Title = name, If_Company = company, Html_Path = "/html/ershou/20261/" + name, Create_Date = DateTime.Now,
+                        Che_Pai_Date = DateTime.Now, Begin_Time = DateTime.Now, End_Time = DateTime.Now });
+                }
+                db.SaveChanges();
+            }
+
+            var output = new StringWriter();
+            Get(new AdminController(), "/Manage/Admin/Tohtml_ershou", "News_Class_ID=&num=2", output).Tohtml_ershou();
+
+            Assert.Contains("生成失败", output.ToString());
+            Assert.Equal("<h1>company.html</h1>", File.ReadAllText(Path.Combine(folder, "company.html")).Trim());
+            Assert.Equal("<h1>person.html</h1>", File.ReadAllText(Path.Combine(folder, "person.html")).Trim());
+        }
+
+        [Fact]
         public void An_admin_without_the_right_to_an_action_is_refused_and_one_without_a_session_sent_to_the_login()
         {
             // A role made on the role page without the site settings right (zdsz, action 44 of the install's rows).
