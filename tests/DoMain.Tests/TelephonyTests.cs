@@ -91,6 +91,16 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void The_dealers_call_log_gives_each_calls_recording_also_when_it_comes_in_pages()
+        {
+            File.WriteAllLines(provider.Calls, File.ReadAllLines(provider.Calls).Select(l => l + "rec" + l.Split('\t')[0] + ".wav"));
+
+            string page1 = Send("type=400_Dealer&BeginTime=2025-12-01&EndTime=2025-12-31&pageindex=1");
+            Assert.Equal(15, Ids(page1).Length);
+            Assert.Equal(Ids(page1).Select(id => "rec" + id + ".wav"), Regex.Matches(page1, "\"RecFile\":\"(.*?)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+        }
+
+        [Fact]
         public void With_Is_400_off_no_log_is_asked_for_and_a_wrong_login_is_refused()
         {
             Config(false);
