@@ -262,9 +262,8 @@ namespace SeldaNor.Areas.Manage.Controllers
                                     Stream responseStream = response.GetResponseStream();
                                     Encoding encoding = Encoding.GetEncoding("utf-8");
                                     StreamReader reader2 = new StreamReader(responseStream, encoding);
-                                    // If the request fails, str7 stays empty and the placeholder
-                                    // replacements below run on an empty string. An empty file is
-                                    // still written for the article.
+                                    // If the request fails, the article's existing file is
+                                    // left as it is and the loop goes on to the next article.
                                     str7 = reader2.ReadToEnd();
                                 }
                                 catch
@@ -275,6 +274,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                                     str3 = "<script>BeginTrans('" + list[i].News_ID + "生成失败,第" + i + "条数据," + str5 + "');</script>";
                                     base.Response.Write(str3);
                                     base.Response.Flush();
+                                    continue;
                                 }
                                 Auto_News_Class class4 = class2.Sele_News_Class_By_ID(list[i].News_Class_ID);
                                 // The tokens are plain substrings of the fetched page, so every
@@ -326,8 +326,8 @@ namespace SeldaNor.Areas.Manage.Controllers
                                         int _ipage = j + 1;
                                         // toshownews takes a 1-based page number and the link
                                         // without its extension, which is presumably used to build
-                                        // paging links inside the page. If it fails, an empty page
-                                        // is still written so the numbering stays contiguous.
+                                        // paging links inside the page. If it fails, the existing
+                                        // page file is left as it is.
                                         s = this.toshownews(list[i].News_ID.ToString(), _ipage.ToString(), path2);
                                     }
                                     catch
@@ -335,6 +335,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                                         str3 = "<script>BeginTrans('" + list[i].News_ID + "生成失败,第" + i + "条数据," + str5 + "');</script>";
                                         base.Response.Write(str3);
                                         base.Response.Flush();
+                                        continue;
                                     }
                                     if (urlArr.Length > 0)
                                     {
