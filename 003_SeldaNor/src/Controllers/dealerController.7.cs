@@ -75,8 +75,9 @@ namespace SeldaNor.Controllers
                         Auto_Car_Brand Brand = carbrand_rep.Sele_Brand_byID(Convert.ToInt32(carlist[i]));
                         // Brands form three levels: the listed id is a model, its Pid is the
                         // series, and that series' Pid is the root make.
-                        Auto_Car_Brand sub_Brand = carbrand_rep.Sele_Brand_byID(Brand.Pid);
-                        Auto_Car_Brand Root_Brand = carbrand_rep.Sele_Brand_byID(sub_Brand.Pid);
+                        Auto_Car_Brand sub_Brand = Brand != null ? carbrand_rep.Sele_Brand_byID(Brand.Pid) : null;
+                        Auto_Car_Brand Root_Brand = sub_Brand != null ? carbrand_rep.Sele_Brand_byID(sub_Brand.Pid) : null;
+                        if (Root_Brand == null) continue;
                         string brandName = HttpUtility.HtmlAttributeEncode(Brand.Brand_Name);
                         string subName = HttpUtility.HtmlAttributeEncode(sub_Brand.Brand_Name);
                         string rootName = HttpUtility.HtmlAttributeEncode(Root_Brand.Brand_Name);
@@ -84,7 +85,7 @@ namespace SeldaNor.Controllers
                         // Grouping compares names with the previous entry only. Ids must be
                         // ordered so that entries sharing a root and series are adjacent, or the
                         // same heading is emitted again.
-                        if (i == 0)
+                        if (brand_list == "")
                         {
                             brand_list = "<dt><img title=\"" + rootName + "\" alt=\"" + rootName + "\" src=\"" + rootLogo + "\" /><span title=\"" + rootName + "\">" + rootName + "</span> </dt><dd>";
                             brand_list += "<h3 title=\"" + subName + "\">" + subName + "</h3>";
