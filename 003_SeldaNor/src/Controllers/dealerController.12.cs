@@ -99,20 +99,21 @@ namespace SeldaNor.Controllers
                     string[] strabrand = company.Car.Split(',');
                     for (int i = 0; i < strabrand.Length; i++)
                     {
-                        // Empty entries, such as the trailing one in "12,15,", are skipped. Only a
-                        // non-empty entry at index 0 writes the opening dl.
+                        // Empty entries, such as the trailing one in "12,15,", are skipped. The first
+                        // listed entry writes the opening dl.
                         if (strabrand[i] != "")
                         {
                             Auto_Car_Brand item = brandinfo.Sele_Brand_byID(Convert.ToInt32(strabrand[i]));
-                            Auto_Car_Brand car1 = brandinfo.Sele_Brand_byID(item.Pid);
+                            Auto_Car_Brand car1 = item != null ? brandinfo.Sele_Brand_byID(item.Pid) : null;
                             // Three levels are walked upward through Pid: item is the model, car1
                             // its series, and car2 the top brand whose logo heads the group.
-                            Auto_Car_Brand car2 = brandinfo.Sele_Brand_byID(car1.Pid);//取父ID
+                            Auto_Car_Brand car2 = car1 != null ? brandinfo.Sele_Brand_byID(car1.Pid) : null;//取父ID
+                            if (car2 == null) continue;
                             string name0 = HttpUtility.HtmlEncode(item.Brand_Name);
                             string name1 = HttpUtility.HtmlEncode(car1.Brand_Name);
                             string name2 = HttpUtility.HtmlEncode(car2.Brand_Name);
                             string logo2 = HttpUtility.HtmlEncode(car2.Brand_Logo_Pic);
-                            if (i == 0)//第一个品牌
+                            if (t == "")//第一个品牌
                             {
                                 t = "<dl class=\"brand\">"
                                     + "<dt><img title=\"" + name2 + "\" alt=\"" + name2 + "\" src=\"" + logo2 + "\" />"
