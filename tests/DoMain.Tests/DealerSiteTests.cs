@@ -102,6 +102,53 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_dealers_price_page_keeps_three_series_of_one_make_in_one_block()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 5, Brand_Name = "Audi Import", Pid = 4, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 6, Brand_Name = "Q5", Pid = 5, IfMake = 1, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 7, Brand_Name = "Audi Sport", Pid = 4, Create_Time = DateTime.Now });
+                db.Auto_Car_Brands.Add(new Auto_Car_Brand { Brand_ID = 8, Brand_Name = "RS4", Pid = 7, IfMake = 1, Create_Time = DateTime.Now });
+                db.Auto_Company_Infos.Single(c => c.User_ID == 1).Car = "3,6,8,";
+                db.SaveChanges();
+            }
+            string brands = (string)((ViewResult)Get(new dealerController(), "/dealer/1/price").price(1)).ViewData["brand_list"];
+            Assert.Equal(1, brands.Split(new[] { "<dl class=\"brand\">" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("RS4", brands);
+        }
+
+        [Fact]
+        public void A_dealer_without_cars_or_with_a_deleted_car_still_has_its_pages_and_an_unknown_dealer_is_not_found()
+        {
+            using (var db = new Soltato_DB())
+            {
+                // Car 11 is offered at a price but has no chassis or body record; brand 99 no longer exists.
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 11, 车型名称 = "A4L 45 TFSI", 厂商指导价 = 35.5, Brand_ID = 3, If_Make = true, 发动机 = "2.0T", Create_Time = DateTime.Now });
+                db.Auto_Car_Prices.Add(new Auto_Car_Price { Car_ID = 11, Brand_ID = 3, User_ID = 1, Car_Price = 35.5, Dealer_Price = 33.3, If_Post = true, Price_Date = DateTime.Now });
+                db.Auto_Company_Infos.Single(c => c.User_ID == 1).Car = "99,3,";
+                db.SaveChanges();
+            }
+            var home = (ViewResult)Get(new dealerController(), "/dealer/1").index(1);
+            Assert.StartsWith("<dl class=\"brand\">", (string)home.ViewData["brand_list"]);
+            Assert.Contains("A4L", (string)home.ViewData["brand_list"]);
+            Assert.Contains("28.8", (string)home.ViewData["pricelist"]);
+            Assert.StartsWith("<dl class=\"brand\">", (string)((ViewResult)Get(new dealerController(), "/dealer/1/price").price(1)).ViewData["brand_list"]);
+            Assert.IsType<HttpNotFoundResult>(Get(new dealerController(), "/dealer/42").index(42));
+
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Company_Infos.Single(c => c.User_ID == 1).Car = null;
+                db.SaveChanges();
+                db.Database.ExecuteSqlCommand("insert into Auto_Fa_Dong_Ji(Car_ID,最大马力,Pai_Liang) values(10,'190',2.0)");
+                foreach (string table in new[] { "Cao_Kong", "Gao_Ke_Ji", "Wai_Pei_Zhi", "Nei_Pei_Zhi", "Duo_Mei_Ti", "Zuo_Yi", "Deng_Guang", "Bo_Li", "Kong_Tiao" })
+                    db.Database.ExecuteSqlCommand("insert into Auto_" + table + "(Car_ID) values(10)");
+            }
+            Assert.Equal("</dd>", ((ViewResult)Get(new dealerController(), "/dealer/1/cars/10").cars(1, 10)).ViewData["brand_list"]);
+            Assert.IsType<ViewResult>(Get(new dealerController(), "/dealer/1/car/3").car(1, 3));
+        }
+
+        [Fact]
         public void A_vip_dealers_page_without_its_own_picture_takes_the_banner_of_the_install_theme()
         {
             using (var db = new Soltato_DB())
