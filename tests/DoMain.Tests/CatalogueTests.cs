@@ -141,6 +141,17 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void The_video_searchs_sort_and_page_links_stay_on_the_search()
+        {
+            for (int i = 1; i <= 21; i++)
+                Sql("insert into Auto_News(Item_Name_Chang,Item_Name_Duan,If_Post,If_Good,Views,Create_Time,News_Class_ID,If_Link,News_type,User_ID,If_Gu_Ding,Rank,News_Class_Pid,Postion_ID,Memo_Sum) values('clip " + i + "','clip',1,0," + i + ",'2024-06-01',13,0,'video',0,0,0,12,0,'')");
+            var data = ((ViewResult)Get(new VideoController(), "/video/search/0_0_1").Search("0_0_1")).ViewData;
+
+            Assert.Contains("href='/video/search/0_0_1'>播放最多", (string)data["orderby"]);
+            Assert.Contains("/video/Search/0_0_1_2", (string)data["mypage"]);
+        }
+
+        [Fact]
         public void A_question_asked_on_a_cars_page_is_written_and_shown_with_its_answer_and_one_without_the_check_code_is_refused()
         {
             var ask = Get(new carController(), "/car/3/OnlineQAsub");
