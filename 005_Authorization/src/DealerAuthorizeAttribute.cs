@@ -10,8 +10,6 @@ namespace Authorization
     /// </summary>
     public class DealerAuthorizeAttribute : AuthorizeAttribute
     {
-        DoMain.DB_Context.Soltato_DB objDB = new Soltato_DB();
-
         public override void OnAuthorization(AuthorizationContext filterContext)
         {
             Auto_Login login = new Auto_Login();
@@ -19,6 +17,7 @@ namespace Authorization
             {
                 string username = filterContext.RequestContext.HttpContext.Session["d_user_name"].ToString();
                 string password = filterContext.RequestContext.HttpContext.Session["d_pass_word"].ToString();
+                var objDB = new Soltato_DB();
                 login = objDB.Auto_Logins.FirstOrDefault(c => c.User_Name == username && c.Pass_Word == password);
                 if (login == null)
                 {
