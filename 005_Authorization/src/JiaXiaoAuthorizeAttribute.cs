@@ -15,6 +15,7 @@ namespace Authorization
                 var username = filterContext.RequestContext.HttpContext.Session["d_user_name"].ToString();
                 var password = filterContext.RequestContext.HttpContext.Session["d_pass_word"].ToString();
                 //验证用户名密码是否正确
+                var objDB = new Soltato_DB();
                 model = objDB.Auto_Logins.FirstOrDefault(c => c.User_Name == username && c.Pass_Word == password);
                 if (model == null)
                 {
@@ -37,7 +38,5 @@ namespace Authorization
             }
 
         }
-
-        private DoMain.DB_Context.Soltato_DB objDB = new Soltato_DB();
     }
 }
