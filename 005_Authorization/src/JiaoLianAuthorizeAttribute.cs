@@ -15,6 +15,7 @@ namespace Authorization
                 var username = filterContext.RequestContext.HttpContext.Session["d_user_name"].ToString();
                 
                 //验证是否为教练
+                var objDB = new Soltato_DB();
                 model = objDB.Auto_Teachers.FirstOrDefault(c => c.User_Name == username );
                 if (model == null)
                 {
@@ -29,7 +30,5 @@ namespace Authorization
             }
 
         }
-
-        private DoMain.DB_Context.Soltato_DB objDB = new Soltato_DB();
     }
 }
