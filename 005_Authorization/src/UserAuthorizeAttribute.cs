@@ -20,6 +20,7 @@ namespace Authorization
                 var username = filterContext.RequestContext.HttpContext.Session["f_user_name"].ToString();
                 var password = filterContext.RequestContext.HttpContext.Session["f_pass_word"].ToString();
                 //验证用户名密码是否正确
+                var objDB = new Soltato_DB();
                 model = objDB.Auto_Users.FirstOrDefault(c => c.User_Name == username && c.Pass_Word == password);
                 if (model == null)
                 {
@@ -45,8 +46,6 @@ namespace Authorization
             }
 
         }
-
-        private DoMain.DB_Context.Soltato_DB objDB = new Soltato_DB();
 
         public bool Is_Checked(Auto_User user, string controller, string action)
         {
