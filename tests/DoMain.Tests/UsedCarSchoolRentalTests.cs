@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Principal;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -91,6 +92,25 @@ namespace DoMain.Tests
             Assert.Equal("Jetta 2019", car.Title);
             Assert.Equal("/ershou/PopState", ershou.ViewData["PopStateurl"]);
             Assert.Contains("Jetta 2019", (string)ershou.ViewData["title"]);
+        }
+
+        [Fact]
+        public void The_brand_link_of_a_car_without_a_brand_and_the_search_pager_open_their_pages()
+        {
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 0; i < 11; i++)
+                    db.Auto_2cars.Add(Car("Jetta " + i, 6, 0, "1"));
+                db.SaveChanges();
+            }
+            var detail = Get(new ershouController(), "/ershou/detail", "ID=1");
+            detail.detail();
+            string brand = Regex.Match((string)detail.ViewData["soltato_position"], "/ershou/search/([^\"]*)").Groups[1].Value;
+
+            var search = (ViewResult)Get(new ershouController(), "/ershou/search/" + brand).search(brand);
+            Assert.Equal(11, search.ViewData["all_count"]);
+            string next = Regex.Match((string)search.ViewData["mypage"], "/ershou/search/([^\"]*)\"><li>2<").Groups[1].Value;
+            Assert.Equal("2", ((ViewResult)Get(new ershouController(), "/ershou/search/" + next).search(next)).ViewData["pages"]);
         }
 
         [Fact]
