@@ -92,6 +92,23 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_news_page_past_the_articles_last_part_shows_no_text()
+        {
+            var show = (ViewResult)Wap().newshow("1_3");
+            Assert.Equal("", show.ViewData["html"]);
+            Assert.Equal(2, show.ViewData["all_page"]);
+        }
+
+        [Fact]
+        public void The_series_photo_overview_shows_the_official_photos()
+        {
+            Sql("insert into Auto_Photo(Photo_Name,Photo_Big_Path,Create_Time,Car_ID,Postion_Type,Pid,Photo_Small_Path) values('e','/p/5.jpg','2024-01-01',101,'guanfang',3,'')");
+            string photos = ((ViewResult)Wap().photo(3)).ViewData["photo_list"].ToString();
+            Assert.Contains("_guanfang_", photos);
+            Assert.Contains("官方图(1张)", photos);
+        }
+
+        [Fact]
         public void A_series_page_gives_each_car_its_lowest_reviewed_dealer_price()
         {
             string cars = ((ViewResult)Wap().car(3)).ViewData["brandlist"].ToString();
