@@ -198,6 +198,22 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void An_order_sent_after_the_session_lost_its_code_is_refused_and_one_code_writes_one_order()
+        {
+            Sms(false);
+            const string order = "type=Car_Order_Add&CreatePass=AB12CD34&Pid=3&car_ID=10&city=330201&color=&company_ID=1&Discount_Money=1k&Name=Sun&Remake=&Sex=1&Ti_Che_Time=soon&Tel=";
+            Assert.Contains("验证失效", Send(new Siteserver.Order_server(), "type=add&CreatePass=AB12CD34&" + Enquiry + "13700000015"));
+            Assert.Contains("\"n\"", Send(new Siteserver.Car_Brand(), order + "13700000017"));
+
+            Session["CreatePass"] = "AB12CD34";
+            Assert.Contains("\"n\"", Send(new Siteserver.Car_Brand(), order + "12345"));
+            Assert.Contains("\"y\"", Send(new Siteserver.Car_Brand(), order + "13700000017"));
+            Assert.Contains("\"n\"", Send(new Siteserver.Car_Brand(), order + "13700000018"));
+            using (var db = new Soltato_DB())
+                Assert.Equal("13700000017", db.Auto_Orders.Single().Tel);
+        }
+
+        [Fact]
         public void Site_handlers_write_an_order_list_a_brands_cars_and_answer_the_script()
         {
             Sms(false);
