@@ -397,7 +397,7 @@ namespace Serverces
                 {
                     url = m.Groups[2].Value;
                     string fileRandomName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString()
-                        + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
+                        + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + Guid.NewGuid().ToString("N");
                     WebClient myWebClient = new WebClient();
                     //文件路径
                     string folder = System.Web.HttpContext.Current.Server.MapPath(System.Web.HttpContext.Current.Request.ApplicationPath) + "uploadfile/News/" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/"
