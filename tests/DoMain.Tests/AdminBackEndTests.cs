@@ -240,5 +240,20 @@ namespace DoMain.Tests
             Assert.Equal("330201", ((System.Collections.Generic.List<SelectListItem>)view.ViewData["Area_ID"]).Single(i => i.Selected).Value);
             Assert.Contains("selected=\"selected\" value=2>A4L", (string)view.ViewData["Brand_ID"]);
         }
+
+        [Fact]
+        public void A_wanted_ad_runs_its_chosen_days_from_when_it_is_added_or_edited()
+        {
+            string ad = "Title=A4L+wanted&Price=20&Person_Name=Li&Tel=13800000001&Memo=m&brand=2&Area_ID=330201&End_Time=";
+            Assert.Contains("\"y\"", Send(new Sev_Car_2Buy(), "type=Add", ad + "30"));
+            Auto_2car_Buy added;
+            using (var db = new Soltato_DB())
+                added = db.Auto_2car_Buys.Single();
+            Assert.InRange(added.End_Time, DateTime.Now.AddDays(29), DateTime.Now.AddDays(30));
+
+            Assert.Contains("\"y\"", Send(new Sev_Car_2Buy(), "type=Edit", ad + "7&Buy_ID=" + added.Buy_ID));
+            using (var db = new Soltato_DB())
+                Assert.InRange(db.Auto_2car_Buys.Single().End_Time, DateTime.Now.AddDays(6), DateTime.Now.AddDays(7));
+        }
     }
 }
