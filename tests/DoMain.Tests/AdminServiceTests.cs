@@ -260,5 +260,56 @@ namespace DoMain.Tests
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void An_xcar_article_is_collected_with_each_pages_own_pictures_and_without_its_missing_one()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string site = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            Func<string, string> page = body => "<html><body><div class=\"artical_player_wrap\" id=\"newsbody\">" + body
+                + "</div>            <!-- content -->            <!-- 关键词 -->            <div class=\"article_keys\"></div></body></html>";
+            var pages = new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "/a/two.html", "<html><body><dl><dd style=\"display: none;\"><a href=\"p1.html\">1</a><a href=\"p2.html\">2</a></dd>                </dl></body></html>" },
+                { "/a/p1.html", page("<p>one</p><img src=\"" + site + "1.jpg\" />") },
+                { "/a/p2.html", page("<p>two</p><img src=\"" + site + "2.jpg\" />") },
+                { "/a/one.html", page("<p>only</p><img src=\"gone.jpg\" /><img src=\"1.jpg\" />") }
+            };
+            var listener = new HttpListener();
+            listener.Prefixes.Add(site);
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext c;
+                    try { c = listener.GetContext(); } catch (HttpListenerException) { return; }
+                    string path = c.Request.Url.AbsolutePath;
+                    byte[] body = path.EndsWith("1.jpg") ? new byte[] { 1 } : path.EndsWith("2.jpg") ? new byte[] { 2 } : pages.ContainsKey(path) ? Encoding.GetEncoding("GB2312").GetBytes(pages[path]) : null;
+                    c.Response.StatusCode = body == null ? 404 : 200;
+                    if (body != null) c.Response.OutputStream.Write(body, 0, body.Length);
+                    c.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                string xcar = "drpurl=" + Uri.EscapeDataString("爱卡汽车网") + "&txturl=";
+                // Two pages: each page's picture is stored under its own name.
+                string[] stored = Regex.Matches(Send(new Sev_News(), "", xcar + Uri.EscapeDataString(site + "a/two.html")), "src=\"(/uploadfile/[^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+                Assert.Equal(2, stored.Length);
+                Assert.Equal(new byte[] { 1 }, File.ReadAllBytes(Path.Combine(WebRoot, stored[0].TrimStart('/'))));
+                Assert.Equal(new byte[] { 2 }, File.ReadAllBytes(Path.Combine(WebRoot, stored[1].TrimStart('/'))));
+
+                // One page, its pictures given relative to it, one of them missing: the article still comes back.
+                string only = Send(new Sev_News(), "", xcar + Uri.EscapeDataString(site + "a/one.html")).Split(new[] { "-||-" }, StringSplitOptions.None)[0];
+                Assert.Contains("<p>only</p><img src=\"gone.jpg\" /><img src=\"/uploadfile/News/", only);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
     }
 }
