@@ -14,7 +14,6 @@ namespace SeldaNor.Controllers
     public class huodongController : Controller
     {
         IUnityContainer my_container = new UnityContainer();
-        [OutputCache(CacheProfile = "Cache30min")]
         public ActionResult topic(string id)
         {
             //实例化仓储层对象接口类型
@@ -67,7 +66,6 @@ namespace SeldaNor.Controllers
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        [OutputCache(CacheProfile = "Cache30min")]
         public ActionResult hdtopic(string id)
         {
             //实例化仓储层对象接口类型
