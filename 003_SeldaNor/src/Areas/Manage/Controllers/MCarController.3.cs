@@ -167,14 +167,13 @@ namespace SeldaNor.Areas.Manage.Controllers
                             throw ex;
                         }
                     }
-                    // Unlike the other fields, Url5 is treated as already relative. The host is
-                    // prefixed only to build the download URL, and the stored value is never
-                    // rewritten.
-                    if (item.Url5 != null && item.Url5 != "" && item.Url5.IndexOf("media.vehiclepics.example") > 0 && System.IO.File.Exists(Server.MapPath(item.Url5.Replace("http://media.vehiclepics.example", ""))) == false && (localPath = Brand_Pic_Local_Path("http://media.vehiclepics.example" + item.Url5, item.Url5)) != null)
+                    // Unlike the other fields, the stored Url5 value is never rewritten; the
+                    // picture is downloaded from it as given.
+                    if (item.Url5 != null && item.Url5 != "" && item.Url5.IndexOf("media.vehiclepics.example") > 0 && System.IO.File.Exists(Server.MapPath(item.Url5.Replace("http://media.vehiclepics.example", ""))) == false && (localPath = Brand_Pic_Local_Path(item.Url5, item.Url5.Replace("http://media.vehiclepics.example", ""))) != null)
                     {
                         try
                         {
-                            wx.DownloadFile(("http://media.vehiclepics.example" + item.Url5), localPath);
+                            wx.DownloadFile((item.Url5), localPath);
                         }
                         catch (Exception ex)
                         {
