@@ -166,9 +166,9 @@ namespace DoMain.Repository
                         sb.Append("{\"News_ID\":\"" + c.News_ID + "\",\"Item_Name_Chang\":\"" + HttpContext.Current.Server.HtmlEncode(c.Item_Name_Chang) + "\",\"If_Link\":\"" + c.If_Link + "\",\"Link_Url\":\"" + HttpContext.Current.Server.HtmlEncode(Convert.ToString(c.Link_Url)) + "\",\"Link\":\"" + HttpContext.Current.Server.HtmlEncode(Convert.ToString(c.Link)) + "\",\"News_Class_Name\":\"" + HttpContext.Current.Server.HtmlEncode(News_Class_Name) + "\",\"Views\":\"" + c.Views + "\",\"Author_Name\":\"" + HttpContext.Current.Server.HtmlEncode(Author_Name) + "\",\"count\":\"" + count + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"tu\":\"" + tu + "\",\"good\":\"" + good + "\",\"pagecount\":\"" + cou + "\"},");
                     }
                 }
-                // This strips the trailing comma left by the last appended object. It is reached
-                // only when count > 0, so at least one object was written.
-                sb = sb.Remove(sb.Length - 1, 1);
+                // This strips the trailing comma left by the last appended object; a page past
+                // the last one appended none.
+                if (sb[sb.Length - 1] == ',') { sb = sb.Remove(sb.Length - 1, 1); }
                 sb.Append("]");
             }
             else
