@@ -183,7 +183,7 @@ namespace DoMain.Repository
 
                 }
                 // Strips the trailing comma left by the last object.
-                _json = _json.Substring(0, _json.Length - 1);
+                if (_json.EndsWith(",")) { _json = _json.Substring(0, _json.Length - 1); }
                 _json += "]";
             }
             else
