@@ -314,7 +314,7 @@ namespace DoMain.Repository
                     }
                 }
                 // Drops the comma after the last object before the array is closed.
-                sb.Remove(sb.Length - 1, 1);
+                if (sb[sb.Length - 1] == ',') { sb.Remove(sb.Length - 1, 1); }
                 sb.Append("]");
             }
             else { sb.Append("[{\"pagecount\":\"0\"}]"); }
