@@ -248,7 +248,7 @@ namespace DoMain.Repository
                     + "\",\"Sale_Info\":\"" + Json_Value(c.Sale_Info) + "\",\"If_Post\":\"" + (c.If_Post ? "1" : "0")
                     + "\",\"Price_Date\":\"" + c.Price_Date + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount + "\"},");
             }
-            sb.Remove(sb.Length - 1, 1);
+            if (sb[sb.Length - 1] == ',') { sb.Remove(sb.Length - 1, 1); }
             sb.Append("]");
             return sb.ToString();
         }
