@@ -320,9 +320,9 @@ namespace DoMain.Repository
                     }
                 }
                 // Both branches leave a trailing comma after the last object; dropping the final
-                // character turns "{...},{...}," into a valid array. This runs only when conut >
-                // 0, so at least one comma is always present.
-                str_o = str_o.Substring(0, str_o.Length - 1);
+                // character turns "{...},{...}," into a valid array. A page past the last one
+                // wrote no object and so no comma.
+                if (str_o.EndsWith(",")) { str_o = str_o.Substring(0, str_o.Length - 1); }
                 str_o += "]";
             }
             else {
