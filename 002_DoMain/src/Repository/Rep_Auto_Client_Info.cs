@@ -102,7 +102,7 @@ namespace DoMain.Repository
                 }
 
                 // Drops the comma after the last object so the array is valid JSON.
-                js = js.Substring(0, js.Length - 1);
+                if (js.EndsWith(",")) { js = js.Substring(0, js.Length - 1); }
                 js += "]";
 
             }
@@ -168,7 +168,7 @@ namespace DoMain.Repository
                     }
                 }
 
-                js = js.Substring(0, js.Length - 1);
+                if (js.EndsWith(",")) { js = js.Substring(0, js.Length - 1); }
                 js += "]";
 
             }
@@ -302,7 +302,7 @@ namespace DoMain.Repository
                     }
                 }
 
-                js = js.Substring(0, js.Length - 1);
+                if (js.EndsWith(",")) { js = js.Substring(0, js.Length - 1); }
                 js += "]";
 
             }
