@@ -838,7 +838,7 @@ namespace DoMain.Repository
                         str += "{\"User_ID\":\"" + c.User_ID + "\",\"url\":\"" + Json(a) + "\",\"if_shenghe\":\"" + if_shenghe + "\",\"User_Name\":\"" + Json(c.User_Name) + "\",\"Name\":\"" + Json(info_Person.Name) + "\",\"last_login\":\"" + c.Last_Login_Time + "\",\"time\":\"" + c.Reg_Time + "\",\"value\":\"" + c.Active_Value + "\",\"Company_Name\":\"" + Json(info_c.Company_Name) + "\",\"count\":\"" + count + "\",\"company_type\":\"" + Json(info_cl.Item_Name) + "\",\"if_post\":\"" + if_post + "\",\"if_400\":\"" + if_400 + "\",\"count_NO\":\"" + c.Count + "\",\"tel\":\"" + Json(info_Person.Tel) + "\",\"Message_Count\":\"" + c.Auto_Company_Info.Message_Count + "\",\"VIP\":\"" + VIP + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                str = str.Substring(0, str.Length - 1);
+                if (str.EndsWith(",")) { str = str.Substring(0, str.Length - 1); }
                 str = str + "]";
             }
             else
@@ -890,7 +890,7 @@ namespace DoMain.Repository
                             str += "{\"Company_Name\":\"" + Json(c.Auto_Company_Info.Company_Name) + "\",\"User_ID\":\"" + c.User_ID + "\",\"count\":\"" + count + "\",\"Company_type\":\"" + Json(info_cl.Item_Name) + "\",\"pagecount\":\"1\"},";
                         }
                     }
-                    str = str.Substring(0, str.Length - 1);
+                    if (str.EndsWith(",")) { str = str.Substring(0, str.Length - 1); }
                     str = str + "]";
                 }
                 else
@@ -964,7 +964,7 @@ namespace DoMain.Repository
                         str += "{\"Company_Name\":\"" + Json(c.Auto_Company_Info.Company_Name) + "\",\"User_ID\":\"" + c.User_ID + "\",\"count\":\"" + count + "\",\"Company_type\":\"" + Json(info_cl.Item_Name) + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                str = str.Substring(0, str.Length - 1);
+                if (str.EndsWith(",")) { str = str.Substring(0, str.Length - 1); }
                 str = str + "]";
             }
             else
