@@ -148,7 +148,7 @@ namespace DoMain.Repository
                     }
                 }
                 // Drops the trailing comma after the last object.
-                strJson = strJson.Substring(0, strJson.Length - 1);
+                if (strJson.EndsWith(",")) { strJson = strJson.Substring(0, strJson.Length - 1); }
                 strJson += "]";
             }
             else
