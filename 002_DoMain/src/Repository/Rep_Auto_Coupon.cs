@@ -121,7 +121,7 @@ namespace DoMain.Repository
 
                 }
                 // Removes the trailing comma left by the last object.
-                result = result.Substring(0, result.Length - 1);
+                if (result.EndsWith(",")) { result = result.Substring(0, result.Length - 1); }
                 result = result + "]";
             }
             else
