@@ -133,9 +133,9 @@ namespace DoMain.Repository
                     #endregion
                 }
 
-                // Removes the comma left after the last object. This is reached only when at least
-                // one row exists.
-                str_json = str_json.Substring(0, str_json.Length - 1);
+                // Removes the comma left after the last object; a page past the last one wrote
+                // none.
+                if (str_json.EndsWith(",")) { str_json = str_json.Substring(0, str_json.Length - 1); }
                 str_json += "]";
             }
             else
