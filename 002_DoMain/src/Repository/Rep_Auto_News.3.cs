@@ -286,7 +286,7 @@ namespace DoMain.Repository
                     }
                     // This drops the comma left after the last row object before the array is
                     // closed.
-                    tableList = tableList.Substring(0, tableList.Length - 1);
+                    if (tableList.EndsWith(",")) { tableList = tableList.Substring(0, tableList.Length - 1); }
                     tableList = tableList + "]";
                 }
                 else
