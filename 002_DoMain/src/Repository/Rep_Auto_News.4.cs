@@ -195,7 +195,7 @@ namespace DoMain.Repository
                             "\",\"count\":\"" + count + "\",\"Create_Time\":\"" + item.Auto_News.Create_Time + "\",\"pagecount\":\"1\"},");
                     }
                 }
-                sb.Remove(sb.Length - 1, 1);
+                if (sb[sb.Length - 1] == ',') { sb.Remove(sb.Length - 1, 1); }
                 sb.Append("]");               
             }
             else
