@@ -165,7 +165,7 @@ namespace DoMain.Repository
                     + "\",\"Car_Name\":\"" + Json_Value(car == null ? "暂无" : car.车型名称) + "\",\"Pid\":\"" + c.Pid
                     + "\",\"Create_Time\":\"" + c.Create_Time + "\",\"count\":\"" + pagecount + "\",\"allcount\":\"" + count + "\"},");
             }
-            sb.Remove(sb.Length - 1, 1);
+            if (sb[sb.Length - 1] == ',') { sb.Remove(sb.Length - 1, 1); }
             sb.Append("]");
             return sb.ToString();
         }
