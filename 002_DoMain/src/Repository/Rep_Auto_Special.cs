@@ -219,7 +219,7 @@ namespace DoMain.Repository
                     }
                 }
                 // Removes the trailing comma left by the last row before closing the array.
-                strdata = strdata.Substring(0, strdata.Length - 1);
+                if (strdata.EndsWith(",")) { strdata = strdata.Substring(0, strdata.Length - 1); }
                 strdata += "]";
             }
             else
@@ -323,7 +323,7 @@ namespace DoMain.Repository
                         strdata += "{\"Special_ID\":\"" + item.Special_ID + "\",\"url\":\"" + NavigateUrl + "\",\"Special_Name\":\"" + JsonEscape(item.Special_Name) + "\",\"Views\":\"" + item.Views + "\",\"Item_Name\":\"" + JsonEscape(o.Item_Name) + "\",\"User_Name\":\"" + JsonEscape(item.User_Name) + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"count\":\"" + total + "\",\"Template_ID\":\"" + item.Template_ID + "\",\"pagecount\":\"1\"},";
                     }
                 }
-                strdata = strdata.Substring(0, strdata.Length - 1);
+                if (strdata.EndsWith(",")) { strdata = strdata.Substring(0, strdata.Length - 1); }
                 strdata += "]";
             }
             else
