@@ -83,7 +83,7 @@ namespace DoMain.Repository
                     + "\",\"Rank\":\"" + c.Rank + "\",\"Create_Time\":\"" + c.Create_Time
                     + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecount + "\"},");
             }
-            sb.Remove(sb.Length - 1, 1);
+            if (sb[sb.Length - 1] == ',') { sb.Remove(sb.Length - 1, 1); }
             sb.Append("]");
             return sb.ToString();
         }
