@@ -179,7 +179,7 @@ namespace DoMain.Repository
                 }
                 
                 // Drops the comma left after the last object before the array is closed.
-                Str = Str.Substring(0, Str.Length - 1);
+                if (Str.EndsWith(",")) { Str = Str.Substring(0, Str.Length - 1); }
                 Str += "]";
             }
             else
@@ -283,7 +283,7 @@ namespace DoMain.Repository
                     }
                 }
 
-                Str = Str.Substring(0, Str.Length - 1);
+                if (Str.EndsWith(",")) { Str = Str.Substring(0, Str.Length - 1); }
                 Str += "]";
             }
             else
