@@ -95,6 +95,20 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void The_admin_news_list_paged_past_its_last_page_answers_an_empty_json_array()
+        {
+            var rep = new Rep_Auto_News();
+            for (int i = 0; i < 16; i++)
+            {
+                var article = News("article " + i, 55, DateTime.Now, true);
+                article.User_ID = 1;
+                rep.Add(article);
+            }
+
+            Assert.Equal("[]", new Rep_Auto_News().Sele_Admin(1, 0, Convert.ToDateTime("2001-1-1"), Convert.ToDateTime("2001-1-1"), "", "article", 3));
+        }
+
+        [Fact]
         public void Stopping_production_changes_every_posted_model()
         {
             using (var db = new Soltato_DB())
