@@ -240,7 +240,7 @@ namespace UserServerce
                 }
                 else if (context.Request["type"].ToString() == "fabu_Person")
                 {
-                    if (context.Request["CreatePass"].ToString()==context.Session["CreatePass"].ToString())
+                    if (context.Session["CreatePass"] != null && context.Request["CreatePass"].ToString()==context.Session["CreatePass"].ToString())
                     {
                         Auto_2car my_2cat = new Auto_2car();
                         my_2cat.Create_Date = DateTime.Now.ToLocalTime();
@@ -357,6 +357,7 @@ namespace UserServerce
                         my_2cat.Address = context.Request["txtLookPlace"].ToString();
                         my_2cat.Jianzhu = context.Request["txtLandMarkBuilding"].ToString();
                         my_2cat.Password = context.Request["statepassword"].ToString();
+                        context.Session.Remove("CreatePass");
                         if (Rep_Auto_2car.Add(my_2cat) == true)
                         {
                             string id = my_2cat.ID.ToString();
