@@ -796,11 +796,11 @@ namespace DoMain.Repository
         }
         private static string JsonText(string value)
         {
-            // HtmlEncode turns quotes and angle brackets into entities. Doubling backslashes and
-            // escaping control characters afterwards keeps the value a valid JSON string. This needs a live HttpContext, so it
+            // HtmlEncode turns quotes and angle brackets into entities. JavaScript-string
+            // encoding afterwards (backslashes, control characters) keeps the value a valid JSON string. This needs a live HttpContext, so it
             // works only while a web request is being handled. A null value becomes "".
             string encoded = HttpContext.Current.Server.HtmlEncode(value);
-            return encoded == null ? "" : System.Text.RegularExpressions.Regex.Replace(encoded.Replace("\\", "\\\\"), "[\\x00-\\x1f]", m => "\\u" + ((int)m.Value[0]).ToString("x4"));
+            return encoded == null ? "" : HttpUtility.JavaScriptStringEncode(encoded);
         }
         /// <summary>
         /// One context per repository instance; every method shares it, so entities loaded in one
