@@ -125,6 +125,10 @@ namespace UserServerce
                             context.Response.Write("{\"info\":\"修改失败\",\"status\":\"n\"}");
                         }
                     }
+                    else
+                    {
+                        context.Response.Write("{\"info\":\"修改失败\",\"status\":\"n\"}");
+                    }
                 }
                 //地图名片
                 else if (context.Request["type"].ToString() == "Edit_MapCard")
@@ -149,9 +153,11 @@ namespace UserServerce
                         //验证码
                         if (context.Request["seccode"].ToLower() != context.Session["reg_gif"].ToString().ToLower())
                         {
+                            context.Session.Remove("reg_gif");
                             context.Response.Write("{\"info\":\"验证码错误\",\"status\":\"n\"}");
                             return;
                         }
+                        context.Session.Remove("reg_gif");
                         Auto_Company_Info info = new Auto_Company_Info();
                         Auto_Login login2 = new Auto_Login();
                         login2.User_Name = context.Request["User_Name"].ToString();
@@ -221,6 +227,15 @@ namespace UserServerce
                                         context.Response.Write("{\"info\":\"添加失败\",\"status\":\"n\"}");
                                     }
                                 }
+                                else
+                                {
+                                    login.Dele(user1);
+                                    context.Response.Write("{\"info\":\"添加失败\",\"status\":\"n\"}");
+                                }
+                        }
+                        else
+                        {
+                            context.Response.Write("{\"info\":\"添加失败\",\"status\":\"n\"}");
                         }
                     }
                     catch (Exception ex)
@@ -237,9 +252,11 @@ namespace UserServerce
                     {
                         if (context.Request["seccode"].ToLower() != context.Session["reg_gif"].ToString().ToLower())
                         {
+                            context.Session.Remove("reg_gif");
                             context.Response.Write("{\"info\":\"验证码错误\",\"status\":\"n\"}");
                             return;
                         }
+                        context.Session.Remove("reg_gif");
                         string User_Name = context.Request["User_Name"].ToString();
                         string Email = context.Request["Email"].ToString();
                         Auto_Login info = new Auto_Login();
@@ -261,9 +278,15 @@ namespace UserServerce
                                     string newPassword = CreateRandomPassword(8);
                                     string mailstr = "您的密码已被设置成" + newPassword;
                                         string rsp = entype.EncryptPassword(newPassword, "MD5");
-                                        login.Update_Password(rsp, info.User_ID);
                                         sendmail(from, passwd, backhost, recuser, subject, mailstr);
-                                        context.Response.Write("{\"info\":\"发送成功\",\"status\":\"y\"}");
+                                        if (login.Update_Password(rsp, info.User_ID))
+                                        {
+                                            context.Response.Write("{\"info\":\"发送成功\",\"status\":\"y\"}");
+                                        }
+                                        else
+                                        {
+                                            context.Response.Write("{\"info\":\"修改失败\",\"status\":\"n\"}");
+                                        }
                                 }
                             }
                         }
@@ -276,9 +299,14 @@ namespace UserServerce
                 else if (context.Request["type"].ToString() == "Add_Pic")
                 {
                     HttpPostedFile hfile = context.Request.Files[0];
-                    string fileExt = Path.GetExtension(hfile.FileName);
+                    string fileExt = Path.GetExtension(hfile.FileName).ToLower();
+                    if (user == 0 || !new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(fileExt))
+                    {
+                        context.Response.Write("{\"info\":\"上传失败\",\"status\":\"n\"}");
+                        return;
+                    }
                     string timeFileName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
-                    string newName = DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + fileExt;
+                    string newName = Guid.NewGuid().ToString("N") + fileExt;
                     string savePath = "~/uploadfile/dealer/" + timeFileName;
                     string serverPath = context.Server.MapPath(savePath);
                     if (File.Exists(serverPath))
@@ -438,7 +466,7 @@ namespace UserServerce
                 }
                 catch (Exception ex)
                 {
-
+                    throw;
                 }
             }
         }

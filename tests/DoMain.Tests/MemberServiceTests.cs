@@ -85,6 +85,9 @@ namespace DoMain.Tests
             const string form = "User_Name=newdealer&Company_Type=5&Pass_Word=123456&city=330201&Name=Li&Email=li@example.com&Xiao_Shou_Tel=13900000002&Address=Main+St&Company_Name=Star+4S";
 
             Assert.Contains("验证码错误", Send(new Sev_Auto_Company_Info(), "type=register", form + "&seccode=zzzz"));
+            // A tried code is spent: the form fetches a new image (a new code in the session) after each answer.
+            Assert.DoesNotContain("\"y\"", Send(new Sev_Auto_Company_Info(), "type=register", form + "&seccode=K7PQ"));
+            Session["reg_gif"] = "k7Pq";
             Assert.Contains("\"y\"", Send(new Sev_Auto_Company_Info(), "type=register", form + "&seccode=K7PQ"));
 
             using (var db = new Soltato_DB())
@@ -112,6 +115,18 @@ namespace DoMain.Tests
                 Assert.Equal(new object[] { "Wang", 10, 1, -1 }, new object[] { order.Name, order.Car_ID, order.Company_ID, order.Worker_ID });
             }
             Assert.Contains("\"Name\":\"Wang\"", Send(new Sev_Dealer_Order(), "type=Sele_First&State=0&Order_ID=&BeginTime=&EndTime=&Person_ID=-1&Car_ID=&Brand_ID=&pageindex=1"));
+        }
+
+        [Fact]
+        public void A_dealers_picture_is_uploaded_and_a_file_that_is_no_picture_or_comes_without_login_is_refused()
+        {
+            Session["d_User_ID"] = 1;
+            string stored = Upload(new Sev_Auto_Company_Info(), "type=Add_Pic", "shop.JPG", new byte[] { 1, 2 });
+            Assert.StartsWith("/uploadfile/dealer/", stored);
+            Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(Path.Combine(WebRoot, stored.TrimStart('/'))));
+            Assert.Contains("上传失败", Upload(new Sev_Auto_Company_Info(), "type=Add_Pic", "shop.aspx", new byte[] { 1 }));
+            Session.Remove("d_User_ID");
+            Assert.Contains("上传失败", Upload(new Sev_Auto_Company_Info(), "type=Add_Pic", "shop.jpg", new byte[] { 1 }));
         }
 
         [Fact]

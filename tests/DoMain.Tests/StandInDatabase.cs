@@ -77,9 +77,9 @@ namespace DoMain.Tests
         protected readonly SessionStateItemCollection Session = new SessionStateItemCollection();
 
         /// <summary>A request for path?query with these form fields posted, in this test's session, as the host hands it on.</summary>
-        protected HttpContext Request(string path, string query = "", string form = "", TextWriter output = null)
+        protected HttpContext Request(string path, string query = "", string form = "", TextWriter output = null, HttpWorkerRequest worker = null)
         {
-            var context = new HttpContext(new SimpleWorkerRequest(path.TrimStart('/'), query, output ?? new StringWriter()));
+            var context = new HttpContext(worker ?? new SimpleWorkerRequest(path.TrimStart('/'), query, output ?? new StringWriter()));
             NameValueCollection posted = context.Request.Form;
             typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(posted, false);
             posted.Add(HttpUtility.ParseQueryString(form));
@@ -98,6 +98,36 @@ namespace DoMain.Tests
             handler.ProcessRequest(context);
             context.Response.Flush();
             return output.ToString();
+        }
+
+        /// <summary>Runs the handler on one file posted as a page's upload form posts it, and gives its answer.</summary>
+        protected string Upload(IHttpHandler handler, string query, string fileName, byte[] content)
+        {
+            var output = new StringWriter();
+            HttpContext context = Request("Server/x.ashx", query, "", output, new FilePost(query, output, fileName, content));
+            handler.ProcessRequest(context);
+            context.Response.Flush();
+            return output.ToString();
+        }
+
+        class FilePost : SimpleWorkerRequest
+        {
+            const string Boundary = "upload";
+            readonly byte[] body;
+
+            public FilePost(string query, TextWriter output, string fileName, byte[] content) : base("Server/x.ashx", query, output)
+            {
+                body = System.Text.Encoding.UTF8.GetBytes("--" + Boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n")
+                    .Concat(content).Concat(System.Text.Encoding.UTF8.GetBytes("\r\n--" + Boundary + "--\r\n")).ToArray();
+            }
+
+            public override string GetHttpVerbName() { return "POST"; }
+            public override string GetKnownRequestHeader(int index)
+            {
+                return index == HeaderContentType ? "multipart/form-data; boundary=" + Boundary : index == HeaderContentLength ? body.Length.ToString() : base.GetKnownRequestHeader(index);
+            }
+            public override byte[] GetPreloadedEntityBody() { return body; }
+            public override bool IsEntireEntityBodyIsPreloaded() { return true; }
         }
 
         /// <summary>The controller gets a request for path?query (its response written to output), and the site's routes for its links.</summary>
