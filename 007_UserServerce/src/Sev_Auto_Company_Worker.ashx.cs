@@ -44,8 +44,13 @@ namespace UserServerce
                 {
                     HttpPostedFile pic_file = context.Request.Files[0];
                     string ex_name = Path.GetExtension(pic_file.FileName);
+                    if (User_ID == 0 || !IsPicExtension(ex_name))
+                    {
+                        context.Response.Write("{\"info\":\"上传失败\",\"status\":\"n\"}");
+                        return;
+                    }
                     string river = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
-                    string pic_name = DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + ex_name;
+                    string pic_name = DateTime.Now.Day.ToString() + Guid.NewGuid().ToString("N") + ex_name;
                     string DriectoryName = "~/uploadfile/dealer/" + river;
                     var path = context.Server.MapPath(DriectoryName);//取得文件夹路径  
                     if (File.Exists(path))//判断文件夹是否已经存在  
@@ -151,6 +156,12 @@ namespace UserServerce
                     }
                 }
             }
+        }
+
+        private static bool IsPicExtension(string ex_name)
+        {
+            string[] allowed = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
+            return !string.IsNullOrEmpty(ex_name) && Array.IndexOf(allowed, ex_name.ToLowerInvariant()) >= 0;
         }
 
     }
