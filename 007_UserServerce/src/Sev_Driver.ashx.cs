@@ -71,6 +71,11 @@ namespace UserServerce
 
                 if (context.Request["type"].ToString() == "Edit")
                 {
+                    if (user_ID <= 0 || Rep_Auto_Driver.Get_Entity_user_ID(Convert.ToInt32(context.Request["Driver_ID"])).Company_ID != user_ID)
+                    {
+                        context.Response.Write("{\"info\":" + "\"" + "修改失败" + "\",\"status\":\"n\"}");
+                        return;
+                    }
                     Model.Auto_Driver Order = new Model.Auto_Driver();
                     Order.State = Convert.ToInt32(context.Request["state"]);
                     Order.Worker_ID = Convert.ToInt32(context.Request["Work"]);
