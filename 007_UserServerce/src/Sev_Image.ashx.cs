@@ -71,7 +71,9 @@ namespace UserServerce
                     entity.User_ID = Rep_User.Get_User_ID(entity.User_Name);
                     if (context.Session["gif"] != null)
                     {
-                        if (context.Session["gif"].ToString().ToLower() == context.Request["image"].ToString().ToLower())
+                        string gif = context.Session["gif"].ToString();
+                        context.Session.Remove("gif");
+                        if (gif.ToLower() == context.Request["image"].ToString().ToLower())
                         {
                             if (Rep_User.Check_User(entity))
                             {
@@ -130,7 +132,7 @@ namespace UserServerce
                     int userid = Convert.ToInt32(context.Request["User_ID"].ToString());
                     Auto_Login entity = new Auto_Login();
                     entity = Rep_Login.Sele_by_ID(userid);
-                    if (entity != null)
+                    if (entity != null && context.Session["User_ID"] != null)
                     {
                         entity.Last_Login_Time = DateTime.Now;
                         context.Session["d_user_name"] = entity.User_Name;

@@ -46,6 +46,7 @@ namespace DoMain.Tests
 
             Assert.Equal("{\"info\":\"验证失败\",\"status\":\"0\"}", Send(new Sev_Image(), "type=Login_Check", "username=dealer&password=wrong"));
             Assert.Equal("{\"info\":\"验证失败\",\"status\":\"0\"}", Send(new Sev_Image(), "type=Login_Check", "username=unchecked&password=123456"));
+            Assert.Equal("{\"info\":\"验证失败\",\"status\":\"0\"}", Send(new Sev_Image(), "type=Login_Check_dw", "User_ID=1"));
             Assert.Null(Session["d_user_name"]);
             Assert.Equal("{\"info\":\"验证成功\",\"status\":\"5\"}", Send(new Sev_Image(), "type=Login_Check", "username=dealer&password=123456"));
             Assert.Equal(1, Session["d_User_ID"]);
@@ -70,8 +71,12 @@ namespace DoMain.Tests
             Session["gif"] = "Ab3d";
 
             Assert.Contains("\"n\"", Send(new Sev_Image(), "type=Check_Pass_Word", "username=admin&password=123456&image=xxxx"));
+            // A tried image is spent: the page fetches a new one (a new code in the session) for the next try.
+            Assert.Contains("\"n\"", Send(new Sev_Image(), "type=Check_Pass_Word", "username=admin&password=123456&image=ab3d"));
+            Session["gif"] = "Ab3d";
             Assert.Contains("\"n\"", Send(new Sev_Image(), "type=Check_Pass_Word", "username=admin&password=wrong&image=ab3d"));
             Assert.Null(Session["f_user_name"]);
+            Session["gif"] = "Ab3d";
             Assert.Contains("\"y\"", Send(new Sev_Image(), "type=Check_Pass_Word", "username=admin&password=123456&image=ab3d"));
             Assert.Equal("admin", Session["f_user_name"]);
             using (var db = new Soltato_DB())
