@@ -17,6 +17,12 @@ namespace UserServerce
             }
         }
 
+        private static bool Is_Pic_Ext(string ex_name)
+        {
+            string ext = (ex_name ?? "").ToLowerInvariant();
+            return ext == ".jpg" || ext == ".jpeg" || ext == ".png" || ext == ".gif" || ext == ".bmp";
+        }
+
         public void ProcessRequest(HttpContext context)
         {
             int User_ID =
@@ -54,7 +60,7 @@ namespace UserServerce
                         }
                         else
                         {
-                            context.Response.Write("{\"info\":\"修改失败\",\"status\":\"y\"}");
+                            context.Response.Write("{\"info\":\"修改失败\",\"status\":\"n\"}");
                         }
                     }
                     else
@@ -67,6 +73,11 @@ namespace UserServerce
 
                     HttpPostedFile file_upload = context.Request.Files[0];
                     string ex_name = Path.GetExtension(file_upload.FileName);
+                    if (!Is_Pic_Ext(ex_name))
+                    {
+                        context.Response.Write("文件格式不正确");
+                        return;
+                    }
                     string pic_name = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + ex_name;
                     string DriectoryName = "~/uploadfile/dealer/logo/";
                     context.Server.MapPath(DriectoryName);
@@ -77,6 +88,11 @@ namespace UserServerce
                 {
                     HttpPostedFile pic_file = context.Request.Files[0];
                     string ex_name1 = Path.GetExtension(pic_file.FileName);
+                    if (!Is_Pic_Ext(ex_name1))
+                    {
+                        context.Response.Write("文件格式不正确");
+                        return;
+                    }
                     string river = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "/";
                     string pic_name1 = DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + ex_name1;
                     string DriectoryName1 = "~/uploadfile/dealer/" + river;
