@@ -106,7 +106,7 @@ namespace UserServerce
                     model_zulin1.month_price = Convert.ToDouble(context.Request["month_price"]);
                     model_zulin1.week_price = Convert.ToDouble(context.Request["week_price"]);
                     model_zulin1.yajing = Convert.ToDouble(context.Request["yajing"]);
-                    model_zulin1.company_ID = Convert.ToInt32(context.Request["company_ID"]);
+                    model_zulin1.company_ID = login_id;
                     model_zulin1.zulin_ID = Convert.ToInt32(context.Request["zulin_ID"]);
                     Auto_Car_Brand bmodel_car1 = objbrand.Get_Entity(Convert.ToInt32(context.Request["xilie"].ToString()));
                     model_zulin1.brand_name = bmodel_car1.Brand_Name;

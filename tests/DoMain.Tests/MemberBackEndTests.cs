@@ -206,6 +206,9 @@ namespace DoMain.Tests
             Assert.Contains("已存在该车型报价", SendWith(new Sev_zulin_price(), ulogin, "type=Addzulin_price", price));
             var edit = (ViewResult)With(Get(new UZulin.CRMController(), "/UZulin/CRM/PriceEdit/1"), ulogin).PriceEdit(1);
             Assert.Equal(new object[] { "A4L", 3, "rental" }, new object[] { ((Auto_zulin_price)edit.Model).brand_name, ((Auto_zulin_price)edit.Model).company_ID, ((Auto_zulin_price)edit.Model).company_name });
+            Assert.Contains("修改成功", SendWith(new Sev_zulin_price(), ulogin, "type=editzulin_price", price.Replace("300", "280") + "&zulin_ID=1&company_ID=9"));
+            using (var db = new Soltato_DB())
+                Assert.Equal(new object[] { 280.0, 3 }, new object[] { db.Auto_zulin_prices.Single().day_price, db.Auto_zulin_prices.Single().company_ID });
 
             Get(new zulinController(), "/zulin/add_message", "Company_ID=3&Pid=3&User_Name=Qian&Tel=13500000007&Title=book+A4L").add_message();
             var bookings = (ViewResult)With(Get(new UZulin.CRMController(), "/UZulin/CRM/OnlineQA"), ulogin).OnlineQA();
