@@ -155,15 +155,15 @@ namespace ttemplate
         }
         public static String Reg_datediff(Regex reg, String str, String d)
         {
-            // An empty alias adds no dot. A non-empty d is put before getdate(), not before
-            // Create_Time, e.g. d="dbo" gives "dbo.getdate()".
+            // An empty alias adds no dot. A non-empty d is put before Create_Time, e.g. d="a"
+            // gives "a.Create_Time".
             d = d == "" ? "" : d + ".";
 
             if (reg.Matches(str).Count != 0)
             {
                 // Keeps rows created within N days, e.g. capture "7" gives " and DATEDIFF ( dd,
                 // Create_Time,getdate())<=7".
-                return " and DATEDIFF ( dd, Create_Time," + d + "getdate())<=" + reg.Matches(str)[0].Groups[1].ToString();
+                return " and DATEDIFF ( dd, " + d + "Create_Time,getdate())<=" + reg.Matches(str)[0].Groups[1].ToString();
             }
             else
             {
