@@ -131,7 +131,7 @@ namespace ttemplate
             }
 
             //清空没有使用的标签
-            for (int i = 3; i < 9; i++)
+            for (int i = 3; i < 10; i++)
             {
                 foreach (Match match in r[i].Matches(outputStr))
                 {
@@ -276,7 +276,7 @@ namespace ttemplate
                     }
                 }
                 //清空没有使用的标签
-                for (int i = 3; i < 9; i++)
+                for (int i = 3; i < 10; i++)
                 {
                     foreach (Match match in r[i].Matches(outputStr))
                     {
@@ -346,7 +346,7 @@ namespace ttemplate
                 }
 
                 //清空没有使用的标签
-                for (int i = 3; i < 9; i++)
+                for (int i = 3; i < 10; i++)
                 {
                     foreach (Match match in r[i].Matches(outputStr))
                     {
