@@ -276,7 +276,7 @@ namespace ttemplate
 				sb.Append(" News_ID,Pic_Path,Link,Link_Url,Create_Time,company_ID,if_link,Item_Color,News_Class_ID,News_Class_Name,views,"+title+" as title,"+memosum);
 				sb.Append(" from ");
 				sb.Append(" auto_news ");
-				sb.Append(" where company_ID!=0 and " + strWhere + datediff+newsclassid+postionid+" and News_ID not in (select top "+(Convert.ToInt32(counts[1])-1).ToString()+" news_ID from  auto_news  where "+strWhere+datediff+newsclassid+postionid+order+")"+order);
+				sb.Append(" where company_ID!=0 and " + strWhere + datediff+newsclassid+postionid+" and News_ID not in (select top "+(Convert.ToInt32(counts[1])-1).ToString()+" news_ID from  auto_news  where company_ID!=0 and "+strWhere+datediff+newsclassid+postionid+order+")"+order);
 			}
 			else
 			{
@@ -336,14 +336,14 @@ namespace ttemplate
 				sb.Append(" Hr_ID,"+title+" as title,Create_Time,User_ID,Hr_No,Hr_Work ");
 				sb.Append(" from ");
 				sb.Append(" Auto_Company_HR ");
-				sb.Append(" where Hr_ID not in (select top "+(Convert.ToInt32(counts[1])-1).ToString()+" Hr_ID from  Auto_Company_HR)order by create_time desc");
+				sb.Append(" where "+strWhere+" and Hr_ID not in (select top "+(Convert.ToInt32(counts[1])-1).ToString()+" Hr_ID from  Auto_Company_HR where "+strWhere+" order by create_time desc)order by create_time desc");
 			}
 			else
 			{
 				sb.Append("select "+count);
 				sb.Append(" Hr_ID,"+title+" as title,Create_Time,User_ID,Hr_No,Hr_Work ");
 				sb.Append(" from ");
-				sb.Append(" Auto_Company_HR order by create_time desc");
+				sb.Append(" Auto_Company_HR where "+strWhere+" order by create_time desc");
 			}
 			bool is_vip=false;
 			if(regex[13].Matches(str).Count==0)
@@ -395,14 +395,14 @@ namespace ttemplate
 				sb.Append(" Link_ID,"+title+" as title,Link_Url ");
 				sb.Append(" from ");
 				sb.Append(tbPath);
-				sb.Append(" where Link_ID not in (select top "+(Convert.ToInt32(counts[1])-1).ToString()+" Link_ID from "+tbPath+ order+")"+order);
+				sb.Append(" where "+strWhere+" and Link_ID not in (select top "+(Convert.ToInt32(counts[1])-1).ToString()+" Link_ID from "+tbPath+" where "+strWhere+ order+")"+order);
 			}
 			else
 			{
 				sb.Append("select "+count);
 				sb.Append(" Link_ID,"+title+" as title,Link_Url ");
 				sb.Append(" from ");
-				sb.Append(tbPath  +order );
+				sb.Append(tbPath+" where "+strWhere  +order );
 			}	
 			bool is_vip=false;
 			if(regex[13].Matches(str).Count==0)
@@ -598,14 +598,14 @@ namespace ttemplate
 				sb.Append(" zulin_ID,day_price,create_time,week_price,yajing,company_ID,brand_name,month_price,baoxianfei,pic_path,company_name,tel");
 				sb.Append(" from ");
 				sb.Append(tbPath);
-				sb.Append(" where "+strWhere+" and zulin_ID not in (select top "+(Convert.ToInt32(counts[1])-1).ToString()+" zulin_ID from "+tbPath+order+")"+order);
+				sb.Append(" where "+strWhere+" and zulin_ID not in (select top "+(Convert.ToInt32(counts[1])-1).ToString()+" zulin_ID from "+tbPath+" where "+strWhere+order+")"+order);
 			}
 			else
 			{
 				sb.Append("select "+count);
 				sb.Append(" zulin_ID,day_price,create_time,week_price,yajing,company_ID,brand_name,month_price,baoxianfei,pic_path,company_name,tel");
 				sb.Append(" from ");
-				sb.Append(tbPath  +order );
+				sb.Append(tbPath+" where "+strWhere  +order );
 			}	
 			bool is_vip=false;
 			if(regex[13].Matches(str).Count==0)
