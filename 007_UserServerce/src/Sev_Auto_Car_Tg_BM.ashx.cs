@@ -60,6 +60,11 @@ namespace UserServerce
                 }
                 else if (context.Request["type"].ToString() == "Edit")
                 {
+                    if (User_ID <= 0 || Rep_Tg.Get_Entity(Convert.ToInt32(context.Request["Bao_Min_ID"])).Auto_Car_Tg.User_ID != User_ID)
+                    {
+                        context.Response.Write("{\"info\":\"修改失败\",\"status\":\"n\"}");
+                        return;
+                    }
                     Auto_Car_Tg_BM entity = new Auto_Car_Tg_BM();
                     entity.State = Convert.ToInt32(context.Request["State"]);
                     entity.Work_ID = Convert.ToInt32(context.Request["Work"]);

@@ -113,6 +113,11 @@ namespace UserServerce
                 }
                 if (context.Request["type"].ToString() == "Edit")
                 {
+                    if (user_ID <= 0 || Rep_Auto_Order.Get_Entity(Convert.ToInt32(context.Request["Order_ID"])).Company_ID != user_ID)
+                    {
+                        context.Response.Write("{\"info\":" + "\"" + "修改失败" + "\",\"status\":\"n\"}");
+                        return;
+                    }
                     DoMain.Models.Auto_Order Order = new DoMain.Models.Auto_Order();
                     Order.State = Convert.ToInt32(context.Request["state"]);
                     Order.Worker_ID = Convert.ToInt32(context.Request["Work"]);

@@ -120,6 +120,31 @@ namespace DoMain.Tests
                 Assert.Equal(new object[] { "Wang", 10, 1, -1 }, new object[] { order.Name, order.Car_ID, order.Company_ID, order.Worker_ID });
             }
             Assert.Contains("\"Name\":\"Wang\"", Send(new Sev_Dealer_Order(), "type=Sele_First&State=0&Order_ID=&BeginTime=&EndTime=&Person_ID=-1&Car_ID=&Brand_ID=&pageindex=1"));
+
+            Session["d_User_ID"] = 2;
+            Assert.Contains("修改失败", Send(new Sev_Dealer_Order(), "type=Edit", "Order_ID=1&state=2&Work=-1&Message=mine"));
+            Session["d_User_ID"] = 1;
+            Assert.Contains("修改成功", Send(new Sev_Dealer_Order(), "type=Edit", "Order_ID=1&state=2&Work=-1&Message=called"));
+            using (var db = new Soltato_DB())
+                Assert.Equal("called", db.Auto_Orders.Single().Message);
+        }
+
+        [Fact]
+        public void A_dealer_handles_its_own_test_drive_and_not_another_dealers()
+        {
+            Dealer(1, "dealer", true);
+            Dealer(2, "other", true);
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Drivers.Add(new Auto_Driver { Company_ID = 1, Car_ID = 10, Name = "Qian", Tel = "138", Message = "", Remake = "", Driver_Time = "", State = 1, Worker_ID = -1, Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+            Session["d_User_ID"] = 2;
+            Assert.Contains("修改失败", Send(new Sev_Dealer_Driver(), "type=Edit", "Driver_ID=1&state=3&Work=-1&Remake=mine"));
+            Session["d_User_ID"] = 1;
+            Assert.Contains("修改成功", Send(new Sev_Dealer_Driver(), "type=Edit", "Driver_ID=1&state=3&Work=-1&Remake=called"));
+            using (var db = new Soltato_DB())
+                Assert.Equal(new object[] { 3, "called" }, new object[] { db.Auto_Drivers.Single().State, db.Auto_Drivers.Single().Remake });
         }
 
         [Fact]
