@@ -764,6 +764,11 @@ namespace UserServerce
                     string imgfilepath = "~/uploadfile/2car/" + pathTemp + "/" + DateTime.Now.Day.ToString() + "/";
                     HttpPostedFile file = context.Request.Files[0];
                     string ext = Path.GetExtension(file.FileName);
+                    if (Array.IndexOf(new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, ext.ToLower()) < 0)
+                    {
+                        context.Response.Write("{\"info\":\"上传失败\",\"status\":\"n\"}");
+                        return;
+                    }
                     string root = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
                     var fileName = root + ext;
                     var fileName_thumbnail = root + "_small" + ext;
@@ -787,6 +792,11 @@ namespace UserServerce
                     string imgfilepath = "~/uploadfile/2car/" + pathTemp + "/" + DateTime.Now.Day.ToString() + "/";
                     HttpPostedFile file = context.Request.Files[0];
                     string ext = System.IO.Path.GetExtension(file.FileName);
+                    if (Array.IndexOf(new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, ext.ToLower()) < 0)
+                    {
+                        context.Response.Write("{\"info\":\"上传失败\",\"status\":\"n\"}");
+                        return;
+                    }
                     string fileNameTemp = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + ext;
                     if (Directory.Exists(context.Server.MapPath(imgfilepath)))
                     {
