@@ -157,7 +157,7 @@ namespace DoMain.Tests
             // Each back end's list page posts its form's news_type to the list handler.
             foreach (string page in new[] { "Udealer/Views/Website/NewsManage", "UBiz/Views/Admin/Index", "UErshou/Views/Admin/NewsManage", "UJiaXiao/Views/Admin/NewsManage", "UZulin/Views/Admin/news_admin" })
             {
-                string markup = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../003_SeldaNor/src/Areas", page + ".cshtml"));
+                string markup = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../SeldaNor/Areas", page + ".cshtml"));
                 string newsType = Regex.Match(markup, "name=\"news_type\" value=\"(\\w*)\"").Groups[1].Value;
                 Assert.Contains("Spring offer", Send(new Serverces.Sev_News(), "type=First_Sele_Dealer", "pageindex=1&News_Class_ID=&begin_time=&end_time=&itemname=&state=0&news_type=" + newsType));
             }
