@@ -4,6 +4,7 @@ namespace DoMain.IRepository
 {
     /// <summary>
     /// Reads and saves the social sharing settings row.
+    /// A single social media settings record.
     /// </summary>
     public interface IRep_Auto_Sys_Wei_Bo
     {
