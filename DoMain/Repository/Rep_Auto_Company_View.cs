@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DoMain.Models;
 using System.Web.Mvc;
-using WebUI;
 using DoMain.IRepository;
 using System.Web.Security;
 using Newtonsoft.Json;
@@ -116,11 +115,11 @@ namespace DoMain.Repository
             // Only the day of the month is kept, so dates in two different months can share the
             // same number, for example the 5th of one month and the 5th of the next both give 5.
             // Rows are sorted by time beforehand so the chart follows date order.
-            var q1 = query.AsEnumerable().Select(c => new sq<int, int>(
+            var q1 = query.AsEnumerable().Select(c => new Tuple<int, int>(
                                             c.Create_Time.Day,
                                             c.Views
                 ));
-            List<sq<int, int>> entity = q1.ToList();
+            List<Tuple<int, int>> entity = q1.ToList();
             // Returns a JSON array of (day, views) pairs; it is "[]" when there are no rows.
             return JsonConvert.SerializeObject(entity);
         }
