@@ -188,7 +188,7 @@ namespace SeldaNor.Controllers
             var config = DoMain.DB_Context.DbSessionFactory.Get_Config();
             if (System.Web.HttpRuntime.Cache["mindex"] != null)
             {
-                var md = (m)System.Web.HttpRuntime.Cache["mindex"];
+                var md = (Wap_Index_Data)System.Web.HttpRuntime.Cache["mindex"];
                 ViewData["config"] = md.config;
                 ViewData["template"] = md.cur;
                 var list_news_class_pid = md.list_news_class_pid;
@@ -211,7 +211,7 @@ namespace SeldaNor.Controllers
             else
             {
 
-                m md = new m();
+                Wap_Index_Data md = new Wap_Index_Data();
                 md.list_info = objinfo.Sele_entity_if_top_wap(8, true);
                 foreach (var item in md.list_info)
                 {

@@ -6,7 +6,7 @@ namespace SeldaNor.Controllers
     /// <summary>
     /// 手机版首页缓存 (HttpRuntime.Cache["mindex"]): what wapController.Index reads once and shows until the cache drops it.
     /// </summary>
-    public class m
+    public class Wap_Index_Data
     {
         public Auto_Sys_Config config { get; set; }
         public string cur { get; set; }
