@@ -16,7 +16,7 @@ using Xunit;
 
 namespace DoMain.Tests
 {
-    /// <summary>The admin back end's catalogue (MCar), news, group-buy, dealer and member pages (issue 18), as a logged-in
+    /// <summary>The admin back end's catalogue (MCar), news, group-buy, dealer and member pages, as a logged-in
     /// admin's request reaches them, with the catalogue service stand-in at the Server_Caiji.Brand_CaijiSoap endpoint.</summary>
     public class AdminCatalogueTests : StandInDatabase
     {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace DoMain.Tests
 {
-    /// <summary>The public pages of issue 12 (news, site pages, company search, tools, group buying, topics).</summary>
+    /// <summary>The public pages (news, site pages, company search, tools, group buying, topics).</summary>
     public class PublicPageTests : StandInDatabase
     {
         public PublicPageTests()
