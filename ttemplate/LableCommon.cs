@@ -20,10 +20,10 @@ namespace ttemplate
                     date=d2.ToString();
                     break;
                 case 2:
-                    date=d2.ToShortDateString().ToString();
+                    date=d2.ToShortDateString();
                     break;
                 case 3:
-                    date=d2.ToLongDateString().ToString();
+                    date=d2.ToLongDateString();
                     break;
                 case 4:
                     date=string.Format("{0:MM-dd}",d2);

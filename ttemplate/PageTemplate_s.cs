@@ -22,28 +22,28 @@ namespace ttemplate
             // well as <%template%>.
             RegexOptions options = RegexOptions.IgnoreCase | RegexOptions.Singleline; //正则匹配模式
 
-            r[0] = new System.Text.RegularExpressions.Regex(@"<%template ([^\[\]\{\}\s]+)%>", options); //模板标签模式
+            regex[0] = new System.Text.RegularExpressions.Regex(@"<%template ([^\[\]\{\}\s]+)%>", options); //模板标签模式
 
-            r[1] = new System.Text.RegularExpressions.Regex(@"<%tag([\s\S]+?)%>", options); //列表标签模式
+            regex[1] = new System.Text.RegularExpressions.Regex(@"<%tag([\s\S]+?)%>", options); //列表标签模式
 
             // The name may not contain digits, quotes, brackets, colons, semicolons, '=' or
             // whitespace, so CSS and script braces such as {color:red} or {0} are not treated as
             // tags.
-            r[2] = new System.Text.RegularExpressions.Regex(@"({([^\[\]/\{\}=';:()0123456789\s]+)})", options);//标签替换模式
+            regex[2] = new System.Text.RegularExpressions.Regex(@"({([^\[\]/\{\}=';:()0123456789\s]+)})", options);//标签替换模式
 
-            r[3] = new System.Text.RegularExpressions.Regex(@"<%csharp%>([\s\S]+?)<%/csharp%>", options);//清除不解析模式
+            regex[3] = new System.Text.RegularExpressions.Regex(@"<%csharp%>([\s\S]+?)<%/csharp%>", options);//清除不解析模式
 
-            r[4] = new System.Text.RegularExpressions.Regex(@"<%if ([\s\S]+?)%>", options);//if判断模式
+            regex[4] = new System.Text.RegularExpressions.Regex(@"<%if ([\s\S]+?)%>", options);//if判断模式
 
-            r[5] = new System.Text.RegularExpressions.Regex(@"<%else ([\s\S]+?)%>", options);//else判断模式
+            regex[5] = new System.Text.RegularExpressions.Regex(@"<%else ([\s\S]+?)%>", options);//else判断模式
 
-            r[6] = new System.Text.RegularExpressions.Regex(@"<%/if%>", options);//提取if判断模式
+            regex[6] = new System.Text.RegularExpressions.Regex(@"<%/if%>", options);//提取if判断模式
 
-            r[7] = new System.Text.RegularExpressions.Regex(@"<%var ([\s\S]+?)%>", options); //提取var模式
+            regex[7] = new System.Text.RegularExpressions.Regex(@"<%var ([\s\S]+?)%>", options); //提取var模式
 
-            r[8] = new System.Text.RegularExpressions.Regex(@"<%inherits (?:""?)([\s\S]+?)(?:""?)%>", options);//清除标签模式
+            regex[8] = new System.Text.RegularExpressions.Regex(@"<%inherits (?:""?)([\s\S]+?)(?:""?)%>", options);//清除标签模式
 
-            r[9] = new System.Text.RegularExpressions.Regex(@"<%namespace (?:""?)([\s\S]+?)(?:""?)%>", options);//清除标签模式
+            regex[9] = new System.Text.RegularExpressions.Regex(@"<%namespace (?:""?)([\s\S]+?)(?:""?)%>", options);//清除标签模式
 
 
         }
@@ -52,7 +52,7 @@ namespace ttemplate
         /// Static and shared by every instance, so each new instance overwrites it. Only slots 0 to
         /// 9 are filled, and the two spare slots stay null.
         /// </summary>
-        public static Regex[] r = new Regex[12];
+        public static Regex[] regex = new Regex[12];
         /// <summary>
         /// 根据模板获取指定模板文件的内容
         /// </summary>
@@ -103,26 +103,26 @@ namespace ttemplate
             // The matches are taken from the text before replacement, so tags that an include
             // brings in are expanded only by the recursive conversion. string.Replace swaps every
             // copy of the tag, so later duplicate matches find nothing left to replace.
-            foreach (Match match in r[0].Matches(outputStr))
+            foreach (Match match in regex[0].Matches(outputStr))
             {
                 // Line breaks around the included text stop it from merging with the markup next
                 // to it.
                 outputStr = outputStr.Replace(match.Groups[0].ToString(), "\r\n" + GetTemplate(skinName,match.Groups[1].ToString()) + "\r\n");
             }
             //convert <%tag%>[内容]<%/tag%> tags 转换具体<%tag%>
-            foreach (Match match in r[1].Matches(outputStr))
+            foreach (Match match in regex[1].Matches(outputStr))
             {
                 // The list tags run after includes, so <%tag%> blocks that come from included
                 // files are rendered here too.
                 outputStr = outputStr.Replace(match.Groups[0].ToString(), TempLable.Hope_HtmlResult(match.Groups[0].ToString()));
             }
-            foreach (Match match in r[2].Matches(outputStr))
+            foreach (Match match in regex[2].Matches(outputStr))
             {
                 // Only placeholders that contain "Config." get a value. Any other {name} is
                 // removed, so plain braces around a bare word disappear from the output.
                 if (match.Groups[2].ToString().IndexOf("Config.") >= 0)
                 {
-                    outputStr = outputStr.Replace(match.Groups[0].ToString(), GetDate(match.Groups[2].ToString(), m, model.value));
+                    outputStr = outputStr.Replace(match.Groups[0].ToString(), Get_Config_Value(match.Groups[2].ToString(), m, model.value));
                 }
                 else
                 {
@@ -133,7 +133,7 @@ namespace ttemplate
             //清空没有使用的标签
             for (int i = 3; i < 10; i++)
             {
-                foreach (Match match in r[i].Matches(outputStr))
+                foreach (Match match in regex[i].Matches(outputStr))
                 {
                     outputStr = outputStr.Replace(match.Groups[0].ToString(), "");
                 }
@@ -145,79 +145,79 @@ namespace ttemplate
         /// Maps a "Config.X" name to a site setting. An unknown name returns "", so a misspelled
         /// placeholder renders blank.
         /// </summary>
-        public static String GetDate(String str, Auto_Sys_Config m,string tempname)
+        public static String Get_Config_Value(String str, Auto_Sys_Config config,string tempname)
         {
             Rep_Auto_Area ad = new Rep_Auto_Area();
-            string r = "";
+            string value = "";
             // The replace removes every "Config." in the name, not just a leading prefix, so
             // "Config.Site_Name" becomes "Site_Name".
             switch (str.Replace("Config.", ""))
             {
                 case "Site_Domain":
-                    r = m.Site_Domain;
+                    value = config.Site_Domain;
                     break;
                 case "Site_Name":
-                    r = m.Site_Name;
+                    value = config.Site_Name;
                     break;
                 case "Site_Title":
-                    r = m.Site_Title;
+                    value = config.Site_Title;
                     break;
                 case "tempname":
-                    r = tempname;
+                    value = tempname;
                     break;
                 case "Site_Key_Words":
-                    r = m.Site_Key_Words;
+                    value = config.Site_Key_Words;
                     break;
                 case "Site_Description":
-                    r = m.Site_Description;
+                    value = config.Site_Description;
                     break;
                 case "Site_Copy_Right":
-                    r = m.Site_Copy_Right;
+                    value = config.Site_Copy_Right;
                     break;
                 case "Site_Address":
-                    r = m.Site_Address;
+                    value = config.Site_Address;
                     break;
                 case "Site_QQ":
-                    r = m.Site_QQ;
+                    value = config.Site_QQ;
                     break;
                 case "Site_Tel":
-                    r = m.Site_Tel;
+                    value = config.Site_Tel;
                     break;
                 case "Site_Bbs_Url":
-                    r = m.Site_Bbs_Url;
+                    value = config.Site_Bbs_Url;
                     break;
                 case "Site_Stat":
-                    r = m.Site_Stat;
+                    value = config.Site_Stat;
                     break;
                 case "Site_Phone":
-                    r = m.Site_Phone;
+                    value = config.Site_Phone;
                     break;
                 case "mSite_Domain":
-                    r = m.mSite_Domain;
+                    value = config.mSite_Domain;
                     break;
                 case "QQ_qun":
-                    r = m.QQ_qun;
+                    value = config.QQ_qun;
                     break;
                 case "QQ_cyh":
-                    r = m.QQ_cyh;
+                    value = config.QQ_cyh;
                     break;
                 case "Site_ershou_Tel":
-                    r = m.Site_ershou_Tel;
+                    value = config.Site_ershou_Tel;
                     break;
                 case "Site_ershou_QQ":
-                    r = m.Site_ershou_QQ;
+                    value = config.Site_ershou_QQ;
                     break;
                 case "Site_Violate_Url":
-                    r = m.Site_Violate_Url;
+                    value = config.Site_Violate_Url;
                     break;
                 // This is the only case that queries the database per placeholder, and it uses the
                 // name of the area set in the site config.
                 case "area_name":
-                    Auto_Area ae = ad.Get_Entity(m.Area_ID); 
-                    r = ae.Name;
+                    Auto_Area ae = ad.Get_Entity(config.Area_ID); 
+                    value = ae.Name;
                     break;
             }
-            return r;
+            return value;
 
         }
 
@@ -255,20 +255,20 @@ namespace ttemplate
 
                 string outputStr = inputStr;
                 //convert <%template%> tags 转换<%template%>标签
-                foreach (Match match in r[0].Matches(outputStr))
+                foreach (Match match in regex[0].Matches(outputStr))
                 {
                     outputStr = outputStr.Replace(match.Groups[0].ToString(), "\r\n" + GetTemplate(model.value, match.Groups[1].ToString()) + "\r\n");
                 }
                 //convert <%tag%>[内容]<%/tag%> tags 转换具体<%tag%>
-                foreach (Match match in r[1].Matches(outputStr))
+                foreach (Match match in regex[1].Matches(outputStr))
                 {
                     outputStr = outputStr.Replace(match.Groups[0].ToString(), TempLable.Hope_HtmlResult(match.Groups[0].ToString()));
                 }
-                foreach (Match match in r[2].Matches(outputStr))
+                foreach (Match match in regex[2].Matches(outputStr))
                 {
                     if (match.Groups[2].ToString().IndexOf("Config.") >= 0)
                     {
-                        outputStr = outputStr.Replace(match.Groups[0].ToString(), GetDate(match.Groups[2].ToString(), m, model.value));
+                        outputStr = outputStr.Replace(match.Groups[0].ToString(), Get_Config_Value(match.Groups[2].ToString(), m, model.value));
                     }
                     else
                     {
@@ -278,7 +278,7 @@ namespace ttemplate
                 //清空没有使用的标签
                 for (int i = 3; i < 10; i++)
                 {
-                    foreach (Match match in r[i].Matches(outputStr))
+                    foreach (Match match in regex[i].Matches(outputStr))
                     {
                         outputStr = outputStr.Replace(match.Groups[0].ToString(), "");
                     }
@@ -321,7 +321,7 @@ namespace ttemplate
 
                 string outputStr = inputStr;
                 //convert <%template%> tags 转换<%template%>标签
-                foreach (Match match in r[0].Matches(outputStr))
+                foreach (Match match in regex[0].Matches(outputStr))
                 {
                     // Includes resolve against the current skin's common folder, whichever folder
                     // the page came from.
@@ -329,15 +329,15 @@ namespace ttemplate
                 }
 
                 //convert <%tag%>[内容]<%/tag%> tags 转换具体<%tag%>
-                foreach (Match match in r[1].Matches(outputStr))
+                foreach (Match match in regex[1].Matches(outputStr))
                 {
                     outputStr = outputStr.Replace(match.Groups[0].ToString(), TempLable.Hope_HtmlResult(match.Groups[0].ToString()));
                 }
-                foreach (Match match in r[2].Matches(outputStr))
+                foreach (Match match in regex[2].Matches(outputStr))
                 {
                     if (match.Groups[2].ToString().IndexOf("Config.") >= 0)
                     {
-                        outputStr = outputStr.Replace(match.Groups[0].ToString(), GetDate(match.Groups[2].ToString(), m, model.value));
+                        outputStr = outputStr.Replace(match.Groups[0].ToString(), Get_Config_Value(match.Groups[2].ToString(), m, model.value));
                     }
                     else
                     {
@@ -348,7 +348,7 @@ namespace ttemplate
                 //清空没有使用的标签
                 for (int i = 3; i < 10; i++)
                 {
-                    foreach (Match match in r[i].Matches(outputStr))
+                    foreach (Match match in regex[i].Matches(outputStr))
                     {
                         outputStr = outputStr.Replace(match.Groups[0].ToString(), "");
                     }

@@ -68,7 +68,7 @@ namespace ttemplate
 
         }
 
-        private string SYFunction(string str)
+        private string Render_Tag(string str)
         {
             string sultstr = "";
             // The table setting picks the renderer. If it is missing, an error message is rendered
@@ -123,9 +123,7 @@ namespace ttemplate
        
         public string Hope_HtmlResult(string str)
         {
-            string sultpstr = "";
-            sultpstr = Hope_htmlAll(str);
-            return sultpstr;
+            return Hope_htmlAll(str);
         }
         
         /// <summary>
@@ -146,7 +144,7 @@ namespace ttemplate
                 {
                     // Replace swaps every copy of an identical tag at once. Later matches then
                     // find nothing left to replace.
-                    sultpstr = sultpstr.Replace(m.Groups[0].ToString(), eval(staticTitle(m.Groups[0].ToString())));
+                    sultpstr = sultpstr.Replace(m.Groups[0].ToString(), Render_Tag_Or_Error(Tag_Settings(m.Groups[0].ToString())));
                 }
             }
             catch (Exception ex)
@@ -179,7 +177,7 @@ namespace ttemplate
                 // trailing "&", so the loop stops one short of it.
                 for (int i = 0; i < sl.Length - 1; i++)
                 {
-                    sultpstr = sultpstr.Replace(sl[i], eval(staticTitle(sl[i].ToString())));
+                    sultpstr = sultpstr.Replace(sl[i], Render_Tag_Or_Error(Tag_Settings(sl[i].ToString())));
                 }
             }
             catch (Exception ex)
@@ -189,7 +187,7 @@ namespace ttemplate
             return sultpstr;
         }
 
-        private string staticTitle(string str)
+        private string Tag_Settings(string str)
         {
            
             // Strips the marker wrapper and leaves only the settings text, for example
@@ -199,7 +197,7 @@ namespace ttemplate
             return str;
         }
 
-        private string eval(string str)
+        private string Render_Tag_Or_Error(string str)
         {
             string sult = "";
             
@@ -207,7 +205,7 @@ namespace ttemplate
             {
                 // If one tag fails, its exception message is rendered in place of that tag, and
                 // the rest of the page is still produced.
-                sult = SYFunction(str);
+                sult = Render_Tag(str);
             }
             catch (Exception ex)
             {
