@@ -188,7 +188,7 @@ namespace Serverces
 
 
                         //构造模板页
-                        string tempstring4 = Rep_Auto_Public1.string_WriteFile("/Html_Model/tupian_show.cshtml");
+                        string tempstring4 = Rep_Auto_Public1.string_ReadFile("/Html_Model/tupian_show.cshtml");
                         tempstring4 = tempstring4.Replace("News_ID_tupian", News_ID);//新闻ID
                         tempstring4 = tempstring4.Replace("Item_Name_Chang", Item_Name_Chang);//新闻标题
                         tempstring4 = tempstring4.Replace("int_count", int_count);

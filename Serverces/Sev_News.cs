@@ -42,7 +42,7 @@ namespace Serverces
                   Rep_Auto_2car rep_Auto_2car = new Rep_Auto_2car();
                   Rep_Auto_Sys_Wei_Bo rep_Auto_Sys_Wei_Bo=new Rep_Auto_Sys_Wei_Bo();
                   Auto_Sys_Wei_Bo entiy_Auto_Sys_Wei_Bo = rep_Auto_Sys_Wei_Bo.Sele();
-                  Rep_Auto_Public rep_Auto_AAA = new Rep_Auto_Public();
+                  Rep_Auto_Public rep_Template_File = new Rep_Auto_Public();
                   
                   //读取数据
                   int intNews_ID = Convert.ToInt32(strNews_ID);
@@ -669,7 +669,7 @@ namespace Serverces
                   String Advertising_all_Advertising1 = entity_Auto_Advertising.all_Advertising1;
 
                   //读取样式
-                  String str = rep_Auto_AAA.string_WriteFile("/Html_Model/xinwen_Shownews.cshtml");
+                  String str = rep_Template_File.string_ReadFile("/Html_Model/xinwen_Shownews.cshtml");
                   //替换
                   str = str.Replace("Advertising_all_Advertising1", Advertising_all_Advertising1);
                   // Each Replace below runs over the whole page built so far. That includes

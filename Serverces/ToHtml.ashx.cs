@@ -1520,7 +1520,7 @@ namespace Serverces
             #endregion
 
             //读取模板字符串
-            string str = repPublic.string_WriteFile("/Html_Model/xinwen_Shownews.cshtml");
+            string str = repPublic.string_ReadFile("/Html_Model/xinwen_Shownews.cshtml");
             str = str.Replace("Advertising_all_Advertising1", all_Advertising1);
 
             //文章标题，设置相关信息
@@ -1809,7 +1809,7 @@ namespace Serverces
 
 
 
-                        string str2 = repPublic.string_WriteFile("/Html_Model/tupian_show.cshtml");
+                        string str2 = repPublic.string_ReadFile("/Html_Model/tupian_show.cshtml");
                         str2 = str2.Replace("News_ID_tupian", config_News_ID);
                         str2 = str2.Replace("Item_Name_Chang", Item_Name_Chang);
                         str2 = str2.Replace("int_count", int_count);

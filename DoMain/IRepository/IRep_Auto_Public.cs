@@ -126,6 +126,6 @@ namespace DoMain.IRepository
 
         string registSMS(string username, string password);
 
-        string string_WriteFile(string url);
+        string string_ReadFile(string url);
     }
 }

@@ -364,7 +364,7 @@ namespace DoMain.Repository
         /// <summary>
         /// 读取虚拟路径 url 处的文件（UTF-8）
         /// </summary>
-        public string string_WriteFile(string url)
+        public string string_ReadFile(string url)
         {
             return File.ReadAllText(HttpContext.Current.Server.MapPath(url), Encoding.UTF8);
         }

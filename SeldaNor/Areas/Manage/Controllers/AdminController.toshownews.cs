@@ -629,7 +629,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             // also changes any text inserted by an earlier replacement that happens to contain the
             // same token. Because of this, both the order of the calls and the token names decide
             // the output.
-            string strManage = Pub.string_WriteFile("/Html_Model/xinwen_Shownews.cshtml");
+            string strManage = Pub.string_ReadFile("/Html_Model/xinwen_Shownews.cshtml");
             // A null argument to Replace removes the token, so empty ad slots or empty config
             // fields simply vanish from the page.
             strManage = strManage.Replace("Advertising_all_Advertising1", Adver_entity.all_Advertising1);

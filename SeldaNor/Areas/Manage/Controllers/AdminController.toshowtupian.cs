@@ -234,7 +234,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                            divpopup = "";
                        }
                        //读取模板源代码
-                       string strWriteFile1 = _Rep_Public.string_WriteFile("/Html_Model/tupian_show.cshtml");
+                       string strWriteFile1 = _Rep_Public.string_ReadFile("/Html_Model/tupian_show.cshtml");
                        strWriteFile1 = strWriteFile1.Replace("News_ID_tupian", Convert.ToString(pic_title));
                        strWriteFile1 = strWriteFile1.Replace("Item_Name_Chang", Convert.ToString(itemname));
                        strWriteFile1 = strWriteFile1.Replace("int_count", Convert.ToString(int_count));
