@@ -18,9 +18,9 @@ namespace DoMain.IRepository
         /// </summary>
         string Sele_Admin_Dealer(int state, int pageindex, DateTime begintime, DateTime endtime, int car_ID, int bm_ID, int worker_ID,int user_ID,int brand_ID);
         /// <summary>
-        /// Despite its name, this returns an int count for the user, not an entity.
+        /// Counts the test drives of the dealer whose Company_ID is given.
         /// </summary>
-        int Get_Entity(int user_ID);
+        int Get_Count(int user_ID);
         Auto_Driver Get_Entity_user_ID(int Driver_ID);
         List<SelectListItem> Sele_State_Selected(int state);
         bool Dealer_Cao_Zuo(Auto_Driver driver);

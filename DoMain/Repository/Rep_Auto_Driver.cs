@@ -336,7 +336,7 @@ namespace DoMain.Repository
         /// <summary>
         /// 由试驾ID用户ID
         /// </summary>
-        public int Get_Entity(int user_ID)
+        public int Get_Count(int user_ID)
         {
             var cc = objDB.Auto_Drivers.Where(C => C.Company_ID == user_ID);
 

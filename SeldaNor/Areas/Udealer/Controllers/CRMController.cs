@@ -791,7 +791,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_Company_Worker User_Worker = myContainer.Resolve<Rep_Auto_Company_Worker>();
             ViewData["Work"] = User_Worker.Sele_User_Worker(Convert.ToInt32(Session["d_User_ID"]));
             ViewData["brand"] = User_Brand.Sele_Brand_Dealer_Selected(Convert.ToInt32(Session["d_User_ID"]));
-            ViewData["count"] = User_Driver.Get_Entity(Convert.ToInt32(Session["d_User_ID"]));
+            ViewData["count"] = User_Driver.Get_Count(Convert.ToInt32(Session["d_User_ID"]));
             return View();
         }
 
