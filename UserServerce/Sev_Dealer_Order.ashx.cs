@@ -95,7 +95,7 @@ namespace UserServerce
                         {
                             if (Rep_Auto_Order.qiangdan(order_id, user_ID))
                             {
-                                Rep_Auto_Login.Update_Active_Value2(user_ID);
+                                Rep_Auto_Login.Dele_Active_Value(user_ID);
                                 context.Response.Write("[{\"info\":\"抢单成功\"}]");
 
                             }

@@ -52,10 +52,9 @@ namespace DoMain.IRepository
         bool Update_Active_Value(int Company_ID);
 
         /// <summary>
-        /// This is a second variant of the active-value update. The two apply different
-        /// adjustments.
+        /// Takes 2 off the active value, which Update_Active_Value raises by 1.
         /// </summary>
-        bool Update_Active_Value2(int Company_ID);
+        bool Dele_Active_Value(int Company_ID);
         int Get_Auto_Login_Count(DateTime begin_time, DateTime end_time);
         /// <summary>
         /// Increments the login counter, so call it once per successful login.

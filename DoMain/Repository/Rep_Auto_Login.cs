@@ -35,7 +35,7 @@ public bool Update_Active_Value(int Company_ID)
                 return true;
             return false;
         }
-        public bool Update_Active_Value2(int Company_ID)
+        public bool Dele_Active_Value(int Company_ID)
         {
             var user = objDB.Auto_Logins.FirstOrDefault(c => c.User_ID == Company_ID);
             user.Active_Value = user.Active_Value -2;
