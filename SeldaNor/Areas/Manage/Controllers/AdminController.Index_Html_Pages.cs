@@ -87,10 +87,8 @@ namespace SeldaNor.Areas.Manage.Controllers
             string Sys_Province_ID = Rep_Auto_City.Sele_Province_ID(Sys_City_ID);//省份ID           
             //对单挑数据判断选中
             SelectList list_country = new SelectList(Rep_Auto_Area.Sele_Area(Sys_City_ID), "Area_ID", "Name");
-            // Despite the names, list_provice holds the cities of the configured province and
-            // list_city holds all provinces.
-            SelectList list_provice = new SelectList(Rep_Auto_City.Sele_City(Sys_Province_ID), "City_ID", "Name");
-            SelectList list_city = new SelectList(Rep_Auto_Province.Select_List(), "Province_ID", "Name");
+            SelectList list_city = new SelectList(Rep_Auto_City.Sele_City(Sys_Province_ID), "City_ID", "Name");
+            SelectList list_province = new SelectList(Rep_Auto_Province.Select_List(), "Province_ID", "Name");
             #region  本省下所有地区选择状态
             // The items are copied into new SelectListItems so that Selected can be set per item.
             // An item is marked only when its Value string equals the configured ID exactly, so
@@ -113,7 +111,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             #region  本省下所有城市的选择状态
             // Same copy-and-mark step for the cities, matched against the derived city ID.
             List<SelectListItem> list_city_son = new List<SelectListItem>();
-            foreach (SelectListItem item in list_provice)
+            foreach (SelectListItem item in list_city)
             {
                 SelectListItem tem = new SelectListItem();
                 tem.Text = item.Text;
@@ -130,7 +128,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             #region  所有省份的选中状态
             // Same copy-and-mark step for every province, matched against the derived province ID.
             List<SelectListItem> list_province_son = new List<SelectListItem>();
-            foreach (SelectListItem item in list_city)
+            foreach (SelectListItem item in list_province)
             {
                 SelectListItem tem = new SelectListItem();
                 tem.Text = item.Text;
