@@ -41,21 +41,21 @@ namespace SeldaNor.Controllers
              my_container.RegisterType<IRep_Auto_Special, Rep_Auto_Special>();
              IRep_Auto_Special Rep_Special = my_container.Resolve<Rep_Auto_Special>();
              //分页
-             int pagesize = 1;
+             int pageindex = 1;
              ViewData["pages"] = 1;
              string sid = "";
              ViewData["Template_ID"] = "";
              int allcount = 0;
             
              //查询添加全部类型专题
-             List<Auto_Special> Auto_Special_list = Rep_Special.Sele_Special_list(sid, out allcount, pagesize, 20);
+             List<Auto_Special> Auto_Special_list = Rep_Special.Sele_Special_list(sid, out allcount, pageindex, 20);
              View_Model_Zhuan_Ti_list Zhuan_Ti = new View_Model_Zhuan_Ti_list();
              Zhuan_Ti.Auto_Special_list = Auto_Special_list;
              //生成分页
              string linkurl = "0";
              // The link base "0" matches the template part list expects when no template filter is
              // set.
-             ViewData["mypage"] = Rep_Public.mypage2("/zhuanti/list", linkurl, allcount, pagesize, 10);
+             ViewData["mypage"] = Rep_Public.mypage2("/zhuanti/list", linkurl, allcount, pageindex, 10);
              //初始化结束
              #endregion
             Dispose();
@@ -451,7 +451,7 @@ namespace SeldaNor.Controllers
             // Empty parts are removed, so an id like "3" or "3_" leaves one element and urlarr[1]
             // throws.
             string[] urlarr = id.Split(new string[] { "_" }, StringSplitOptions.RemoveEmptyEntries);
-            int pagesize = 1;
+            int pageindex = 1;
             ViewData["pages"] = 1;
             string sid = "";
             ViewData["Template_ID"] = "";
@@ -464,19 +464,19 @@ namespace SeldaNor.Controllers
             {
                 // Despite the name, this holds the page number passed to Sele_Special_list, with
                 // 20 per page; a non-numeric page part throws.
-                pagesize = Convert.ToInt32(urlarr[1].ToString());
-                ViewData["pages"] = pagesize;
+                pageindex = Convert.ToInt32(urlarr[1].ToString());
+                ViewData["pages"] = pageindex;
             }
             int allcount = 0;
             //查询添加全部类型专题
-            List<Auto_Special> Auto_Special_list = Rep_Special.Sele_Special_list(sid,out allcount, pagesize,20);
+            List<Auto_Special> Auto_Special_list = Rep_Special.Sele_Special_list(sid,out allcount, pageindex,20);
             View_Model_Zhuan_Ti_list Zhuan_Ti = new View_Model_Zhuan_Ti_list();
             Zhuan_Ti.Auto_Special_list = Auto_Special_list;
             //生成分页
             string linkurl = urlarr[0].ToString();
             // linkurl keeps the template part so paging links stay within the same template
             // filter.
-            ViewData["mypage"] = Rep_Public.mypage2("/zhuanti/list", linkurl, allcount, pagesize, 10);
+            ViewData["mypage"] = Rep_Public.mypage2("/zhuanti/list", linkurl, allcount, pageindex, 10);
             Dispose();
             return View(Zhuan_Ti);
         }
