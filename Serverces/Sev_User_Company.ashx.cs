@@ -139,7 +139,7 @@ namespace Serverces
                             string xuanxiang = "";
                             if (context.Request["xuanxiang"] != null)
                             {
-                                xuanxiang = (string)context.Request["xuanxiang"].ToString();
+                                xuanxiang = context.Request["xuanxiang"].ToString();
                             }
                             if (context.Request["If_Open"].ToString() == "0")
                             {
@@ -483,7 +483,7 @@ namespace Serverces
                                     string ed_c = "";
                                     if (context.Request["xuanxiang"] != null)
                                     {
-                                        ed_c = (string)context.Request["xuanxiang"].ToString();
+                                        ed_c = context.Request["xuanxiang"].ToString();
                                     }
                                         if (ed_c.Contains("If_Vip"))
                                         {

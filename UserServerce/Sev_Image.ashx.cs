@@ -203,7 +203,7 @@ namespace UserServerce
             Random rnd = new Random();
             Color[] c = { Color.Black };
             string[] font = { "宋体" };
-            Img = new Bitmap((int)VNum.Length * 18, 32);
+            Img = new Bitmap(VNum.Length * 18, 32);
             g = Graphics.FromImage(Img);
             g.Clear(Color.White);
             for (int i = 0; i < VNum.Length; i++)

@@ -65,8 +65,7 @@ namespace DoMain.Repository
         }
         public Auto_Bo_Li Get_Entity(int car_ID)
         {
-            Auto_Bo_Li V_reV = objDB.Auto_BoLis.Where(c => c.Car_ID == car_ID).FirstOrDefault();
-            return V_reV;
+            return objDB.Auto_BoLis.Where(c => c.Car_ID == car_ID).FirstOrDefault();
         }
         public List<Auto_Bo_Li> Sele_List(List<Auto_Can_Shu> list_canshu)
         {

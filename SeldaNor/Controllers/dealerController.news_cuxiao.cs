@@ -128,17 +128,16 @@ namespace SeldaNor.Controllers
             }
             ViewData["brand_list"] = brand_list;
             List<Auto_News_Company> company_news = news_rep.Sele_Any_News_By_ID(id.ToString(), 7, 16);
-            string two_three = "";
+            string cuxiao_html = "";
             foreach (Auto_News_Company item in company_news)
             {
-                two_three +="<li><span>" +item.Auto_News.Create_Time.Month +"-"+ item.Auto_News.Create_Time.Day + "</span><a href=\"" + HttpUtility.HtmlAttributeEncode(item.Auto_News.Link) + "\">" + HttpUtility.HtmlEncode(item.Auto_News.Item_Name_Duan) + "</a></li>";
+                cuxiao_html +="<li><span>" +item.Auto_News.Create_Time.Month +"-"+ item.Auto_News.Create_Time.Day + "</span><a href=\"" + HttpUtility.HtmlAttributeEncode(item.Auto_News.Link) + "\">" + HttpUtility.HtmlEncode(item.Auto_News.Item_Name_Duan) + "</a></li>";
             }
-            ViewData["cuxiao"] = two_three;
-            string id_and_count = page;
+            ViewData["cuxiao"] = cuxiao_html;
             // page has the form "class_page". For example, "5_2" gives news class 5 and page 2. A
             // value without an underscore throws IndexOutOfRangeException, and non-numeric parts
             // throw FormatException.
-            string[] fenye_list = id_and_count.Split('_');
+            string[] fenye_list = page.Split('_');
             int fenye = Convert.ToInt32(fenye_list[1]);
             string newstype = fenye_list[0];
             ViewData["news_class_ID"] = fenye_list[0];

@@ -460,9 +460,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -473,9 +472,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -486,9 +484,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -499,9 +496,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -512,9 +508,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -525,9 +520,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -538,9 +532,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -551,9 +544,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -564,9 +556,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -577,9 +568,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -590,9 +580,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -603,9 +592,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -616,9 +604,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -629,9 +616,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -642,9 +628,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -655,9 +640,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -668,9 +652,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -681,9 +664,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -694,9 +676,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -707,9 +688,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -720,9 +700,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -733,9 +712,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -745,9 +723,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -758,9 +735,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -771,9 +747,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -784,9 +759,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -797,9 +771,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -810,9 +783,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -823,9 +795,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -836,9 +807,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -849,9 +819,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -862,9 +831,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -875,9 +843,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -888,9 +855,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -901,9 +867,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -914,9 +879,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -927,9 +891,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -940,9 +903,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -953,9 +915,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -966,9 +927,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -979,9 +939,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -992,9 +951,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1005,9 +963,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1018,9 +975,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1031,9 +987,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1044,9 +999,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1057,9 +1011,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1070,9 +1023,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1083,9 +1035,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1096,9 +1047,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1109,9 +1059,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1122,9 +1071,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1135,9 +1083,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1148,9 +1095,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1161,9 +1107,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1174,9 +1119,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1187,9 +1131,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1200,9 +1143,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1213,9 +1155,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1226,9 +1167,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1239,9 +1179,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1252,9 +1191,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1265,9 +1203,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1278,9 +1215,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1291,9 +1227,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1304,9 +1239,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1317,9 +1251,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1330,9 +1263,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1343,9 +1275,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1356,9 +1287,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1369,9 +1299,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1382,9 +1311,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1395,9 +1323,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();
@@ -1408,9 +1335,8 @@ namespace SeldaNor.install
                 using (SqlConnection cn = new SqlConnection(connStr))
                 {
                     cn.Open();
-                    string strSavePath = strSQL;
 
-                    SqlCommand cmd = new SqlCommand(strSavePath, cn);
+                    SqlCommand cmd = new SqlCommand(strSQL, cn);
                     cmd.ExecuteNonQuery();
 
                     cn.Close();

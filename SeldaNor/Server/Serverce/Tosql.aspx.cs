@@ -10,13 +10,13 @@ namespace SeldaNor.Server.Serverce
     {
         public void ProcessRequest(HttpContext context)
         {
-            string typeflag = HttpUtility.UrlDecode((string)context.Request.Form["type"]);
+            string typeflag = HttpUtility.UrlDecode(context.Request.Form["type"]);
             if (typeflag == "check")
             {
-                string ip = HttpUtility.UrlDecode((string)context.Request.Form["ip"]);
-                string zh = HttpUtility.UrlDecode((string)context.Request.Form["username"]);
-                string mm = HttpUtility.UrlDecode((string)context.Request.Form["password"]);
-                string Database = HttpUtility.UrlDecode((string)context.Request.Form["name"]);
+                string ip = HttpUtility.UrlDecode(context.Request.Form["ip"]);
+                string zh = HttpUtility.UrlDecode(context.Request.Form["username"]);
+                string mm = HttpUtility.UrlDecode(context.Request.Form["password"]);
+                string Database = HttpUtility.UrlDecode(context.Request.Form["name"]);
                 string connStr = BuildConnectionString(ip, Database, zh, mm);
 
                 using (SqlConnection conn = new SqlConnection(connStr))
@@ -36,11 +36,11 @@ namespace SeldaNor.Server.Serverce
 
             if (typeflag == "run")
             {
-                string ip = HttpUtility.UrlDecode((string)context.Request.Form["ip"]);
-                string zh = HttpUtility.UrlDecode((string)context.Request.Form["username"]);
-                string mm = HttpUtility.UrlDecode((string)context.Request.Form["password"]);
-                string Database = HttpUtility.UrlDecode((string)context.Request.Form["name"]);
-                string strsql = HttpUtility.UrlDecode((string)context.Request.Form["strsql"]);
+                string ip = HttpUtility.UrlDecode(context.Request.Form["ip"]);
+                string zh = HttpUtility.UrlDecode(context.Request.Form["username"]);
+                string mm = HttpUtility.UrlDecode(context.Request.Form["password"]);
+                string Database = HttpUtility.UrlDecode(context.Request.Form["name"]);
+                string strsql = HttpUtility.UrlDecode(context.Request.Form["strsql"]);
                 string[] sqlarr = strsql.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 string connStr = BuildConnectionString(ip, Database, zh, mm);
                 try
