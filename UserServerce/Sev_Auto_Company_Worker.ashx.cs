@@ -49,13 +49,13 @@ namespace UserServerce
                         context.Response.Write("{\"info\":\"上传失败\",\"status\":\"n\"}");
                         return;
                     }
-                    string river = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
+                    string date_folder = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + "/";
                     string pic_name = DateTime.Now.Day.ToString() + Guid.NewGuid().ToString("N") + ex_name;
-                    string DriectoryName = "~/uploadfile/dealer/" + river;
+                    string DriectoryName = "~/uploadfile/dealer/" + date_folder;
                     var path = context.Server.MapPath(DriectoryName);//取得文件夹路径  
                     if (File.Exists(path))//判断文件夹是否已经存在  
                     {
-                        pic_file.SaveAs(context.Server.MapPath(DriectoryName + river + pic_name));
+                        pic_file.SaveAs(context.Server.MapPath(DriectoryName + date_folder + pic_name));
                         context.Response.Write((DriectoryName + pic_name).Replace("~", ""));
                         //如果文件夹已经存在，直接进行文件的创建或者操作  
                     }

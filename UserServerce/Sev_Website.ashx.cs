@@ -93,13 +93,13 @@ namespace UserServerce
                         context.Response.Write("文件格式不正确");
                         return;
                     }
-                    string river = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "/";
+                    string date_folder = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "/";
                     string pic_name1 = DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + ex_name1;
-                    string DriectoryName1 = "~/uploadfile/dealer/" + river;
+                    string DriectoryName1 = "~/uploadfile/dealer/" + date_folder;
                     var path = context.Server.MapPath(DriectoryName1);//取得文件夹路径  
                     if (File.Exists(path))//判断文件夹是否已经存在  
                     {
-                        pic_file.SaveAs(context.Server.MapPath(DriectoryName1 + river + pic_name1));
+                        pic_file.SaveAs(context.Server.MapPath(DriectoryName1 + date_folder + pic_name1));
                         context.Response.Write((DriectoryName1 + pic_name1).Replace("~", ""));
                         //如果文件夹已经存在，直接进行文件的创建或者操作  
                     }

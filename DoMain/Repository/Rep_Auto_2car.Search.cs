@@ -18,7 +18,7 @@ namespace DoMain.Repository
             {
                 skip = (pageindex - 1) * pagesize;
             }
-            List<Auto_2car> prms = new List<Auto_2car>();
+            List<Auto_2car> results = new List<Auto_2car>();
             // Only published listings that are not valuations are searched, and only the listed
             // columns are read.
             var tempEnumerable = objDB.Auto_2cars.Where(ID => ID.If_Pin_Gu == false).Where(ID => ID.If_Post == true).Select(p => new { p.Brand_Pid,p.Brand_ID,p.Che_Pai_Area,p.Title, p.Price, p.Che_Pai_Date, p.Car_Pai_Liang, p.Car_Bian_Su, p.Car_Color, p.Car_Distance, p.Create_Date,p.If_Company,p.If_attestation,p.If_Post,p.If_Top,p.Html_Path,p.Cover_Pic,p.If_Pics });
@@ -137,9 +137,9 @@ namespace DoMain.Repository
                 info.Html_Path = ar.Html_Path;
                 info.Cover_Pic = ar.Cover_Pic;
                 info.If_Pics = ar.If_Pics;
-                prms.Add(info);
+                results.Add(info);
             }
-            return prms;
+            return results;
         }
 
         public List<Auto_2car> Sele_Table_2car_ListbyTitle(string Title, out int total, int pageindex, int pagesize)

@@ -34,9 +34,9 @@ namespace DoMain.Repository
             // Walks two levels: the brands directly under pid, then the series under each of them.
             // Only the series' Photo_Count values are summed, and each brand costs one extra
             // query.
-            var bnad = objDB.Auto_Car_Brands.Where(c => c.Pid == pid).ToList();//品牌
+            var brands = objDB.Auto_Car_Brands.Where(c => c.Pid == pid).ToList();//品牌
             int photo_sum = 0;
-            foreach (Auto_Car_Brand car_Brand in bnad)
+            foreach (Auto_Car_Brand car_Brand in brands)
             {
                 // Series rows have the brand's Brand_ID as their Pid.
                 var model = objDB.Auto_Car_Brands.Where(c => c.Pid == car_Brand.Brand_ID).ToList();//车系

@@ -93,11 +93,11 @@ namespace DoMain.Repository
         public List<Models.Auto_Che_Sheng> Sele_list(List<Models.Auto_Can_Shu> list_canshu)
         {
             List<Models.Auto_Che_Sheng> list = new List<Models.Auto_Che_Sheng>();
-            Models.Auto_Che_Sheng een;
+            Models.Auto_Che_Sheng che_sheng;
             foreach (Models.Auto_Can_Shu canshu in list_canshu)
             {
-                een = objDB.Auto_CheShengs.Where(c => c.Car_ID == canshu.Car_ID).FirstOrDefault<Models.Auto_Che_Sheng>();
-                list.Add(een);
+                che_sheng = objDB.Auto_CheShengs.Where(c => c.Car_ID == canshu.Car_ID).FirstOrDefault<Models.Auto_Che_Sheng>();
+                list.Add(che_sheng);
 
             }
             return list;

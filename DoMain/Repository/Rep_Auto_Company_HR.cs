@@ -352,8 +352,8 @@ namespace DoMain.Repository
             var query = this.objDB.Auto_Company_HRs.OrderByDescending(c => c.Create_Time).Take(count).AsQueryable();
             // Reads the first system config row. Its Site_Domain must be an absolute URI or new
             // Uri throws.
-            Models.Auto_Sys_Config aaa = this.objDB.Auto_Sys_Configs.FirstOrDefault();
-            Uri p = new Uri(aaa.Site_Domain);
+            Models.Auto_Sys_Config config = this.objDB.Auto_Sys_Configs.FirstOrDefault();
+            Uri site_uri = new Uri(config.Site_Domain);
             foreach (var item in query)
             {
                 Auto_Company_Info m = this.objDB.Auto_Company_Infos.Where(c => c.User_ID == item.User_ID).FirstOrDefault();
@@ -375,18 +375,18 @@ namespace DoMain.Repository
                 }
                 else
                 {
-                    if (aaa.If_Domain)
+                    if (config.If_Domain)
                     {
                         item.Hr_ID = 1;
                         if (m != null)
                         {
                             if (m.Theme_ID == 4)
                             {
-                                item.Hr_Work = "dealer." + p.Host.Replace("www.", string.Empty);
+                                item.Hr_Work = "dealer." + site_uri.Host.Replace("www.", string.Empty);
                             }
                             else
                             {
-                                item.Hr_Work = "vip." + p.Host.Replace("www.", string.Empty);
+                                item.Hr_Work = "vip." + site_uri.Host.Replace("www.", string.Empty);
                             }
                         }
                         else
@@ -403,11 +403,11 @@ namespace DoMain.Repository
                         {
                                 if (m.Theme_ID == 4)
                                 {
-                                    item.Hr_Work = aaa.Site_Domain + "/" + "dealer";
+                                    item.Hr_Work = config.Site_Domain + "/" + "dealer";
                                 }
                                 else
                                 {
-                                    item.Hr_Work = aaa.Site_Domain + "/" + "vip";
+                                    item.Hr_Work = config.Site_Domain + "/" + "vip";
                                 }
                         }
                         else

@@ -73,11 +73,11 @@ namespace DoMain.Repository
             // The output is parallel to list_canshu: the same count and order, with null for
             // missing rows.
             List<Models.Auto_Di_Pan> list = new List<Models.Auto_Di_Pan>();
-            Models.Auto_Di_Pan een;
+            Models.Auto_Di_Pan di_pan;
             foreach (Models.Auto_Can_Shu canshu in list_canshu)
             {
-                een = objDB.Auto_DiPans.Where(c => c.Car_ID == canshu.Car_ID).FirstOrDefault<Models.Auto_Di_Pan>();
-                list.Add(een);
+                di_pan = objDB.Auto_DiPans.Where(c => c.Car_ID == canshu.Car_ID).FirstOrDefault<Models.Auto_Di_Pan>();
+                list.Add(di_pan);
             }
             return list;
         }

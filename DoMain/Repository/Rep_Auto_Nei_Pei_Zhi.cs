@@ -65,11 +65,11 @@ namespace DoMain.Repository
         public List<Models.Auto_Nei_Pei_Zhi> Sele_List(List<Models.Auto_Can_Shu> canshu)
         {
             List<Models.Auto_Nei_Pei_Zhi> list = new List<Models.Auto_Nei_Pei_Zhi>();
-            Models.Auto_Nei_Pei_Zhi een;
+            Models.Auto_Nei_Pei_Zhi nei_pei_zhi;
             foreach (var can in canshu)
             {
-                een = objDB.Auto_NeiPeiZhis.Where(c => c.Car_ID == can.Car_ID).FirstOrDefault<Models.Auto_Nei_Pei_Zhi>();
-                list.Add(een);
+                nei_pei_zhi = objDB.Auto_NeiPeiZhis.Where(c => c.Car_ID == can.Car_ID).FirstOrDefault<Models.Auto_Nei_Pei_Zhi>();
+                list.Add(nei_pei_zhi);
             }
             return list;
         }

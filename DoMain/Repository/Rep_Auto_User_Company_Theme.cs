@@ -198,8 +198,8 @@ namespace DoMain.Repository
             sl.Text = "≡ 请选择商家模板 ≡";
             sl.Value = "";
             selectlist.Add(sl);
-            var lee = objDB.Auto_User_Company_Themes.Where(c => c.Pid == Pid).OrderBy(c => c.Rank);
-            foreach (var item in lee)
+            var themes = objDB.Auto_User_Company_Themes.Where(c => c.Pid == Pid).OrderBy(c => c.Rank);
+            foreach (var item in themes)
             {
                 SelectListItem list = new SelectListItem();
                 list.Value = item.Theme_ID.ToString();
@@ -238,8 +238,8 @@ namespace DoMain.Repository
            sl.Value = "";
            selectlist.Add(sl);
            // Merchant types are the classes under parent 4, in Rank order.
-           var lee = objDB.Auto_Classs.Where(c => c.Pid == 4).OrderBy(c => c.Rank);
-           foreach (var item in lee)
+           var merchant_types = objDB.Auto_Classs.Where(c => c.Pid == 4).OrderBy(c => c.Rank);
+           foreach (var item in merchant_types)
            {
                SelectListItem list = new SelectListItem();
                list.Value = item.Class_ID.ToString();
@@ -259,8 +259,8 @@ namespace DoMain.Repository
            sl.Text = "≡ 商家类型 ≡";
            sl.Value = "";
            selectlist.Add(sl);
-           var lee = objDB.Auto_Classs.Where(c => c.Pid == 4).OrderBy(c => c.Rank);
-           foreach (var item in lee)
+           var merchant_types = objDB.Auto_Classs.Where(c => c.Pid == 4).OrderBy(c => c.Rank);
+           foreach (var item in merchant_types)
            {
                SelectListItem list = new SelectListItem();
                // The matching type is marked selected but the placeholder stays selected too;

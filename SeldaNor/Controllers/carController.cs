@@ -427,8 +427,8 @@ namespace SeldaNor.Controllers
                 if (item.Auto_News != null)
                 {
                     News_List news = new News_List();
-                    var lll = _rep_Auto_News_Class.Sele_News_Class_By_ID(item.News_Class_ID);
-                    news.News_Class_Name = lll.News_Class_Short_Name;
+                    var news_class = _rep_Auto_News_Class.Sele_News_Class_By_ID(item.News_Class_ID);
+                    news.News_Class_Name = news_class.News_Class_Short_Name;
 
                     if (item.Create_Time.Month >= 10)
                     {
@@ -479,9 +479,9 @@ namespace SeldaNor.Controllers
                 if (item.Auto_News != null)
                 {
                     News_List news = new News_List();
-                    var doond = _rep_Auto_News_Class.Sele_News_Class_By_ID(item.News_Class_ID);
+                    var news_class = _rep_Auto_News_Class.Sele_News_Class_By_ID(item.News_Class_ID);
 
-                    news.News_Class_Name = doond.News_Class_Short_Name;
+                    news.News_Class_Name = news_class.News_Class_Short_Name;
 
                     if (item.Create_Time.Month >= 10)
                     {
@@ -530,9 +530,9 @@ namespace SeldaNor.Controllers
                 if (item.Auto_News != null)
                 {
                     News_List news = new News_List();
-                    var doond = _rep_Auto_News_Class.Sele_News_Class_By_ID(item.News_Class_ID);
+                    var news_class = _rep_Auto_News_Class.Sele_News_Class_By_ID(item.News_Class_ID);
 
-                    news.News_Class_Name = doond.News_Class_Short_Name;
+                    news.News_Class_Name = news_class.News_Class_Short_Name;
 
                     if (item.Create_Time.Month >= 10)
                     {

@@ -24,7 +24,7 @@ namespace SeldaNor.Areas.Manage.Controllers
         
         public ActionResult Brand_Caiji_test()
         {
-            Soltato_DB eauch = new Soltato_DB();
+            Soltato_DB db = new Soltato_DB();
             // The repository types are registered on each call before they are resolved here.
             my_container.RegisterType<IRep_Auto_Car_Brand, Rep_Auto_Car_Brand>();
             my_container.RegisterType<IRep_Cai_Ji_Brand, Rep_Cai_Ji_Brand>();
@@ -84,7 +84,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                 double porgressbar = 0;
                 // Change detection is turned off so that repeated Add calls stay cheap on a large
                 // list. Each entity's state is therefore set explicitly below.
-                eauch.Configuration.AutoDetectChangesEnabled = false;
+                db.Configuration.AutoDetectChangesEnabled = false;
                 //下面代码判断相应的文件夹是否存在，不存在，则创建相应的文件夹(Windows文件名不能包含<,>,:,\,/,|,?,*)
                 if (!Directory.Exists("/uploadfile/CarBrand"))
                 {
@@ -180,10 +180,10 @@ namespace SeldaNor.Areas.Manage.Controllers
                             throw ex;
                         }
                     }
-                    eauch.Auto_Car_Brands.Add(item);
+                    db.Auto_Car_Brands.Add(item);
                     // This line is needed because automatic change detection is disabled. It marks
                     // the entity as an insert regardless of what the tracker inferred.
-                    eauch.Entry<Auto_Car_Brand>(item).State = System.Data.Entity.EntityState.Added;
+                    db.Entry<Auto_Car_Brand>(item).State = System.Data.Entity.EntityState.Added;
                     // Progress is computed from the zero-based index. For example, with 50 brands,
                     // i = 24 gives 48. The last item is forced to 100 because 49/50 would only
                     // show 98. An empty list never enters the loop, so nothing is divided by zero.
@@ -206,7 +206,7 @@ namespace SeldaNor.Areas.Manage.Controllers
                     // reports success.
                     if (rep_carb.Get_All_Count() == 0)
                     {
-                        if (eauch.SaveChanges() > 0)
+                        if (db.SaveChanges() > 0)
                         {
                             // car.js is regenerated only when the save wrote at least one row, so
                             // the static script reflects the brands just stored.

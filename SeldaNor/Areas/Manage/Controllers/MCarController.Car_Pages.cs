@@ -138,10 +138,10 @@ namespace SeldaNor.Areas.Manage.Controllers
 
             my_container.RegisterType<IRep_Auto_Car_Brand, Rep_Auto_Car_Brand>();
             my_container.RegisterType<IRep_Cai_Ji_Brand, Rep_Cai_Ji_Brand>();
-            IRep_Cai_Ji_Brand covj = my_container.Resolve<Rep_Cai_Ji_Brand>();
+            IRep_Cai_Ji_Brand caiji_brand_rep = my_container.Resolve<Rep_Cai_Ji_Brand>();
             IRep_Auto_Car_Brand db = my_container.Resolve<Rep_Auto_Car_Brand>();
             List<Auto_Car_Brand> FirstBrand = db.Sele_Brand_First_All();
-            Cai_Ji_Brand cb1 = covj.Get_Last_Entity();
+            Cai_Ji_Brand cb1 = caiji_brand_rep.Get_Last_Entity();
             // Before any collection run has been recorded there is no last entity, so a
             // placeholder text is shown instead of a time.
             if (cb1 != null)
@@ -403,7 +403,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             my_container.RegisterType<IRep_Auto_Photo, Rep_Auto_Photo>();
             my_container.RegisterType<IRep_Cai_Ji_Photo, Rep_Cai_Ji_Photo>();
             my_container.RegisterType<IRep_Auto_Sys_Config, Rep_Auto_Sys_Config>();
-            IRep_Cai_Ji_Photo covj = my_container.Resolve<Rep_Cai_Ji_Photo>();
+            IRep_Cai_Ji_Photo caiji_photo_rep = my_container.Resolve<Rep_Cai_Ji_Photo>();
             IRep_Auto_Car_Brand db = my_container.Resolve<Rep_Auto_Car_Brand>();
             IRep_Auto_Photo db2 = my_container.Resolve<Rep_Auto_Photo>();
             IRep_Auto_Sys_Config db3 = my_container.Resolve<Rep_Auto_Sys_Config>();
@@ -411,7 +411,7 @@ namespace SeldaNor.Areas.Manage.Controllers
             List<SelectListItem> pp = new List<SelectListItem>();
             pp = db.Sele_Brand_first();
             ViewData["Pid"] = pp;
-            Cai_Ji_Photo cp1 = covj.Get_Last_entity();
+            Cai_Ji_Photo cp1 = caiji_photo_rep.Get_Last_entity();
             if (cp1 != null)
             {
                 ViewData["last_time"] = cp1.Create_Time.ToString();
