@@ -470,8 +470,7 @@ namespace DoMain.Repository
         /// <returns></returns>
         public bool Ting_Chan(string[] ID, bool ting_chan)
         {
-            bool if_danter = ting_chan;
-            if (if_danter)
+            if (ting_chan)
             {
                 // Every array element is visited; empty entries (a trailing comma) and the select-all
                 // "on" entry are skipped.
