@@ -1,4 +1,4 @@
-// Compile-time stand-in for Microsoft.Office.Interop.Excel: only the types and members that 007's client
+// Compile-time stand-in for Microsoft.Office.Interop.Excel: only the types and members that UserServerce's client
 // export (Sev_Auto_Client_Info, type=Export) calls. Excel itself is COM automation of an installed Office,
 // which can't be had on this machine; nothing here implements these interfaces, so that export can't run here.
 namespace Microsoft.Office.Interop.Excel

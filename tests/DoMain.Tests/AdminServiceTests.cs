@@ -16,7 +16,7 @@ using Xunit;
 
 namespace DoMain.Tests
 {
-    /// <summary>006's admin services (/Server/Serverce/*.ashx), as the admin back end's requests reach them.</summary>
+    /// <summary>Serverces' admin services (/Server/Serverce/*.ashx), as the admin back end's requests reach them.</summary>
     public class AdminServiceTests : StandInDatabase
     {
         const string Settings = "Email=a@example.com&Email_Name=Site&Email_Password=pw&Email_Port=25&Email_Server=127.0.0.1&Pic_Size=2048&Shui_Yin_Text=Mark" +

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace DoMain.Tests
 {
-    /// <summary>Dealer mini-sites (dealer, vip, shangjia), the enquiries of commitController and 004's site handlers, with
+    /// <summary>Dealer mini-sites (dealer, vip, shangjia), the enquiries of commitController and Siteserver's site handlers, with
     /// the SMS gateway stand-in at appSettings sms_gateway.</summary>
     public class DealerSiteTests : StandInDatabase
     {

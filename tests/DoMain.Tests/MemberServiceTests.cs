@@ -13,7 +13,7 @@ using Xunit;
 
 namespace DoMain.Tests
 {
-    /// <summary>007's member services (/Server/User/*.ashx), as a request with query, form and session reaches them.</summary>
+    /// <summary>UserServerce's member services (/Server/User/*.ashx), as a request with query, form and session reaches them.</summary>
     public class MemberServiceTests : StandInDatabase
     {
         readonly string root = WebRoot;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DoMain.Tests
 {
-    /// <summary>The template engine (008) on the shipped theme template/default, its tags' SQL run through the TDS side.</summary>
+    /// <summary>The template engine (ttemplate) on the shipped theme template/default, its tags' SQL run through the TDS side.</summary>
     public class TemplateTests : StandInDatabase
     {
         static TemplateTests()
