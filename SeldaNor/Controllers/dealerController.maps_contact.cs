@@ -21,13 +21,13 @@ namespace SeldaNor.Controllers
             // the same container.
             this.my_container.RegisterType<IRep_Auto_Company_Info, Rep_Auto_Company_Info>(new InjectionMember[0]);
             Rep_Auto_Company_Info info = this.my_container.Resolve<Rep_Auto_Company_Info>(new ResolverOverride[0]);
-            Auto_Company_Info info2 = info.Sele_entity(id);
-            base.ViewData["x"] = info2.Map_x;
-            base.ViewData["y"] = info2.Map_y;
-            base.ViewData["company_name"] = info2.Company_Name;
-            base.ViewData["pic_path"] = base.Url.Content("~/" + info2.User_Pic_Path);
+            Auto_Company_Info company_info = info.Sele_entity(id);
+            base.ViewData["x"] = company_info.Map_x;
+            base.ViewData["y"] = company_info.Map_y;
+            base.ViewData["company_name"] = company_info.Company_Name;
+            base.ViewData["pic_path"] = base.Url.Content("~/" + company_info.User_Pic_Path);
             base.Dispose();
-            return base.View(info2);
+            return base.View(company_info);
         }
 
         [OutputCache(CacheProfile = "Cache30min")]
@@ -46,22 +46,21 @@ namespace SeldaNor.Controllers
             this.my_container.Resolve<Rep_Auto_Login>(new ResolverOverride[0]);
             Rep_Auto_Car_Brand brand = this.my_container.Resolve<Rep_Auto_Car_Brand>(new ResolverOverride[0]);
             this.my_container.Resolve<Rep_Auto_Area>(new ResolverOverride[0]);
-            Rep_Auto_Company_Worker worker2 = this.my_container.Resolve<Rep_Auto_Company_Worker>(new ResolverOverride[0]);
+            Rep_Auto_Company_Worker rep_Company_Worker = this.my_container.Resolve<Rep_Auto_Company_Worker>(new ResolverOverride[0]);
             Rep_Auto_User_Company_Theme theme = this.my_container.Resolve<Rep_Auto_User_Company_Theme>(new ResolverOverride[0]);
             Rep_Auto_Sys_Config config = this.my_container.Resolve<Rep_Auto_Sys_Config>(new ResolverOverride[0]);
             Rep_Auto_Company_Info info = this.my_container.Resolve<Rep_Auto_Company_Info>(new ResolverOverride[0]);
-            Auto_Company_Info info2 = info.Sele_entity(id);
-            Auto_Sys_Config config2 = config.Sele_Config();
-            Auto_User_Company_Theme theme2 = theme.Sele_Only_By_ID(info2.Theme_ID);
-            this.ViewData["sitename"] = config2.Site_Name;
-            this.ViewData["Url"] = theme2.Theme_Path;
-            List<Auto_Company_Worker> list = worker2.Get_List_By_ID(id);
+            Auto_Company_Info company_info = info.Sele_entity(id);
+            Auto_Sys_Config sys_config = config.Sele_Config();
+            Auto_User_Company_Theme company_theme = theme.Sele_Only_By_ID(company_info.Theme_ID);
+            this.ViewData["sitename"] = sys_config.Site_Name;
+            this.ViewData["Url"] = company_theme.Theme_Path;
+            List<Auto_Company_Worker> list = rep_Company_Worker.Get_List_By_ID(id);
             // Every staff field is HTML-encoded because the markup is built as a raw string for
             // the view.
-            foreach (Auto_Company_Worker worker3 in list)
+            foreach (Auto_Company_Worker worker in list)
             {
-                String str4 = worker_s;
-                worker_s = str4 + "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlEncode(worker3.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlEncode(worker3.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(worker3.Name) + "</p><p>" + HttpUtility.HtmlEncode(worker3.Tel) + "</p><p>" + HttpUtility.HtmlEncode(worker3.Worker_Name) + "</p></li>";
+                worker_s = worker_s + "  <li><div class=\"staff\"><img src=\"" + HttpUtility.HtmlEncode(worker.Pic_Path) + "\" width=\"60\" height=\"80\" alt=\"" + HttpUtility.HtmlEncode(worker.Name) + "\" /></div><p>" + HttpUtility.HtmlEncode(worker.Name) + "</p><p>" + HttpUtility.HtmlEncode(worker.Tel) + "</p><p>" + HttpUtility.HtmlEncode(worker.Worker_Name) + "</p></li>";
             }
             this.ViewData["valuer_view"] = worker_s;
             String test = "";
@@ -70,12 +69,12 @@ namespace SeldaNor.Controllers
 
             #region 
 
-            if (info2.Car != null && info2.Car != "")
+            if (company_info.Car != null && company_info.Car != "")
             {
                 // Car holds a comma-separated list of brand IDs. Empty entries, such as from a
                 // trailing comma, are skipped below; a non-numeric entry makes Convert.ToInt32
                 // throw a FormatException.
-                String[] brand_str = info2.Car.Split(',');
+                String[] brand_str = company_info.Car.Split(',');
                 for (int k = 0; k < brand_str.Length; k++)
                 {
                     if (brand_str[k] != "")
@@ -83,14 +82,14 @@ namespace SeldaNor.Controllers
                         // Brands form three levels. Each ID is the lowest level, its Pid gives the
                         // middle level, and that one's Pid gives the top level whose logo is
                         // shown.
-                        Auto_Car_Brand brand2 = brand.Sele_Brand_byID(Convert.ToInt32(brand_str[k]));
-                        Auto_Car_Brand brand3 = brand2 != null ? brand.Sele_Brand_byID(brand2.Pid) : null;
-                        Auto_Car_Brand brand4 = brand3 != null ? brand.Sele_Brand_byID(brand3.Pid) : null;
-                        if (brand4 == null) continue;
-                        String name2 = HttpUtility.HtmlEncode(brand2.Brand_Name);
-                        String name3 = HttpUtility.HtmlEncode(brand3.Brand_Name);
-                        String name4 = HttpUtility.HtmlEncode(brand4.Brand_Name);
-                        String logo4 = HttpUtility.HtmlEncode(brand4.Brand_Logo_Pic);
+                        Auto_Car_Brand model_brand = brand.Sele_Brand_byID(Convert.ToInt32(brand_str[k]));
+                        Auto_Car_Brand mid_brand = model_brand != null ? brand.Sele_Brand_byID(model_brand.Pid) : null;
+                        Auto_Car_Brand top_brand = mid_brand != null ? brand.Sele_Brand_byID(mid_brand.Pid) : null;
+                        if (top_brand == null) continue;
+                        String model_name = HttpUtility.HtmlEncode(model_brand.Brand_Name);
+                        String mid_name = HttpUtility.HtmlEncode(mid_brand.Brand_Name);
+                        String top_name = HttpUtility.HtmlEncode(top_brand.Brand_Name);
+                        String top_logo = HttpUtility.HtmlEncode(top_brand.Brand_Logo_Pic);
 
                         // Grouping only compares against the previous entry, so IDs sharing a
                         // parent must be listed next to each other. For example, "12,13,20", where
@@ -100,43 +99,43 @@ namespace SeldaNor.Controllers
                         {
                             // The middle-level name is the same as the previous entry's, so only
                             // the model link is added under the current h3.
-                            if (brand_temp != brand3.Brand_Name)
+                            if (brand_temp != mid_brand.Brand_Name)
                             {
                                 // A new top-level brand closes the open dd and starts a new dt/dd
                                 // pair.
-                                if (test != brand4.Brand_Name)
+                                if (test != top_brand.Brand_Name)
                                 {
-                                    test = brand4.Brand_Name;
-                                    brand_temp = brand3.Brand_Name;
+                                    test = top_brand.Brand_Name;
+                                    brand_temp = mid_brand.Brand_Name;
                                     // The leading "</dd>" closes the group opened by the first
                                     // entry or by an earlier pass through this branch.
-                                    brand_s += "</dd><dt><img title=\"" + name4 + "\" alt=\"" + name4 + "\" src=\"" + logo4 + "\" /><span title=\"" + name4 + "\">" + name4 + "</span> </dt><dd>";
-                                    brand_s += "<h3 title=\"" + name3 + "\">" + name3 + "</h3>";
-                                    brand_s += "<a title=\"" + name2 + "\" href=\"../" + id + "/car/" + brand2.Brand_ID + "\">" + name2 + "</a> ";
+                                    brand_s += "</dd><dt><img title=\"" + top_name + "\" alt=\"" + top_name + "\" src=\"" + top_logo + "\" /><span title=\"" + top_name + "\">" + top_name + "</span> </dt><dd>";
+                                    brand_s += "<h3 title=\"" + mid_name + "\">" + mid_name + "</h3>";
+                                    brand_s += "<a title=\"" + model_name + "\" href=\"../" + id + "/car/" + model_brand.Brand_ID + "\">" + model_name + "</a> ";
                                 }
                                 else
                                 {
                                     // Same top level, new middle level: add a new h3 inside the
                                     // current dd.
-                                    brand_temp = brand3.Brand_Name;
-                                    brand_s += "<h3 title=\"" + name3 + "\">" + name3 + "</h3>";
-                                    brand_s += "<a title=\"" + name2 + "\" href=\"../" + id + "/car/" + brand2.Brand_ID + "\">" + name2 + "</a> ";
+                                    brand_temp = mid_brand.Brand_Name;
+                                    brand_s += "<h3 title=\"" + mid_name + "\">" + mid_name + "</h3>";
+                                    brand_s += "<a title=\"" + model_name + "\" href=\"../" + id + "/car/" + model_brand.Brand_ID + "\">" + model_name + "</a> ";
                                 }
                             }
                             else
                             {
-                                brand_s += "<a title=\"" + name2 + "\" href=\"../" + id + "/car/" + brand2.Brand_ID + "\">" + name2 + "</a> ";
+                                brand_s += "<a title=\"" + model_name + "\" href=\"../" + id + "/car/" + model_brand.Brand_ID + "\">" + model_name + "</a> ";
                             }
                         }
                         else
                         {
                             // The first entry assigns rather than appends and opens the first
                             // dt/dd pair. Every later branch assumes this pair is open.
-                            brand_s = "<dt><img title=\"" + name4 + "\" alt=\"" + name4 + "\" src=\"" + logo4 + "\" /><span title=\"" + name4 + "\">" + name4 + "</span> </dt><dd>";
-                            brand_s += "<h3 title=\"" + name3 + "\">" + name3 + "</h3>";
-                            brand_s += "<a title=\"" + name2 + "\" href=\"../" + id + "/car/" + brand2.Brand_ID + "\">" + name2 + "</a> ";
-                            test = brand4.Brand_Name;
-                            brand_temp = brand3.Brand_Name;
+                            brand_s = "<dt><img title=\"" + top_name + "\" alt=\"" + top_name + "\" src=\"" + top_logo + "\" /><span title=\"" + top_name + "\">" + top_name + "</span> </dt><dd>";
+                            brand_s += "<h3 title=\"" + mid_name + "\">" + mid_name + "</h3>";
+                            brand_s += "<a title=\"" + model_name + "\" href=\"../" + id + "/car/" + model_brand.Brand_ID + "\">" + model_name + "</a> ";
+                            test = top_brand.Brand_Name;
+                            brand_temp = mid_brand.Brand_Name;
                         }
                     }
                 }
@@ -148,32 +147,32 @@ namespace SeldaNor.Controllers
             #endregion
 
             this.ViewData["valuer_view"] = worker_s;
-            this.ViewData["companytitle"] = "【" + info2.Company_Short_Name + "_联系方式】-" + config2.Site_Name;
-            this.ViewData["companykeywords"] = info2.Company_Short_Name + "_联系方式";
-            if (info2.If_400)
+            this.ViewData["companytitle"] = "【" + company_info.Company_Short_Name + "_联系方式】-" + sys_config.Site_Name;
+            this.ViewData["companykeywords"] = company_info.Company_Short_Name + "_联系方式";
+            if (company_info.If_400)
             {
-                this.ViewData["companydescription"] = info2.Company_Short_Name + "," + config2.Site_Name + "为您提供" + info2.Company_Name + "联系方式】是您了解" + info2.Company_Short_Name + "首选网站";
+                this.ViewData["companydescription"] = company_info.Company_Short_Name + "," + sys_config.Site_Name + "为您提供" + company_info.Company_Name + "联系方式】是您了解" + company_info.Company_Short_Name + "首选网站";
             }
             else
             {
-                this.ViewData["companydescription"] = info2.Company_Short_Name + "," + config2.Site_Name + "为您提供" + info2.Company_Name + "联系方式】是您了解" + info2.Company_Short_Name + "首选网站";
+                this.ViewData["companydescription"] = company_info.Company_Short_Name + "," + sys_config.Site_Name + "为您提供" + company_info.Company_Name + "联系方式】是您了解" + company_info.Company_Short_Name + "首选网站";
             }
             this.ViewData["brand_list"] = brand_s;
             // For dealers using the 400 service, both phone numbers become the site's 400 number
             // plus the dealer's extension, joined with "转". This overwrites the entity values
             // before it is passed to the view.
-            if (info2.If_400)
+            if (company_info.If_400)
             {
-                info2.Xiao_Shou_Tel = config2.Site_400 + "转" + info2.Tel_400_1;
-                info2.Shou_Hou_Tel = config2.Site_400 + "转" + info2.Tel_400_2;
+                company_info.Xiao_Shou_Tel = sys_config.Site_400 + "转" + company_info.Tel_400_1;
+                company_info.Shou_Hou_Tel = sys_config.Site_400 + "转" + company_info.Tel_400_2;
             }
-            this.ViewData["site_url"] = config2.Site_Domain;
+            this.ViewData["site_url"] = sys_config.Site_Domain;
             // The person record is looked up with the same id as the company.
             this.ViewData["email"] = person.Sele_Person_By_ID(id).Email;
             // Counts this visit for the dealer.
             info.Update_Dealer_Views(id);
             base.Dispose();
-            return View(info2);
+            return View(company_info);
         }
 
         [OutputCache(NoStore = true, Duration = 0, VaryByParam = "None")]
