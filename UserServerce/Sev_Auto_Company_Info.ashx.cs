@@ -300,7 +300,7 @@ namespace UserServerce
                 {
                     HttpPostedFile hfile = context.Request.Files[0];
                     string fileExt = Path.GetExtension(hfile.FileName).ToLower();
-                    if (user == 0 || !new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(fileExt))
+                    if (user == 0 || !Sev_Auto_Company_Worker.IsPicExtension(fileExt))
                     {
                         context.Response.Write("{\"info\":\"上传失败\",\"status\":\"n\"}");
                         return;

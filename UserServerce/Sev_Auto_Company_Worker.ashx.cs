@@ -158,7 +158,7 @@ namespace UserServerce
             }
         }
 
-        private static bool IsPicExtension(string ex_name)
+        internal static bool IsPicExtension(string ex_name)
         {
             string[] allowed = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
             return !string.IsNullOrEmpty(ex_name) && Array.IndexOf(allowed, ex_name.ToLowerInvariant()) >= 0;

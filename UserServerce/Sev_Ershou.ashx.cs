@@ -764,7 +764,7 @@ namespace UserServerce
                     string imgfilepath = "~/uploadfile/2car/" + pathTemp + "/" + DateTime.Now.Day.ToString() + "/";
                     HttpPostedFile file = context.Request.Files[0];
                     string ext = Path.GetExtension(file.FileName);
-                    if (Array.IndexOf(new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, ext.ToLower()) < 0)
+                    if (!Sev_Auto_Company_Worker.IsPicExtension(ext))
                     {
                         context.Response.Write("{\"info\":\"上传失败\",\"status\":\"n\"}");
                         return;
@@ -792,7 +792,7 @@ namespace UserServerce
                     string imgfilepath = "~/uploadfile/2car/" + pathTemp + "/" + DateTime.Now.Day.ToString() + "/";
                     HttpPostedFile file = context.Request.Files[0];
                     string ext = System.IO.Path.GetExtension(file.FileName);
-                    if (Array.IndexOf(new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, ext.ToLower()) < 0)
+                    if (!Sev_Auto_Company_Worker.IsPicExtension(ext))
                     {
                         context.Response.Write("{\"info\":\"上传失败\",\"status\":\"n\"}");
                         return;

@@ -17,12 +17,6 @@ namespace UserServerce
             }
         }
 
-        private static bool Is_Pic_Ext(string ex_name)
-        {
-            string ext = (ex_name ?? "").ToLowerInvariant();
-            return ext == ".jpg" || ext == ".jpeg" || ext == ".png" || ext == ".gif" || ext == ".bmp";
-        }
-
         public void ProcessRequest(HttpContext context)
         {
             int User_ID =
@@ -73,7 +67,7 @@ namespace UserServerce
 
                     HttpPostedFile file_upload = context.Request.Files[0];
                     string ex_name = Path.GetExtension(file_upload.FileName);
-                    if (!Is_Pic_Ext(ex_name))
+                    if (!Sev_Auto_Company_Worker.IsPicExtension(ex_name))
                     {
                         context.Response.Write("文件格式不正确");
                         return;
@@ -88,7 +82,7 @@ namespace UserServerce
                 {
                     HttpPostedFile pic_file = context.Request.Files[0];
                     string ex_name1 = Path.GetExtension(pic_file.FileName);
-                    if (!Is_Pic_Ext(ex_name1))
+                    if (!Sev_Auto_Company_Worker.IsPicExtension(ex_name1))
                     {
                         context.Response.Write("文件格式不正确");
                         return;
