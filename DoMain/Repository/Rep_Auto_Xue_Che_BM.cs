@@ -207,12 +207,10 @@ namespace DoMain.Repository
 //经销商报名
         public string Sele_Admin_Dealer(int pageindex,int teacher_ID)
         {
-            // The teacher_ID parameter is not used in the query, so this lists the same rows as
-            // Sele_Admin; the only addition is the Remake field.
             int pageStar = 0;//前置数
             if (pageindex != 1)
                 pageStar = (pageindex - 1) * 15;
-            var list2 = (from c in objDB.Auto_Xue_Che_BMs select c).OrderByDescending(C => C.Create_Time);
+            var list2 = (from c in objDB.Auto_Xue_Che_BMs join p in objDB.Auto_Xue_Che_Prices on c.Price_ID equals p.Price_ID where p.Teacher_ID == teacher_ID select c).OrderByDescending(C => C.Create_Time);
             int _Count = list2.Count();
             string Str = "";
             if (_Count > 0)

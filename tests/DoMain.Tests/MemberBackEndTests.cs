@@ -192,6 +192,8 @@ namespace DoMain.Tests
             string list = Send(new Sev_Teacher(), "type=Sele_Bao_Ming_First");
             Assert.Contains("\"User_Name\":\"Zhou\"", list);
             Assert.Contains("\"User_Name\":\"Qian\"", list);
+            Session["d_User_ID"] = 5;
+            Assert.DoesNotContain("Zhou", Send(new Sev_Teacher(), "type=Sele_Bao_Ming_First"));
         }
 
         [Fact]
