@@ -114,7 +114,7 @@ namespace UserServerce
                         context.Session["d_user_name"] = entity.User_Name;
                         context.Session["d_pass_word"] = entity.Pass_Word;
                         context.Session["d_User_ID"] = entity.User_ID;
-                        // 租赁后台（UZulin）与租赁报价（Sev_zulin_price）读登录 Cookie，账号与密码以 DES 加密
+                        // 租赁后台（UZulin）的登录检查读登录 Cookie，账号与密码以 DES 加密
                         HttpCookie ulogin = new HttpCookie("ulogin");
                         ulogin["ulogin_id"] = entity.User_ID.ToString();
                         ulogin["ulogin_name"] = pass_word.EncryptPassword(entity.User_Name, "DESEncrypt");

@@ -45,9 +45,9 @@ namespace UserServerce
         public void ProcessRequest(HttpContext context)
         {
             int login_id = 0;
-            if (System.Web.HttpContext.Current.Request.Cookies["ulogin"] != null)
+            if (context.Session["d_User_ID"] != null)
             {
-                login_id = Convert.ToInt32(System.Web.HttpContext.Current.Request.Cookies["ulogin"].Values["ulogin_id"]);
+                login_id = Convert.ToInt32(context.Session["d_User_ID"]);
             }
             //获取后端源数据 添加修改报价
             if (context.Request["type"] != null)

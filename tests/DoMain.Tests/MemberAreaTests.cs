@@ -85,7 +85,7 @@ namespace DoMain.Tests
             using (var db = new Soltato_DB())
             {
                 db.Auto_Orders.Add(new Auto_Order { Name = "Chen", Tel = "13600000011", Company_ID = 1, Car_ID = 10, Brand_ID = 3, State = 1, Area_ID = "330201", Worker_ID = -1, Order_Time = DateTime.Now });
-                db.Auto_Company_Messages.Add(new Auto_Company_Message { Company_ID = 1, User_Name = "Sun", Title = "Is the A4L in stock?", Brand_ID = 3, Create_Time = DateTime.Now, Reply_Time = DateTime.Now });
+                db.Auto_Company_Messages.Add(new Auto_Company_Message { Company_ID = 1, User_Name = "Sun", Tel = "13600000012", Title = "Is the A4L in stock?", Brand_ID = 3, Create_Time = DateTime.Now, Reply_Time = DateTime.Now });
                 db.SaveChanges();
             }
             SignIn(1, "dealer");
@@ -95,6 +95,14 @@ namespace DoMain.Tests
             Assert.Equal(1, ((ViewResult)Get(new Udealer.CRMController(), "/Udealer/CRM/OnlineQA").OnlineQA()).ViewData["Count"]);
             var enquiry = (ViewResult)Get(new Udealer.CRMController(), "/Udealer/CRM/OnlineQAEdit", "Message_ID=1").OnlineQAEdit();
             Assert.Equal(new object[] { "Sun", "A4L" }, new[] { enquiry.ViewData["Name"], enquiry.ViewData["brand"] });
+            Assert.Equal("13600000012", ((ViewResult)Get(new Udealer.CRMController(), "/Udealer/CRM/Sms_Send", "Type=OnlineQA&id=on,1").Sms_Send()).ViewData["tel"]);
+
+            // Another member gets neither the order, the enquiry nor the asker's phone.
+            SignIn(2, "biz");
+            Assert.IsType<HttpNotFoundResult>(Get(new Udealer.CRMController(), "/Udealer/CRM/InquiryEdit", "Order_ID=1").InquiryEdit());
+            Assert.IsType<HttpNotFoundResult>(Get(new Udealer.CRMController(), "/Udealer/CRM/OnlineQAEdit", "Message_ID=1").OnlineQAEdit());
+            Assert.IsType<HttpNotFoundResult>(Get(new UBiz.CRMController(), "/UBiz/CRM/OnlineQAEdit", "Message_ID=1").OnlineQAEdit());
+            Assert.Equal("", ((ViewResult)Get(new Udealer.CRMController(), "/Udealer/CRM/Sms_Send", "Type=OnlineQA&id=on,1").Sms_Send()).ViewData["tel"]);
         }
 
         [Fact]

@@ -59,6 +59,7 @@ namespace SeldaNor.Areas.UBiz.Controllers
 
             string Main_Html = bll_Main.Get_Str(ID);
             Auto_News m_news = bll.Sele_entity_by_ID(ID);
+            if (m_news.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Sys_Config m_Config=bll_Config.Sele_Config();
             string Brand_ID = bll_Car.Get_Car_ID(ID);
             ViewData["Memory_Html"] = Main_Html;

@@ -33,6 +33,7 @@ namespace SeldaNor.Areas.UBiz.Controllers
             IRep_Auto_Company_Message bll = myContainer.Resolve<Rep_Auto_Company_Message>();//引用接口
             int Msg_ID = Convert.ToInt32(Request["Message_ID"]);//从前一个界面取得ID参数
             Auto_Company_Message m = bll.Get_Entity(Msg_ID);//根据ID得到实体
+            if (m.Company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Car_Brand m_brand = bll_Car.Sele_Brand_byID(m.Brand_ID);
             if (m_brand == null)
             {

@@ -42,6 +42,7 @@ namespace SeldaNor.Areas.UErshou.Controllers
             var mycar = my_container.Resolve<Rep_Auto_2car>();
             var myrepclass = my_container.Resolve<Rep_Auto_Class>();
             var data = mycar.Get_Entity(Convert.ToInt32(Request["ID"]));
+            if (data.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             var aa = myrep.Sele_city_ID(data.Che_Pai_Area);
             ViewData["Car_Pai_Liang"] = myrepclass.Sele_Entity_list(34, true, "请选择车型排量!", data.Car_Pai_Liang.ToString());
             ViewData["Car_Bian_Su"] = myrepclass.Sele_Entity_list(25, true, "请选择车型变速箱!", data.Car_Bian_Su.ToString());
@@ -112,6 +113,7 @@ namespace SeldaNor.Areas.UErshou.Controllers
             var Rep_Auto_Class = my_container.Resolve<Rep_Auto_Class>();//调用Rep_Auto_Class类
             var Rep_Auto_2car = my_container.Resolve<Rep_Auto_2car>();//调用Rep_Auto_2car类
             var entity = Rep_Auto_2car.Get_Entity(ID);
+            if (entity.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             var classentity1 = Rep_Auto_Class.Get_Entity(entity.Car_Qulity_ID);
             var classentity2 = Rep_Auto_Class.Get_Entity(entity.Car_Bian_Su);
             var classentity3 = Rep_Auto_Class.Get_Entity(entity.Car_Pai_Liang);
@@ -260,6 +262,7 @@ namespace SeldaNor.Areas.UErshou.Controllers
             var Rep_Auto_News = my_container.Resolve<Rep_Auto_News>();//调用Rep_Auto_News类
             var id = Convert.ToInt32(Request["ID"]);
             var entity = Rep_Auto_News.Sele_entity_by_ID(id);
+            if (entity.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             var entityconfig = Rep_Auto_Sys_Config.Sele_Config();
 
             var id1 = Rep_Auto_News_Car.Get_Car_ID(id);

@@ -113,6 +113,7 @@ namespace SeldaNor.Areas.UJiaXiao.Controllers
 
             int Auto_News_ID = Convert.ToInt32(Request["ID"]);
             Auto_News anew = ran.Sele_entity_by_ID(Auto_News_ID);
+            if (anew.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Sys_Config cfg = ras.Sele_Config();
 
             string Memory_Html = ram.Get_Str(Auto_News_ID);

@@ -30,6 +30,7 @@ namespace SeldaNor.Areas.UJiaXiao.Controllers
         {
             int ID = Convert.ToInt32(Request["Message_ID"]);
             Auto_Company_Message entity = objmessage.Get_Entity(ID);
+            if (entity.Company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Car_Brand brand = objbrand.Get_Entity(entity.Brand_ID);
             if (brand == null)
             {
@@ -56,7 +57,7 @@ namespace SeldaNor.Areas.UJiaXiao.Controllers
 
         public ActionResult OnlineQA()
         {
-            ViewData["Count"] = objmessage.Get_Count_All(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            ViewData["Count"] = objmessage.Get_Count_All(Convert.ToInt32(Session["d_User_ID"]));
             return View();
         }
 

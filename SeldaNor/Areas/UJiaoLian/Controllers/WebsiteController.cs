@@ -72,6 +72,7 @@ namespace SeldaNor.Areas.UJiaoLian.Controllers
 
             IRep_Auto_Xue_Che_Price Rep_Auto_Xue_Che_Price = my_container.Resolve<Rep_Auto_Xue_Che_Price>();
             Auto_Xue_Che_Price t = Rep_Auto_Xue_Che_Price.Get_Entity(ID);
+            if (t.Teacher_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             ViewData["lession"] = Rep_Auto_Xue_Che_Price.Sele_Lession_Selected(t.Class_ID);
             ViewData["memo"] = t.Memo;
             return View(t);
@@ -92,6 +93,7 @@ namespace SeldaNor.Areas.UJiaoLian.Controllers
             IRep_Auto_Xue_Che_BM Rep_Auto_Xue_Che_BM= my_container.Resolve<Rep_Auto_Xue_Che_BM>();
             Auto_Xue_Che_BM a=Rep_Auto_Xue_Che_BM.Get_Entity(ID);
             Auto_Xue_Che_Price ac = Rep_Auto_Xue_Che_Price.Get_Entity(a.Price_ID);
+            if (ac.Teacher_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Class auto_class= Rep_Auto_Class.Get_Entity(ac.Class_ID);
             ViewData["Lession"] = auto_class.Item_Name;
             ViewData["state"] = Rep_Auto_Xue_Che_BM.Selected_Type(a.State);

@@ -21,7 +21,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
         // GET: /UZulin/Account/
         public ActionResult Index()
         {
-            Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Session["d_User_ID"]));
             if (model.User_Pic_Path.Length > 0)
             {
                 ViewData["pic"] = model.User_Pic_Path;
@@ -45,7 +45,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
         //手机验证
         public ActionResult MyMobileSuccess()
         {
-            Auto_Person person = objperson.Sele_Person_By_ID(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            Auto_Person person = objperson.Sele_Person_By_ID(Convert.ToInt32(Session["d_User_ID"]));
             return View(person);
         }
     }

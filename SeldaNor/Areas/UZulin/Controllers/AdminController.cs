@@ -46,6 +46,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
             int id = Convert.ToInt32(Request["ID"]);
             string memory = objmain.Get_Str(id);
             Auto_News model = objnews.Sele_entity_by_ID(id);
+            if (model.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Sys_Config config = DbSessionFactory.Get_Config();
             string brand_ID = objnewscar.Get_Car_ID(id);
             ViewData["Memory_Html"] = memory;
@@ -73,10 +74,10 @@ namespace SeldaNor.Areas.UZulin.Controllers
         public ActionResult news_admin()
         {
             ViewData["Pid"] = objclass.Sele_Dealer_News_Class(14);
-            int id = Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]);
+            int id = Convert.ToInt32(Session["d_User_ID"]);
             Auto_Login model = obj_login.Sele_by_ID(id);
             model.User_ID = id;
-            ViewData["count"] = objnews.Get_Dealer_News_Count(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            ViewData["count"] = objnews.Get_Dealer_News_Count(Convert.ToInt32(Session["d_User_ID"]));
             if (model.Last_Login_Time.Date != System.DateTime.Now.ToLocalTime().Date)
             {
                 obj_login.Update_Active_Value(id);
@@ -86,7 +87,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
 
         public ActionResult Index()
         {
-            int user_id = Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]);
+            int user_id = Convert.ToInt32(Session["d_User_ID"]);
             Auto_Sys_Config config = DbSessionFactory.Get_Config();
             Auto_Login container = objlogin.Sele_by_ID(user_id);
             Auto_Company_Info manager = objinfo.Sele_entity(user_id);

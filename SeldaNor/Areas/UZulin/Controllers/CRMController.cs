@@ -25,6 +25,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
         public ActionResult PriceEdit(int id)
         {
             Auto_zulin_price d = objprice.get_entity(id);
+            if (d.company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             ViewData["Pid"] = objbrand.Sele_Brand_first_Selected(d.pid);
             ViewData["xilie"] = objbrand.Sele_Brand_Second_selected_group(d.pid, d.brand_ID);
             return View(d);
@@ -32,8 +33,8 @@ namespace SeldaNor.Areas.UZulin.Controllers
 
         public ActionResult PriceManage()
         {
-            ViewData["brand"] = objbrand.Sele_Brand_Dealer_Selected(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
-            ViewData["Allcount"] = objcarprice.Get_All_Count(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            ViewData["brand"] = objbrand.Sele_Brand_Dealer_Selected(Convert.ToInt32(Session["d_User_ID"]));
+            ViewData["Allcount"] = objcarprice.Get_All_Count(Convert.ToInt32(Session["d_User_ID"]));
             return View();
         }
 
@@ -51,6 +52,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
         {
             int MessageID = Convert.ToInt32(Request["Message_ID"]);
             Auto_Company_Message message = objmessage.Get_Entity(MessageID);
+            if (message.Company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Car_Brand brand = objbrand.Get_Entity(message.Brand_ID);
             if (brand == null)
             {
@@ -74,7 +76,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
 
         public ActionResult OnlineQA()
         {
-            ViewData["Count"] = objmessage.Get_Count_All(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            ViewData["Count"] = objmessage.Get_Count_All(Convert.ToInt32(Session["d_User_ID"]));
             return View();
         }
         #endregion 

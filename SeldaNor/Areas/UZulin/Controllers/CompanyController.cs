@@ -24,7 +24,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
         //公司信息维护
         public ActionResult Index()
         {
-          Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+          Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Session["d_User_ID"]));
            ViewData["Company_Memo"] = model.Company_Memo;
            return View(model);
 
@@ -32,7 +32,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
        //公司地图
         public ActionResult Map_Labels()
         {
-            Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Session["d_User_ID"]));
             Auto_Sys_Config config = DbSessionFactory.Get_Config();
              if(model.Map_x.ToString().Length==0)
             {
@@ -51,7 +51,7 @@ namespace SeldaNor.Areas.UZulin.Controllers
        //联系方式
         public ActionResult Contact()
         {
-            int user_id = Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]);
+            int user_id = Convert.ToInt32(Session["d_User_ID"]);
             Auto_Login login = objlogin.Sele_by_ID(user_id);
             Auto_Sys_Config config = DbSessionFactory.Get_Config();
             string city_ID = obj_auto_area.Sele_city_ID(config.Area_ID);
@@ -67,14 +67,14 @@ namespace SeldaNor.Areas.UZulin.Controllers
         //数字名片
         public ActionResult MapCard() 
         {
-            Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Session["d_User_ID"]));
             return View(model);
         }
 
         //公司特色封面图
         public ActionResult FocusImage()
         {
-            Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Request.Cookies["ulogin"].Values["ulogin_id"]));
+            Auto_Company_Info model = objinfo.Sele_entity(Convert.ToInt32(Session["d_User_ID"]));
             if (model.Pic_Url2 == null || model.Pic_Url2 == "")
             {
                 ViewData["Pic_Url2"] = "";

@@ -43,6 +43,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_City User_City = myContainer.Resolve<IRep_Auto_City>();
 
             Auto_Order Model_Order = User_Order.Get_Entity(Convert.ToInt32(Request["Order_ID"]));
+            if (Model_Order.Company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
 
             string Area_ID = Model_Order.Area_ID;
             string City_ID = Model_Order.City_ID;
@@ -126,6 +127,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             int ID = Convert.ToInt32(Request["Order_ID"]);
             //根据ID查询记录
             Auto_Order Order_View = User_Order.Get_Entity(ID);
+            if (Order_View.Company_ID != user_ID) return HttpNotFound();
             if (Order_View.Color_ID != 0)
             {
                 Auto_Class color = User_Class.Get_Entity(Order_View.Color_ID);
@@ -201,6 +203,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_City User_City = myContainer.Resolve<IRep_Auto_City>();
 
             Auto_Driver Model_Driver = User_Driver.Get_Entity_user_ID(Convert.ToInt32(Request["Driver_ID"]));
+            if (Model_Driver.Company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
 
             string Area_ID = Model_Driver.Area_ID;
             string City_ID = Model_Driver.City_ID;
@@ -281,6 +284,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
                     {
                         IRep_Auto_Company_Message User_Online = myContainer.Resolve<Rep_Auto_Company_Message>();
                         Auto_Company_Message model = User_Online.Get_Entity(Convert.ToInt32(ids[i].ToString()));
+                        if (model.Company_ID != Convert.ToInt32(Session["d_User_ID"])) continue;
 
                         if (i == ids.Length - 1)
                         {
@@ -307,6 +311,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
                     {
                         IRep_Auto_Order User_Order = myContainer.Resolve<Rep_Auto_Order>();
                         Auto_Order model = User_Order.Get_Entity(Convert.ToInt32(ids[i].ToString()));
+                        if (model.Company_ID != Convert.ToInt32(Session["d_User_ID"])) continue;
 
                         if (i == ids.Length - 1)
                         {
@@ -334,6 +339,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
                     {
                         IRep_Auto_Driver User_Driver = myContainer.Resolve<Rep_Auto_Driver>();
                         Auto_Driver model = User_Driver.Get_Entity_user_ID(Convert.ToInt32(ids[i].ToString()));
+                        if (model.Company_ID != Convert.ToInt32(Session["d_User_ID"])) continue;
 
                         if (i == ids.Length - 1)
                         {
@@ -361,6 +367,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
                     {
                         IRep_Auto_Car_Tg_BM User_Tg = myContainer.Resolve<Rep_Auto_Car_Tg_BM>();
                         Auto_Car_Tg_BM model = User_Tg.Get_Entity(Convert.ToInt32(ids[i].ToString()));
+                        if (model.Auto_Car_Tg.User_ID != Convert.ToInt32(Session["d_User_ID"])) continue;
 
                         if (i == ids.Length - 1)
                         {
@@ -387,6 +394,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
                     {
                         IRep_Auto_Client_Info User_Client = myContainer.Resolve<Rep_Auto_Client_Info>();
                         Auto_Client_Info model = User_Client.Get_Entity(Convert.ToInt32(ids[i].ToString()));
+                        if (model.Compay_ID != Convert.ToInt32(Session["d_User_ID"])) continue;
 
                         if (i == ids.Length - 1)
                         {
@@ -488,6 +496,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             int ID = Convert.ToInt32(Request["Client_ID"]);
             //根据ID查询记录
             Auto_Client_Info Model = User_Client.Get_Entity(ID);
+            if (Model.Compay_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
 
             string Province_ID;
             Province_ID = User_City.Sele_Province_ID(Model.City_ID);
@@ -570,6 +579,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_City User_City = myContainer.Resolve<IRep_Auto_City>();
 
             Auto_Car_Tg_BM Model_Client = User_Tg_BM.Get_Entity(Convert.ToInt32(Request["Bao_Min_ID"]));
+            if (Model_Client.Auto_Car_Tg.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
 
 
             string Area_ID = Model_Client.Area_ID;
@@ -651,6 +661,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             int ID = Convert.ToInt32(Request["Bao_M_ID"]);
             //根据ID查询记录
             Auto_Car_Tg_BM Ba_M_View = User_Tg_BM.Get_Entity(ID);
+            if (Ba_M_View.Auto_Car_Tg.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             string fukuan = "";
             if (Ba_M_View.Fu_Kuan_Type == 1)
             {
@@ -704,6 +715,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_Company_Message User_Online = myContainer.Resolve<Rep_Auto_Company_Message>();
             int ID = Convert.ToInt32(Request["Message_ID"]);
             Auto_Company_Message Model = User_Online.Get_Entity(ID);
+            if (Model.Company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Car_Brand model = User_Brand.Sele_Brand_byID(Model.Brand_ID);
             if (model == null)
             {
@@ -750,6 +762,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             int ID = Convert.ToInt32(Request["Driver_ID"]);
             //根据ID查询记录
             Auto_Driver Driver_View = User_Driver.Get_Entity_user_ID(ID);
+            if (Driver_View.Company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             Auto_Area model = User_Area.Get_Entity(Driver_View.Area_ID);
             ViewData["area"] = model.Name;//查询区域名称
             ViewData["Work"] = User_Worker.Sele_User_Worker_selected(user_ID, Driver_View.Worker_ID);

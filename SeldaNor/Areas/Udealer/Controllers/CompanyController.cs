@@ -194,6 +194,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_Position rep_pos = my_container.Resolve<Rep_Auto_Position>();
             IRep_Auto_Company_Worker rep_comworker = my_container.Resolve<Rep_Auto_Company_Worker>();
             Auto_Company_Worker table = rep_comworker.Get_Entity(Convert.ToInt32(Request["Worker_ID"].ToString()));
+            if (table.Company_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             ViewData["If_Good"] = rep_pos.Sele_Is_Position(table.If_Good);
             return View(table);
         }

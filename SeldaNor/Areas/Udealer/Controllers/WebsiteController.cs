@@ -89,6 +89,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             string str_context = Rep_Auto_News_Main.Get_Str(_id);//获取新闻主体
             string Car_id = Rep_Auto_News_Car.Get_Car_ID(_id);
             DoMain.Models.Auto_News entity_news = Rep_news.Sele_entity_by_ID(_id);
+            if (entity_news.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             DoMain.Models.Auto_Sys_Config entity_config = Rep_Auto_Sys_Config.Sele_Config();
 
             ViewData["Memory_Html"] = str_context;
@@ -145,6 +146,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_Company_HR Rep_HR = my_containter.Resolve<Rep_Auto_Company_HR>();
 
             DoMain.Models.Auto_Company_HR entity_hr = Rep_HR.Get_By_ID(_id);
+            if (entity_hr.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
 
             return View(entity_hr);
         }
@@ -171,6 +173,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_Can_Shu _Rep_can = my_containter.Resolve<Rep_Auto_Can_Shu>();
 
             DoMain.Models.Auto_Car_Price entity_price = _Rep_price.Gete_Entity(_price_id);
+            if (entity_price.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
             DoMain.Models.Auto_Can_Shu entity_can = _Rep_can.Get_Entity(entity_price.Car_ID);
 
 
@@ -307,6 +310,7 @@ namespace SeldaNor.Areas.Udealer.Controllers
             IRep_Auto_Class Rep_Auto_Class = my_containter.Resolve<Rep_Auto_Class>();
 
             DoMain.Models.Auto_2car _entity = Rep_Auto_2car.Get_Entity(Convert.ToInt32(Request["ID"]));
+            if (_entity.User_ID != Convert.ToInt32(Session["d_User_ID"])) return HttpNotFound();
 
             string str_area = Rep_Auto_Area.Sele_city_ID(_entity.Che_Pai_Area);
 
