@@ -621,6 +621,11 @@ namespace Serverces
             else if (context.Request["type"] != null && context.Request["type"].ToString() == "Dealer_News_Edit")
             {
                 Auto_News model = syntable1.Sele_entity_by_ID(Convert.ToInt32(context.Request["News_ID"]));
+                if (model.User_ID != Convert.ToInt32(context.Session["d_User_ID"]))
+                {
+                    context.Response.Write("{\"info\":\"修改失败\",\"status\":\"n\"}");
+                    return;
+                }
 
                 model.Item_Color = context.Request["Item_Color"].ToString();
                 model.Item_Name_Chang = context.Request["Item_Name_Chang"].ToString();

@@ -24,6 +24,14 @@ namespace UserServerce
         }
 
         /// <summary>
+        /// 提交的报价ID中属于该经销商的
+        /// </summary>
+        private static string[] Own_Price_IDs(HttpContext context, IRep_Auto_Car_Price Rep_CarPrice, int Compay_ID)
+        {
+            return Array.FindAll(context.Request["Price_ID"].ToString().Split(','), id => id != "" && id != "on" && Rep_CarPrice.Gete_Entity(Convert.ToInt32(id))?.User_ID == Compay_ID);
+        }
+
+        /// <summary>
         /// 执行方法
         /// </summary>
         public void ProcessRequest(HttpContext context)
@@ -92,7 +100,7 @@ namespace UserServerce
                      {
                          Price_Modle.If_Post = true;
                      }
-                     if (Rep_CarPrice.Update(Price_Modle))
+                     if (Rep_CarPrice.Gete_Entity(Price_Modle.Price_ID)?.User_ID == Compay_ID && Rep_CarPrice.Update(Price_Modle))
                      {
                          context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
                      }
@@ -104,7 +112,7 @@ namespace UserServerce
                  else if (context.Request["type"].ToString() == "Update_Price")
                  {
                      int pageindex = Convert.ToInt32(context.Request["pageindex"]);
-                     string[] Price_IDs = context.Request["Price_ID"].ToString().Split(',');
+                     string[] Price_IDs = Own_Price_IDs(context, Rep_CarPrice, Compay_ID);
                      string brand_ID = context.Request["brand_ID"].ToString();
                      if (Rep_CarPrice.Update_Time(Price_IDs))
                      {
@@ -121,7 +129,7 @@ namespace UserServerce
                  if (context.Request["type"].ToString() == "Dele_Price")
                  {
                      int pageindex = Convert.ToInt32(context.Request["pageindex"]);
-                     string[] Price_IDs = context.Request["Price_ID"].ToString().Split(',');
+                     string[] Price_IDs = Own_Price_IDs(context, Rep_CarPrice, Compay_ID);
                      string brand_ID = context.Request["brand_ID"].ToString();
                      if (Rep_CarPrice.Dell_All(Price_IDs))
                      {
@@ -139,7 +147,7 @@ namespace UserServerce
                  {
                      int pageindex = Convert.ToInt32(context.Request["pageindex"]);
                      string brand_ID = context.Request["brand_ID"].ToString(); 
-                     string[] Price_IDs = context.Request["Price_ID"].ToString().Split(',');
+                     string[] Price_IDs = Own_Price_IDs(context, Rep_CarPrice, Compay_ID);
                      DoMain.Models.Auto_Car_Price Price_Model =Rep_CarPrice.Gete_Entity(Convert.ToInt32(Price_IDs[0]));
                      if (Rep_CarPrice.Post(Price_IDs, !Price_Model.If_Post))
                      {
@@ -164,7 +172,7 @@ namespace UserServerce
                  {
                      int pageindex = Convert.ToInt32(context.Request["pageindex"]);
                      string brand_ID = context.Request["brand_ID"].ToString();
-                     string[] Price_IDs=context.Request["Price_ID"].ToString().Split(',');
+                     string[] Price_IDs = Own_Price_IDs(context, Rep_CarPrice, Compay_ID);
                      if (Rep_CarPrice.Dell_All(Price_IDs))
                      {
                          if (brand_ID!="")
@@ -181,7 +189,7 @@ namespace UserServerce
                  {
                      int pageindex = Convert.ToInt32(context.Request["pageindex"]);
                      string brand_ID = context.Request["brand_ID"].ToString();
-                     string[] Price_IDs = context.Request["Price_ID"].ToString().Split(',');
+                     string[] Price_IDs = Own_Price_IDs(context, Rep_CarPrice, Compay_ID);
                      if (Rep_CarPrice.Post(Price_IDs, true))
                      {
                          if (brand_ID != "")
@@ -198,7 +206,7 @@ namespace UserServerce
                  {
                      int pageindex = Convert.ToInt32(context.Request["pageindex"]);
                      string brand_ID = context.Request["brand_ID"].ToString();
-                     string[] Price_IDs = context.Request["Price_ID"].ToString().Split(',');
+                     string[] Price_IDs = Own_Price_IDs(context, Rep_CarPrice, Compay_ID);
                      if (Rep_CarPrice.Post(Price_IDs, false))
                      {
                          if (brand_ID != "")

@@ -549,6 +549,11 @@ namespace UserServerce
 
                     Auto_2car my_2cat = new Auto_2car();
                     my_2cat = Rep_Auto_2car.Get_Entity(Convert.ToInt32(context.Request["ID"].ToString()));
+                    if (ID <= 0 || my_2cat.User_ID != ID)
+                    {
+                        context.Response.Write("{\"info\":\"修改失败\",\"status\":\"n\"}");
+                        return;
+                    }
                     my_2cat.ID = Convert.ToInt32(context.Request["ID"]);
                     my_2cat.Create_Date = DateTime.Now.ToLocalTime();
                     my_2cat.Car_ID = Convert.ToInt32(context.Request["Car_ID"]);

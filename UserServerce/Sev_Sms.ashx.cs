@@ -25,7 +25,7 @@ namespace UserServerce
             {
                 if (context.Request["type"].ToString() == "sms_send")
                 {
-                    int User_ID = Convert.ToInt32(context.Request["User_ID"].ToString());
+                    int User_ID = Convert.ToInt32(context.Session["d_User_ID"]);
                     string tel = context.Request["tel"].ToString();
                     string sms_content = context.Request["sms_content"].ToString();
 

@@ -4,12 +4,14 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Web;
+using System.Web.Mvc;
 using System.Web.SessionState;
 using Authorization;
 using DoMain.DB_Context;
 using DoMain.Models;
 using UserServerce;
 using Xunit;
+using UErshou = SeldaNor.Areas.UErshou.Controllers;
 
 namespace DoMain.Tests
 {
@@ -177,6 +179,14 @@ namespace DoMain.Tests
             Assert.Contains("修改成功", Send(new Sev_Dealer_Price(), "type=PriceEdit", "Price_ID=" + id + "&Sale_Info=2k+off&Dealer_Price=28.5&If_Good=0"));
             using (var db = new Soltato_DB())
                 Assert.Equal(new object[] { 28.5, "2k off", true }, new object[] { db.Auto_Car_Prices.Single().Dealer_Price, db.Auto_Car_Prices.Single().Sale_Info, db.Auto_Car_Prices.Single().If_Post });
+
+            // Another dealer can neither edit nor delete it.
+            Dealer(2, "other", true);
+            Session["d_User_ID"] = 2;
+            Assert.Contains("修改失败", Send(new Sev_Dealer_Price(), "type=PriceEdit", "Price_ID=" + id + "&Sale_Info=&Dealer_Price=1&If_Good=0"));
+            Send(new Sev_Dealer_Price(), "type=Dele_Price", "Price_ID=" + id + ",&pageindex=1&brand_ID=");
+            using (var db = new Soltato_DB())
+                Assert.Equal(28.5, db.Auto_Car_Prices.Single().Dealer_Price);
         }
 
         [Fact]
@@ -239,6 +249,11 @@ namespace DoMain.Tests
             Assert.True(File.Exists(page));
             using (var db = new Soltato_DB())
                 Assert.Equal(17, db.Auto_2cars.Single().Price);
+
+            Dealer(2, "other", true);
+            Session["d_User_ID"] = 2;
+            Assert.Contains("修改失败", Send(new Sev_Ershou(), "type=fabu_Edit", form.Replace("Price=18.5", "Price=1") + "&ID=" + car.ID));
+            Assert.IsType<HttpNotFoundResult>(Get(new UErshou.AdminController(), "/UErshou/Admin/Car_Edit", "ID=" + car.ID).Car_Edit());
         }
 
         [Fact]
