@@ -7,7 +7,7 @@ using DoMain.Repository;
 namespace Serverces
 {
 
-    public class Sev_sms : IHttpHandler
+    public class Sev_sms : IHttpHandler, IRequiresSessionState
     {
 
         public bool IsReusable
@@ -26,6 +26,11 @@ namespace Serverces
             {
                 if (context.Request["type"].ToString() == "Sms_Send")
                 {
+                    if (context.Session["User_ID"] == null)
+                    {
+                        context.Response.Write("{\"info\":\"发送失败\",\"status\":\"n\"}");
+                        return;
+                    }
                     //获取号码
                     string Tel = context.Request["txttel"].ToString();
                     //发送内容

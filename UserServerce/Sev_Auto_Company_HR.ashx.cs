@@ -96,7 +96,7 @@ namespace UserServerce
                     model.User_ID = Convert.ToInt32(HttpContext.Current.Session["d_User_ID"]);
                     model.Hr_Year = context.Request["Hr_Year"].ToString();
 
-                    if (theRepository.Update(model))
+                    if (theRepository.Get_By_ID(model.Hr_ID).User_ID == model.User_ID && theRepository.Update(model))
                     {
 
                         context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
@@ -113,7 +113,7 @@ namespace UserServerce
                     int str_ID = Convert.ToInt32(context.Request["str_ID"]);
                     int pageindex = Convert.ToInt32(context.Request["pageindex"]);
 
-                    if (theRepository.Dele(str_ID))
+                    if (theRepository.Get_By_ID(str_ID).User_ID == Convert.ToInt32(HttpContext.Current.Session["d_User_ID"]) && theRepository.Dele(str_ID))
                     {
                         //修改企业活动通知状态
                         _inews.Dele_Active_NO(Convert.ToInt32(HttpContext.Current.Session["d_User_ID"]), 1);
@@ -127,7 +127,7 @@ namespace UserServerce
 
                     for (int i = 0; i < Str_IDs.Length; i++)
                     {
-                        if (Str_IDs[i].ToString() != "")
+                        if (Str_IDs[i].ToString() != "" && theRepository.Get_By_ID(Convert.ToInt32(Str_IDs[i])).User_ID == Convert.ToInt32(HttpContext.Current.Session["d_User_ID"]))
                         {
                             int str_ID = Convert.ToInt32(Str_IDs[i].ToString());
                             //修改企业活动通知状态
@@ -152,6 +152,10 @@ namespace UserServerce
 
                 else if (context.Request["type"].ToString() == "ALL_Dele")
                 {
+                    if (context.Session["User_ID"] == null)
+                    {
+                        return;
+                    }
                     int str_ID = Convert.ToInt32(context.Request["str_ID"]);
                     int pageindex = Convert.ToInt32(context.Request["pageindex"]);
                     int user_id = 0;
@@ -163,6 +167,10 @@ namespace UserServerce
                 }
                 else if (context.Request["type"].ToString() == "ALL_Dele_All")
                 {
+                    if (context.Session["User_ID"] == null)
+                    {
+                        return;
+                    }
                     int pageindex = Convert.ToInt32(context.Request["pageindex"]);
                     string[] Str_IDs = context.Request["Str_ID"].ToString().Split(',');
 

@@ -212,6 +212,8 @@ namespace DoMain.Tests
             Assert.Contains("\"y\"", Send(new Sev_Sys_Config(), "type=Update_SMS", "SMS_uid=site&SMS_pwd=secret&Is_SMS=0&SMS_Type=" + Uri.EscapeDataString("短信通道一")));
             System.Web.HttpRuntime.Cache.Remove("config");
             Assert.Equal("0条", ((ViewResult)Get(new smsController(), "/Manage/sms/sms_Balance").sms_Balance()).ViewData["SMS_Count"]);
+            Session.Remove("User_ID");
+            Assert.Contains("发送失败", Send(new Sev_sms(), "type=Sms_Send", "txttel=13800000001&sms_content=hello"));
         }
 
         [Fact]

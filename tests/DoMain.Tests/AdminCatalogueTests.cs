@@ -234,6 +234,15 @@ namespace DoMain.Tests
             Assert.Contains("添加成功", Send(new Sev_Auto_Company_HR(), "type=Add", "Hr_Name=Sales&Begin_Time=2026-01-01&End_Time=2099-01-01&Hr_Branch=Sales&Hr_Diploma=Any&Hr_No=2&Hr_Work=Sell&Hr_Year=1"));
             Assert.Equal(1, Data(Get(new UDealerController(), "Manage/UDealer/Dealer_JobManage").Dealer_JobManage())["Count"]);
             Assert.Contains("Sales", Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"));
+
+            // Only the admin's login deletes it from the job page.
+            string delete = "str_ID=" + new Soltato_DB().Auto_Company_HRs.Single().Hr_ID + "&pageindex=1";
+            object admin = Session["User_ID"];
+            Session.Remove("User_ID");
+            Send(new Sev_Auto_Company_HR(), "type=ALL_Dele", delete);
+            Assert.Contains("Sales", Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"));
+            Session["User_ID"] = admin;
+            Assert.DoesNotContain("Sales", Send(new Sev_Auto_Company_HR(), "type=ALL_Dele", delete));
         }
 
         [Fact]

@@ -179,9 +179,11 @@ namespace DoMain.Tests
         }
 
         [Fact]
-        public void Tosql_check_connects_with_the_login_given()
+        public void Tosql_check_connects_with_the_login_given_for_the_logged_in_admin_only()
         {
             string form = "type=check&ip=" + Efctp.DataSource + "&username=" + Efctp.UserID + "&name=" + Efctp.InitialCatalog + "&password=";
+            Assert.Equal("", Send(new Tosql(), "", form + Efctp.Password));
+            Session["User_ID"] = 1;
             Assert.Equal("数据库连接成功", Send(new Tosql(), "", form + Efctp.Password));
             Assert.Equal("数据库连接失败", Send(new Tosql(), "", form + "wrong"));
         }

@@ -6,11 +6,15 @@ namespace SeldaNor.Server.Serverce
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
 
-    public class Tosql : IHttpHandler
+    public class Tosql : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         public void ProcessRequest(HttpContext context)
         {
             string typeflag = HttpUtility.UrlDecode(context.Request.Form["type"]);
+            if (context.Session["User_ID"] == null)
+            {
+                return;
+            }
             if (typeflag == "check")
             {
                 string ip = HttpUtility.UrlDecode(context.Request.Form["ip"]);
