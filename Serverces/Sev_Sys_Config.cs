@@ -693,7 +693,7 @@ namespace Serverces
                     string[] str_id = delete_file.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     for (int ii = 0; ii < str_id.Length; ii++)
                     {
-                        if (str_id[ii].ToString() != "on" && str_id[ii].ToString() != "")
+                        if (str_id[ii].ToString() != "on" && str_id[ii].ToString() != "" && System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(filePath + str_id[ii])) == System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(filePath)))
                         {
                             if (System.IO.Directory.Exists(filePath + @"" + str_id[ii].ToString()))
                             {
