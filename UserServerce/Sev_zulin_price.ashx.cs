@@ -44,11 +44,7 @@ namespace UserServerce
 
         public void ProcessRequest(HttpContext context)
         {
-            int login_id = 0;
-            if (context.Session["d_User_ID"] != null)
-            {
-                login_id = Convert.ToInt32(context.Session["d_User_ID"]);
-            }
+            int login_id = Convert.ToInt32(context.Session["d_User_ID"]);
             //获取后端源数据 添加修改报价
             if (context.Request["type"] != null)
             {
