@@ -322,10 +322,9 @@ namespace SeldaNor.Controllers
                 }
                 model.IP = ip;
                 model.Tel = Request["Tel"].ToString();
-                HttpCookie cookie = Request.Cookies["login"];
-                if (cookie != null)
+                if (Session["User_ID"] != null)
                 {
-                    model.User_ID = Convert.ToInt32(cookie["login_id"]);
+                    model.User_ID = Convert.ToInt32(Session["User_ID"]);
                 }
                 else
                 {
@@ -765,10 +764,9 @@ namespace SeldaNor.Controllers
                 }
                 model.IP = ip;
                 model.Tel = Request["Tel"].ToString();
-                HttpCookie cookie = Request.Cookies["login"];
-                if (cookie != null)
+                if (Session["User_ID"] != null)
                 {
-                    model.User_ID = Convert.ToInt32(cookie["login_id"]);
+                    model.User_ID = Convert.ToInt32(Session["User_ID"]);
                 }
                 else
                 {
@@ -878,10 +876,9 @@ namespace SeldaNor.Controllers
                 model.State = 1;
                 model.Worker_ID = -1;
                 model.Tel = Request["Tel"].ToString();
-                HttpCookie cookie = Request.Cookies["login"];
-                if (cookie != null)
+                if (Session["User_ID"] != null)
                 {
-                    model.User_ID = Convert.ToInt32(cookie["login_id"]);
+                    model.User_ID = Convert.ToInt32(Session["User_ID"]);
                 }
                 else
                 {
@@ -988,10 +985,9 @@ namespace SeldaNor.Controllers
                 model.State = 1;
                 model.Tel = Request["Tel"].ToString();
                 model.Ti_Che_Time = Request["Ti_Che_Time"].ToString();
-                HttpCookie cookie = Request.Cookies["login"];
-                if (cookie != null)
+                if (Session["User_ID"] != null)
                 {
-                    model.User_ID = Convert.ToInt32(cookie["login_id"]);
+                    model.User_ID = Convert.ToInt32(Session["User_ID"]);
                 }
                 else
                 {

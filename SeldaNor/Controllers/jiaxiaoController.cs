@@ -236,10 +236,9 @@ namespace SeldaNor.Controllers
             }
             Message_Info.IP = userIP;
             Message_Info.Tel = Request["Tel"].ToString();
-            HttpCookie cok = Request.Cookies["login"];
-            if (cok != null)
+            if (Session["User_ID"] != null)
             {
-                Message_Info.User_ID = Convert.ToInt32(cok["login_id"]);
+                Message_Info.User_ID = Convert.ToInt32(Session["User_ID"]);
             }
             else
             {

@@ -1178,10 +1178,9 @@ namespace SeldaNor.Controllers
             }
             model.IP = ip;
             model.Tel = Request["Tel"].ToString();
-            HttpCookie hc = Request.Cookies["login"];
-            if (hc != null)
+            if (Session["User_ID"] != null)
             {
-                model.User_ID = Convert.ToInt32(hc["login_id"]);
+                model.User_ID = Convert.ToInt32(Session["User_ID"]);
             }
             else
             {

@@ -60,10 +60,9 @@ namespace SeldaNor.Controllers
             }
             add.IP = user_ip;
             add.Tel = Request["Tel"].ToString();
-            HttpCookie login_ID = Request.Cookies["login"];
-            if (login_ID != null)
+            if (Session["User_ID"] != null)
             {
-                add.User_ID = Convert.ToInt32(login_ID["login_id"]);
+                add.User_ID = Convert.ToInt32(Session["User_ID"]);
             }
             else
             {
