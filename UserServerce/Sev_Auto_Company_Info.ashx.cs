@@ -389,7 +389,7 @@ namespace UserServerce
                 else if (context.Request["type"].ToString() == "ChangePassword")
                 {
                     string upw = entype.EncryptPassword(context.Request["txtNewPassword"].ToString(), "MD5");
-                    if (login1.Update_Password(upw, user))
+                    if (login1.Check_PassWord(entype.EncryptPassword(context.Request["txtoldpassword"].ToString(), "MD5"), user) && login1.Update_Password(upw, user))
                     {
                         context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
                     }

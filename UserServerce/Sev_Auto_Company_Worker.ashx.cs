@@ -115,7 +115,7 @@ namespace UserServerce
                     }
                     entity.Worker_Name = context.Request["Worker_Name"].ToString();
 
-                    if (Rep_staff.Update(entity))
+                    if (Rep_staff.Get_Entity(entity.Worker_ID).Company_ID == User_ID && Rep_staff.Update(entity))
                     {
                         context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
                     }
@@ -135,7 +135,7 @@ namespace UserServerce
                         {
                             if (Rep_Tg.Check_Work_Is_Have(WorkID))
                             {
-                                if (Rep_staff.Dele(WorkID))
+                                if (Rep_staff.Get_Entity(WorkID).Company_ID == User_ID && Rep_staff.Dele(WorkID))
                                 {
                                     context.Response.Write(Rep_staff.Sele_Admin(1, User_ID));
                                 }

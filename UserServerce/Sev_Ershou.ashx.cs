@@ -681,7 +681,7 @@ namespace UserServerce
                                 }
                                 else
                                 {
-                                    uri = "http://" + HttpContext.Current.Request.Url.Host.ToString() + "/ershou/company_car?id=" + my_2cat.ID;
+                                    uri = IRep_Auto_Sys_Config11.Site_Domain + "/ershou/company_car?id=" + my_2cat.ID;
                                 }
                                 HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
                                 myHttpWebRequest.Timeout = 30000;
@@ -736,7 +736,7 @@ namespace UserServerce
                                 }
                                 else
                                 {
-                                    uri = "http://" + HttpContext.Current.Request.Url.Host.ToString() + "/ershou/company_car?id=" + my_2cat.ID;
+                                    uri = IRep_Auto_Sys_Config11.Site_Domain + "/ershou/company_car?id=" + my_2cat.ID;
                                 }
                                 HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
                                 myHttpWebRequest.Timeout = 30000;
@@ -839,7 +839,7 @@ namespace UserServerce
                 else if (context.Request["type"].ToString() == "Update")
                 {
                     string id1 = context.Request["ID"].ToString();
-                    string[] id = id1.Split(',');
+                    string[] id = Array.FindAll(id1.Split(','), i => ID > 0 && i != "" && i != "on" && Rep_Auto_2car.Get_Entity(Convert.ToInt32(i)).User_ID == ID);
                     if (Rep_Auto_2car.Update_Create_Date(id) == true)
                     {
                         int intidnex = Convert.ToInt32(context.Request["pageindex"]);
@@ -858,7 +858,7 @@ namespace UserServerce
                     int intpageidnex = Convert.ToInt32(context.Request["pageidnex"]);
                     int ids = Convert.ToInt32(context.Request["ID"]);
 
-                    if (Rep_Auto_2car.Update_Company_Top(ids) == true)
+                    if (ID > 0 && Rep_Auto_2car.Get_Entity(ids).User_ID == ID && Rep_Auto_2car.Update_Company_Top(ids) == true)
                     {
                         if (context.Request["car"].ToString() == "yes")
                         {
@@ -875,7 +875,7 @@ namespace UserServerce
                     int intpageidnex = Convert.ToInt32(context.Request["pageidnex"]);
                     int ids = Convert.ToInt32(context.Request["ID"]);
 
-                    if (Rep_Auto_2car.Update_ok(ids) == true)
+                    if (ID > 0 && Rep_Auto_2car.Get_Entity(ids).User_ID == ID && Rep_Auto_2car.Update_ok(ids) == true)
                     {
                         if (context.Request["car"].ToString() == "yes")
                         {
@@ -890,7 +890,7 @@ namespace UserServerce
                 else if (context.Request["type"].ToString() == "Update_All")
                 {
                     string id1 = context.Request["ID"].ToString();
-                    string[] id = id1.Split(',');
+                    string[] id = Array.FindAll(id1.Split(','), i => ID > 0 && i != "" && i != "on" && Rep_Auto_2car.Get_Entity(Convert.ToInt32(i)).User_ID == ID);
                     if (Rep_Auto_2car.Update_Create_Date(id) == true)
                     {
                         int intidnex = Convert.ToInt32(context.Request["pageindex"]);
@@ -960,7 +960,7 @@ namespace UserServerce
                     }
 
                     my_2cat.Pin_Gu_Price = Convert.ToDouble(context.Request["Pin_Gu_Price"]);
-                    if (Rep_Auto_2car.Pinggu(my_2cat) == true)
+                    if (ID > 0 && Rep_Auto_2car.Get_Entity(my_2cat.ID).User_ID == ID && Rep_Auto_2car.Pinggu(my_2cat) == true)
                     {
                         context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
                     }
@@ -975,7 +975,7 @@ namespace UserServerce
                     int ID_check = Convert.ToInt32(context.Request["ID"]);
                     my_2cat = Rep_Auto_2car.Get_Entity(ID_check);
                     string pass = context.Request["statepassword"].ToString();
-                    if (my_2cat.Password == pass)
+                    if (my_2cat.Password != "" && my_2cat.Password == pass)
                     {
                         if (context.Request["select"].ToString() == "1")
                         {
@@ -1008,7 +1008,7 @@ namespace UserServerce
                                     }
                                     else
                                     {
-                                        uri = "http://" + HttpContext.Current.Request.Url.Host.ToString() + "/ershou/detail?id=" + my_2cat.ID;
+                                        uri = IRep_Auto_Sys_Config11.Site_Domain + "/ershou/detail?id=" + my_2cat.ID;
                                     }
                                     HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
                                     myHttpWebRequest.Timeout = 30000;
@@ -1056,7 +1056,7 @@ namespace UserServerce
                                     }
                                     else
                                     {
-                                        uri = "http://" + HttpContext.Current.Request.Url.Host.ToString() + "/ershou/detail?id=" + my_2cat.ID;
+                                        uri = IRep_Auto_Sys_Config11.Site_Domain + "/ershou/detail?id=" + my_2cat.ID;
                                     }
                                     HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
                                     myHttpWebRequest.Timeout = 30000;
@@ -1092,7 +1092,7 @@ namespace UserServerce
                 else if (context.Request["type"].ToString() == "Sendmobile")
                 {
                     string mobile = context.Request["mobile"].ToString();
-                    string carmsg = context.Request["carmsg"].ToString();
+                    string carmsg = context.Session["carmsg"].ToString();
                     IUnityContainer container2 = new UnityContainer();
                     container2.RegisterType<IRep_Auto_Sys_Config, Rep_Auto_Sys_Config>();
                     container2.RegisterType<IRep_Auto_Public, Rep_Auto_Public>();

@@ -77,7 +77,7 @@ namespace UserServerce
                         info.If_Ok = false;
                     }
                     info.Reply = context.Request["Reply"].ToString();
-                    if (apage.caozuo(info))
+                    if (user > 0 && apage.Get_Entity(info.Message_ID).Company_ID == user && apage.caozuo(info))
                     {
                         string s = "";
                         IUnityContainer ioc1 = new UnityContainer();

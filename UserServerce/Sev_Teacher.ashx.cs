@@ -113,7 +113,7 @@ namespace UserServerce
                 else if (context.Request["type"].ToString() == "ChangePassword")
                 {
                     string passWord = _iEncryptPassword.EncryptPassword(context.Request["txtNewPassword"].ToString(), "MD5");
-                    if (theRepository.Update_Password(passWord, user_id))
+                    if (theRepository.Check_PassWord(_iEncryptPassword.EncryptPassword(context.Request["txtoldpassword"].ToString(), "MD5"), user_id) && theRepository.Update_Password(passWord, user_id))
                     {
 
                         context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
@@ -180,7 +180,7 @@ namespace UserServerce
 
                 else if (context.Request["type"].ToString() == "Update_All")
                 {
-                    string[] Str_IDs = context.Request["str_ID"].ToString().Split(',');
+                    string[] Str_IDs = Array.FindAll(context.Request["str_ID"].ToString().Split(','), id => id != "" && id != "on" && _iPrice.Get_Entity(Convert.ToInt32(id)).Teacher_ID == user_id);
                     int pageindex = Convert.ToInt32(context.Request["pageindex"]);
 
 
@@ -191,7 +191,7 @@ namespace UserServerce
                 }
                 else if (context.Request["type"].ToString() == "Dele")
                 {
-                    string[] Str_IDs = context.Request["Price_ID"].ToString().Split(',');
+                    string[] Str_IDs = Array.FindAll(context.Request["Price_ID"].ToString().Split(','), id => id != "" && id != "on" && _iPrice.Get_Entity(Convert.ToInt32(id)).Teacher_ID == user_id);
                     //判断当前课程是否在学车报名单里有相关数据
                     if (_iBM.Check_Is_Have(user_id) == false)
                     {
@@ -224,7 +224,7 @@ namespace UserServerce
                     model.Memo = context.Request["editorValue"].ToString();
                     model.Price = Convert.ToInt32(context.Request["Price"]);
                     model.Class_ID = Convert.ToInt32(context.Request["lession"].ToString());
-                    if (_iPrice.Update(model))
+                    if (_iPrice.Get_Entity(model.Price_ID).Teacher_ID == user_id && _iPrice.Update(model))
                     {
 
                         context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
@@ -250,7 +250,7 @@ namespace UserServerce
                     model.Bao_Min_ID = Convert.ToInt32(context.Request["Bao_Min_ID"]);
                     model.State = Convert.ToInt32(context.Request["state"]);
                     model.Remake = context.Request["Remake"].ToString();
-                    if (_iBM.Set_State(model))
+                    if (_iPrice.Get_Entity(_iBM.Get_Entity(model.Bao_Min_ID).Price_ID).Teacher_ID == user_id && _iBM.Set_State(model))
                     {
                         context.Response.Write("{\"info\":\"修改成功\",\"status\":\"y\"}");
                     }
@@ -266,7 +266,7 @@ namespace UserServerce
                     int str_ID = Convert.ToInt32(context.Request["str_ID"].ToString());
                     int pageindex = Convert.ToInt32(context.Request["pageindex"]);
                     Auto_Xue_Che_BM model_BM = _iBM.Get_Entity(str_ID);
-                    if (_iBM.Dele(str_ID))
+                    if (_iPrice.Get_Entity(model_BM.Price_ID).Teacher_ID == user_id && _iBM.Dele(str_ID))
                     {
                         if (_iPrice.Update_Count((int)model_BM.Price_ID))
                         {

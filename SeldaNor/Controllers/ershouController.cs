@@ -1164,8 +1164,8 @@ namespace SeldaNor.Controllers
       
           
         /// <summary>
-        /// This builds a one-line text for a car, for sending by phone. Without a usable ID,
-        /// "carmsg" is never set.
+        /// This builds a one-line text for a car, for sending by phone, and keeps it in the session,
+        /// where Sev_Ershou's Sendmobile takes it. Without a usable ID, "carmsg" is never set.
         /// </summary>
         public ActionResult Sendmobile() {
             my_container.RegisterType<IRep_Auto_2car, Rep_Auto_2car>();
@@ -1197,6 +1197,7 @@ namespace SeldaNor.Controllers
                 }
              
             }
+            Session["carmsg"] = ViewData["carmsg"];
             Dispose();
             return View();
         }

@@ -110,6 +110,8 @@ namespace DoMain.Tests
             Session["d_User_ID"] = teacher.Teacher_ID;
             Assert.Null(Authorize(new JiaoLianAuthorizeAttribute()).Result);
             Assert.Contains("添加成功", Send(new Sev_Teacher(), "type=KechengAdd", "Title=C1&Price=3800&End_Time=2027-06-30&lession=301&editorValue=weekends"));
+            Session["d_User_ID"] = 99;
+            Assert.Contains("删除失败", Send(new Sev_Teacher(), "type=Dele", "Price_ID=1"));
 
             Session["d_User_ID"] = 2;
             Assert.Contains("\"State\":\"1\"", Send(new Sev_Teacher(), "type=Post", "teacher_ID=" + teacher.Teacher_ID + "&name=&state=0"));
@@ -176,6 +178,9 @@ namespace DoMain.Tests
             var baomin = (ViewResult)Get(new UJiaoLian.WebsiteController(), "/UJiaoLian/Website/BaoMin").BaoMin();
             Assert.Equal(1, baomin.ViewData["Count"]);
             Assert.Contains("\"User_Name\":\"Zhou\"", Send(new Sev_Teacher(), "type=Sele_Bao_Ming_First"));
+            Session["d_User_ID"] = 5;
+            Assert.Contains("修改失败", Send(new Sev_Teacher(), "type=BaoMin_Edit", "Bao_Min_ID=1&state=2&Remake=no"));
+            Session["d_User_ID"] = 4;
             Assert.Contains("修改成功", Send(new Sev_Teacher(), "type=BaoMin_Edit", "Bao_Min_ID=1&state=1&Remake=called"));
             using (var db = new Soltato_DB())
                 Assert.Equal(1, db.Auto_Xue_Che_BMs.Single().State);

@@ -162,6 +162,33 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_dealer_changes_its_password_with_the_old_one_and_logs_in_with_the_new()
+        {
+            Dealer(1, "dealer", true);
+            Session["d_User_ID"] = 1;
+
+            Assert.Contains("修改失败", Send(new Sev_Auto_Company_Info(), "type=ChangePassword", "txtoldpassword=wrong&txtNewPassword=654321"));
+            Assert.Contains("修改成功", Send(new Sev_Auto_Company_Info(), "type=ChangePassword", "txtoldpassword=123456&txtNewPassword=654321"));
+            Assert.Contains("\"status\":\"5\"", Send(new Sev_Image(), "type=Login_Check", "username=dealer&password=654321"));
+        }
+
+        [Fact]
+        public void A_dealers_worker_is_added_and_only_that_dealer_edits_or_deletes_it()
+        {
+            Session["d_User_ID"] = 1;
+            Assert.Contains("添加成功", Send(new Sev_Auto_Company_Worker(), "type=StaffAdd", "Name=Li&Pic_Path=&Tel=139&If_Good=0&Worker_Name=Sales"));
+
+            Session["d_User_ID"] = 2;
+            Assert.Contains("修改失败", Send(new Sev_Auto_Company_Worker(), "type=StaffEdit", "Worker_ID=1&Name=X&Pic_Path=&Tel=1&If_Good=0&Worker_Name=X"));
+            Send(new Sev_Auto_Company_Worker(), "type=Dele", "Work_ID=1");
+            Assert.Equal("Li", new Soltato_DB().Auto_Company_Workers.Single().Name);
+
+            Session["d_User_ID"] = 1;
+            Send(new Sev_Auto_Company_Worker(), "type=Dele", "Work_ID=1");
+            Assert.Empty(new Soltato_DB().Auto_Company_Workers);
+        }
+
+        [Fact]
         public void A_dealers_price_is_added_from_the_cars_guide_price_and_edited()
         {
             Dealer(1, "dealer", true);
@@ -215,6 +242,8 @@ namespace DoMain.Tests
                 db.Auto_Company_Messages.Add(new Auto_Company_Message { Title = "Discount?", Company_ID = 1, Tel = "13900000002", Create_Time = DateTime.Now, Reply_Time = DateTime.Now });
                 db.SaveChanges();
             }
+            Session["d_User_ID"] = 2;
+            Assert.Contains("添加失败", Send(new Sev_OnlineQA(), "type=Edit", "Message_ID=1&if_ok=1&Reply=no"));
             Session["d_User_ID"] = 1;
 
             Assert.Contains("\"y\"", Send(new Sev_OnlineQA(), "type=Edit", "Message_ID=1&if_ok=1&Reply=20k+off"));
@@ -254,6 +283,15 @@ namespace DoMain.Tests
             Session["d_User_ID"] = 2;
             Assert.Contains("修改失败", Send(new Sev_Ershou(), "type=fabu_Edit", form.Replace("Price=18.5", "Price=1") + "&ID=" + car.ID));
             Assert.IsType<HttpNotFoundResult>(Get(new UErshou.AdminController(), "/UErshou/Admin/Car_Edit", "ID=" + car.ID).Car_Edit());
+            bool ok = new Soltato_DB().Auto_2cars.Single().If_ok;
+            Send(new Sev_Ershou(), "type=Top", "pageidnex=1&car=yes&ID=" + car.ID);
+            Send(new Sev_Ershou(), "type=ok", "pageidnex=1&car=yes&ID=" + car.ID);
+            Assert.Contains("修改失败", Send(new Sev_Ershou(), "type=PingguEdit", "pinggu=0&Pin_Gu_Price=1&ID=" + car.ID));
+            using (var db = new Soltato_DB())
+            {
+                car = db.Auto_2cars.Single();
+                Assert.Equal(new object[] { false, ok, 0.0 }, new object[] { car.If_Company_Top, car.If_ok, car.Pin_Gu_Price });
+            }
         }
 
         [Fact]
@@ -261,11 +299,13 @@ namespace DoMain.Tests
         {
             using (var db = new Soltato_DB())
             {
-                var course = db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Company_ID = 1, Count = 1, Create_Time = DateTime.Now, End_Time = DateTime.Now, Vip_Begin_Time = DateTime.Now, Vip_End_Time = DateTime.Now });
+                var course = db.Auto_Xue_Che_Prices.Add(new Auto_Xue_Che_Price { Company_ID = 1, Teacher_ID = 1, Count = 1, Create_Time = DateTime.Now, End_Time = DateTime.Now, Vip_Begin_Time = DateTime.Now, Vip_End_Time = DateTime.Now });
                 db.SaveChanges();
                 db.Auto_Xue_Che_BMs.Add(new Auto_Xue_Che_BM { Price_ID = course.Price_ID, User_Name = "Zheng", Create_Time = DateTime.Now });
                 db.SaveChanges();
             }
+            Session["d_User_ID"] = 2;
+            Assert.Equal("", Send(new Sev_Teacher(), "type=Bao_Min_Dele&pageindex=1&str_ID=1"));
             Session["d_User_ID"] = 1;
 
             Assert.Equal("[{\"pagecount\":\"0\"}]", Send(new Sev_Teacher(), "type=Bao_Min_Dele&pageindex=1&str_ID=1"));

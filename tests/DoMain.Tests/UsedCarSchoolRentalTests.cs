@@ -151,6 +151,7 @@ namespace DoMain.Tests
                 var car = db.Auto_2cars.Single();
                 Assert.True(car.If_Pin_Gu);
                 Assert.Equal(valuer, car.Auto_Valer_ID);
+                Assert.Contains("密码错误", Send(new UserServerce.Sev_Ershou(), "type=PopState&statepassword=&select=1&ID=" + car.ID));
             }
         }
 
