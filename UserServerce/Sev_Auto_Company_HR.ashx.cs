@@ -74,6 +74,10 @@ namespace UserServerce
                 }
                 else if (context.Request["type"].ToString() == "Sele_First_All")
                 {
+                    if (context.Session["User_ID"] == null)
+                    {
+                        return;
+                    }
 
                     int pageindex = Convert.ToInt32(context.Request["pageindex"]);
                     int user_id = 0;

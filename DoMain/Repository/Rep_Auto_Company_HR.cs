@@ -4,6 +4,7 @@ using DoMain.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Web;
 
 namespace DoMain.Repository
 {
@@ -91,9 +92,9 @@ namespace DoMain.Repository
                         {
                             state = "已过期";
                         }
-                        // Values are concatenated into the JSON without escaping, so a quote in
-                        // Hr_Name or Hr_Branch ends up in the output as is.
-                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecounts + "\"},";
+                        // Text values are escaped for a JSON string, so a quote in Hr_Name or
+                        // Hr_Branch stays inside its value.
+                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Name) + "\",\"Hr_Branch\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Branch) + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_No) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecounts + "\"},";
                     }
                 }
                 else
@@ -107,7 +108,7 @@ namespace DoMain.Repository
                         {
                             state = "已过期";
                         }
-                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
+                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Name) + "\",\"Hr_Branch\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Branch) + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_No) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
                     }
                 }
                 // Drops the trailing comma left by the last object.
@@ -175,7 +176,7 @@ namespace DoMain.Repository
                         // the name is then left empty.
                         var shortname = from m in this.objDB.Auto_Company_Infos where m.User_ID == item.User_ID select new { m.Company_Short_Name };
                         Short_Name = shortname.Select(s => s.Company_Short_Name).FirstOrDefault();
-                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Company_Short_Name\":\"" + Short_Name + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecounts + "\"},";
+                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Company_Short_Name\":\"" + HttpUtility.JavaScriptStringEncode(Short_Name) + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Name) + "\",\"Hr_Branch\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Branch) + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_No) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecounts + "\"},";
                     }
                 }
                 else
@@ -191,7 +192,7 @@ namespace DoMain.Repository
                         int ids = item.User_ID;
                         var shortname = from m in this.objDB.Auto_Company_Infos where m.User_ID == item.User_ID select new { m.Company_Short_Name };
                         Short_Name = shortname.Select(s => s.Company_Short_Name).FirstOrDefault();
-                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Company_Short_Name\":\"" + Short_Name + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
+                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Company_Short_Name\":\"" + HttpUtility.JavaScriptStringEncode(Short_Name) + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Name) + "\",\"Hr_Branch\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Branch) + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_No) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
                     }
                 }
                 if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }
@@ -236,7 +237,7 @@ namespace DoMain.Repository
                         {
                             state = "已过期";
                         }
-                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecounts + "\"},";
+                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Name) + "\",\"Hr_Branch\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Branch) + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_No) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + pagecounts + "\"},";
                     }
                 }
                 else
@@ -248,7 +249,7 @@ namespace DoMain.Repository
                         {
                             state = "已过期";
                         }
-                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + item.Hr_Name + "\",\"Hr_Branch\":\"" + item.Hr_Branch + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + item.Hr_No + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
+                        json += "{\"Hr_ID\":\"" + item.Hr_ID + "\",\"Create_Time\":\"" + item.Create_Time.ToShortDateString() + "\",\"Hr_Name\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Name) + "\",\"Hr_Branch\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_Branch) + "\",\"State\":\"" + state + "\",\"Hr_No\":\"" + HttpUtility.JavaScriptStringEncode(item.Hr_No) + "\",\"count\":\"" + count + "\",\"pagecount\":\"" + 1 + "\"},";
                     }
                 }
                 if (json.EndsWith(",")) { json = json.Substring(0, json.Length - 1); }

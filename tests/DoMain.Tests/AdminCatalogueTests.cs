@@ -231,17 +231,18 @@ namespace DoMain.Tests
 
             // The dealer posts a job from its own back end; the admin's job page counts and lists it.
             Session["d_User_ID"] = 1;
-            Assert.Contains("添加成功", Send(new Sev_Auto_Company_HR(), "type=Add", "Hr_Name=Sales&Begin_Time=2026-01-01&End_Time=2099-01-01&Hr_Branch=Sales&Hr_Diploma=Any&Hr_No=2&Hr_Work=Sell&Hr_Year=1"));
+            Assert.Contains("添加成功", Send(new Sev_Auto_Company_HR(), "type=Add", "Hr_Name=Sales+%22A%22&Begin_Time=2026-01-01&End_Time=2099-01-01&Hr_Branch=Sales&Hr_Diploma=Any&Hr_No=2&Hr_Work=Sell&Hr_Year=1"));
             Assert.Equal(1, Data(Get(new UDealerController(), "Manage/UDealer/Dealer_JobManage").Dealer_JobManage())["Count"]);
-            Assert.Contains("Sales", Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"));
+            Assert.Equal("Sales \"A\"", (string)Newtonsoft.Json.Linq.JArray.Parse(Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"))[0]["Hr_Name"]);
 
-            // Only the admin's login deletes it from the job page.
+            // Only the admin's login lists all jobs and deletes one from the job page.
             string delete = "str_ID=" + new Soltato_DB().Auto_Company_HRs.Single().Hr_ID + "&pageindex=1";
             object admin = Session["User_ID"];
             Session.Remove("User_ID");
+            Assert.Equal("", Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"));
             Send(new Sev_Auto_Company_HR(), "type=ALL_Dele", delete);
-            Assert.Contains("Sales", Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"));
             Session["User_ID"] = admin;
+            Assert.Contains("Sales", Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"));
             Assert.DoesNotContain("Sales", Send(new Sev_Auto_Company_HR(), "type=ALL_Dele", delete));
         }
 
