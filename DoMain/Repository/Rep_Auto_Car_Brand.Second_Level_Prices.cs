@@ -200,7 +200,7 @@ namespace DoMain.Repository
                 sb.Remove(sb.Length - 1, 1);
                 sb.Append("]");
             }
-            else { sb.Append("[{\"pagecount\":\"0\"}]"); }
+            else { sb.Append("{\"pagecount\":\"0\"}]"); }
             return sb.ToString();
         }
 

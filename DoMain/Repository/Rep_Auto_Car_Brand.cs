@@ -257,8 +257,9 @@ namespace DoMain.Repository
         /// </summary>
         public List<Auto_Car_Brand> Sele_If_Good(int if_good, int count)
         {
-            // Filters on If_Good 0 at level 2 and takes the lowest Rank first, up to count rows.
-            var brand = objDB.Auto_Car_Brands.Where(c => c.If_Good == 0 && c.Brand_Type == 2).OrderBy(c => c.Rank).Take(count).ToList();
+            // Filters on If_Good equal to if_good at level 2 and takes the lowest Rank first, up to
+            // count rows.
+            var brand = objDB.Auto_Car_Brands.Where(c => c.If_Good == if_good && c.Brand_Type == 2).OrderBy(c => c.Rank).Take(count).ToList();
             return brand;
         }
 

@@ -44,7 +44,7 @@ namespace DoMain.Tests
         }
 
         [Fact]
-        public void Hot_brands_are_the_most_viewed_series_and_an_unknown_series_gives_no_views_and_no_same_price_cars()
+        public void Hot_brands_are_the_most_viewed_series_and_an_unknown_series_gives_no_views_no_same_price_cars_and_no_guide_prices()
         {
             Sql("insert into Auto_Car_Brand(Brand_ID,Brand_Name,Brand_Pin_Yin,Pid,Chan_Di,Brand_Grade,IfMake,Max_Price,User_ID,If_Good,Min_Price,Views,Brand_Type,Rank,Factory_Min_Price,Factory_Max_Price,Photo_Count,Create_Time) values"
                 + "(6,'Audi Q5L','A',2,0,'4',0,50,7,0,40,90,2,2,38,49,0,'2024-01-01')");
@@ -53,6 +53,7 @@ namespace DoMain.Tests
             Assert.Equal("Audi Q5L", brands.Sele_Hot_Brand(1).Single().Brand_Name);
             Assert.False(brands.Update_Brand_Views(999));
             Assert.Empty(brands.Sele_The_Same_Price_By_Pid(999, 6));
+            Assert.Equal("[{\"pagecount\":\"0\"}]", brands.Sele_Car_Price(999));
         }
 
         [Fact]
