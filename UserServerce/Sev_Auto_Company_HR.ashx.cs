@@ -143,7 +143,7 @@ namespace UserServerce
                 }
                 else if (context.Request["type"].ToString() == "Update")
                 {
-                    string[] Str_IDs = context.Request["str_ID"].ToString().Split(',');
+                    string[] Str_IDs = Array.FindAll(context.Request["str_ID"].ToString().Split(','), id => id != "" && id != "on" && theRepository.Get_By_ID(Convert.ToInt32(id)).User_ID == Convert.ToInt32(HttpContext.Current.Session["d_User_ID"]));
                     int pageindex = Convert.ToInt32(context.Request["pageindex"]);
 
 

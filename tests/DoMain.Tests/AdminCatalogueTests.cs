@@ -235,8 +235,10 @@ namespace DoMain.Tests
             Assert.Equal(1, Data(Get(new UDealerController(), "Manage/UDealer/Dealer_JobManage").Dealer_JobManage())["Count"]);
             Assert.Equal("Sales \"A\"", (string)Newtonsoft.Json.Linq.JArray.Parse(Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"))[0]["Hr_Name"]);
 
-            // Only the admin's login lists all jobs and deletes one from the job page.
+            // Only the admin's login lists all jobs and deletes one from the job page; another dealer's refresh leaves it.
             string delete = "str_ID=" + new Soltato_DB().Auto_Company_HRs.Single().Hr_ID + "&pageindex=1";
+            Session["d_User_ID"] = 2;
+            Assert.Equal("", Send(new Sev_Auto_Company_HR(), "type=Update", delete));
             object admin = Session["User_ID"];
             Session.Remove("User_ID");
             Assert.Equal("", Send(new Sev_Auto_Company_HR(), "type=Sele_First_All&pageindex=1"));
