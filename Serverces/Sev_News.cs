@@ -671,12 +671,27 @@ namespace Serverces
                   //读取样式
                   String str = rep_Template_File.string_ReadFile("/Html_Model/xinwen_Shownews.cshtml");
                   //替换
+                  // CarID holds the full comma list as stored, not just the first ID used above.
+                  // When the article has no car it is null or empty, and the token is removed.
+                  str = str.Replace("CarID", CarID);
+                  str = str.Replace("jrpd", xinghao_Url);
+                  str = str.Replace("Brand_Name_html", Brand_Name);
+                  str = str.Replace("car_Logo", car_Logo);
+                  str = str.Replace("car_price", car_price);
+                  str = str.Replace("Brand_Name2", Brand_Name2);
+                  str = str.Replace("car_Type", structure);
+                  str = str.Replace("car_fadongji", engine);
+                  str = str.Replace("cxtk", xinghao_photo_url);
+                  str = str.Replace("jxs", xinghao_gsdz_url);
+                  str = str.Replace("cssz", xinghao_config_url);
+                  str = str.Replace("wz", wzurl);
                   str = str.Replace("Advertising_all_Advertising1", Advertising_all_Advertising1);
                   // Each Replace below runs over the whole page built so far. That includes
                   // article text, ads and HTML inserted by earlier calls, so a token name
                   // appearing in any of them is replaced too. Moving a call changes what it can
-                  // match. Short tokens such as wz, jxs, cssz, jrpd, cxtk and CarID are the
-                  // likeliest to hit unrelated text. A null value removes its token, since
+                  // match. The car tokens, short ones such as wz, jxs, cssz, jrpd, cxtk and CarID
+                  // among them, are replaced above on the template alone, so they leave the
+                  // article text and ads as written. A null value removes its token, since
                   // String.Replace treats a null new value as empty. The template file is used as
                   // plain text holding these token names.
                   str = str.Replace("News_Item_Name_Chang", News_Item_Name_Chang);
@@ -727,20 +742,6 @@ namespace Serverces
 
                   str = str.Replace("Advertising_news_Advertising4", Advertising_news_Advertising4);
                   str = str.Replace("Advertising_news_Advertising1", Advertising_news_Advertising1);
-                  // CarID holds the full comma list as stored, not just the first ID used above.
-                  // When the article has no car it is null or empty, and the token is removed.
-                  str = str.Replace("CarID", CarID);
-                  str = str.Replace("jrpd", xinghao_Url);
-                  str = str.Replace("Brand_Name_html", Brand_Name);
-                  str = str.Replace("car_Logo", car_Logo);
-                  str = str.Replace("car_price", car_price);
-                  str = str.Replace("Brand_Name2", Brand_Name2);
-                  str = str.Replace("car_Type", structure);
-                  str = str.Replace("car_fadongji", engine);
-                  str = str.Replace("cxtk", xinghao_photo_url);
-                  str = str.Replace("jxs", xinghao_gsdz_url);
-                  str = str.Replace("cssz", xinghao_config_url);
-                  str = str.Replace("wz", wzurl);
                   str = str.Replace("car_News_info", car_News_info);
                   str = str.Replace("ershou_list", ershou_info);
                   str = str.Replace("videourl", videourl);

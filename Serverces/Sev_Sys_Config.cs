@@ -792,7 +792,9 @@ namespace Serverces
                     client.Send(message);
                 }
                 catch (System.Exception)
-                { }
+                {
+                    throw;
+                }
             }
         }
     }

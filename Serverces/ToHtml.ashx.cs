@@ -549,7 +549,7 @@ namespace Serverces
                                             }
                                             else
                                             {
-                                                v_ip = Sys_Config.Site_Domain + "/video/Showvideo?News_ID=" + New_L[i].News_ID + "/";
+                                                v_ip = Sys_Config.Site_Domain + "/video/Showvideo?News_ID=" + New_L[i].News_ID;
                                             }
 
                                             getURL = v_ip;
@@ -1521,6 +1521,19 @@ namespace Serverces
 
             //读取模板字符串
             string str = repPublic.string_ReadFile("/Html_Model/xinwen_Shownews.cshtml");
+            // The car tokens go first, so short ones such as wz, jxs and cssz meet only the template.
+            str = str.Replace("CarID", CarID);
+            str = str.Replace("jrpd", jrpd);
+            str = str.Replace("Brand_Name_html", Brand_Name_html);
+            str = str.Replace("car_Logo", car_Logo);
+            str = str.Replace("car_price", car_price);
+            str = str.Replace("Brand_Name2", Brand_Name2);
+            str = str.Replace("car_Type", car_Type);
+            str = str.Replace("car_fadongji", car_fadongji);
+            str = str.Replace("cxtk", cxtk);
+            str = str.Replace("jxs", jxs);
+            str = str.Replace("cssz", cssz);
+            str = str.Replace("wz", wz);
             str = str.Replace("Advertising_all_Advertising1", all_Advertising1);
 
             //文章标题，设置相关信息
@@ -1572,18 +1585,6 @@ namespace Serverces
             str = str.Replace("Advertising_news_Advertising1", news_Advertising1);
 
             #region 插入品牌html代码
-            str = str.Replace("CarID", CarID);
-            str = str.Replace("jrpd", jrpd);
-            str = str.Replace("Brand_Name_html", Brand_Name_html);
-            str = str.Replace("car_Logo", car_Logo);
-            str = str.Replace("car_price", car_price);
-            str = str.Replace("Brand_Name2", Brand_Name2);
-            str = str.Replace("car_Type", car_Type);
-            str = str.Replace("car_fadongji", car_fadongji);
-            str = str.Replace("cxtk", cxtk);
-            str = str.Replace("jxs", jxs);
-            str = str.Replace("cssz", cssz);
-            str = str.Replace("wz", wz);
             str = str.Replace("car_News_info", car_News_info);
             str = str.Replace("ershou_list", ershou_list);
             #endregion
@@ -1856,7 +1857,7 @@ namespace Serverces
                 }
                 catch
                 {
-                    string word = "{\"info\":\"" + strNews_ID + "生成失败\",\"status\":\"y\"}";
+                    string word = "{\"info\":\"" + strNews_ID + "生成失败\",\"status\":\"n\"}";
                     return word;
                 }
             }

@@ -86,15 +86,15 @@ namespace DoMain.Repository
 
                 // pagecount is the number of top-level rows and is repeated in every object, child
                 // rows included. With 3 top-level rows and 5 children, all 8 objects carry
-                // "pagecount":"3". Names are concatenated into the JSON without escaping.
-                ct += "{\"News_Class_ID\":\"" + item.News_Class_ID + "\",\"News_Class_Name\":\"" + item.News_Class_Name + "\",\"News_Class_Short_Name\":\"" + item.News_Class_Short_Name + "\",\"Pid\":\"" + item.Pid + "\",\"pagecount\":\"" + Count + "\",\"Rank\":\"" + item.Rank + "\"},";
+                // "pagecount":"3". Names are escaped as JSON string text.
+                ct += "{\"News_Class_ID\":\"" + item.News_Class_ID + "\",\"News_Class_Name\":\"" + HttpUtility.JavaScriptStringEncode(item.News_Class_Name) + "\",\"News_Class_Short_Name\":\"" + HttpUtility.JavaScriptStringEncode(item.News_Class_Short_Name) + "\",\"Pid\":\"" + item.Pid + "\",\"pagecount\":\"" + Count + "\",\"Rank\":\"" + item.Rank + "\"},";
                 var Data_News_Classs2 = objDB.Auto_News_Classs.Where(k => k.Pid == item.News_Class_ID).OrderBy(k => k.Rank);
                 foreach (var item2 in Data_News_Classs2)
                 {
                     // Each child row follows its parent directly and is marked with a "└ " prefix
                     // on its name. Template_Type here is the label worked out from the parent, so
                     // every child shows its parent's model label.
-                    ct += "{\"News_Class_ID\":\"" + item2.News_Class_ID + "\",\"News_Class_Name\":\"└ " + item2.News_Class_Name + "\",\"News_Class_Short_Name\":\"" + item2.News_Class_Short_Name + "\",\"Pid\":\"" + item2.Pid + "\",\"Template_Type\":\"" + Template_Type + "\",\"News_NO\":\"0\",\"pagecount\":\"" + Count + "\",\"Rank\":\"" + item2.Rank + "\"},";
+                    ct += "{\"News_Class_ID\":\"" + item2.News_Class_ID + "\",\"News_Class_Name\":\"└ " + HttpUtility.JavaScriptStringEncode(item2.News_Class_Name) + "\",\"News_Class_Short_Name\":\"" + HttpUtility.JavaScriptStringEncode(item2.News_Class_Short_Name) + "\",\"Pid\":\"" + item2.Pid + "\",\"Template_Type\":\"" + Template_Type + "\",\"News_NO\":\"0\",\"pagecount\":\"" + Count + "\",\"Rank\":\"" + item2.Rank + "\"},";
                 }
 
             }

@@ -85,7 +85,7 @@ namespace DoMain.Tests
         }
 
         [Fact]
-        public void Regenerating_the_used_car_pages_keeps_a_page_whose_fetch_failed()
+        public void Regenerating_the_used_car_pages_or_the_whole_site_keeps_a_page_whose_fetch_failed()
         {
             // The site's address (Site_Domain) is a port where nothing listens, so every fetch fails.
             var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -113,6 +113,11 @@ namespace DoMain.Tests
             Assert.Contains("生成失败", output.ToString());
             Assert.Equal("<h1>company.html</h1>", File.ReadAllText(Path.Combine(folder, "company.html")).Trim());
             Assert.Equal("<h1>person.html</h1>", File.ReadAllText(Path.Combine(folder, "person.html")).Trim());
+
+            string index = Path.Combine(WebRoot, "index.html");
+            File.WriteAllText(index, "<h1>home</h1>");
+            Get(new AdminController(), "/Manage/Admin/Html_Update/site_index", "", output).Html_Update("site_index", null);
+            Assert.Equal("<h1>home</h1>", File.ReadAllText(index));
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace DoMain.Tests
         }
 
         [Fact]
-        public void An_sms_settings_update_is_read_back_and_sub_domains_need_a_www_address()
+        public void An_sms_settings_update_is_read_back_a_failed_test_mail_is_told_and_sub_domains_need_a_www_address()
         {
             Assert.Contains("\"y\"", Send(new Sev_Sys_Config(), "type=Update_SMS", "SMS_uid=site&SMS_pwd=secret&Is_SMS=1&SMS_Type=" + Uri.EscapeDataString("短信通道二")));
             System.Web.HttpRuntime.Cache.Remove("config");
@@ -40,6 +40,9 @@ namespace DoMain.Tests
             Assert.True(config.Is_SMS);
             Assert.Equal("site", config.SMS_uid);
             Assert.Equal("短信通道二", config.SMS_Type);
+            // No mail server answers on this machine: the test mail's failure is told.
+            Assert.Contains("发送失败", Send(new Sev_Sys_Config(), "type=emaitest", "username=a@example.com&password=pw&service=127.0.0.1&recuser=b@example.com&sub=Hi&str=Test"));
+
 
             // The whole settings form (type=Update) then opens the site's Web.config, which a test has not: only its refusals here.
             Assert.Equal("{\"info\":\"无法启用二级域名\",\"status\":\"n\"}", Send(new Sev_Sys_Config(), "type=Update", Settings + "&If_Domain=0"));
@@ -71,10 +74,11 @@ namespace DoMain.Tests
         }
 
         [Fact]
-        public void A_news_item_is_added_with_its_static_page_edited_posted_and_deleted()
+        public void A_news_item_is_added_with_its_static_page_edited_regenerated_posted_and_deleted()
         {
             Assert.Contains("\"y\"", Send(new Sev_Auto_News_Class(), "type=Add", "META_Description=d&META_Keywords=k&News_Class_Name=News&News_Class_Short_Name=n&Template_Type=list&Pid=0&Title=t&Rank=1"));
-            Assert.Contains("\"y\"", Send(new Sev_Auto_News_Class(), "type=Add", "META_Description=d&META_Keywords=k&News_Class_Name=Launches&News_Class_Short_Name=l&Template_Type=list&Pid=1&Title=t&Rank=1"));
+            Assert.Contains("\"y\"", Send(new Sev_Auto_News_Class(), "type=Add", "META_Description=d&META_Keywords=k&News_Class_Name=" + Uri.EscapeDataString("\"New\" cars") + "&News_Class_Short_Name=l&Template_Type=list&Pid=1&Title=t&Rank=1"));
+            Assert.Contains(Newtonsoft.Json.Linq.JArray.Parse(Send(new Sev_Auto_News_Class(), "type=Sele_First")), c => (string)c["News_Class_Name"] == "└ \"New\" cars");
             const string item = "Item_Name_Duan=A4L&Link_Url=&Item_Color=&Area=330201&Memo_Sum=&News_Class_ID=2&Zhuan_Ti_ID=&Pic_Path=&News_Key=A4L" +
                 "&Create_Time=&Views=5&If_Good=0&brand_ID=&company_ID=&position_ID=&if_link=0";
 
@@ -88,9 +92,13 @@ namespace DoMain.Tests
             Assert.Contains("<p>Second page</p>", File.ReadAllText(page));
 
             Assert.Contains("\"y\"", Send(new Sev_News(), "type=article_Edit",
-                item + "&News_ID=1&Item_Name_Chang=A4L+on+sale&Author_Name=Zhao&Source_Item=Site&If_Post=0&editorValue=" + Uri.EscapeDataString("<p>Edited</p>")));
+                item + "&News_ID=1&Item_Name_Chang=A4L+on+sale&Author_Name=Zhao&Source_Item=Site&If_Post=0&editorValue=" + Uri.EscapeDataString("<p>Edited, see wz.gov.cn</p>")));
             Assert.Equal("Zhao", Entity().Author_Name);
-            Assert.Contains("<div><p>Edited</p></div>", File.ReadAllText(Path.Combine(WebRoot, news.Link.TrimStart('/'))));
+            Assert.Contains("<div><p>Edited, see wz.gov.cn</p></div>", File.ReadAllText(Path.Combine(WebRoot, news.Link.TrimStart('/'))));
+            // The admin's regeneration of the articles, given no start number, starts at the first.
+            File.Delete(Path.Combine(WebRoot, news.Link.TrimStart('/')));
+            Get(new SeldaNor.Areas.Manage.Controllers.AdminController(), "/Manage/Admin/Tohtml_xinwen", "News_Class_ID=&num=1", new StringWriter()).Tohtml_xinwen();
+            Assert.Contains("<div><p>Edited, see wz.gov.cn</p></div>", File.ReadAllText(Path.Combine(WebRoot, news.Link.TrimStart('/'))));
 
             Send(new Sev_News(), "type=Post", "Str_ID=1&" + NewsList);
             Assert.True(Entity().If_Post);

@@ -537,13 +537,14 @@ namespace SeldaNor.Areas.Manage.Controllers
                     Encoding indexencode = System.Text.Encoding.GetEncoding("utf-8");
                     StreamReader indexsRstreamReader = new StreamReader(indexstream, indexencode);
                     RequestConTent = indexsRstreamReader.ReadToEnd();
+                    // As in home_index, written only when the fetch succeeds, so a failed fetch
+                    // leaves the existing index.html in place.
+                    WriteFile(HttpContext.Server.MapPath("~/index.html"), RequestConTent);
                 }
                 catch (Exception e)
                 {
 
                 }
-                // Outside the try, so it runs whether or not the fetch succeeded.
-                WriteFile(HttpContext.Server.MapPath("~/index.html"), RequestConTent);
                 tx_content = "<script>BeginTrans('网站首页更新完毕，开始更新二手车首页……');</script>";
                 Response.Write(MvcHtmlString.Create(tx_content));
                 Response.Flush();

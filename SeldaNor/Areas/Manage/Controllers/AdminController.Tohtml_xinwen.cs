@@ -163,11 +163,11 @@ namespace SeldaNor.Areas.Manage.Controllers
             string script = "<script>BeginTrans('新闻生成即将开始，请稍等！');</script>";
             base.Response.Write(script);
             base.Response.Flush();
-            int begin_num = 0;
+            int begin_num = 1;
             int end_num = 0;
             double percent = 0.0;
-            // beginnum values below 1 are raised to 1. A value that is not a number throws before
-            // any file is written.
+            // Without beginnum the run starts at 1, and values below 1 are raised to 1. A value
+            // that is not a number throws before any file is written.
             if ((base.Request["beginnum"] != null) && (base.Request["beginnum"] != ""))
             {
                 begin_num = Convert.ToInt32(base.Request["beginnum"].ToString());

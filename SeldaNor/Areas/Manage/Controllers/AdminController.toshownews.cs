@@ -630,6 +630,21 @@ namespace SeldaNor.Areas.Manage.Controllers
             // same token. Because of this, both the order of the calls and the token names decide
             // the output.
             string strManage = Pub.string_ReadFile("/Html_Model/xinwen_Shownews.cshtml");
+            // car_ID is the raw comma-separated id string, not just the first id.
+            strManage = strManage.Replace("CarID", car_ID);
+            strManage = strManage.Replace("jrpd", jrpd);
+            strManage = strManage.Replace("Brand_Name_html", Brand_Name_html);
+            strManage = strManage.Replace("car_Logo", car_Logo);
+            strManage = strManage.Replace("car_price", car_price);
+            strManage = strManage.Replace("Brand_Name2", Brand_Name2);
+            strManage = strManage.Replace("car_Type", car_Type);
+            strManage = strManage.Replace("car_fadongji", car_fadongji);
+            strManage = strManage.Replace("cxtk", cxtk);
+            // Short tokens such as jxs, cssz and wz would match anywhere in the page text, so the
+            // car tokens are replaced here, before any article text or ad is in the page.
+            strManage = strManage.Replace("jxs", jxs);
+            strManage = strManage.Replace("cssz", cssz);
+            strManage = strManage.Replace("wz", wz);
             // A null argument to Replace removes the token, so empty ad slots or empty config
             // fields simply vanish from the page.
             strManage = strManage.Replace("Advertising_all_Advertising1", Adver_entity.all_Advertising1);
@@ -669,22 +684,6 @@ namespace SeldaNor.Areas.Manage.Controllers
             strManage = strManage.Replace("Disuss", Disuss);
             strManage = strManage.Replace("Advertising_news_Advertising4", Adver_entity.news_Advertising4);
             strManage = strManage.Replace("Advertising_news_Advertising1", Adver_entity.news_Advertising1);
-            // car_ID is the raw comma-separated id string, not just the first id.
-            strManage = strManage.Replace("CarID", car_ID);
-            strManage = strManage.Replace("jrpd", jrpd);
-            strManage = strManage.Replace("Brand_Name_html", Brand_Name_html);
-            strManage = strManage.Replace("car_Logo", car_Logo);
-            strManage = strManage.Replace("car_price", car_price);
-            strManage = strManage.Replace("Brand_Name2", Brand_Name2);
-            strManage = strManage.Replace("car_Type", car_Type);
-            strManage = strManage.Replace("car_fadongji", car_fadongji);
-            strManage = strManage.Replace("cxtk", cxtk);
-            // Short tokens such as jxs, cssz and wz match anywhere in the page text, including
-            // text inserted earlier. Their replacement therefore has to come after the blocks that
-            // hold those links.
-            strManage = strManage.Replace("jxs", jxs);
-            strManage = strManage.Replace("cssz", cssz);
-            strManage = strManage.Replace("wz", wz);
             // car_News_info is filled with the three-item news list, not with the side box
             // variable of the same name. The side box goes into newsrightbox below.
             strManage = strManage.Replace("car_News_info", html);
