@@ -4,8 +4,9 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace DoMain.Models
 {
     /// <summary>
-    /// Links an article to a car model. Both navigation properties use News_ID as their foreign
-    /// key, so each row points at an Auto_News and an Auto_News_Company that share the same ID.
+    /// Links an article to a car model. Auto_News is the article of News_ID. Auto_News_Company is
+    /// not mapped, as a link row's key is its own ID, not News_ID; a query reaches the article's
+    /// company link through Auto_News_Company.News_ID.
     /// </summary>
     public class Auto_News_Car
     {
@@ -50,7 +51,7 @@ namespace DoMain.Models
         /// <summary>
         /// 文章导航
         /// </summary>
-        [ForeignKey("News_ID")]
+        [NotMapped]
         public virtual Auto_News_Company Auto_News_Company { get; set; }
     }
 }

@@ -35,11 +35,10 @@ namespace DoMain.Repository
             Models.Auto_Che_Sheng model;
             foreach (Models.Auto_Can_Shu can in query)
             {
-                // Runs one query per model. If any model lacks a body row, model is null and
-                // reading 车身结构 throws.
+                // Runs one query per model. A model without a body row adds no style.
                 model = objDB.Auto_CheShengs.Where(c => c.Car_ID == can.Car_ID).FirstOrDefault<Models.Auto_Che_Sheng>();
                 // Keeps the first-seen order while dropping duplicate styles.
-                if (!list.Contains(model.车身结构))
+                if (model != null && !list.Contains(model.车身结构))
                 {
                     list.Add(model.车身结构);
                 }

@@ -190,7 +190,9 @@ namespace DoMain.Repository
                 }
                 else
                 {
-                    login = login.OrderByDescending(c => c.If_Post).Skip((page - 1) * 10).Take(10).ToList();
+                    // Page 1 held the pinned dealers and the first 10 - list_top.Count of the
+                    // others, so later pages go on through those others from there.
+                    login = login.Where(c => c.Auto_Company_Info != null && c.Auto_Company_Info.Top_End_Time < time).OrderByDescending(c => c.If_Post).Skip((page - 1) * 10 - list_top.Count).Take(10).ToList();
                 }
             }
             list_all.AddRange(login);
@@ -1499,13 +1501,15 @@ namespace DoMain.Repository
                         else
                         {
                             c.Auto_Company_Info.Pic_Url1 = info_News.Item_Name_Duan;
+                            // The news page sits beside the contact page, whose address holds the
+                            // dealer path in each of the three forms above.
                             if (c.Auto_Company_Info.Theme_ID == 4)
                             {
-                                c.Auto_Company_Info.Pic_Url1_Path = c.Auto_Company_Info.Pic_Url2_Path + "/dealer/" + c.User_ID + "/shownews/" + info_News.News_ID;
+                                c.Auto_Company_Info.Pic_Url1_Path = c.Auto_Company_Info.Pic_Url2.Replace("/contact", "/shownews/" + info_News.News_ID);
                             }
                             else
                             {
-                                c.Auto_Company_Info.Pic_Url1_Path = c.Auto_Company_Info.Pic_Url2_Path + "/vip/" + c.User_ID + "/shownews/" + info_News.News_ID;
+                                c.Auto_Company_Info.Pic_Url1_Path = c.Auto_Company_Info.Pic_Url2.Replace("/contact", "/shownews/" + info_News.News_ID);
                             }
 
                         }
@@ -1615,7 +1619,7 @@ namespace DoMain.Repository
                             else
                             {
                                 news_str = info_News.Item_Name_Duan;
-                                news_url = url2.Replace("contact", "/shownews/" + info_News.News_ID);
+                                news_url = url2.Replace("/contact", "/shownews/" + info_News.News_ID);
                             }
 
                             result = result + "{\"Company_Name\":\"" + Json(c.Auto_Company_Info.Company_Short_Name) + "\",\"area_name\":\"" + Json(info_Area.Name) + "\",\"tel_1\":\"" + Json(tel_str1) + "\",\"tel_2\":\"" + Json(tel_str2) + "\",\"address\":\"" + Json(c.Auto_Company_Info.Address) + "\",\"news_str\":\"" + Json(news_str) + "\",\"news_url\":\"" + Json(news_url) + "\",\"map_url\":\"" + Json(url2) + "\",\"company_url\":\"" + Json(url1) + "\",\"pagecount\":\"" + count + "\"},";

@@ -47,10 +47,9 @@ namespace DoMain.Repository
         public bool Update(int user_ID)
         {
  
-            // Takes the first row for this company, not today's row, so once several daily rows
-            // exist the count may be added to an older day. Throws InvalidOperationException when
-            // the company has no row.
-            var aviewcount = objDB.Auto_Company_Views.Where(C => C.Company_ID == user_ID).First();
+            // Takes the company's newest row, which is today's once Check_Time has found one.
+            // Throws InvalidOperationException when the company has no row.
+            var aviewcount = objDB.Auto_Company_Views.Where(C => C.Company_ID == user_ID).OrderByDescending(C => C.Create_Time).First();
             aviewcount.Views += 1;
             objDB.Auto_Company_Views.Add(aviewcount);
             

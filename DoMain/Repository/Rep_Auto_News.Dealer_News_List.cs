@@ -286,9 +286,9 @@ namespace DoMain.Repository
         //通过经销商和品牌ID查询品牌新闻
         public List<Auto_News_Car> Sele_News_Dealer_and_car_ID(int count, int car_ID,int company_ID)
         {
-            // The filter passes through Auto_News_Company, so only news linked to this company can
-            // match.
-            var newslist = objDB.Auto_News_Cars.Where(c => c.Car_ID == car_ID && c.Auto_News_Company.Company_ID == company_ID).OrderByDescending(c => c.Create_Time).Take(count).ToList();
+            // The filter passes through the article's Auto_News_Company rows, so only news linked
+            // to this company can match.
+            var newslist = objDB.Auto_News_Cars.Where(c => c.Car_ID == car_ID && objDB.Auto_News_Companys.Any(k => k.News_ID == c.News_ID && k.Company_ID == company_ID)).OrderByDescending(c => c.Create_Time).Take(count).ToList();
             return newslist;
         }
 

@@ -79,7 +79,9 @@ namespace DoMain.Repository {
         public List<DoMain.Models.Auto_News_Company> Get_Any_News_Good(string company_ID, bool if_good, int count)
         {
             int company_ID_new = Convert.ToInt32(company_ID);
-            var data = objDB.Auto_News_Companys.Where(c => c.Company_ID == company_ID_new && c.Auto_News.News_Class_Pid == 14).OrderByDescending(c => c.Auto_News.Create_Time).Take(count).AsQueryable().ToList();
+            // if_good true keeps the highlighted articles only; false keeps them all, as the
+            // latest-news lists of the dealer pages read it.
+            var data = objDB.Auto_News_Companys.Where(c => c.Company_ID == company_ID_new && c.Auto_News.News_Class_Pid == 14 && (!if_good || c.Auto_News.If_Good)).OrderByDescending(c => c.Auto_News.Create_Time).Take(count).AsQueryable().ToList();
             return data;
         }
 
@@ -133,13 +135,11 @@ namespace DoMain.Repository {
             List<Auto_News_Postion> news_more = new List<Auto_News_Postion>();
             string postion_ID_new = postion_ID.ToString();
             news = objDB.Auto_News_Postions.OrderByDescending(c => c.Auto_News.Create_Time).Where(c => c.Auto_News.Zhuan_Ti_ID == zhuanti_ID && c.Postion_ID == postion_ID && c.Auto_News.If_Gu_Ding == true).ToList();
-            // Pinned items come first; when their count differs from count, the list is topped up
-            // from all items at this position, newest first.
-            if (news.Count != count)
+            // Pinned items come first; when they are fewer than count, the list is topped up
+            // from the unpinned items at this position, newest first.
+            if (news.Count < count)
             {
-                // The top-up can repeat pinned items already in the list, and if more pinned items
-                // exist than count the Take gets a negative number and adds nothing.
-                news_more = objDB.Auto_News_Postions.OrderByDescending(c => c.Auto_News.Create_Time).Where(c => c.Auto_News.Zhuan_Ti_ID == zhuanti_ID && c.Postion_ID == postion_ID).Take(count - news.Count).ToList();
+                news_more = objDB.Auto_News_Postions.OrderByDescending(c => c.Auto_News.Create_Time).Where(c => c.Auto_News.Zhuan_Ti_ID == zhuanti_ID && c.Postion_ID == postion_ID && c.Auto_News.If_Gu_Ding != true).Take(count - news.Count).ToList();
                 for (int i = 0; i < news_more.Count; i++)
                 {
                     news.Add(news_more[i]);

@@ -58,7 +58,7 @@ namespace DoMain.Repository
             foreach (Auto_News_Postion item in list)
             {
                 objDB.Auto_News_Postions.Add(item);
-                objDB.Entry(item).State = EntityState.Deleted;
+                objDB.Entry(item).State = EntityState.Modified;
             }
             if (objDB.SaveChanges() > 0)
             {

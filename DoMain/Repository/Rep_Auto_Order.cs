@@ -978,12 +978,9 @@ namespace DoMain.Repository
             Auto_Order model = objDB.Auto_Orders.Where(C => C.Order_ID == Order_ID).First();
             if (model.Company_ID == 0 && model.State == 1)
             {
-                model.Company_ID = Company_ID;
-                // Add followed by setting Modified makes SaveChanges issue an update of the
-                // existing row rather than an insert.
-                objDB.Auto_Orders.Add(model);
-                objDB.Entry(model).State = System.Data.Entity.EntityState.Modified;
-                if (objDB.SaveChanges() > 0)
+                // The update repeats the check in its where clause, so of two dealers that claim
+                // the order at once only the first changes the row.
+                if (objDB.Database.ExecuteSqlCommand("update Auto_Order set Company_ID=@p0 where Order_ID=@p1 and Company_ID=0 and State=1", Company_ID, Order_ID) > 0)
                 {
                     return true;
                 }

@@ -369,7 +369,7 @@ namespace SeldaNor.Controllers
             View.Site_Name = _config.Site_Name;
             Auto_Area _area = _public_area.Get_Entity(_config.Area_ID);
             // The 4S list and the general dealer list come from the same query with a different
-            // count, 5 and 6. Their type filters are passed as "0".
+            // company type, 5 and 6. Their area filters are passed as "0", for all areas.
             View.Auto_Company_Info_4s = _Company_Info.Sele_Auto_Company_Info_4S("0", 5, id.ToString());
             View.Auto_Company_Info_dealer = _Company_Info.Sele_Auto_Company_Info_4S("0", 6, id.ToString());
             this.Dispose();

@@ -85,6 +85,8 @@ namespace DoMain.Tests
             Assert.Equal("265", spec.Auto_Fa_Dong_Ji.最大马力);
             Assert.Equal(102, spec.Auto_Kong_Tiao.Car_ID);
             Assert.Equal("A4L 30000 off", spec.Auto_Company_Info_4s.Single().Pic_Url1);
+            // The news link is the news page under the dealer's own pages.
+            Assert.Equal(spec.Auto_Company_Info_4s.Single().Pic_Url2_Path + "/shownews/1", spec.Auto_Company_Info_4s.Single().Pic_Url1_Path);
         }
 
         [Fact]

@@ -99,6 +99,10 @@ namespace DoMain.Tests
             Assert.Contains("A4L 30k off", (string)((ViewResult)Get(new dealerController(), "/dealer/1/news/15_1").news(1, "15_1")).ViewData["news_list"]);
             Assert.Contains("28.8", (string)((ViewResult)Get(new dealerController(), "/dealer/1").price(1)).ViewData["brand_list_price"]);
             Assert.Contains("Yes, in stock", (string)((ViewResult)Get(new dealerController(), "/dealer/1").onlineqa(1, 1)).ViewData["message"]);
+            // The shop page's headline is a highlighted article only; the dealer's one article is not.
+            var shop = (ViewResult)Get(new shangjiaController(), "/shangjia/1").index(1);
+            Assert.Equal("", shop.ViewData["tuijian"]);
+            Assert.Contains("A4L 30k off", (string)shop.ViewData["news_list"]);
         }
 
         [Fact]
@@ -158,6 +162,26 @@ namespace DoMain.Tests
             }
             var contact = (ViewResult)Get(new vipController(), "/vip/1/contact").contact(1);
             Assert.Equal("../../theme/dealer/images/defaut_banner.jpg", contact.ViewData["banner"]);
+        }
+
+        [Fact]
+        public void A_vip_dealers_series_page_lists_the_dealers_own_news_of_the_series()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Database.ExecuteSqlCommand("insert into Auto_Fa_Dong_Ji(Car_ID,最大马力,Pai_Liang) values(10,'190',2.0)");
+                db.Auto_Company_Pics.Add(new Auto_Company_Pic { User_ID = 1, Pic_Che_Xing = "~/a4l.jpg" });
+                db.Auto_Newss.Add(new Auto_News { User_ID = 9, Item_Name_Chang = "Other dealer's A4L", News_Class_ID = 15, News_Class_Pid = 14, If_Post = true, Create_Time = DateTime.Now });
+                db.Auto_Newss.Add(new Auto_News { User_ID = 1, Item_Name_Chang = "Star's A4L", News_Class_ID = 15, News_Class_Pid = 14, If_Post = true, Create_Time = DateTime.Now });
+                db.Auto_News_Companys.Add(new Auto_News_Company { Company_ID = 1, News_ID = 3, Create_Time = DateTime.Now });
+                db.Auto_News_Companys.Add(new Auto_News_Company { Company_ID = 9, News_ID = 2, Create_Time = DateTime.Now });
+                foreach (int news in new[] { 2, 3 })
+                    db.Auto_News_Cars.Add(new Auto_News_Car { News_ID = news, Car_ID = 3, News_Class_ID = 15, News_Class_Pid = 14, Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+            string news_list = (string)((ViewResult)Get(new vipController(), "/vip/1/cars/3").cars(1, 3)).ViewData["news"];
+            Assert.Contains("Star's A4L", news_list);
+            Assert.DoesNotContain("Other dealer's", news_list);
         }
 
         [Fact]

@@ -123,6 +123,24 @@ namespace DoMain.Tests
             Assert.Equal("4S店", search.Company_Type1);
             Assert.Equal("商家列表 共1条", page.ViewData["allcount"]);
         }
+
+        [Fact]
+        public void A_pinned_dealer_heads_the_first_page_of_all_areas_and_the_next_page_goes_on_through_the_others()
+        {
+            using (var db = new Soltato_DB())
+            {
+                for (int i = 1; i <= 11; i++)
+                {
+                    db.Auto_Logins.Add(new Auto_Login { User_ID = i, User_Name = "c" + i, Area_ID = "330201", User_Type = 5, If_Check = true, Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
+                    db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = i, Company_Name = "company " + i, If_Top = i == 11, Top_Begin_Time = DateTime.Now.AddDays(-1), Top_End_Time = DateTime.Now.AddDays(i == 11 ? 1 : -1) });
+                }
+                db.SaveChanges();
+            }
+            Func<string, string> page = id => string.Join(",", ((View_Mode_Company_Search)((ViewResult)Get(new CompanyController(), "/company").index(id)).Model).Auto_Company_Infos.Select(c => c.User_ID));
+
+            Assert.Equal("11,1,2,3,4,5,6,7,8,9", page("0_5_1"));
+            Assert.Equal("10", page("0_5_2"));
+        }
     
         static void Brands()
         {
@@ -171,6 +189,33 @@ namespace DoMain.Tests
             Assert.Contains("\"y\"", Send(new Siteserver.Order_server(), "type=huodong", form + topic.ViewData["CreatePass"]));
             using (var db = new Soltato_DB())
                 Assert.Equal(new object[] { "Li", 3, 1 }, new object[] { db.Auto_Car_Tg_BMs.Single().Name, db.Auto_Car_Tg_BMs.Single().Pid, db.Auto_Car_Tgs.Single().Count });
+        }
+
+        [Fact]
+        public void A_new_car_topic_shows_its_series_body_styles_and_its_pinned_advice_then_the_newest_other()
+        {
+            using (var db = new Soltato_DB())
+            {
+                AddAudiA4L(db);
+                db.Auto_Logins.Add(new Auto_Login { User_ID = 7, User_Name = "star", User_Type = 5, If_Check = true, Area_ID = "330201", Reg_Time = DateTime.Now, Last_Login_Time = DateTime.Now });
+                db.Auto_Company_Infos.Add(new Auto_Company_Info { User_ID = 7, Company_Name = "Star Audi 4S", Top_End_Time = DateTime.Now });
+                db.Auto_Specials.Add(new Auto_Special { Special_Name = "A4L launch", Car_ID = "3", Company_ID = "7", Template_ID = 3, Create_Time = DateTime.Now });
+                // Two models of the series; the new one has no body row yet.
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 101, 车型名称 = "40 TFSI", 发动机 = "2.0T", Brand_ID = 3, If_Make = true, Create_Time = DateTime.Now });
+                db.Auto_CanShus.Add(new Auto_Can_Shu { Car_ID = 102, 车型名称 = "45 TFSI", 发动机 = "2.0T", Brand_ID = 3, If_Make = true, Create_Time = DateTime.Now });
+                db.Auto_CheShengs.Add(new Auto_Che_Sheng { Car_ID = 101, 车身结构 = "三厢车" });
+                // Buying advice (position 38): a pinned article and two older ones.
+                for (int i = 1; i <= 3; i++)
+                {
+                    db.Auto_Newss.Add(new Auto_News { Item_Name_Chang = "advice " + i, Zhuan_Ti_ID = "1", If_Gu_Ding = i == 3, If_Post = true, Create_Time = DateTime.Now.AddDays(i) });
+                    db.Auto_News_Postions.Add(new Auto_News_Postion { News_ID = i, Postion_ID = 38 });
+                }
+                db.SaveChanges();
+            }
+            var topic = (View_Model_Zhuan_Ti_Newcar)((ViewResult)Get(new zhuantiController(), "/zhuanti/newcar/1").newcar(1)).Model;
+
+            Assert.Equal("三厢车 ", topic.jiegou);
+            Assert.Equal(new[] { "advice 3", "advice 2" }, topic.Auto_News_Tui_Jian.Select(p => p.Auto_News.Item_Name_Chang));
         }
 
         [Fact]
