@@ -132,6 +132,26 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void An_unclaimed_order_goes_to_the_first_dealer_that_claims_it()
+        {
+            Dealer(1, "dealer", true);
+            Dealer(2, "other", true);
+            using (var db = new Soltato_DB())
+            {
+                foreach (Auto_Login login in db.Auto_Logins)
+                    login.Active_Value = 10;
+                db.Auto_Orders.Add(new Auto_Order { Name = "Chen", Tel = "13600000011", Car_ID = 10, Brand_ID = 3, State = 1, Area_ID = "330201", Worker_ID = -1, Order_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+            Session["d_User_ID"] = 1;
+            Assert.Contains("抢单成功", Send(new Sev_Dealer_Order(), "type=Inquiry_qiang", "Order_ID=1"));
+            Session["d_User_ID"] = 2;
+            Assert.Contains("别人已抢", Send(new Sev_Dealer_Order(), "type=Inquiry_qiang", "Order_ID=1"));
+            using (var db = new Soltato_DB())
+                Assert.Equal(1, db.Auto_Orders.Single().Company_ID);
+        }
+
+        [Fact]
         public void A_dealer_handles_its_own_test_drive_and_not_another_dealers()
         {
             Dealer(1, "dealer", true);
