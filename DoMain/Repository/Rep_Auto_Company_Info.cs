@@ -1502,15 +1502,8 @@ namespace DoMain.Repository
                         {
                             c.Auto_Company_Info.Pic_Url1 = info_News.Item_Name_Duan;
                             // The news page sits beside the contact page, whose address holds the
-                            // dealer path in each of the three forms above.
-                            if (c.Auto_Company_Info.Theme_ID == 4)
-                            {
-                                c.Auto_Company_Info.Pic_Url1_Path = c.Auto_Company_Info.Pic_Url2.Replace("/contact", "/shownews/" + info_News.News_ID);
-                            }
-                            else
-                            {
-                                c.Auto_Company_Info.Pic_Url1_Path = c.Auto_Company_Info.Pic_Url2.Replace("/contact", "/shownews/" + info_News.News_ID);
-                            }
+                            // dealer path (dealer or vip by theme) in each of the three forms above.
+                            c.Auto_Company_Info.Pic_Url1_Path = c.Auto_Company_Info.Pic_Url2.Replace("/contact", "/shownews/" + info_News.News_ID);
 
                         }
                         Auto_Area info_Area = objDB.Auto_Areas.Where(ar => ar.Area_ID == c.Area_ID).FirstOrDefault();
