@@ -13,8 +13,8 @@ namespace DoMain.Repository {
 
         public List<Auto_News> Sele_Special_List(int count,string zhuanti_ID)
         {     
-            // Zhuan_Ti_ID is matched as a substring, so an ID like "1" also matches "12" or "21".
-            return objDB.Auto_Newss.Where(c =>c.Zhuan_Ti_ID.Contains(zhuanti_ID)).OrderByDescending(c => c.Create_Time).Take(count).ToList();
+            // Zhuan_Ti_ID is a comma-separated list of topic IDs, matched whole, so "1" matches "1,12" but not "12" or "21".
+            return objDB.Auto_Newss.Where(c =>("," + c.Zhuan_Ti_ID + ",").Contains("," + zhuanti_ID + ",")).OrderByDescending(c => c.Create_Time).Take(count).ToList();
         }
          public List<Auto_News_Company> Get_News_dealer_list(int count, string company_ID)
         {
@@ -39,7 +39,7 @@ namespace DoMain.Repository {
         }
         public List<Auto_News> Sele_News_Che_Zhan_By_Class_ID(int count, string special_ID, bool if_good, int class_ID)
         {
-            List<Auto_News> new_list = objDB.Auto_Newss.Where(c => c.News_Class_ID == class_ID && c.Zhuan_Ti_ID.Contains(special_ID) && c.If_Good == if_good).Take(count).ToList();
+            List<Auto_News> new_list = objDB.Auto_Newss.Where(c => c.News_Class_ID == class_ID && ("," + c.Zhuan_Ti_ID + ",").Contains("," + special_ID + ",") && c.If_Good == if_good).Take(count).ToList();
             return new_list;
         }
 
@@ -51,12 +51,12 @@ namespace DoMain.Repository {
 
         public List<Auto_News> Sele_News_Che_Zhan_Hang_Qing(int count, string special_ID)
         {
-            return objDB.Auto_Newss.Where(c => (c.News_Class_ID == 23 || c.News_Class_ID == 25) && c.Zhuan_Ti_ID.Contains(special_ID)).OrderByDescending(c => c.Create_Time).Take(count).ToList();
+            return objDB.Auto_Newss.Where(c => (c.News_Class_ID == 23 || c.News_Class_ID == 25) && ("," + c.Zhuan_Ti_ID + ",").Contains("," + special_ID + ",")).OrderByDescending(c => c.Create_Time).Take(count).ToList();
         }
 
         public List<Auto_News> Sele_News_Che_Zhan(int count, string special_ID)
         {
-            return objDB.Auto_Newss.Where(c =>c.Zhuan_Ti_ID.Contains(special_ID) && c.News_Class_ID!=29 && c.News_Class_ID !=62 && c.News_Class_ID !=23 && c.News_Class_ID !=25 && c.If_Good==false).OrderByDescending(c=>c.Create_Time).Take(count).ToList();
+            return objDB.Auto_Newss.Where(c =>("," + c.Zhuan_Ti_ID + ",").Contains("," + special_ID + ",") && c.News_Class_ID!=29 && c.News_Class_ID !=62 && c.News_Class_ID !=23 && c.News_Class_ID !=25 && c.If_Good==false).OrderByDescending(c=>c.Create_Time).Take(count).ToList();
         }
 
         public bool Update_News_Views(int news_ID)

@@ -219,6 +219,22 @@ namespace DoMain.Tests
         }
 
         [Fact]
+        public void A_car_show_topic_lists_the_news_of_its_own_topic_only()
+        {
+            using (var db = new Soltato_DB())
+            {
+                db.Auto_Specials.Add(new Auto_Special { Special_Name = "Ningbo show", Car_ID = "3", Company_ID = "7", Template_ID = 1, Create_Time = DateTime.Now });
+                // Topic IDs are listed with commas; "12" is another topic whose ID holds "1".
+                foreach (string topics in new[] { "1", "12", "12,1" })
+                    db.Auto_Newss.Add(new Auto_News { Item_Name_Chang = "show " + topics, Zhuan_Ti_ID = topics, News_Class_ID = 2, If_Post = true, Create_Time = DateTime.Now });
+                db.SaveChanges();
+            }
+            var topic = (View_Model_Zhuan_Ti_Che_Zhan)((ViewResult)Get(new zhuantiController(), "/zhuanti/chezhan/1").chezhan(1)).Model;
+
+            Assert.Equal(new[] { "show 1", "show 12,1" }, topic.Auto_News_Che_Zhan.Select(n => n.Item_Name_Chang).OrderBy(n => n));
+        }
+
+        [Fact]
         public void Special_topics_are_listed_newest_first_twenty_a_page_and_by_template()
         {
             using (var db = new Soltato_DB())
