@@ -289,8 +289,8 @@ namespace ttemplate
 
         }
         /// <summary>
-        /// Renders a file from the skin's common folder. Its fallback is the default skin's root
-        /// folder, not default/common as in GetTemplate.
+        /// Renders a file from the skin's common folder. Its fallback is the default skin's common
+        /// folder, as in GetTemplate.
         /// </summary>
         public string Convert_common_Tags(string filename)
         {
@@ -302,8 +302,7 @@ namespace ttemplate
 
             if (!System.IO.File.Exists(filePath))
             {
-                // Note the lookup goes to template/default/ without common/, unlike GetTemplate.
-                filePath = AppDomain.CurrentDomain.BaseDirectory + @"/template/default/" + filename;
+                filePath = AppDomain.CurrentDomain.BaseDirectory + @"/template/default/common/" + filename;
             }
 
             if (!File.Exists(filePath))

@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.Mvc;
 using DoMain.DB_Context;
 using DoMain.Models;
+using DoMain.Repository;
 using SeldaNor.Areas.Manage.Controllers;
 using ttemplate;
 using Xunit;
@@ -97,6 +98,11 @@ namespace DoMain.Tests
             News("x", 2, 0);
             Assert.Matches("^<p>Could not find file .*/template/default/tag/none.html.*</p>$", new Tempinc().Hope_HtmlResult("<p><%tag(table=auto_news temp=none)%></p>"));
             Assert.Equal("", new PageTemplate_s().ConvertTags("temp_none.html"));
+
+            // A skin without its own common footer takes the default skin's.
+            DataCache.SetCache("Rep_template_cur_get_cur_0", new template_cur { value = "blue" });
+            try { Assert.StartsWith("<div class=\"footer\">", new PageTemplate_s().Convert_common_Tags("temp_footer.html")); }
+            finally { DataCache.DeleteCache("Rep_template_cur_get_cur_0"); }
         }
     }
 }
