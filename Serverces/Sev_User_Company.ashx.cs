@@ -119,6 +119,7 @@ namespace Serverces
                         }
                         break;
                     case "Add":
+                        lock (Rep_Auto_Login.New_User_Lock)
                         try
                         {
                             Auto_Company_Info add_company = new Auto_Company_Info();

@@ -148,6 +148,7 @@ namespace UserServerce
                 //注册
                 else if (context.Request["type"].ToString() == "register")
                 {
+                    lock (Rep_Auto_Login.New_User_Lock)
                     try
                     {   
                         //验证码

@@ -684,6 +684,9 @@ public bool Update_Active_Value(int Company_ID)
                 return false;
         }
 
+        /// <summary>Held from Sele_ID until the new member's rows are added, so two registrations never take the same ID.</summary>
+        public static readonly object New_User_Lock = new object();
+
         public int Sele_ID()
         {
            var p = objDB.Database.SqlQuery<Auto_Person>("select top 1 * from Auto_Person order by User_ID desc");
